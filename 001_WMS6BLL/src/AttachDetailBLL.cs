@@ -7,7 +7,6 @@ using WMS6.DataEntity;
 using WMS6.DBUtility;
 using WMS6.IDAL;
 using WMS6.QueryEntity;
-using System.ServiceModel.Configuration;
 
 namespace WMS6.BLL
 {

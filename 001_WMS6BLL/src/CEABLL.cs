@@ -13,6 +13,7 @@ using System.Reflection;
 using System.Xml;
 using WMS6.DBUtility;
 using System.IO;
+using System.Configuration;
 using System.Data.Common;
 using System.Data.OleDb;
 
@@ -37,6 +38,14 @@ namespace WMS6.BLL
         static readonly IPackDA packDA = DataAccess.CreatePackDA();
         static readonly ICustomerDA customerDA = DataAccess.CreateCustomerDA();
         static readonly IReceiptDetailLpnDA receiptDetailLpnDA = DataAccess.CreateReceiptDetailLpnDA();
+        //ERP服务地址
+        static readonly string poCheckUrl = ConfigurationManager.AppSettings["ERP_POCHECK_URL"];
+        static readonly string serviceHostingUrl = ConfigurationManager.AppSettings["ERP_SERVICE_URL"];
+
+        static CEABLL()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
 
         private List<string> dataBaseID;                                       //ID
         private PubParasInfo pubParasInfo = null;
@@ -148,7 +157,7 @@ namespace WMS6.BLL
                         #endregion
 
                         #region 远程调用WebSerivce
-                        object pOCheckResultObj = ExecuteMethod<IServiceHosting>("http://203.0.113.103/ServiceHosting",
+                        object pOCheckResultObj = ExecuteMethod<IServiceHosting>(poCheckUrl,
                                                                                  "POCheck",
                                                                                  paraObj.ToString()
                                                                                  );
@@ -392,7 +401,7 @@ namespace WMS6.BLL
                     #endregion
 
                     #region 远程调用WebSerivce
-                    object pOCheckResultObj = ExecuteMethod<IServiceHosting>("http://203.0.113.106:8000/ServiceHosting",
+                    object pOCheckResultObj = ExecuteMethod<IServiceHosting>(serviceHostingUrl,
                                                                              "MIGO",
                                                                              paraObj.ToString()
                                                                              );
@@ -466,7 +475,7 @@ namespace WMS6.BLL
                     #endregion
 
                     #region 远程调用WebSerivce
-                    object pOCheckResultObj = ExecuteMethod<IServiceHosting>("http://203.0.113.106:8000/ServiceHosting",
+                    object pOCheckResultObj = ExecuteMethod<IServiceHosting>(serviceHostingUrl,
                                                                              "SODelivery",
                                                                              paraObj.ToString()
                                                                              );
@@ -776,7 +785,7 @@ namespace WMS6.BLL
                     #endregion
 
                     #region 远程调用WebSerivce
-                    object pOCheckResultObj = ExecuteMethod<IServiceHosting>("http://203.0.113.106:8000/ServiceHosting",
+                    object pOCheckResultObj = ExecuteMethod<IServiceHosting>(serviceHostingUrl,
                                                                              "SODeliveryPost",
                                                                               paraObj.ToString()
                                                                              );
@@ -841,7 +850,7 @@ namespace WMS6.BLL
                         paraObj.Append(" </ZRFCFORWMS05> ");
 
                         #region 远程调用WebSerivce
-                        object pOCheckResultObj = ExecuteMethod<IServiceHosting>("http://203.0.113.106:8000/ServiceHosting",
+                        object pOCheckResultObj = ExecuteMethod<IServiceHosting>(serviceHostingUrl,
                                                                                  "SODeliverySignIn",
                                                                                   paraObj.ToString()
                                                                                  );
@@ -888,7 +897,7 @@ namespace WMS6.BLL
                                     paraObj.Append(" </ZRFCFORWMS05> ");
 
                                     #region 远程调用WebSerivce
-                                    object pOCheckResultObj = ExecuteMethod<IServiceHosting>("http://203.0.113.106:8000/ServiceHosting",
+                                    object pOCheckResultObj = ExecuteMethod<IServiceHosting>(serviceHostingUrl,
                                                                                              "SODeliverySignIn",
                                                                                               paraObj.ToString()
                                                                                              );
@@ -948,7 +957,7 @@ namespace WMS6.BLL
         {
             EndpointAddress addr = new EndpointAddress(pUrl);
             System.ServiceModel.Channels.Binding point = null;
-            WSHttpBinding wSHttpBinding = new WSHttpBinding();
+            WSHttpBinding wSHttpBinding = new WSHttpBinding(SecurityMode.None);
             wSHttpBinding.MaxReceivedMessageSize = 20971520;
             wSHttpBinding.CloseTimeout.Add(new TimeSpan(0, 30, 0));
             wSHttpBinding.OpenTimeout.Add(new TimeSpan(0, 30, 0));
@@ -956,7 +965,6 @@ namespace WMS6.BLL
             wSHttpBinding.SendTimeout.Add(new TimeSpan(0, 30, 0));
             wSHttpBinding.AllowCookies = false;
             wSHttpBinding.BypassProxyOnLocal = false;
-            wSHttpBinding.HostNameComparisonMode = HostNameComparisonMode.StrongWildcard;
             wSHttpBinding.MaxBufferPoolSize = 524288000;
             wSHttpBinding.MaxReceivedMessageSize = 65536000;
             wSHttpBinding.MessageEncoding = WSMessageEncoding.Text;

@@ -8,8 +8,6 @@ using System.Collections.Generic;
 using WMS6.DBUtility;
 using System.Data;
 using System.Data.Common;
-using SysUtil = WMS6.Common.SysUtil;
-using StringUtil = WMS6.Common.StringUtil;
 using PublicMethod= WMS6.Common.PublicMethod;
 #endregion
 

@@ -5,7 +5,6 @@ using System.Data.Odbc;
 using WMS6.Common;
 using WMS6.DataEntity;
 using WMS6.QueryEntity;
-using WMS6.Common.Resource;
 using WMS6.DBUtility;
 using System.Data.SqlClient;
 using System.Data.Common;

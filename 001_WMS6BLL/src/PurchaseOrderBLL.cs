@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using WMS6.IDAL;
 using WMS6.BLL;
-using WMS6.BLL.ServiceStock;
 using WMS6.DataEntity;
 using WMS6.QueryEntity;
 using System.Data;

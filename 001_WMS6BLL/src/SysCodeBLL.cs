@@ -9,7 +9,6 @@ using WMS6.QueryEntity;
 using WMS6.IDAL;
 using WMS6.DBUtility;
 using WMS6.DALFactory;
-using System.ServiceModel.Configuration;
 #endregion
 
 namespace WMS6.BLL

@@ -7,6 +7,7 @@ using WMS6.IDAL;
 using WMS6.DALFactory;
 using System.Data;
 using WMS6.QueryEntity;
+using WMS6.DBUtility;
 
 namespace WMS6.BLL
 {

@@ -9,7 +9,6 @@ using WMS6.DataEntity;
 using WMS6.DBUtility;
 using WMS6.IDAL;
 using WMS6.QueryEntity;
-using System.ServiceModel.Configuration;
 
 namespace WMS6.BLL
 {

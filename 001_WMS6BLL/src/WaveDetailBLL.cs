@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.ServiceModel;
 
-using WMS6.Common.Manager;
 using WMS6.IDAL;
 using WMS6.DBUtility;
 using WMS6.DataEntity;

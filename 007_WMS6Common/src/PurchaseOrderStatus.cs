@@ -1,0 +1,10 @@
+namespace WMS6.Common
+{
+    /// <summary>
+    /// Status of a purchase order.
+    /// </summary>
+    public class PurchaseOrderStatus
+    {
+        public static string Closed { get { return "Closed"; } }
+    }
+}
