@@ -252,5 +252,10 @@ namespace WMS6.BLL
                 return "";
         }
         #endregion 
+
+        public string UpdateIsActive(List<string> mainID, List<string> subId, string isActive)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

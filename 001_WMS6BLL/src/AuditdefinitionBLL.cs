@@ -167,5 +167,86 @@ namespace WMS6.BLL
             return returnMessage.Length > 0 ? returnMessage.Substring(0, returnMessage.Length - 1) : returnMessage;
         }
         #endregion
+
+        #region Detail
+        /// <summary>
+        /// 根据表名和列名获取审计定义
+        /// </summary>
+        public object GetDetailInfoByID(string tableName, string colName, string pk3)
+        {
+            return auditDefinitionDA.GetAuditDefinitionByID(tableName, colName, dataBaseID[0]);
+        }
+
+        /// <summary>
+        /// 插入审计定义记录
+        /// </summary>
+        public string InsertDetail(object obj)
+        {
+            string returnMessage = string.Empty;
+            AuditDefinitionInfo auditDefinitionInfo = obj as AuditDefinitionInfo;
+            DataBase db = new DataBase();
+            System.Data.Common.DbConnection conn = db.connection;
+            conn.Open();
+            System.Data.Common.DbTransaction trans = conn.BeginTransaction();
+            try
+            {
+                if (auditDefinitionDA.InsertAuditDefinition(db, trans, auditDefinitionInfo, dataBaseID[0]) > 0)
+                {
+                    returnMessage = auditDefinitionInfo.ColName;
+                }
+                trans.Commit();
+            }
+            catch (Exception ex)
+            {
+                trans.Rollback();
+                CommonErrorHandler.ErrorHandler(ex, LogType.RecordError);
+            }
+            finally
+            {
+                conn.Close();
+            }
+            return returnMessage;
+        }
+
+        /// <summary>
+        /// 删除审计定义记录
+        /// </summary>
+        public string DeleteDetail(List<string> tableName, List<string> colName, List<string> pk3)
+        {
+            string returnMessage = string.Empty;
+            DataBase db = new DataBase();
+            System.Data.Common.DbConnection conn = db.connection;
+            conn.Open();
+            System.Data.Common.DbTransaction trans = conn.BeginTransaction();
+            try
+            {
+                if (auditDefinitionDA.DeleteAuditDefinition(db, trans, tableName, colName, dataBaseID[0]) > 0)
+                {
+                    for (int i = 0; i < colName.Count; i++)
+                    {
+                        returnMessage += colName[i] + ",";
+                    }
+                }
+                trans.Commit();
+            }
+            catch (Exception ex)
+            {
+                trans.Rollback();
+                CommonErrorHandler.ErrorHandler(ex, LogType.RecordError);
+            }
+            finally
+            {
+                conn.Close();
+            }
+
+            //移出最后一个逗号
+            return returnMessage.Length > 0 ? returnMessage.Substring(0, returnMessage.Length - 1) : returnMessage;
+        }
+        #endregion
+
+        public string UpdateIsActive(List<string> mainID, List<string> subId, string isActive)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

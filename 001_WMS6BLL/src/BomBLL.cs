@@ -272,5 +272,28 @@ namespace WMS6.BLL
                 return "";
             }
         }
+
+        /// <summary>
+        /// Returns the BOM detail lines of one owner and SKU.
+        /// </summary>
+        public List<object> GetDetailInfoListByID(string ownerID, string skuID)
+        {
+            List<BomDetailInfo> bomDetailInfos = bomDetailDA.GetBomDetailListByID(ownerID, skuID, dataBaseID[0]);
+            List<object> detailInfos = null;
+            if (bomDetailInfos != null && bomDetailInfos.Count > 0)
+            {
+                detailInfos = new List<object>();
+                for (int i = 0; i < bomDetailInfos.Count; i++)
+                {
+                    detailInfos.Add(bomDetailInfos[i]);
+                }
+            }
+            return detailInfos;
+        }
+
+        public string UpdateIsActive(List<string> mainID, List<string> subId, string isActive)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -249,5 +249,10 @@ namespace WMS6.BLL
                 return "";
             }
         }
+
+        public string UpdateIsActive(List<string> mainID, List<string> subId, string isActive)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

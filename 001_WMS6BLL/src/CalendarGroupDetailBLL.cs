@@ -167,6 +167,101 @@ namespace WMS6.BLL
         }
         #endregion
 
+        #region Select
+        /// <summary>
+        /// 获取所有的日历组明细
+        /// </summary>
+        public System.Data.DataSet GetAllDetailInfo()
+        {
+            return calendarGroupDetailDA.GetAllCalendarGroupDetail(dataBaseID[0]);
+        }
+
+        /// <summary>
+        /// 根据日历组查询实体获取明细
+        /// </summary>
+        public System.Data.DataSet GetDetaiInfolByQueryEntity(object obj)
+        {
+            CalendarGroupQueryEntity queryEntity = obj as CalendarGroupQueryEntity;
+            List<string> queryList = new List<string>();
+            if (!string.IsNullOrEmpty(queryEntity.CalendarGroupID))
+            {
+                queryList.Add(" CALENDAR_GROUP_ID " + queryEntity.CalendarGroupID);
+            }
+            return calendarGroupDetailDA.GetCalendarGroupDetailByQueryList(queryList, queryEntity, dataBaseID[0]);
+        }
+
+        /// <summary>
+        /// 获取一个日历组的明细
+        /// </summary>
+        public List<object> GetDetailInfoListByID(string calendarGroupID, string subID)
+        {
+            List<CalendarGroupDetailInfo> calendarGroupDetailInfos = calendarGroupDetailDA.GetCalendarGroupDetailByID(calendarGroupID, dataBaseID[0]);
+            List<object> detailInfos = null;
+            if (calendarGroupDetailInfos != null && calendarGroupDetailInfos.Count > 0)
+            {
+                detailInfos = new List<object>();
+                for (int i = 0; i < calendarGroupDetailInfos.Count; i++)
+                {
+                    detailInfos.Add(calendarGroupDetailInfos[i]);
+                }
+            }
+            return detailInfos;
+        }
+
+        /// <summary>
+        /// 根据日历组和行号获取明细
+        /// </summary>
+        public object GetDetailInfoByID(string calendarGroupID, string lineID, string pk3)
+        {
+            return calendarGroupDetailDA.GetCalendarGroupDetailByID(calendarGroupID, lineID, dataBaseID[0]);
+        }
+        #endregion
+
+        #region Update
+        /// <summary>
+        /// 修改Calendar 记录
+        /// </summary>
+        public string UpdateDetail(object obj)
+        {
+            CalendarGroupDetailInfo tempObj = obj as CalendarGroupDetailInfo;
+            string returnMessage = string.Empty;
+
+            try
+            {
+                if (tempObj != null)
+                {
+                    //检查费率是否存在
+                    if (!rateDA.CheckRateIDUnique(tempObj.RateID, dataBaseID[0]))
+                    {
+                        PublicMethod.GetInstance().ShowAlertMessage("F9190_001", pubParasInfo.UserLanguage, new List<string>() { tempObj.RateID });
+                    }
+
+                    //获取修改前数据
+                    CalendarGroupDetailInfo oldDetailInfo = calendarGroupDetailDA.GetCalendarGroupDetailByID(tempObj.CalendarGroupID, tempObj.LineID.ToString(), dataBaseID[0]);
+                    if (calendarGroupDetailDA.UpdateCalendarGroupDetail(tempObj, dataBaseID[0]) > 0)
+                    {
+                        AuditDataBLL auditDataBll = new AuditDataBLL();
+                        auditDataBll.InsertAuditData<CalendarGroupDetailInfo>(oldDetailInfo, tempObj, AuditAction.Update, pubParasInfo.UserID,
+                            "CALENDAR_GROUP_DETAIL", dataBaseID[0]);
+
+                        returnMessage = tempObj.LineID.ToString();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                CommonErrorHandler.ErrorHandler(ex, LogType.RecordError);
+                return returnMessage;
+            }
+
+            return returnMessage;
+        }
+        #endregion
+
+        public string UpdateIsActive(List<string> mainID, List<string> subId, string isActive)
+        {
+            throw new NotSupportedException();
+        }
     }
 
 }

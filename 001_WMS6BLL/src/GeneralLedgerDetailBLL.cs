@@ -280,5 +280,42 @@ namespace WMS6.BLL
         }
 
         #endregion
+
+        /// <summary>
+        /// Get GeneralLedgerDetail information by the GeneralLedger query entity
+        /// </summary>
+        public DataSet GetDetaiInfolByQueryEntity(object detailQuery)
+        {
+            WMS6.QueryEntity.GeneralLedgerQueryEntity queryEntity = detailQuery as WMS6.QueryEntity.GeneralLedgerQueryEntity;
+            List<string> queryList = new List<string>();
+            if (!string.IsNullOrEmpty(queryEntity.GeneralLedgerID))
+            {
+                queryList.Add(" GENERAL_LEDGER_ID " + queryEntity.GeneralLedgerID);
+            }
+            return generalLedgerDetailDA.GetGeneralLedgerDetailByQueryList(queryList, queryEntity, dataBaseID[0]);
+        }
+
+        /// <summary>
+        /// Get the GeneralLedgerDetail list of one GeneralLedger
+        /// </summary>
+        public List<object> GetDetailInfoListByID(string mainID, string subID)
+        {
+            List<GeneralLedgerDetailInfo> generalLedgerDetailInfos = generalLedgerDetailDA.GetGeneralLedgerDetailByID(mainID, dataBaseID[0]);
+            List<object> detailInfos = null;
+            if (generalLedgerDetailInfos != null && generalLedgerDetailInfos.Count > 0)
+            {
+                detailInfos = new List<object>();
+                for (int i = 0; i < generalLedgerDetailInfos.Count; i++)
+                {
+                    detailInfos.Add(generalLedgerDetailInfos[i]);
+                }
+            }
+            return detailInfos;
+        }
+
+        public string UpdateIsActive(List<string> mainID, List<string> subId, string isActive)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -263,5 +263,10 @@ namespace WMS6.BLL
             }
             return returnDeleteMainID.Length > 0 ? returnDeleteMainID.Substring(0, returnDeleteMainID.Length - 1) : "";
         }
+
+        public string UpdateIsActive(List<string> mainID, List<string> subId, string isActive)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

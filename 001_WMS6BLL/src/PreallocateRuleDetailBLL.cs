@@ -279,5 +279,10 @@ namespace WMS6.BLL
             else
                 return "";
         }
+
+        public string UpdateIsActive(List<string> mainID, List<string> subId, string isActive)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

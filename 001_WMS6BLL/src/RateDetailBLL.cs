@@ -257,5 +257,42 @@ namespace WMS6.BLL
             return rateId;
         }
         #endregion
+
+        /// <summary>
+        /// 根据费率查询实体获取明细
+        /// </summary>
+        public DataSet GetDetaiInfolByQueryEntity(object obj)
+        {
+            RateQueryEntity rateQueryEntity = obj as RateQueryEntity;
+            List<string> whereStr = new List<string>();
+            if (!string.IsNullOrEmpty(rateQueryEntity.RateID))
+            {
+                whereStr.Add(" RATE_ID " + rateQueryEntity.RateID);
+            }
+            return rateDetailDA.GetRateDetailByQueryList(whereStr, rateQueryEntity, dataBaseID[0]);
+        }
+
+        /// <summary>
+        /// 获取一个费率的明细
+        /// </summary>
+        public List<object> GetDetailInfoListByID(string mainID, string subID)
+        {
+            List<RateDetailInfo> rateDetailInfos = rateDetailDA.GetRateDetailByID(mainID, dataBaseID[0], pubParasInfo);
+            List<object> detailInfos = null;
+            if (rateDetailInfos != null && rateDetailInfos.Count > 0)
+            {
+                detailInfos = new List<object>();
+                for (int i = 0; i < rateDetailInfos.Count; i++)
+                {
+                    detailInfos.Add(rateDetailInfos[i]);
+                }
+            }
+            return detailInfos;
+        }
+
+        public string UpdateIsActive(List<string> mainID, List<string> subId, string isActive)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

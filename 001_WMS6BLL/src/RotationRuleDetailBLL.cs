@@ -307,5 +307,9 @@ namespace WMS6.BLL
 
         #endregion
 
+        public string UpdateIsActive(List<string> mainID, List<string> subId, string isActive)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -245,5 +245,10 @@ namespace WMS6.BLL
                 return returnStr.Substring(0, returnStr.Length - 1);
             else return "";
         }
+
+        public string UpdateIsActive(List<string> mainID, List<string> subId, string isActive)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -206,5 +206,36 @@ namespace WMS6.BLL
                 return "";
             }
         }
+
+        /// <summary>
+        /// 获取所有的系统代码明细
+        /// </summary>
+        public DataSet GetAllDetailInfo()
+        {
+            return sysCodeDetailDA.GetAllSysCodeDetail(dataBaseID[0]);
+        }
+
+        /// <summary>
+        /// 获取一个代码类型的明细
+        /// </summary>
+        public List<object> GetDetailInfoListByID(string sysCodeType, string subID)
+        {
+            List<SysCodeDetailInfo> sysCodeDetailInfos = sysCodeDetailDA.GetSysCodeDetailByID(sysCodeType, dataBaseID[0]);
+            List<object> detailInfos = null;
+            if (sysCodeDetailInfos != null && sysCodeDetailInfos.Count > 0)
+            {
+                detailInfos = new List<object>();
+                for (int i = 0; i < sysCodeDetailInfos.Count; i++)
+                {
+                    detailInfos.Add(sysCodeDetailInfos[i]);
+                }
+            }
+            return detailInfos;
+        }
+
+        public string UpdateIsActive(List<string> mainID, List<string> subId, string isActive)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

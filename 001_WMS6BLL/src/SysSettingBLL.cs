@@ -160,5 +160,76 @@ namespace WMS6.BLL
             }
             return returnValue;
         }
+
+        /// <summary>
+        /// 新增系统设置信息
+        /// </summary>
+        /// <param name="obj">系统设置信息</param>
+        /// <returns>执行结果(SysSettingID)</returns>
+        public string Insert(object obj)
+        {
+            string returnValue = string.Empty;
+            try
+            {
+                SysSettingInfo sysSettingInfo = obj as SysSettingInfo;
+                sysSettingInfo.CreatedDate = DateTime.Now;
+                sysSettingInfo.UpdatedDate = DateTime.Now;
+                sysSettingInfo.UpdatedBy = sysSettingInfo.CreatedBy;
+                if (sysSettingDA.InsertSysSetting(sysSettingInfo, dataBaseID) > 0)
+                {
+                    AuditDataBLL auditDataBLL = new AuditDataBLL();
+                    auditDataBLL.InsertAuditData<SysSettingInfo>(null, sysSettingInfo, AuditAction.Insert, pubParasInfo.UserID, "SYS_SETTING", dataBaseID[0]);
+                    returnValue = sysSettingInfo.SysSettingID;
+                }
+            }
+            catch (Exception ex)
+            {
+                CommonErrorHandler.ErrorHandler(ex, LogType.BLL);
+            }
+            return returnValue;
+        }
+
+        /// <summary>
+        /// 删除系统设置信息
+        /// </summary>
+        /// <param name="IDS">系统设置编号列表</param>
+        /// <returns>执行结果(SysSettingID列表)</returns>
+        public string Delete(List<string> IDS)
+        {
+            string returnValue = string.Empty;
+            WMS6.DBUtility.DataBase dataBase = new WMS6.DBUtility.DataBase();
+            System.Data.Common.DbConnection conn = dataBase.connection;
+            conn.Open();
+            System.Data.Common.DbTransaction tran = conn.BeginTransaction();
+            try
+            {
+                List<SysSettingInfo> oldSysSettingInfos = new List<SysSettingInfo>();
+                for (int i = 0; i < IDS.Count; i++)
+                {
+                    oldSysSettingInfos.Add(sysSettingDA.GetSysSettingByID(dataBase, tran, IDS[i], dataBaseID[0], pubParasInfo));
+                }
+                AuditDataBLL auditDataBLL = new AuditDataBLL();
+                if (sysSettingDA.DeleteSysSetting(dataBase, tran, IDS, dataBaseID) > 0)
+                {
+                    for (int i = 0; i < IDS.Count; i++)
+                    {
+                        auditDataBLL.InsertAuditData<SysSettingInfo>(dataBase, tran, oldSysSettingInfos[i], null, AuditAction.Delete, pubParasInfo.UserID, "SYS_SETTING", dataBaseID[0]);
+                        returnValue += IDS[i] + ",";
+                    }
+                    returnValue = returnValue.Substring(0, returnValue.Length - 1);
+                }
+                tran.Commit();
+            }
+            catch (Exception ex)
+            {
+                tran.Rollback();
+                CommonErrorHandler.ErrorHandler(ex, LogType.BLL);
+            }
+            finally
+            {
+                conn.Close();
+            }
+            return returnValue;
+        }
     }
 }

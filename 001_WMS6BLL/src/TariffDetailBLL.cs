@@ -239,5 +239,42 @@ namespace WMS6.BLL
 
             return returnValue;
         }
+
+        /// <summary>
+        /// 根据计费查询实体获取明细
+        /// </summary>
+        public DataSet GetDetaiInfolByQueryEntity(object detailQuery)
+        {
+            WMS6.QueryEntity.TariffQueryEntity queryEntity = detailQuery as WMS6.QueryEntity.TariffQueryEntity;
+            List<string> whereClause = new List<string>();
+            if (!string.IsNullOrEmpty(queryEntity.TariffID))
+            {
+                whereClause.Add(" TARIFF_ID " + queryEntity.TariffID);
+            }
+            return tariffDetailDA.GetTariffDetailByQueryList(whereClause, queryEntity, dataBaseID[0], pubParasInfo);
+        }
+
+        /// <summary>
+        /// 获取一个计费的明细
+        /// </summary>
+        public List<object> GetDetailInfoListByID(string mainID, string subID)
+        {
+            List<TariffDetailInfo> tariffDetailInfos = tariffDetailDA.GetTariffDetailListByID(mainID, dataBaseID[0], pubParasInfo);
+            List<object> detailInfos = null;
+            if (tariffDetailInfos != null && tariffDetailInfos.Count > 0)
+            {
+                detailInfos = new List<object>();
+                for (int i = 0; i < tariffDetailInfos.Count; i++)
+                {
+                    detailInfos.Add(tariffDetailInfos[i]);
+                }
+            }
+            return detailInfos;
+        }
+
+        public string UpdateIsActive(List<string> mainID, List<string> subId, string isActive)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

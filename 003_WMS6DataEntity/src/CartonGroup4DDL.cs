@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace WMS6.DataEntity
+{
+    /// <summary>
+    /// A carton group for a drop-down list (CommonMethodBLL.GetCartonGroup4Select); the repository reads no member of it.
+    /// </summary>
+    [DataContract]
+    public class CartonGroup4DDL
+    {
+    }
+}

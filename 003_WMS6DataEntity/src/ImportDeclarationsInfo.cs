@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace WMS6.DataEntity
+{
+    /// <summary>
+    /// One row of the IMPORT_DECLARATIONS table.
+    /// </summary>
+    [DataContract]
+    public class ImportDeclarationsInfo
+    {
+        private AttachInfo attachInfos;
+        [DataMember]
+        public AttachInfo AttachInfos
+        {
+            get { return attachInfos; }
+            set { this.attachInfos = value; }
+        }
+
+        private string created_by;
+        [DataMember]
+        public string CreatedBy
+        {
+            get { return created_by; }
+            set { this.created_by = value; }
+        }
+
+        private string declarations_id;
+        [DataMember]
+        public string DeclarationsID
+        {
+            get { return declarations_id; }
+            set { this.declarations_id = value; }
+        }
+
+        private string declarations_type;
+        [DataMember]
+        public string DeclarationsType
+        {
+            get { return declarations_type; }
+            set { this.declarations_type = value; }
+        }
+
+        private List<ImportDeclarationsDetailInfo> importDeclarationsDetailInfos;
+        [DataMember]
+        public List<ImportDeclarationsDetailInfo> ImportDeclarationsDetailInfos
+        {
+            get { return importDeclarationsDetailInfos; }
+            set { this.importDeclarationsDetailInfos = value; }
+        }
+
+        private string owner_id;
+        [DataMember]
+        public string OwnerID
+        {
+            get { return owner_id; }
+            set { this.owner_id = value; }
+        }
+
+        private string receipt_id;
+        [DataMember]
+        public string ReceiptID
+        {
+            get { return receipt_id; }
+            set { this.receipt_id = value; }
+        }
+
+        private string updated_by;
+        [DataMember]
+        public string UpdatedBy
+        {
+            get { return updated_by; }
+            set { this.updated_by = value; }
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace WMS6.DataEntity
+{
+    /// <summary>
+    /// One row of the LANE table.
+    /// </summary>
+    [DataContract]
+    public class LaneInfo
+    {
+        private string created_by;
+        [DataMember]
+        public string CreatedBy
+        {
+            get { return created_by; }
+            set { this.created_by = value; }
+        }
+
+        private DateTime created_date;
+        [DataMember]
+        public DateTime CreatedDate
+        {
+            get { return created_date; }
+            set { this.created_date = value; }
+        }
+
+        private string lane_id;
+        [DataMember]
+        public string LaneID
+        {
+            get { return lane_id; }
+            set { this.lane_id = value; }
+        }
+
+        private string updated_by;
+        [DataMember]
+        public string UpdatedBy
+        {
+            get { return updated_by; }
+            set { this.updated_by = value; }
+        }
+
+        private DateTime updated_date;
+        [DataMember]
+        public DateTime UpdatedDate
+        {
+            get { return updated_date; }
+            set { this.updated_date = value; }
+        }
+    }
+}

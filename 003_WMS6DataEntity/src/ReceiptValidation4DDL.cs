@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace WMS6.DataEntity
+{
+    /// <summary>
+    /// A receipt validation for drop-down lists.
+    /// </summary>
+    [DataContract]
+    public class ReceiptValidation4DDL
+    {
+    }
+}

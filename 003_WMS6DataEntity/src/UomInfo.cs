@@ -1,0 +1,60 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace WMS6.DataEntity
+{
+    /// <summary>
+    /// A row of the UOM table.
+    /// </summary>
+    [DataContract]
+    public class UomInfo
+    {
+        private string created_by;
+        [DataMember]
+        public string CreatedBy
+        {
+            get { return created_by; }
+            set { this.created_by = value; }
+        }
+
+        private DateTime created_date;
+        [DataMember]
+        public DateTime CreatedDate
+        {
+            get { return created_date; }
+            set { this.created_date = value; }
+        }
+
+        private string uom_descr;
+        [DataMember]
+        public string UomDescr
+        {
+            get { return uom_descr; }
+            set { this.uom_descr = value; }
+        }
+
+        private string uom_id;
+        [DataMember]
+        public string UomID
+        {
+            get { return uom_id; }
+            set { this.uom_id = value; }
+        }
+
+        private string updated_by;
+        [DataMember]
+        public string UpdatedBy
+        {
+            get { return updated_by; }
+            set { this.updated_by = value; }
+        }
+
+        private DateTime updated_date;
+        [DataMember]
+        public DateTime UpdatedDate
+        {
+            get { return updated_date; }
+            set { this.updated_date = value; }
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System.Runtime.Serialization;
+
+namespace WMS6.QueryEntity
+{
+    /// <summary>
+    /// Owner Transfer query conditions
+    /// </summary>
+    [DataContract]
+    public class OwnerTransferQueryEntity : BaseQuery
+    {
+        /// <summary>
+        /// Transfer ID
+        /// </summary>
+        [DataMember]
+        public string TransferID { get; set; }
+
+        /// <summary>
+        /// External Transfer ID
+        /// </summary>
+        [DataMember]
+        public string ExternalTransferID { get; set; }
+
+        /// <summary>
+        /// Status
+        /// </summary>
+        [DataMember]
+        public string Status { get; set; }
+
+        /// <summary>
+        /// Transfer Type
+        /// </summary>
+        [DataMember]
+        public string TransferType { get; set; }
+    }
+}
