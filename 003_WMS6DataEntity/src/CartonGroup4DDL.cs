@@ -4,10 +4,12 @@ using System.Runtime.Serialization;
 namespace WMS6.DataEntity
 {
     /// <summary>
-    /// A carton group for a drop-down list (CommonMethodBLL.GetCartonGroup4Select); the repository reads no member of it.
+    /// A carton group for a drop-down list (CommonMethodBLL.GetCartonGroup4Select).
     /// </summary>
     [DataContract]
     public class CartonGroup4DDL
     {
+        [DataMember]
+        public string CartonGroup { get; set; }
     }
 }

@@ -4,10 +4,14 @@ using System.Runtime.Serialization;
 namespace WMS6.DataEntity
 {
     /// <summary>
-    /// A field name of a table (CommonMethodBLL.GetFieldNameByTableName); the repository reads no member of it.
+    /// A field name of a table (CommonMethodBLL.GetFieldNameByTableName).
     /// </summary>
     [DataContract]
     public class FieldNameInfo
     {
+        [DataMember]
+        public string FieldName { get; set; }
+        [DataMember]
+        public string DataType { get; set; }
     }
 }

@@ -9,5 +9,9 @@ namespace WMS6.DataEntity
     [DataContract]
     public class PreferenceValueInfo
     {
+        [DataMember]
+        public string PreferenceID { get; set; }
+        [DataMember]
+        public string PreferenceValue { get; set; }
     }
 }

@@ -9,5 +9,7 @@ namespace WMS6.DataEntity
     [DataContract]
     public class ReceiptValidation4DDL
     {
+        [DataMember]
+        public string ReceiptValidationID { get; set; }
     }
 }

@@ -9,5 +9,9 @@ namespace WMS6.DataEntity
     [DataContract]
     public class Rule4DDL
     {
+        [DataMember]
+        public string RuleID { get; set; }
+        [DataMember]
+        public string Descr { get; set; }
     }
 }

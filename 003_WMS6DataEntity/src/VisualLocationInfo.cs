@@ -9,5 +9,17 @@ namespace WMS6.DataEntity
     [DataContract]
     public class VisualLocationInfo
     {
+        [DataMember]
+        public string Loc { get; set; }
+        [DataMember]
+        public string ZoneID { get; set; }
+        [DataMember]
+        public string Status { get; set; }
+        [DataMember]
+        public string XCoord { get; set; }
+        [DataMember]
+        public string YCoord { get; set; }
+        [DataMember]
+        public string ZCoord { get; set; }
     }
 }
