@@ -7,13 +7,18 @@ using System.Text.RegularExpressions;
 namespace Microsoft.Practices.EnterpriseLibrary.Data
 {
     /// <summary>
-    /// Rewrites SELECT TOP n, [NAME], DATEDIFF(DAY, ...) and CONVERT(VARCHAR(n), x, style).
+    /// Rewrites SELECT TOP n, [NAME], DATEDIFF(DAY, ...), CONVERT(VARCHAR(n), x, style) and the alias DO.
     /// </summary>
     internal static class TSqlRewriter
     {
         private static readonly Regex top = new Regex(@"^\s*SELECT\s+TOP\s+(\d+)\s+", RegexOptions.IgnoreCase);
         private static readonly Regex datePart = new Regex(@"\bDATEDIFF\s*\(\s*(YEAR|MONTH|DAY|HOUR|MINUTE|SECOND)\s*,", RegexOptions.IgnoreCase);
         private static readonly Regex convert = new Regex(@"\bCONVERT\s*\(\s*N?VARCHAR\s*\(\s*(\d+)\s*\)\s*,", RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// DO (DeliveryOrderBLL's alias of DELIVERY_ORDER) is a reserved word in PostgreSQL: DO.COLUMN becomes "DO".COLUMN.
+        /// </summary>
+        private static readonly Regex reservedAlias = new Regex(@"(?<![\w.""])(DO)\.(?=[\w*])");
 
         public static string Rewrite(string sql)
         {
@@ -63,6 +68,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             code = Regex.Replace(code, @"\[(\w+)\]", "$1");
             code = datePart.Replace(code, m => "DATEDIFF('" + m.Groups[1].Value.ToUpperInvariant() + "',");
             code = convert.Replace(code, "CONVERT_VARCHAR($1,");
+            code = reservedAlias.Replace(code, "\"$1\".");
             return code;
         }
     }

@@ -1,0 +1,249 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using WMS6.BLL;
+using WMS6.DataEntity;
+using WMS6.QueryEntity;
+using Xunit;
+
+namespace WMS6.Tests
+{
+    /// <summary>
+    /// Transport jobs of warehouse WH1: delivery orders, dispatch, bills of lading, POD, tracking,
+    /// drivers, vehicles, loads and vanning, with the status moves that dispatch and POD make.
+    /// </summary>
+    public class TransportTests
+    {
+        #region Arrange
+        private static string NewDeliveryOrder(params decimal[] qtys)
+        {
+            string id = TestData.NewID("DO");
+            DeliveryOrderInfo info = new DeliveryOrderInfo { DeliveryOrderID = id, DeliveryOrderType = "Indoors", Status = "New", IsActive = "Y", CreatedBy = "tester", DeliveryOrderDetailInfos = new List<DeliveryOrderDetailInfo>() };
+            for (int i = 0; i < qtys.Length; i++)
+            {
+                info.DeliveryOrderDetailInfos.Add(new DeliveryOrderDetailInfo { LineID = (i + 1) * 10, OwnerID = "OWN", SkuID = "SKU" + i, OriginalQty = qtys[i], IsActive = "Y" });
+            }
+            Assert.Equal(id, new DeliveryOrderBLL(TestData.Pub()).Insert(info));
+            return id;
+        }
+
+        /// <summary>
+        /// A carrier with a free driver and a free vehicle: returns carrier, driver, vehicle.
+        /// </summary>
+        private static string[] NewCarrierDriverAndVehicle()
+        {
+            string carrier = TestData.NewID("CA"), driver = TestData.NewID("DR"), vehicle = TestData.NewID("TE");
+            Assert.Equal(carrier, new CarrierBLL(TestData.Pub()).Insert(new CarrierInfo { CarrierID = carrier, Company = "Carrier", IsActive = "Y", CreatedBy = "tester" }));
+            Assert.Equal(driver, new DriverBLL(TestData.Pub()).Insert(new DriverInfo { DriverID = driver, CarrierID = carrier, CreatedBy = "tester" }));
+            Assert.Equal(vehicle, new TransportEquipmentBLL(TestData.Pub()).Insert(new TransportEquipmentInfo { TransportEquipmentID = vehicle, CarrierID = carrier, EquipmentTypeID = "TRUCK", CreatedBy = "tester" }));
+            return new[] { carrier, driver, vehicle };
+        }
+
+        private static string Status(string table, string key, string id)
+        {
+            return (string)TestData.Sql("SELECT STATUS FROM wh1." + table + " WHERE " + key + " = '" + id + "'").Rows[0][0];
+        }
+        #endregion
+
+        [Fact]
+        public void DeliveryOrdersAndTheirLinesAreInsertedQueriedUpdatedAndDeleted()
+        {
+            DeliveryOrderBLL bll = new DeliveryOrderBLL(TestData.Pub());
+            DeliveryOrderDetailBLL detailBLL = new DeliveryOrderDetailBLL(TestData.Pub());
+            string id = NewDeliveryOrder(5, 7);
+
+            DeliveryOrderInfo read = bll.GetInfoByID(id);
+            Assert.Equal(new[] { 10, 20 }, read.DeliveryOrderDetailInfos.ConvertAll(d => d.LineID).ToArray());
+            Assert.Equal("New", read.DeliveryOrderDetailInfos[1].Status);
+            read.Destination = "Shanghai";
+            Assert.Equal(id, bll.Update(read));
+            DataSet found = bll.GetInfoByQueryEntity(new DeliveryOrderQueryEntity { DeliveryOrderID = "= '" + id + "'", Destination = "LIKE 'Shang%'", IsGetAll = true });
+            Assert.Single(found.Tables[0].Rows);
+
+            Assert.Equal(id, detailBLL.InsertDetail(new DeliveryOrderDetailInfo { DeliveryOrderID = id, LineID = 30, SkuID = "SKU3", OriginalQty = 2, Status = "New", CreatedBy = "tester" }));
+            Assert.StartsWith("F8100_005", Assert.ThrowsAny<Exception>(() => detailBLL.InsertDetail(new DeliveryOrderDetailInfo { DeliveryOrderID = id, LineID = 30, CreatedBy = "tester" })).Message);
+            DeliveryOrderDetailInfo line = detailBLL.GetDetailInfoByID(id, "30", null);
+            line.OriginalQty = 3;
+            Assert.Equal(id + ",30", detailBLL.UpdateDetail(line));
+            DataSet lines = detailBLL.GetDetaiInfolByQueryEntity(new DeliveryOrderDetailQueryEntity { DeliveryOrderID = "= '" + id + "'", OriginalQty = "= 3", IsGetAll = true });
+            Assert.Equal(30, Convert.ToInt32(lines.Tables[0].Rows[0]["LINE_ID"]));
+            Assert.Equal(id + ",30", detailBLL.DeleteDetail(new List<string> { id }, new List<string> { "30" }, null));
+
+            Assert.StartsWith("F8100_004", Assert.ThrowsAny<Exception>(() => bll.Insert(new DeliveryOrderInfo { DeliveryOrderID = id, CreatedBy = "tester" })).Message);
+            Assert.Equal(id, bll.Delete(new List<string> { id }));
+            Assert.Null(bll.GetInfoByID(id));
+            Assert.Empty(detailBLL.GetDetailInfoListByID(id, null));
+        }
+
+        [Fact]
+        public void DispatchLoadsTheOrderAndBillsOfLadingShipItAndPodSignsItOff()
+        {
+            string[] cdv = NewCarrierDriverAndVehicle();
+            string order = NewDeliveryOrder(5);
+            DispatchInfo dispatch = new DispatchInfo { Status = "New", IsActive = "Y", DispatchDetailInfos = new List<DispatchDetailInfo> { new DispatchDetailInfo { DeliveryOrderID = order } } };
+            List<BolDetailInfo> bolLines = new List<BolDetailInfo> { new BolDetailInfo { DeliveryID = order, DeliveryLineID = "10", OwnerID = "OWN", SkuID = "SKU0", Qty = 5, Carrier = cdv[0], Driver = cdv[1], ActualEquipment = cdv[2] } };
+            string dispatchID = new DispatchBLL(TestData.Pub()).InsertDispatchAndBolDetailList(dispatch, bolLines);
+
+            Assert.Equal("Loaded", Status("DELIVERY_ORDER", "DELIVERY_ORDER_ID", order));
+            Assert.Equal(5m, new DeliveryOrderDetailBLL(TestData.Pub()).GetDetailInfoByID(order, "10", null).LoadingQty);
+            Assert.Equal("Loading", Status("DRIVER", "DRIVER_ID", cdv[1]));
+            Assert.Equal("Loading", Status("TRANSPORT_EQUIPMENT", "TRANSPORT_EQUIPMENT_ID", cdv[2]));
+            DataTable bolDetail = new BolDetailBLL(TestData.Pub()).GetInfoByQueryEntity(new BolDetailQueryEntity { DispatchID = "= '" + dispatchID + "'", IsGetAll = true }).Tables[0];
+            string bolID = (string)bolDetail.Rows[0]["BOL_ID"];
+            BolInfo bol = new BolBLL(TestData.Pub()).GetInfoByID(bolID);
+            Assert.Equal(cdv[2], bol.TransportEquipmentID);
+            Assert.Equal(5m, bol.Qty);
+
+            BolDetailBLL bolDetailBLL = new BolDetailBLL(TestData.Pub());
+            Assert.Equal(dispatchID, bolDetailBLL.UpdateBolDetailList(bolDetailBLL.GetBolDetailInfoListByID(bolID)));
+            Assert.Equal("Dispatched", Status("DELIVERY_ORDER", "DELIVERY_ORDER_ID", order));
+            Assert.Equal("Completed", Status("DISPATCH", "DISPATCH_ID", dispatchID));
+            Assert.Equal("OnTheWay", Status("BOL", "BOL_ID", bolID));
+            Assert.Equal("OnTheWay", Status("DRIVER", "DRIVER_ID", cdv[1]));
+            DataTable tracking = new TrackingDetailBLL(TestData.Pub()).GetTrackingByQueryList(new TrackingDetailQueryEntity { BolID = "= '" + bolID + "'", IsGetAll = true }).Tables[0];
+            Assert.Equal(cdv[0], tracking.Rows[0]["CARRIER_ID"]);
+
+            PodBLL podBLL = new PodBLL(TestData.Pub());
+            DataTable pods = podBLL.GetInfoByQueryEntity(new PodQueryEntity { BolID = "= '" + bolID + "'", IsGetAll = true }).Tables[0];
+            PodInfo pod = podBLL.GetInfoByID((string)pods.Rows[0]["POD_ID"]);
+            Assert.Equal(5m, pod.PodDetailInfos[0].Qty);
+            pod.Status = "POD";
+            pod.PodDetailInfos[0].AcceptedQty = 5;
+            Assert.Equal(pod.PodID, podBLL.ConFirm(pod));
+            Assert.Equal("POD", Status("DELIVERY_ORDER", "DELIVERY_ORDER_ID", order));
+            Assert.Equal("Free", Status("DRIVER", "DRIVER_ID", cdv[1]));
+            Assert.Equal("Free", Status("TRANSPORT_EQUIPMENT", "TRANSPORT_EQUIPMENT_ID", cdv[2]));
+            Assert.Equal(5m, new PodDetailBLL(TestData.Pub()).GetDetailInfoByID(pod.PodID, "10", null).AcceptedQty);
+
+            Assert.Equal(dispatchID, new DispatchBLL(TestData.Pub()).Delete(new List<string> { dispatchID }));
+            Assert.Null(new BolBLL(TestData.Pub()).GetInfoByID(bolID));
+            Assert.Empty(bolDetailBLL.GetBolDetailInfoListByID(bolID));
+        }
+
+        [Fact]
+        public void DispatchesAndTheirLinesAreInsertedUpdatedAndDeletedOnce()
+        {
+            DispatchBLL bll = new DispatchBLL(TestData.Pub());
+            DispatchDetailBLL detailBLL = new DispatchDetailBLL(TestData.Pub());
+            string id = TestData.NewID("DS");
+            Assert.Equal(id, bll.Insert(new DispatchInfo { DispatchID = id, Status = "New", IsActive = "Y", CreatedBy = "tester", DispatchDetailInfos = new List<DispatchDetailInfo> { new DispatchDetailInfo { LineID = 10, DeliveryOrderID = "DO1" } } }));
+            Assert.StartsWith("F8200_002", Assert.ThrowsAny<Exception>(() => bll.Insert(new DispatchInfo { DispatchID = id, CreatedBy = "tester" })).Message);
+            Assert.StartsWith("F8100_005", Assert.ThrowsAny<Exception>(() => detailBLL.InsertDetail(new DispatchDetailInfo { DispatchID = id, LineID = 10, CreatedBy = "tester" })).Message);
+            Assert.Equal(id, detailBLL.InsertDetail(new DispatchDetailInfo { DispatchID = id, LineID = 20, DeliveryOrderID = "DO2", CreatedBy = "tester" }));
+
+            DispatchInfo read = bll.GetInfoByID(id);
+            Assert.Equal(new[] { "DO1", "DO2" }, read.DispatchDetailInfos.ConvertAll(d => d.DeliveryOrderID).ToArray());
+            read.Remark = "urgent";
+            Assert.Equal(id, bll.Update(read));
+            Assert.Single(bll.GetInfoByQueryEntity(new DispatchQueryEntity { DispatchID = "= '" + id + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
+            DispatchDetailInfo line = detailBLL.GetDetailInfoByID(id, "20", null);
+            line.DeliveryOrderID = "DO3";
+            detailBLL.UpdateDetail(line);
+            Assert.Single(detailBLL.GetDetaiInfolByQueryEntity(new DispatchDetailQueryEntity { DeliveryOrderID = "= 'DO3'", DispatchID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Equal(id + " , 20", detailBLL.DeleteDetail(new List<string> { id }, new List<string> { "20" }, null));
+
+            Assert.Equal(id, bll.Delete(new List<string> { id }));
+            Assert.Null(bll.GetInfoByID(id));
+            Assert.Empty(detailBLL.GetDetailInfoListByID(id, null));
+        }
+
+        [Fact]
+        public void BillOfLadingLinesAreInsertedUpdatedAndDeletedWithDuplicatesRefused()
+        {
+            BolDetailBLL bll = new BolDetailBLL(TestData.Pub());
+            string id = TestData.NewID("BL");
+            Assert.Equal(id, bll.Insert(new BolDetailInfo { BolID = id, LineID = 10, DeliveryID = "DO1", Qty = 4, Status = "New", CreatedBy = "tester" }));
+            Assert.StartsWith("F8200_001", Assert.ThrowsAny<Exception>(() => bll.Insert(new BolDetailInfo { BolID = id, LineID = 10, CreatedBy = "tester" })).Message);
+            BolDetailInfo line = bll.GetInfoByID(id, "10");
+            line.Qty = 6;
+            Assert.Equal(id, bll.Update(line));
+            Assert.Single(bll.GetInfoByQueryEntity(new BolDetailQueryEntity { BolID = "= '" + id + "'", Qty = "= 6", IsGetAll = true }).Tables[0].Rows);
+            Assert.Equal(id, bll.Delete(new List<string> { id }, new List<string> { "10" }));
+            Assert.Null(bll.GetInfoByID(id, "10"));
+        }
+
+        [Fact]
+        public void PodsAreInsertedAndSigningOffMovesOrderDriverAndVehicle()
+        {
+            string[] cdv = NewCarrierDriverAndVehicle();
+            string order = NewDeliveryOrder(3);
+            PodBLL bll = new PodBLL(TestData.Pub());
+            PodDetailBLL detailBLL = new PodDetailBLL(TestData.Pub());
+            string id = TestData.NewID("PD");
+            PodInfo pod = new PodInfo { PodID = id, DeliveryID = order, DriverID = cdv[1], EquipmentID = cdv[2], CarrierID = cdv[0], Status = "New", CreatedBy = "tester",
+                PodDetailInfos = new List<PodDetailInfo> { new PodDetailInfo { PodID = id, LineID = 10, DeliveryID = order, DeliveryLineID = "10", Qty = 3, Status = "New" } } };
+            Assert.Equal(id, bll.Insert(pod));
+            Assert.StartsWith("F8500_001", Assert.ThrowsAny<Exception>(() => bll.Insert(new PodInfo { PodID = id, CreatedBy = "tester" })).Message);
+            Assert.StartsWith("F8500_002", Assert.ThrowsAny<Exception>(() => detailBLL.InsertDetail(new PodDetailInfo { PodID = id, LineID = 10, CreatedBy = "tester" })).Message);
+
+            pod = bll.GetInfoByID(id);
+            pod.PodDetailInfos[0].RejectedQty = 1;
+            Assert.Equal(id, bll.Update(pod));
+            Assert.Equal("SignOff", Status("DELIVERY_ORDER", "DELIVERY_ORDER_ID", order));
+            Assert.Equal("SignOff", Status("DELIVERY_ORDER_DETAIL", "DELIVERY_ORDER_ID", order));
+            Assert.Equal("BackHaul", Status("DRIVER", "DRIVER_ID", cdv[1]));
+            Assert.Equal("BackHaul", Status("TRANSPORT_EQUIPMENT", "TRANSPORT_EQUIPMENT_ID", cdv[2]));
+            Assert.Single(detailBLL.GetDetaiInfolByQueryEntity(new PodDetailQueryEntity { PodID = "= '" + id + "'", RejectedQty = "= 1", IsGetAll = true }).Tables[0].Rows);
+
+            Assert.Equal(id, bll.Delete(new List<string> { id }));
+            Assert.Null(bll.GetInfoByID(id));
+            Assert.Empty(detailBLL.GetDetailInfoListByID(id));
+        }
+
+        [Fact]
+        public void TrackingRowsGetNumbersAndAreUpdatedAndDeleted()
+        {
+            TrackingDetailBLL bll = new TrackingDetailBLL(TestData.Pub());
+            string id = bll.Insert(new TrackingDetailInfo { DeliveryOrderID = "DO1", CreatedBy = "tester" });
+            Assert.Equal(10, id.Length);
+            TrackingDetailInfo read = bll.GetInfoByID(id);
+            read.DeliveryOrderID = "DO2";
+            Assert.Equal(id, bll.Update(read));
+            Assert.Equal("DO2", bll.GetInfoByID(id).DeliveryOrderID);
+            Assert.StartsWith("F8400_001", Assert.ThrowsAny<Exception>(() => bll.Insert(new TrackingDetailInfo { TrackingID = id, CreatedBy = "tester" })).Message);
+            Assert.Equal(id, bll.Delete(new List<string> { id }));
+            Assert.Null(bll.GetInfoByID(id));
+        }
+
+        [Fact]
+        public void DriversAndVehiclesStartFreeAndAreQueriedUpdatedAndDeleted()
+        {
+            string[] cdv = NewCarrierDriverAndVehicle();
+            DriverBLL drivers = new DriverBLL(TestData.Pub());
+            TransportEquipmentBLL vehicles = new TransportEquipmentBLL(TestData.Pub());
+            Assert.Single(drivers.GetInfoByQueryEntity(new DriverQueryEntity { DriverID = "= '" + cdv[1] + "'", Status = "= 'Free'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(vehicles.GetInfoByQueryEntity(new TransportEquipmentQueryEntity { CarrierID = "= '" + cdv[0] + "'", IsActive = "= 'Y'", IsGetAll = true }).Tables[0].Rows);
+
+            Assert.StartsWith("F2510_001", Assert.ThrowsAny<Exception>(() => drivers.Insert(new DriverInfo { DriverID = cdv[1], CarrierID = cdv[0], CreatedBy = "tester" })).Message);
+            Assert.StartsWith("F2520_001", Assert.ThrowsAny<Exception>(() => vehicles.Insert(new TransportEquipmentInfo { TransportEquipmentID = cdv[2], CarrierID = cdv[0], CreatedBy = "tester" })).Message);
+            Assert.StartsWith("F2520_002", Assert.ThrowsAny<Exception>(() => vehicles.Insert(new TransportEquipmentInfo { TransportEquipmentID = TestData.NewID("TE"), CarrierID = "NO_SUCH", CreatedBy = "tester" })).Message);
+
+            TransportEquipmentInfo vehicle = (TransportEquipmentInfo)vehicles.GetInfoByID(cdv[2]);
+            vehicle.EquipmentTypeID = "VAN";
+            Assert.Equal(cdv[2], vehicles.Update(vehicle));
+            Assert.Equal("VAN", ((TransportEquipmentInfo)vehicles.GetInfoByID(cdv[2])).EquipmentTypeID);
+            Assert.Equal(cdv[1], drivers.Delete(new List<string> { cdv[1] }));
+            Assert.Equal(cdv[2], vehicles.Delete(new List<string> { cdv[2] }));
+            Assert.Null(drivers.GetInfoByID(cdv[1]));
+        }
+
+        [Fact]
+        public void LoadsAreInsertedQueriedUpdatedAndDeletedWithTheirLines()
+        {
+            LoadBLL bll = new LoadBLL(TestData.Pub());
+            string id = TestData.NewID("LD");
+            LoadHeaderInfo load = new LoadHeaderInfo { LoadID = id, Status = "New", LoadDetailInfos = new List<LoadDetailInfo> { new LoadDetailInfo { LineID = 10, OrderID = "SO1", Status = "New" }, new LoadDetailInfo { LineID = 20, OrderID = "SO2", Status = "New" } } };
+            Assert.Equal(id, bll.InsertLoadInfo(load));
+            Assert.Equal("此装车单号已存在!", Assert.ThrowsAny<Exception>(() => bll.InsertLoadInfo(new LoadHeaderInfo { LoadID = id })).Message);
+            Assert.Single(bll.GetLoadByQueryEntity(new LoadHeaderQueryEntity { LoadID = "= '" + id + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
+
+            load.Status = "Loaded";
+            Assert.Equal(id, bll.UpdateLoadInfo(load));
+            Assert.Equal("Loaded", Status("LOAD_HEADER", "LOAD_ID", id));
+            Assert.Equal(id + "/20", bll.DeleteLoadDetailInfo(id, new List<string> { "20" }));
+            Assert.Equal(1, TestData.Sql("SELECT COUNT(*) FROM wh1.LOAD_DETAIL WHERE LOAD_ID = '" + id + "'").Rows[0][0] is long n ? (int)n : -1);
+            Assert.Equal(id, bll.DeleteLoadInfo(new List<string> { id }));
+            Assert.Empty(TestData.Sql("SELECT 1 FROM wh1.LOAD_DETAIL WHERE LOAD_ID = '" + id + "'").Rows);
+        }
+    }
+}
