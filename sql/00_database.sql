@@ -1,6 +1,7 @@
 -- WMS6 on PostgreSQL: the global schema sysadm with DB_CONFIG, the first warehouse wh1, and the
--- functions that stand in for the T-SQL ones the given SQL calls (ISNULL, GETDATE, DATEDIFF and
--- CONVERT(VARCHAR(n), x, 121), which the Enterprise Library stand-in rewrites to CONVERT_VARCHAR).
+-- functions that stand in for the T-SQL ones the given SQL calls (ISNULL, GETDATE, DATEDIFF,
+-- CONVERT(VARCHAR(n), x, 121), which the Enterprise Library stand-in rewrites to CONVERT_VARCHAR,
+-- and + between strings).
 CREATE SCHEMA IF NOT EXISTS sysadm;
 CREATE SCHEMA IF NOT EXISTS wh1;
 
@@ -42,3 +43,12 @@ CREATE OR REPLACE FUNCTION public.DATEDIFF(part TEXT, a TIMESTAMP, b TIMESTAMP) 
 
 CREATE OR REPLACE FUNCTION public.CONVERT_VARCHAR(len INTEGER, x TIMESTAMP, style INTEGER) RETURNS VARCHAR
     LANGUAGE SQL IMMUTABLE AS $$ SELECT LEFT(TO_CHAR(x, 'YYYY-MM-DD HH24:MI:SS.MS'), len) $$;
+
+-- T-SQL joins strings with +.
+CREATE OR REPLACE FUNCTION public.TSQL_CONCAT(a TEXT, b TEXT) RETURNS TEXT
+    LANGUAGE SQL IMMUTABLE AS $$ SELECT a || b $$;
+DO $$ BEGIN
+    IF NOT EXISTS (SELECT FROM pg_operator WHERE oprname = '+' AND oprleft = 'text'::regtype AND oprright = 'text'::regtype) THEN
+        CREATE OPERATOR public.+ (LEFTARG = TEXT, RIGHTARG = TEXT, FUNCTION = public.TSQL_CONCAT);
+    END IF;
+END $$;

@@ -164,7 +164,7 @@ namespace WMS6.BLL
                 {
                     returnString = outboundInfo.ValidationID;
                     AuditDataBLL auditDataBLL = new AuditDataBLL();
-                    auditDataBLL.InsertAuditData<object>(dataBase,tran,null, obj, AuditAction.Insert, pubParasInfo.UserID, "ACCESSORIAL", dataBaseID[0]);
+                    auditDataBLL.InsertAuditData<object>(dataBase,tran,null, obj, AuditAction.Insert, pubParasInfo.UserID, "OUTBOUND_VALIDATION", dataBaseID[0]);
                 }
                 tran.Commit();
             }

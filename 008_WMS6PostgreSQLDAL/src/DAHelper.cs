@@ -20,7 +20,8 @@ namespace WMS6.PostgreSQLDAL
         private static readonly Regex paramName = new Regex(@"(?<![@\w])@(\w+)");
 
         /// <summary>
-        /// The column that a property names: ExternReceiptID is EXTERN_RECEIPT_ID, LotAttr01 is LOT_ATTR01.
+        /// The column that a property names: ExternReceiptID is EXTERN_RECEIPT_ID, LotAttr01 is LOT_ATTR01,
+        /// SkuGroup2Start is SKU_GROUP2_START.
         /// </summary>
         public static string ColumnName(string propertyName)
         {
@@ -28,7 +29,7 @@ namespace WMS6.PostgreSQLDAL
             for (int i = 0; i < propertyName.Length; i++)
             {
                 char c = propertyName[i];
-                if (i > 0 && char.IsUpper(c) && (char.IsLower(propertyName[i - 1])
+                if (i > 0 && char.IsUpper(c) && (char.IsLower(propertyName[i - 1]) || char.IsDigit(propertyName[i - 1])
                     || (i + 1 < propertyName.Length && char.IsUpper(propertyName[i - 1]) && char.IsLower(propertyName[i + 1]))))
                 {
                     sb.Append('_');
