@@ -168,5 +168,98 @@ namespace WMS6.Tests
         }
 
         #endregion
+
+        #region Detail jobs: a line inserted, read, updated, queried, listed and deleted on its own
+
+        /// <summary>
+        /// The detail job's whole path for one line; change alters the line read back before the
+        /// update, and the stored value of column is then expected to be changed. A null query stands
+        /// for a BLL that neither queries nor lists its lines (RotationRuleDetailBLL).
+        /// </summary>
+        private static void DetailJob(IBaseInfoDetail bll, string id, string inserted, object line, Action<object> change, object query, string table, string key, string column, string changed)
+        {
+            Assert.Equal(inserted, bll.InsertDetail(line));
+            object read = bll.GetDetailInfoByID(id, "1", null);
+            Assert.NotNull(read);
+            change(read);
+            Assert.NotEqual("", bll.UpdateDetail(read));
+            string where = key + " = '" + id + "' AND LINE_ID = 1";
+            Assert.Equal(changed, TestData.Sql("SELECT " + column + " FROM wh1." + table + " WHERE " + where).Rows[0][0]);
+            if (query != null)
+            {
+                Assert.Single(bll.GetDetaiInfolByQueryEntity(query).Tables[0].Rows);
+                Assert.Single(bll.GetDetailInfoListByID(id, null));
+            }
+            Assert.Contains(bll.GetAllDetailInfo().Tables[0].Rows.Cast(), r => (string)r[key] == id);
+            Assert.StartsWith(id, bll.DeleteDetail(L(id), L("1"), None));
+            Assert.Equal(0, Count(table, where));
+        }
+
+        [Fact]
+        public void AllocateRuleLineIsKeptOnItsOwn()
+        {
+            string id = TestData.NewID("AR");
+            DetailJob(new AllocateRuleDetailBLL(TestData.Pub()), id, "1",
+                new AllocateRuleDetailInfo { AllocateRuleID = id, LineID = 1, AllocateStrategy = "PALLET", UomID = "PL", IsActive = "Y", CreatedBy = "tester" },
+                d => ((AllocateRuleDetailInfo)d).AllocateStrategy = "CASE", new AllocateRuleDetailQueryEntity { AllocateRuleID = Eq(id), IsGetAll = true },
+                "ALLOCATE_RULE_DETAIL", "ALLOCATE_RULE_ID", "ALLOCATE_STRATEGY", "CASE");
+        }
+
+        [Fact]
+        public void PreallocateRuleLineIsKeptOnItsOwn()
+        {
+            string id = TestData.NewID("PR");
+            DetailJob(new PreAllocateRuleDetailBLL(TestData.Pub()), id, id,
+                new PreallocateRuleDetailInfo { PreallocateRuleID = id, LineID = 1, PreallocateStrategy = "FEFO", UomID = "EA", IsActive = "Y", CreatedBy = "tester" },
+                d => ((PreallocateRuleDetailInfo)d).UomID = "CS", new PreallocateRuleDetailQueryEntity { PreallocateRuleID = Eq(id), UomID = "= 'CS'", IsGetAll = true },
+                "PREALLOCATE_RULE_DETAIL", "PREALLOCATE_RULE_ID", "UOM_ID", "CS");
+        }
+
+        [Fact]
+        public void PutawayRuleLineIsKeptOnItsOwn()
+        {
+            string id = TestData.NewID("PA");
+            DetailJob(new PutawayRuleDetailBLL(TestData.Pub()), id, "1",
+                new PutawayRuleDetailInfo { PutawayRuleID = id, LineID = 1, PaStrategy = "EMPTY_LOC", Zone = "A", IsActive = "Y", CreatedBy = "tester" },
+                d => ((PutawayRuleDetailInfo)d).Zone = "B", new PutawayRuleDetailQueryEntity { PutawayRuleID = Eq(id), Zone = "= 'B'", IsGetAll = true },
+                "PUTAWAY_RULE_DETAIL", "PUTAWAY_RULE_ID", "ZONE", "B");
+        }
+
+        [Fact]
+        public void RotationRuleLineIsKeptOnItsOwn()
+        {
+            string id = TestData.NewID("RR");
+            DetailJob(new RotationRuleDetailBLL(TestData.Pub()), id, "1",
+                new RotationRuleDetailInfo { RotationRuleID = id, LineID = 1, LotAttributes = "EXPIRY_DATE", Rotation = "ASC", IsActive = "Y", CreatedBy = "tester" },
+                d => ((RotationRuleDetailInfo)d).Rotation = "DESC", null, "ROTATION_RULE_DETAIL", "ROTATION_RULE_ID", "ROTATION", "DESC");
+        }
+
+        [Fact]
+        public void TaskRuleLineIsKeptOnItsOwn()
+        {
+            string id = TestData.NewID("TR");
+            DetailJob(new TaskRuleDetailBLL(TestData.Pub()), id, "1",
+                new TaskRuleDetailInfo { TaskRuleID = id, LineID = 1, TaskStrategy = "NEAREST", TaskType = "PK", IsActive = "Y", CreatedBy = "tester" },
+                d => ((TaskRuleDetailInfo)d).TaskType = "PA", new TaskRuleDetailQueryEntity { TaskRuleID = Eq(id), LineID = "= 1", IsGetAll = true },
+                "TASK_RULE_DETAIL", "TASK_RULE_ID", "TASK_TYPE", "PA");
+        }
+
+        [Fact]
+        public void OppOrderRuleLineIsKeptOnItsOwn()
+        {
+            OppOrderRuleDetailBLL bll = new OppOrderRuleDetailBLL(TestData.Pub());
+            string id = TestData.NewID("OR");
+            Assert.Equal(id, bll.InsertDetail(new OppOrderRuleDetailInfo { OppOrderRuleID = id, LineID = 1, CreatedBy = "tester" }));
+            OppOrderRuleDetailInfo read = bll.GetDetailInfoByID(id, "1");
+            Assert.Equal("tester", read.CreatedBy);
+            Assert.Equal(id, bll.UpdateDetail(read));
+            Assert.Single(bll.GetDetaiInfolByQueryEntity(new OppOrderRuleDetailQueryEntity { OppOrderRuleID = Eq(id), LineID = "= 1", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetDetailInfoListByID(id));
+            Assert.Contains(bll.GetAllDetailInfo().Tables[0].Rows.Cast(), r => (string)r["OPP_ORDER_RULE_ID"] == id);
+            Assert.Equal(id, bll.DeleteDetail(L(id), L("1")));
+            Assert.Null(bll.GetDetailInfoByID(id, "1"));
+        }
+
+        #endregion
     }
 }
