@@ -261,5 +261,174 @@ namespace WMS6.Tests
         }
 
         #endregion
+
+        #region Count, validation, wave and order selection jobs
+
+        [Fact]
+        public void CycleCountRuleIsKept()
+        {
+            CycleCountRuleBLL bll = new CycleCountRuleBLL(TestData.Pub());
+            string id = TestData.NewID("CC");
+            Assert.Equal(id, bll.Insert(new CycleCountRuleInfo { CcAdjRuleID = id, Descr = "new lot on gain", PosAdjLot = "NEW", NegAdjLot = "OLDEST", QtyGtrZero = "Y", IsActive = "Y", CreatedBy = "tester" }));
+
+            CycleCountRuleInfo read = (CycleCountRuleInfo)bll.GetInfoByID(id);
+            Assert.Equal("NEW", read.PosAdjLot);
+            Assert.Single(bll.GetInfoByQueryEntity(new CycleCountRuleQueryEntity { CcAdjRuleID = Eq(id), NegAdjLot = "= 'OLDEST'", IsGetAll = true }).Tables[0].Rows);
+            read.PosAdjLot = "SAME";
+            Assert.Equal(id, bll.Update(read));
+            Assert.Equal("SAME", ((CycleCountRuleInfo)bll.GetInfoByID(id)).PosAdjLot);
+            Assert.Contains(bll.GetAllInfo().Tables[0].Rows.Cast(), r => (string)r["CC_ADJ_RULE_ID"] == id);
+            Assert.Equal(id, bll.Delete(L(id)));
+            Assert.Null(bll.GetInfoByID(id));
+        }
+
+        [Fact]
+        public void CycleCountClassIsKept()
+        {
+            CycleCountClassBLL bll = new CycleCountClassBLL(TestData.Pub());
+            string id = TestData.NewID("CL");
+            Assert.Equal(id, bll.Insert(new CycleCountClassInfo { ClassID = id, PosQtyVariance = 2.5m }));
+
+            CycleCountClassInfo read = (CycleCountClassInfo)bll.GetInfoByID(id);
+            Assert.Equal(2.5m, read.PosQtyVariance);
+            Assert.Equal("tester", read.CreatedBy);
+            Assert.Single(bll.GetInfoByQueryEntity(new CycleCountClassQueryEntity { ClassID = Eq(id), PosQtyVariance = "> 2", IsGetAll = true }).Tables[0].Rows);
+            read.PosQtyVariance = 5m;
+            Assert.Equal(id, bll.Update(read));
+            Assert.Equal(5m, ((CycleCountClassInfo)bll.GetInfoByID(id)).PosQtyVariance);
+            Assert.Contains(bll.GetAllInfo().Tables[0].Rows.Cast(), r => (string)r["CLASS_ID"] == id);
+            Assert.Equal(id, bll.Delete(L(id)));
+            Assert.Null(bll.GetInfoByID(id));
+        }
+
+        [Fact]
+        public void ReceiptValidationIsKept()
+        {
+            ReceiptValidationBLL bll = new ReceiptValidationBLL(TestData.Pub());
+            string id = TestData.NewID("RV");
+            Assert.Equal(id, bll.Insert(new ReceiptValidationInfo { ReceiptValidationID = id, IsQtyValidation = "Y", OveragePercent = 10m, ReceiptWithoutLpn = "N", IsActive = "Y", CreatedBy = "tester" }));
+
+            ReceiptValidationInfo read = (ReceiptValidationInfo)bll.GetInfoByID(id);
+            Assert.Equal(10m, read.OveragePercent);
+            Assert.Single(bll.GetInfoByQueryEntity(new ReceiptValidationQueryEntity { ReceiptValidationID = Eq(id), IsActive = "= 'Y'", IsGetAll = true }).Tables[0].Rows);
+            read.OveragePercent = 15m;
+            Assert.Equal(id, bll.Update(read));
+            Assert.Equal(15m, ((ReceiptValidationInfo)bll.GetInfoByID(id)).OveragePercent);
+            Assert.Contains(bll.GetAllInfo().Tables[0].Rows.Cast(), r => (string)r["RECEIPT_VALIDATION_ID"] == id);
+            Assert.Equal(id, bll.Delete(L(id)));
+            Assert.Null(bll.GetInfoByID(id));
+        }
+
+        /// <summary>
+        /// The header is arranged with SQL: OutboundValidationBLL.Insert and Update check the owner,
+        /// SKU and customer through the master data classes first.
+        /// </summary>
+        [Fact]
+        public void OutboundValidationIsReadWithItsLinesAndDeleted()
+        {
+            OutboundValidationBLL bll = new OutboundValidationBLL(TestData.Pub());
+            OutboundValidationDetailBLL lines = new OutboundValidationDetailBLL(TestData.Pub());
+            string id = TestData.NewID("OV");
+            TestData.Exec("INSERT INTO wh1.OUTBOUND_VALIDATION (VALIDATION_ID, DESCR, OWNER_ID, MINIMUM_SHELF_LIFE, IS_ACTIVE) VALUES ('" + id + "', 'shelf life', 'OWN1', 30, 'Y')");
+            Assert.Equal("1", lines.InsertDetail(new OutboundValidationDetailInfo { ValidationID = id, SeqNo = 1 }));
+            Assert.Equal("2", lines.InsertDetail(new OutboundValidationDetailInfo { ValidationID = id, SeqNo = 2 }));
+
+            OutboundValidationInfo read = (OutboundValidationInfo)bll.GetInfoByID(id);
+            Assert.Equal(30, read.MinimumShelfLife);
+            Assert.Equal(new[] { 1, 2 }, read.OutboundValidationDetailInfos.ConvertAll(d => d.SeqNo).ToArray());
+            Assert.Single(bll.GetInfoByQueryEntity(new OutboundValidationQueryEntity { ValidationID = Eq(id), Descr = "LIKE 'shelf%'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Contains(bll.GetAllInfo().Tables[0].Rows.Cast(), r => (string)r["VALIDATION_ID"] == id);
+
+            OutboundValidationDetailInfo line = (OutboundValidationDetailInfo)lines.GetDetailInfoByID(id, "2", null);
+            Assert.Equal(id + " , 2", lines.UpdateDetail(line));
+            Assert.Equal("tester", ((OutboundValidationDetailInfo)lines.GetDetailInfoByID(id, "2", null)).UpdatedBy);
+            Assert.Equal(2, lines.GetDetailInfoListByID(id, null).Count);
+            Assert.Contains(lines.GetAllDetailInfo().Tables[0].Rows.Cast(), r => (string)r["VALIDATION_ID"] == id);
+            Assert.Equal(id + ",1", lines.DeleteDetail(L(id), L("1"), None));
+            Assert.Equal(1, Count("OUTBOUND_VALIDATION_DETAIL", "VALIDATION_ID = '" + id + "'"));
+
+            Assert.Equal(id, bll.Delete(L(id)));
+            Assert.Null(bll.GetInfoByID(id));
+            Assert.Equal(0, Count("OUTBOUND_VALIDATION_DETAIL", "VALIDATION_ID = '" + id + "'"));
+        }
+
+        [Fact]
+        public void WaveTemplateIsKept()
+        {
+            WaveTemplateBLL bll = new WaveTemplateBLL(TestData.Pub());
+            string id = TestData.NewID("WT");
+            Assert.Equal(id, bll.InsertWaveTemplate(new WaveTemplateInfo { WaveTemplateID = id, MaxOrders = 20, MinQty = 1.5m, OwnerIncludes = "'OWN1'", SingleItemWave = "Y", IsActive = "Y", CreatedBy = "tester" }));
+
+            WaveTemplateInfo read = bll.GetWaveTemplateByID(id);
+            Assert.Equal(20, read.MaxOrders);
+            Assert.Equal("'OWN1'", read.OwnerIncludes);
+            Assert.Single(bll.GetWaveTemplateByQueryList(new WaveTemplateQueryEntity { WaveTemplateID = Eq(id), IsGetAll = true }).Tables[0].Rows);
+            read.MaxOrders = 40;
+            Assert.Equal(id, bll.UpdateWaveTemplate(read));
+            Assert.Equal(40, bll.GetWaveTemplateByID(id).MaxOrders);
+            Assert.Contains(bll.GetAllWaveTemplateInfo().Tables[0].Rows.Cast(), r => (string)r["WAVE_TEMPLATE_ID"] == id);
+            Assert.Equal(id, bll.DeleteWaveTemplate(L(id)));
+            Assert.Null(bll.GetWaveTemplateByID(id));
+        }
+
+        [Fact]
+        public void WaveFlowIsKeptWithItsLines()
+        {
+            WaveFlowBLL bll = new WaveFlowBLL(TestData.Pub());
+            string id = TestData.NewID("WF");
+            Assert.Equal(id, bll.InsertWaveFlowInfo(new WaveFlowInfo { WaveFlowID = id,
+                WaveFlowDetailInfos = new List<WaveFlowDetailInfo> { new WaveFlowDetailInfo { LineID = 1 }, new WaveFlowDetailInfo { LineID = 2 } } }));
+
+            WaveFlowInfo read = bll.GetWaveFlowInfoByID(id);
+            Assert.Equal("tester", read.CreatedBy);
+            Assert.Equal(new[] { 1, 2 }, read.WaveFlowDetailInfos.ConvertAll(d => d.LineID).ToArray());
+            Assert.Single(bll.GetWaveFlowInfoByQueryEntity(new WaveFlowQueryEntity { WaveFlowID = Eq(id), IsGetAll = true }).Tables[0].Rows);
+            read.UpdatedBy = "other";
+            Assert.Equal(id, bll.UpdateWaveFlowInfo(read));
+            Assert.Equal("other", bll.GetWaveFlowInfoByID(id).UpdatedBy);
+            Assert.Contains(bll.GetAllWaveFlowInfo().Tables[0].Rows.Cast(), r => (string)r["WAVE_FLOW_ID"] == id);
+            Assert.Equal(id, bll.DeleteWaveFlowInfo(L(id)));
+            Assert.Null(bll.GetWaveFlowInfoByID(id));
+            Assert.Equal(0, Count("WAVE_FLOW_DETAIL", "WAVE_FLOW_ID = '" + id + "'"));
+        }
+
+        [Fact]
+        public void WaveFlowLineIsKeptOnItsOwn()
+        {
+            WaveFlowDetailBLL bll = new WaveFlowDetailBLL(TestData.Pub());
+            string id = TestData.NewID("WF");
+            Assert.Equal(id + "/1", bll.InsertWaveFlowDetailInfo(new WaveFlowDetailInfo { WaveFlowID = id, LineID = 1 }));
+            WaveFlowDetailInfo read = bll.GetWaveFlowDetailInfoByIDLineID(id, "1");
+            Assert.Equal("tester", read.CreatedBy);
+            read.UpdatedBy = "other";
+            Assert.Equal(id + "/1", bll.UpdateWaveFlowDetailInfo(read));
+            Assert.Equal("other", bll.GetWaveFlowDetailInfoByID(id)[0].UpdatedBy);
+            Assert.Contains(bll.GetAllWaveFlowDetailInfo().Tables[0].Rows.Cast(), r => (string)r["WAVE_FLOW_ID"] == id);
+            Assert.Equal(id + "/1", bll.DeleteWaveFlowInfo(L(id), L("1")));
+            Assert.Null(bll.GetWaveFlowDetailInfoByIDLineID(id, "1"));
+        }
+
+        [Fact]
+        public void OrderSelectionIsKept()
+        {
+            OrderSelectionBLL bll = new OrderSelectionBLL(TestData.Pub());
+            string id = TestData.NewID("OS");
+            Assert.Equal(id, bll.Insert(new OrderSelectionInfo { OrderSelectionID = id, Descr = "new orders", OrderStatusStart = "NEW", OrderStatusEnd = "NEW",
+                OrderDateStart = new DateTime(2024, 1, 1), MaxOrders = 50, SkuGroup2End = "Z", Udf1Start = "A", IsDefault = "N", IsActive = "Y", CreatedBy = "tester" }));
+
+            OrderSelectionInfo read = (OrderSelectionInfo)bll.GetInfoByID(id);
+            Assert.Equal(new DateTime(2024, 1, 1), read.OrderDateStart);
+            Assert.Equal("Z", read.SkuGroup2End);
+            Assert.Equal("A", read.Udf1Start);
+            Assert.Single(bll.GetInfoByQueryEntity(new OrderSelectionQueryEntity { OrderSelectionID = Eq(id), OrderStatusStart = "= 'NEW'", MaxOrders = "= 50", Udf1Start = "= 'A'", IsGetAll = true }).Tables[0].Rows);
+            read.MaxOrders = 80;
+            Assert.Equal(id, bll.Update(read));
+            Assert.Equal(80, ((OrderSelectionInfo)bll.GetInfoByID(id)).MaxOrders);
+            Assert.Contains(bll.GetAllInfo().Tables[0].Rows.Cast(), r => (string)r["ORDER_SELECTION_ID"] == id);
+            Assert.Equal(id, bll.Delete(L(id)));
+            Assert.Null(bll.GetInfoByID(id));
+        }
+
+        #endregion
     }
 }
