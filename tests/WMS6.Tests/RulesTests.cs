@@ -430,5 +430,82 @@ namespace WMS6.Tests
         }
 
         #endregion
+
+        #region Rules the jobs rest on
+
+        private static void Refused(string code, string id, Func<string> insert)
+        {
+            Exception ex = Assert.ThrowsAny<Exception>(() => insert());
+            Assert.StartsWith(code, ex.Message);
+            Assert.Contains(id, ex.Message);
+        }
+
+        [Fact]
+        public void DuplicateRuleIDsAreRefusedWithTheirAlertCodes()
+        {
+            string ar = TestData.NewID("AR"), pa = TestData.NewID("PA"), cc = TestData.NewID("CC"), rv = TestData.NewID("RV"), wt = TestData.NewID("WT"), os = TestData.NewID("OS");
+            AllocateRuleBLL allocate = new AllocateRuleBLL(TestData.Pub());
+            allocate.Insert(new AllocateRuleInfo { AllocateRuleID = ar, CreatedBy = "tester" });
+            Refused("F2440_001", ar, () => allocate.Insert(new AllocateRuleInfo { AllocateRuleID = ar, CreatedBy = "tester" }));
+            PutawayRuleBLL putaway = new PutawayRuleBLL(TestData.Pub());
+            putaway.Insert(new PutawayRuleInfo { PutawayRuleID = pa, CreatedBy = "tester" });
+            Refused("F2410_001", pa, () => putaway.Insert(new PutawayRuleInfo { PutawayRuleID = pa, CreatedBy = "tester" }));
+            CycleCountRuleBLL count = new CycleCountRuleBLL(TestData.Pub());
+            count.Insert(new CycleCountRuleInfo { CcAdjRuleID = cc, CreatedBy = "tester" });
+            Refused("F2620_004", cc, () => count.Insert(new CycleCountRuleInfo { CcAdjRuleID = cc, CreatedBy = "tester" }));
+            ReceiptValidationBLL receipt = new ReceiptValidationBLL(TestData.Pub());
+            receipt.Insert(new ReceiptValidationInfo { ReceiptValidationID = rv, CreatedBy = "tester" });
+            Refused("F2340_006", rv, () => receipt.Insert(new ReceiptValidationInfo { ReceiptValidationID = rv, CreatedBy = "tester" }));
+            WaveTemplateBLL wave = new WaveTemplateBLL(TestData.Pub());
+            wave.InsertWaveTemplate(new WaveTemplateInfo { WaveTemplateID = wt, CreatedBy = "tester" });
+            Refused("F7300_001", wt, () => wave.InsertWaveTemplate(new WaveTemplateInfo { WaveTemplateID = wt, CreatedBy = "tester" }));
+            OrderSelectionBLL selection = new OrderSelectionBLL(TestData.Pub());
+            selection.Insert(new OrderSelectionInfo { OrderSelectionID = os, CreatedBy = "tester" });
+            Refused("F7200_001", os, () => selection.Insert(new OrderSelectionInfo { OrderSelectionID = os, CreatedBy = "tester" }));
+        }
+
+        [Fact]
+        public void DuplicateLinesAreRefused()
+        {
+            string id = TestData.NewID("AR");
+            AllocateRuleDetailBLL allocate = new AllocateRuleDetailBLL(TestData.Pub());
+            allocate.InsertDetail(new AllocateRuleDetailInfo { AllocateRuleID = id, LineID = 1, CreatedBy = "tester" });
+            Refused("F2440_003", id, () => allocate.InsertDetail(new AllocateRuleDetailInfo { AllocateRuleID = id, LineID = 1, CreatedBy = "tester" }));
+
+            // A rotation rule takes each lot attribute once, whatever the line number.
+            RotationRuleDetailBLL rotation = new RotationRuleDetailBLL(TestData.Pub());
+            rotation.InsertDetail(new RotationRuleDetailInfo { RotationRuleID = id, LineID = 1, LotAttributes = "EXPIRY_DATE", CreatedBy = "tester" });
+            Assert.Equal("2", rotation.InsertDetail(new RotationRuleDetailInfo { RotationRuleID = id, LineID = 2, LotAttributes = "RECEIPT_DATE", CreatedBy = "tester" }));
+            Refused("F2420_002", id, () => rotation.InsertDetail(new RotationRuleDetailInfo { RotationRuleID = id, LineID = 3, LotAttributes = "EXPIRY_DATE", CreatedBy = "tester" }));
+            Assert.Equal(2, Count("ROTATION_RULE_DETAIL", "ROTATION_RULE_ID = '" + id + "'"));
+        }
+
+        /// <summary>
+        /// TaskRuleBLL writes the rule and its lines in one transaction: a repeated line number undoes the rule too.
+        /// </summary>
+        [Fact]
+        public void RuleWithARepeatedLineIsNotKeptAtAll()
+        {
+            string id = TestData.NewID("TR");
+            TaskRuleBLL bll = new TaskRuleBLL(TestData.Pub());
+            Refused("F6050_003", id, () => bll.Insert(new TaskRuleInfo { TaskRuleID = id, CreatedBy = "tester",
+                TaskRuleDetailInfo = new List<TaskRuleDetailInfo> { new TaskRuleDetailInfo { TaskRuleID = id, LineID = 1 }, new TaskRuleDetailInfo { TaskRuleID = id, LineID = 1 } } }));
+            Assert.Null(bll.GetInfoByID(id));
+            Assert.Equal(0, Count("TASK_RULE_DETAIL", "TASK_RULE_ID = '" + id + "'"));
+        }
+
+        [Fact]
+        public void EmptyIDsAreNumberedByTheCounters()
+        {
+            string selection = new OrderSelectionBLL(TestData.Pub()).Insert(new OrderSelectionInfo { CreatedBy = "tester" });
+            Assert.Matches("^[0-9]{10}$", selection);
+            Assert.Equal(1, Count("ORDER_SELECTION", "ORDER_SELECTION_ID = '" + selection + "'"));
+
+            string flow = new WaveFlowBLL(TestData.Pub()).InsertWaveFlowInfo(new WaveFlowInfo { WaveFlowDetailInfos = new List<WaveFlowDetailInfo> { new WaveFlowDetailInfo { LineID = 1 } } });
+            Assert.Matches("^[0-9]{10}$", flow);
+            Assert.Equal(1, Count("WAVE_FLOW_DETAIL", "WAVE_FLOW_ID = '" + flow + "'"));
+        }
+
+        #endregion
     }
 }
