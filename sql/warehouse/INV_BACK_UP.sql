@@ -1,0 +1,17 @@
+-- InvBackUpInfo (the entity's DDL comment)
+CREATE TABLE IF NOT EXISTS INV_BACK_UP (
+    ROW_ID       SERIAL PRIMARY KEY,
+    WH_ID        VARCHAR(10) NOT NULL,
+    EXECUTE_DATE TIMESTAMP NOT NULL,
+    LOT          VARCHAR(20),
+    LOC          VARCHAR(20),
+    LPN_ID       VARCHAR(20),
+    OWNER_ID     VARCHAR(20),
+    SKU_ID       VARCHAR(20),
+    QTY          NUMERIC(18,2),
+    STATUS       CHAR(1),
+    CREATED_BY   VARCHAR(20),
+    CREATED_DATE TIMESTAMP,
+    UPDATED_BY   VARCHAR(20),
+    UPDATED_DATE TIMESTAMP
+);
