@@ -93,11 +93,11 @@ namespace WMS6.PostgreSQLDAL
         }
 
         /// <summary>
-        /// The credences that the caller's WHERE clause selects; its T-SQL string join a + b becomes a || b.
+        /// The credences that the caller's WHERE clause selects.
         /// </summary>
         public List<BillingCredenceInfo> GetBillingCredenceListByWhere(DataBase dataBase, DbTransaction tran, string sqlParam, string whLoginID, PubParasInfo pubParasInfo)
         {
-            string sql = string.Format(SQL_SELECT, whLoginID) + " " + (sqlParam ?? string.Empty).Replace("BC.CREDENCE_TYPE + BC.DOC_TYPE", "BC.CREDENCE_TYPE || BC.DOC_TYPE");
+            string sql = string.Format(SQL_SELECT, whLoginID) + " " + sqlParam;
             return DAHelper.ToList<BillingCredenceInfo>(DAHelper.Query(dataBase, tran, sql + " ORDER BY BC.BILLING_CREDENCE_ID"));
         }
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using System.Reflection;
-using System.Text.RegularExpressions;
 using WMS6.DataEntity;
 using WMS6.DBUtility;
 using WMS6.IDAL;
@@ -18,7 +16,6 @@ namespace WMS6.PostgreSQLDAL
     {
         private const string SQL_SELECT = "SELECT OS.* FROM {0}ORDER_SELECTION OS";
         private const string SQL_KEY = " WHERE OS.ORDER_SELECTION_ID = @ID";
-        private const string SQL_SELECT_INFO = "SELECT OS.*, OS.SKU_GROUP2_START AS SKU_GROUP2START, OS.SKU_GROUP2_END AS SKU_GROUP2END, OS.UDF1_START AS UDF1START, OS.UDF1_END AS UDF1END, OS.UDF2_START AS UDF2START, OS.UDF2_END AS UDF2END, OS.UDF3_START AS UDF3START, OS.UDF3_END AS UDF3END, OS.UDF4_START AS UDF4START, OS.UDF4_END AS UDF4END, OS.UDF5_START AS UDF5START, OS.UDF5_END AS UDF5END FROM {0}ORDER_SELECTION OS";
         private const string SQL_INSERT = "INSERT INTO {0}ORDER_SELECTION (WH_ID, ORDER_SELECTION_ID, DESCR, IS_DEFAULT, ORDER_STATUS_START, ORDER_STATUS_END, ORDER_DATE_START, ORDER_DATE_END, DELIVERY_DATE_START, DELIVERY_DATE_END, ORDER_TYPE_START, ORDER_TYPE_END, ORDER_GROUP_START, ORDER_GROUP_END, ORDER_PRIORITY_START, ORDER_PRIORITY_END, OWNER_ID_START, OWNER_ID_END, ORDER_ID_START, ORDER_ID_END, EXTERN_ORDER_ID_START, EXTERN_ORDER_ID_END, CONSIGNEE_ID_START, CONSIGNEE_ID_END, CARRIER_ID_START, CARRIER_ID_END, ROUTE_START, ROUTE_END, DOOR_START, DOOR_END, STOP_START, STOP_END, LOAD_ID_START, LOAD_ID_END, COMPANY_START, COMPANY_END, STATE_START, STATE_END, ZIP_START, ZIP_END, CITY_BEGIN, CITY_END, CARTON_GROUP, ENABLE_PACKING, MAX_ORDERS, BATCH_PICK_MAX_CUBE, BATCH_PICK_MAX_COUNT, ORDER_HANDING_TYPE_START, ORDER_HANDING_TYPE_END, SKU_CLASS_ID_START, SKU_CLASS_ID_END, SKU_GROUP_START, SKU_GROUP_END, SKU_GROUP2_START, SKU_GROUP2_END, SKU_ID_START, SKU_ID_END, ABC_START, ABC_END, LOT_START, LOT_END, UDF1_START, UDF1_END, UDF2_START, UDF2_END, UDF3_START, UDF3_END, UDF4_START, UDF4_END, UDF5_START, UDF5_END, IS_ACTIVE, SYSTEM_CREATED, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) VALUES (@WH_ID, @ORDER_SELECTION_ID, @DESCR, @IS_DEFAULT, @ORDER_STATUS_START, @ORDER_STATUS_END, @ORDER_DATE_START, @ORDER_DATE_END, @DELIVERY_DATE_START, @DELIVERY_DATE_END, @ORDER_TYPE_START, @ORDER_TYPE_END, @ORDER_GROUP_START, @ORDER_GROUP_END, @ORDER_PRIORITY_START, @ORDER_PRIORITY_END, @OWNER_ID_START, @OWNER_ID_END, @ORDER_ID_START, @ORDER_ID_END, @EXTERN_ORDER_ID_START, @EXTERN_ORDER_ID_END, @CONSIGNEE_ID_START, @CONSIGNEE_ID_END, @CARRIER_ID_START, @CARRIER_ID_END, @ROUTE_START, @ROUTE_END, @DOOR_START, @DOOR_END, @STOP_START, @STOP_END, @LOAD_ID_START, @LOAD_ID_END, @COMPANY_START, @COMPANY_END, @STATE_START, @STATE_END, @ZIP_START, @ZIP_END, @CITY_BEGIN, @CITY_END, @CARTON_GROUP, @ENABLE_PACKING, @MAX_ORDERS, @BATCH_PICK_MAX_CUBE, @BATCH_PICK_MAX_COUNT, @ORDER_HANDING_TYPE_START, @ORDER_HANDING_TYPE_END, @SKU_CLASS_ID_START, @SKU_CLASS_ID_END, @SKU_GROUP_START, @SKU_GROUP_END, @SKU_GROUP2_START, @SKU_GROUP2_END, @SKU_ID_START, @SKU_ID_END, @ABC_START, @ABC_END, @LOT_START, @LOT_END, @UDF1_START, @UDF1_END, @UDF2_START, @UDF2_END, @UDF3_START, @UDF3_END, @UDF4_START, @UDF4_END, @UDF5_START, @UDF5_END, @IS_ACTIVE, @SYSTEM_CREATED, @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP))";
         private const string SQL_UPDATE = "UPDATE {0}ORDER_SELECTION SET WH_ID = @WH_ID, DESCR = @DESCR, IS_DEFAULT = @IS_DEFAULT, ORDER_STATUS_START = @ORDER_STATUS_START, ORDER_STATUS_END = @ORDER_STATUS_END, ORDER_DATE_START = @ORDER_DATE_START, ORDER_DATE_END = @ORDER_DATE_END, DELIVERY_DATE_START = @DELIVERY_DATE_START, DELIVERY_DATE_END = @DELIVERY_DATE_END, ORDER_TYPE_START = @ORDER_TYPE_START, ORDER_TYPE_END = @ORDER_TYPE_END, ORDER_GROUP_START = @ORDER_GROUP_START, ORDER_GROUP_END = @ORDER_GROUP_END, ORDER_PRIORITY_START = @ORDER_PRIORITY_START, ORDER_PRIORITY_END = @ORDER_PRIORITY_END, OWNER_ID_START = @OWNER_ID_START, OWNER_ID_END = @OWNER_ID_END, ORDER_ID_START = @ORDER_ID_START, ORDER_ID_END = @ORDER_ID_END, EXTERN_ORDER_ID_START = @EXTERN_ORDER_ID_START, EXTERN_ORDER_ID_END = @EXTERN_ORDER_ID_END, CONSIGNEE_ID_START = @CONSIGNEE_ID_START, CONSIGNEE_ID_END = @CONSIGNEE_ID_END, CARRIER_ID_START = @CARRIER_ID_START, CARRIER_ID_END = @CARRIER_ID_END, ROUTE_START = @ROUTE_START, ROUTE_END = @ROUTE_END, DOOR_START = @DOOR_START, DOOR_END = @DOOR_END, STOP_START = @STOP_START, STOP_END = @STOP_END, LOAD_ID_START = @LOAD_ID_START, LOAD_ID_END = @LOAD_ID_END, COMPANY_START = @COMPANY_START, COMPANY_END = @COMPANY_END, STATE_START = @STATE_START, STATE_END = @STATE_END, ZIP_START = @ZIP_START, ZIP_END = @ZIP_END, CITY_BEGIN = @CITY_BEGIN, CITY_END = @CITY_END, CARTON_GROUP = @CARTON_GROUP, ENABLE_PACKING = @ENABLE_PACKING, MAX_ORDERS = @MAX_ORDERS, BATCH_PICK_MAX_CUBE = @BATCH_PICK_MAX_CUBE, BATCH_PICK_MAX_COUNT = @BATCH_PICK_MAX_COUNT, ORDER_HANDING_TYPE_START = @ORDER_HANDING_TYPE_START, ORDER_HANDING_TYPE_END = @ORDER_HANDING_TYPE_END, SKU_CLASS_ID_START = @SKU_CLASS_ID_START, SKU_CLASS_ID_END = @SKU_CLASS_ID_END, SKU_GROUP_START = @SKU_GROUP_START, SKU_GROUP_END = @SKU_GROUP_END, SKU_GROUP2_START = @SKU_GROUP2_START, SKU_GROUP2_END = @SKU_GROUP2_END, SKU_ID_START = @SKU_ID_START, SKU_ID_END = @SKU_ID_END, ABC_START = @ABC_START, ABC_END = @ABC_END, LOT_START = @LOT_START, LOT_END = @LOT_END, UDF1_START = @UDF1_START, UDF1_END = @UDF1_END, UDF2_START = @UDF2_START, UDF2_END = @UDF2_END, UDF3_START = @UDF3_START, UDF3_END = @UDF3_END, UDF4_START = @UDF4_START, UDF4_END = @UDF4_END, UDF5_START = @UDF5_START, UDF5_END = @UDF5_END, IS_ACTIVE = @IS_ACTIVE, SYSTEM_CREATED = @SYSTEM_CREATED, UPDATED_BY = @UPDATED_BY, UPDATED_DATE = COALESCE(@UPDATED_DATE, LOCALTIMESTAMP) WHERE ORDER_SELECTION_ID = @ORDER_SELECTION_ID";
         private const string SQL_DELETE = "DELETE FROM {0}ORDER_SELECTION WHERE ORDER_SELECTION_ID = ANY(@IDS)";
@@ -42,12 +39,12 @@ namespace WMS6.PostgreSQLDAL
 
         public OrderSelectionInfo GetOrderSelectionByID(string orderSelectionID, string whLoginID)
         {
-            return DAHelper.First<OrderSelectionInfo>(DAHelper.Query(null, null, string.Format(SQL_SELECT_INFO + SQL_KEY, whLoginID), DAHelper.Param("ID", orderSelectionID)));
+            return DAHelper.First<OrderSelectionInfo>(DAHelper.Query(null, null, string.Format(SQL_SELECT + SQL_KEY, whLoginID), DAHelper.Param("ID", orderSelectionID)));
         }
 
         public OrderSelectionInfo GetOrderSelectionByID(DataBase dataBase, DbTransaction tran, string orderSelectionID, string whLoginID)
         {
-            return DAHelper.First<OrderSelectionInfo>(DAHelper.Query(dataBase, tran, string.Format(SQL_SELECT_INFO + SQL_KEY, whLoginID), DAHelper.Param("ID", orderSelectionID)));
+            return DAHelper.First<OrderSelectionInfo>(DAHelper.Query(dataBase, tran, string.Format(SQL_SELECT + SQL_KEY, whLoginID), DAHelper.Param("ID", orderSelectionID)));
         }
 
         public DataSet GetOrderSelectionByQueryList(List<string> queryStr, OrderSelectionQueryEntity queryEntity, string whLoginID)
@@ -57,34 +54,15 @@ namespace WMS6.PostgreSQLDAL
 
         public int InsertOrderSelection(OrderSelectionInfo orderSelectionInfo, List<string> dataBaseID)
         {
-            return Write(null, null, SQL_INSERT, dataBaseID, sql => Bind(sql, orderSelectionInfo));
+            return Write(null, null, SQL_INSERT, dataBaseID, sql => DAHelper.Bind(sql, orderSelectionInfo));
         }
 
         public int UpdateOrderSelection(OrderSelectionInfo orderSelectionInfo, List<string> dataBaseID)
         {
-            return Write(null, null, SQL_UPDATE, dataBaseID, sql => Bind(sql, orderSelectionInfo));
+            return Write(null, null, SQL_UPDATE, dataBaseID, sql => DAHelper.Bind(sql, orderSelectionInfo));
         }
 
         #endregion
-
-        /// <summary>
-        /// The entity's parameters, with those of the properties that have a digit before a capital
-        /// (SkuGroup2Start, Udf1End): their columns are SKU_GROUP2_START and UDF1_END, as the BLL's
-        /// where-fragments name them, which DAHelper's naming rule makes SKU_GROUP2START; SQL_SELECT_INFO
-        /// reads them back under that name.
-        /// </summary>
-        private static DbParameter[] Bind(string sql, OrderSelectionInfo info)
-        {
-            List<DbParameter> ps = new List<DbParameter>();
-            foreach (PropertyInfo p in typeof(OrderSelectionInfo).GetProperties())
-            {
-                if (Regex.IsMatch(p.Name, @"\d[A-Z]"))
-                {
-                    ps.Add(DAHelper.Param(DAHelper.ColumnName(Regex.Replace(p.Name, @"(\d)([A-Z])", "$1_$2")), p.GetValue(info, null)));
-                }
-            }
-            return DAHelper.Bind(sql, info, ps.ToArray());
-        }
 
         /// <summary>
         /// Runs the statement in each warehouse of the list, with the parameters made for its text.
