@@ -121,6 +121,128 @@ namespace WMS6.Tests
             Crud(new CartonBLL(TestData.Pub()), new CartonInfo(), null,
                 q => new CartonQueryEntity { CartonID = Eq(q), IsGetAll = true }, c => c.UpdatedBy = "other", c => c.UpdatedBy);
         }
+        [Fact]
+        public void LocationsAreMaintainedInAnExistingZone()
+        {
+            string zone = TestData.NewID("Z");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            string id = TestData.NewID("L");
+            Crud(new LocationBLL(TestData.Pub()), new LocationInfo { Loc = id, ZoneID = zone, IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new LocationQueryEntity { Loc = Eq(q), ZoneID = Eq(zone), IsGetAll = true }, l => l.LocLevel = 3, l => l.LocLevel);
+        }
+
+        [Fact]
+        public void LocationOfUnknownZoneAndZoneOfUnknownInboundLocationAreRefused()
+        {
+            string id = TestData.NewID("L");
+            Exception ex = Assert.ThrowsAny<Exception>(() => new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = id, ZoneID = "NO_ZONE", CreatedBy = "tester" }));
+            Assert.StartsWith("F2330_002: NO_ZONE", ex.Message);
+            ex = Assert.ThrowsAny<Exception>(() => new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = TestData.NewID("Z"), InLoc = "NO_LOC", CreatedBy = "tester" }));
+            Assert.StartsWith("F2310_002: NO_LOC", ex.Message);
+        }
+
+        [Fact]
+        public void AreasAreMaintainedWithTheirZones()
+        {
+            string zone = TestData.NewID("Z");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            string id = TestData.NewID("A");
+            AreaInfo area = new AreaInfo { AreaID = id, CreatedBy = "tester", AreaDetailInfos = new List<AreaDetailInfo> { new AreaDetailInfo { AreaID = id, ZoneID = zone } } };
+            Crud(new AreaBLL(TestData.Pub()), area, id, q => new AreaQueryEntity { AreaID = Eq(q), IsGetAll = true }, a => a.UpdatedBy = "tester", a => a.UpdatedBy);
+            Assert.Equal(0, TestData.Sql("SELECT * FROM wh1.AREA_DETAIL WHERE AREA_ID = '" + id + "'").Rows.Count);
+        }
+
+        [Fact]
+        public void AreaDetailsAreMaintainedForExistingZonesOnly()
+        {
+            string zone = TestData.NewID("Z"), id = TestData.NewID("A");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            new AreaBLL(TestData.Pub()).Insert(new AreaInfo { AreaID = id, CreatedBy = "tester" });
+            AreaDetailBLL bll = new AreaDetailBLL(TestData.Pub());
+            bll.InsertDetail(new AreaDetailInfo { AreaID = id, ZoneID = zone, CreatedBy = "tester" });
+            Assert.Single(bll.GetDetailInfoListByID(id, null));
+            Assert.NotNull(bll.GetDetailInfoByID(id, zone, null));
+            Assert.Single(bll.GetDetaiInfolByQueryEntity(new AreaQueryEntity { AreaID = Eq(id), IsGetAll = true }).Tables[0].Rows);
+            Assert.ThrowsAny<Exception>(() => bll.InsertDetail(new AreaDetailInfo { AreaID = id, ZoneID = "NO_ZONE", CreatedBy = "tester" }));
+            bll.DeleteDetail(new List<string> { id }, new List<string> { zone }, new List<string> { "" });
+            Assert.Null(bll.GetDetailInfoByID(id, zone, null));
+        }
+
+        [Fact]
+        public void LocAddressesBelongToAnExistingSite()
+        {
+            string site = TestData.NewID("S");
+            new LocSiteBLL(TestData.Pub()).Insert(new LocSiteInfo { LocSiteID = site, CreatedBy = "tester" });
+            string id = TestData.NewID("AD");
+            Crud(new LocAddrBLL(TestData.Pub()), new LocAddrInfo { LocAddrID = id, LocSiteID = site, City = "Shanghai", IsWeekendWork = "0", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new LocAddrQueryEntity { LocAddrID = Eq(q), LocSiteID = Eq(site), IsGetAll = true }, a => a.City = "Ningbo", a => a.City);
+            Assert.ThrowsAny<Exception>(() => new LocAddrBLL(TestData.Pub()).Insert(new LocAddrInfo { LocAddrID = TestData.NewID("AD"), LocSiteID = "NO_SITE", CreatedBy = "tester" }));
+        }
+
+        [Fact]
+        public void LanesAndWorkCentersAreMaintained()
+        {
+            LaneBLL lanes = new LaneBLL(TestData.Pub());
+            string lane = TestData.NewID("LN");
+            Assert.Equal(lane, lanes.Insert(new LaneInfo { LaneID = lane, CreatedBy = "tester" }));
+            Assert.Single(lanes.GetInfoByQueryEntity(new LaneQueryEntity { LaneID = Eq(lane), IsGetAll = true }).Tables[0].Rows);
+            LaneInfo read = (LaneInfo)lanes.GetInfoByID(lane);
+            read.UpdatedBy = "other";
+            Assert.Equal(lane, lanes.Update(read));
+            Assert.Equal(lane, lanes.Delete(new List<string> { lane }));
+
+            WorkCenterBLL centers = new WorkCenterBLL(TestData.Pub());
+            string wc = TestData.NewID("WC");
+            Assert.Equal(wc, centers.Insert(new WorkCenterInfo { WorkCenterID = wc, CreatedBy = "tester" }));
+            Assert.Single(centers.GetInfoByQueryEntity(new WorkCenterQueryEntity { WorkCenterID = Eq(wc), IsGetAll = true }).Tables[0].Rows);
+            Assert.Equal(wc, centers.Delete(new List<string> { wc }));
+            Assert.Null(centers.GetInfoByID(wc));
+        }
+        #endregion
+
+        #region 货主、客户、供应商、承运商、费用实体
+        [Fact]
+        public void OwnersAreMaintainedAsTradePartnersOfType1()
+        {
+            string id = TestData.NewID("O");
+            Crud(new TradePartnerBLL(TestData.Pub()), new TradePartnerInfo { OwnerID = id, Type = "1", Company = "ACME", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new TradePartnerQueryEntity { OwnerID = Eq(q), Type = "1", IsGetAll = true }, o => o.Company = "ACME Ltd", o => o.Company);
+            string dup = TestData.NewID("O");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = dup, Type = "1", CreatedBy = "tester" });
+            Assert.StartsWith("F2110_001: " + dup, Assert.ThrowsAny<Exception>(() => new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = dup, Type = "1" })).Message);
+        }
+
+        [Fact]
+        public void CustomersAreMaintained()
+        {
+            string id = TestData.NewID("CU");
+            Crud(new CustomerBLL(TestData.Pub()), new CustomerInfo { CustomerID = id, Company = "Shop", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new CustomerQueryEntity { CustomerID = Eq(q), IsGetAll = true }, c => c.Company = "Mall", c => c.Company);
+        }
+
+        [Fact]
+        public void VendorsAreMaintained()
+        {
+            string id = TestData.NewID("V");
+            Crud(new VendorBLL(TestData.Pub()), new VendorInfo { VendorID = id, Company = "Mill", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new VendorQueryEntity { VendorID = Eq(q), IsGetAll = true }, v => v.Company = "Farm", v => v.Company);
+        }
+
+        [Fact]
+        public void CarriersAreMaintained()
+        {
+            string id = TestData.NewID("CA");
+            Crud(new CarrierBLL(TestData.Pub()), new CarrierInfo { CarrierID = id, Company = "Post", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new CarrierQueryEntity { CarrierID = Eq(q), IsGetAll = true }, c => c.Company = "Rail", c => c.Company);
+        }
+
+        [Fact]
+        public void BillingEntitiesAreMaintained()
+        {
+            string id = TestData.NewID("B");
+            Crud(new BillingEntityBLL(TestData.Pub()), new BillingEntityInfo { BillingEntityID = id, Company = "HQ", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new BillingEntityQueryEntity { BillingEntityID = Eq(q), IsGetAll = true }, b => b.Company = "Branch", b => b.Company);
+        }
         #endregion
     }
 }
