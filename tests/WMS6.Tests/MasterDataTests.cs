@@ -244,5 +244,91 @@ namespace WMS6.Tests
                 q => new BillingEntityQueryEntity { BillingEntityID = Eq(q), IsGetAll = true }, b => b.Company = "Branch", b => b.Company);
         }
         #endregion
+        #region 货品
+        /// <summary>
+        /// An owner that the tester may use, with a putaway location, a pack and a lot template for its SKUs.
+        /// </summary>
+        private static string[] SkuSetup()
+        {
+            string owner = TestData.NewID("O"), zone = TestData.NewID("Z"), loc = TestData.NewID("L"), pack = TestData.NewID("PK"), lot = TestData.NewID("LOT");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, CreatedBy = "tester" });
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
+            new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
+            return new[] { owner, loc, pack, lot };
+        }
+
+        private static SkuInfo NewSku(string[] setup, string skuID)
+        {
+            return new SkuInfo { OwnerID = setup[0], SkuID = skuID, Descr = "Bolt", PutawayLoc = setup[1], PackID = setup[2], LotTemplateID = setup[3], IsActive = "Y", CreatedBy = "tester" };
+        }
+
+        [Fact]
+        public void SkusAreInsertedWithAlternatesDeactivatedAndDeleted()
+        {
+            string[] setup = SkuSetup();
+            string owner = setup[0], sku = TestData.NewID("SKU"), alt = TestData.NewID("ALT");
+            SkuBLL bll = new SkuBLL(TestData.Pub());
+            SkuInfo info = NewSku(setup, sku);
+            info.BUdf1 = "BC" + sku;
+            info.AlternateSkuInfos = new List<AlternateSkuInfo> { new AlternateSkuInfo { OwnerID = owner, SkuID = sku, AltSkuID = alt, PackID = setup[2] } };
+            Assert.Equal(sku, bll.InsertDetail(info));
+            DataSet found = bll.GetDetaiInfolByQueryEntity(new SkuQueryEntity { OwnerID = Eq(owner), SkuID = Eq(sku), IsActive = "= 'Y'", IsGetAll = true });
+            Assert.Equal("Bolt", found.Tables[0].Rows[0]["DESCR"]);
+            Assert.Equal(sku, new CommonMethodBLL(TestData.Pub()).GetSkuByBarcode("BC" + sku).SkuID);
+            Assert.Equal(alt, ((AlternateSkuInfo)new AlternateSkuBLL(TestData.Pub()).GetDetailInfoListByID(owner, sku)[0]).AltSkuID);
+
+            bll.UpdateIsActive(new List<string> { owner }, new List<string> { sku }, "N");
+            Assert.Equal("N", TestData.Sql("SELECT IS_ACTIVE FROM wh1.SKU WHERE OWNER_ID = '" + owner + "' AND SKU_ID = '" + sku + "'").Rows[0][0]);
+
+            Assert.Equal(owner + "," + sku, bll.DeleteDetail(new List<string> { owner }, new List<string> { sku }, new List<string> { "" }));
+            Assert.Equal(0, TestData.Sql("SELECT SKU_ID FROM wh1.SKU WHERE SKU_ID = '" + sku + "' UNION ALL SELECT SKU_ID FROM wh1.ALTERNATE_SKU WHERE SKU_ID = '" + sku + "'").Rows.Count);
+        }
+
+        [Fact]
+        public void SkuNeedsTheOwnersRightAKnownPackAndIsUniquePerOwner()
+        {
+            string[] setup = SkuSetup();
+            SkuBLL bll = new SkuBLL(TestData.Pub());
+            string sku = TestData.NewID("SKU");
+            bll.InsertDetail(NewSku(setup, sku));
+            Assert.StartsWith("F2210_005: " + sku, Assert.ThrowsAny<Exception>(() => bll.InsertDetail(NewSku(setup, sku))).Message);
+            SkuInfo noPack = NewSku(setup, TestData.NewID("SKU"));
+            noPack.PackID = "NO_PACK";
+            Assert.StartsWith("F2210_007: NO_PACK", Assert.ThrowsAny<Exception>(() => bll.InsertDetail(noPack)).Message);
+            TestData.Exec("DELETE FROM sysadm.USER_OWNER WHERE OWNER_ID = '" + setup[0] + "'");
+            Assert.StartsWith("F2210_004: " + setup[0], Assert.ThrowsAny<Exception>(() => bll.InsertDetail(NewSku(setup, TestData.NewID("SKU")))).Message);
+        }
+
+        [Fact]
+        public void SkuClassesSubstitutesAndBomsAreKeptPerOwner()
+        {
+            string[] setup = SkuSetup();
+            string owner = setup[0], sku = TestData.NewID("SKU"), part = TestData.NewID("SKU"), cls = TestData.NewID("CL");
+            SkuBLL skus = new SkuBLL(TestData.Pub());
+            skus.InsertDetail(NewSku(setup, sku));
+            skus.InsertDetail(NewSku(setup, part));
+
+            SkuClassBLL classes = new SkuClassBLL(TestData.Pub());
+            classes.InsertDetail(new SkuClassInfo { OwnerID = owner, SkuClassID = cls, Descr = "Metal", IsActive = "Y", CreatedBy = "tester" });
+            Assert.Equal("Metal", ((SkuClassInfo)classes.GetDetailInfoByID(cls, owner, null)).Descr);
+            Assert.Single(classes.GetDetaiInfolByQueryEntity(new SkuClassQueryEntity { OwnerID = Eq(owner), IsGetAll = true }).Tables[0].Rows);
+
+            SubstituteBLL subs = new SubstituteBLL(TestData.Pub());
+            subs.InsertDetail(new SubstituteSkuInfo { OwnerID = owner, SkuID = sku, SubstituteSkuID = part, Qty = 1, SubQty = 2, CreatedBy = "tester" });
+            Assert.Equal(2m, ((SubstituteSkuInfo)subs.GetDetailInfoByID(owner, sku, part)).SubQty);
+
+            BomBLL boms = new BomBLL(TestData.Pub());
+            boms.InsertDetail(new BomInfo { OwnerID = owner, SkuID = sku, IsActive = "Y", CreatedBy = "tester",
+                BomDetailInfo = new List<BomDetailInfo> { new BomDetailInfo { OwnerID = owner, SkuID = sku, ComponentSkuID = part, Qty = 4 } } });
+            BomInfo bom = (BomInfo)boms.GetDetailInfoByID(owner, sku, null);
+            Assert.Equal(4m, bom.BomDetailInfo[0].Qty);
+            Assert.StartsWith("F2270_003", Assert.ThrowsAny<Exception>(() => boms.InsertDetail(new BomInfo { OwnerID = owner, SkuID = "NO_SKU", CreatedBy = "tester" })).Message);
+            boms.DeleteDetail(new List<string> { owner }, new List<string> { sku }, new List<string> { "" });
+            Assert.Null(boms.GetDetailInfoByID(owner, sku, null));
+        }
+        #endregion
     }
 }
