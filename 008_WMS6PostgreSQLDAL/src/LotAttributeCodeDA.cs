@@ -9,7 +9,8 @@ using WMS6.QueryEntity;
 namespace WMS6.PostgreSQLDAL
 {
     /// <summary>
-    /// 批属性代码 (LOT_ATTRIBUTE_CODE): the codes of a group
+    /// 批属性代码 (LOT_ATTRIBUTE_CODE): the codes of a group. GetLotAttributeCodeByID and DeleteLotAttributeCode
+    /// take the group first, as LotAttributeCodeBLL passes them (its mainID is the group)
     /// </summary>
     public class LotAttributeCodeDA : ILotAttributeCodeDA
     {
@@ -31,7 +32,7 @@ namespace WMS6.PostgreSQLDAL
             {
                 for (int i = 0; i < codeIDs.Count; i++)
                 {
-                    count += DAHelper.Execute(dataBase, tran, string.Format("DELETE FROM {0}LOT_ATTRIBUTE_CODE WHERE CODE_ID = @CODE_ID AND GROUP_ID = @GROUP_ID", whLoginID), DAHelper.Param("CODE_ID", codeIDs[i]), DAHelper.Param("GROUP_ID", groupIDs[i]));
+                    count += DAHelper.Execute(dataBase, tran, string.Format(SQL_DELETE, whLoginID), DAHelper.Param("GROUP_ID", codeIDs[i]), DAHelper.Param("CODE_ID", groupIDs[i]));
                 }
             }
             return count;
@@ -49,7 +50,7 @@ namespace WMS6.PostgreSQLDAL
 
         public LotAttributeCodeInfo GetLotAttributeCodeByID(DataBase dataBase, DbTransaction tran, string codeID, string groupID, string whLoginID)
         {
-            return DAHelper.First<LotAttributeCodeInfo>(DAHelper.Query(dataBase, tran, string.Format(SQL_SELECT, whLoginID) + " WHERE LOT_ATTRIBUTE_CODE.CODE_ID = @CODE_ID AND LOT_ATTRIBUTE_CODE.GROUP_ID = @GROUP_ID", DAHelper.Param("CODE_ID", codeID), DAHelper.Param("GROUP_ID", groupID)));
+            return DAHelper.First<LotAttributeCodeInfo>(DAHelper.Query(dataBase, tran, string.Format(SQL_BY_ID, whLoginID), DAHelper.Param("GROUP_ID", codeID), DAHelper.Param("CODE_ID", groupID)));
         }
 
         public DataSet GetLotAttributeCodeByQueryList(List<string> sqlWhere, LotAttributeCodeQueryEntity queryEntity, string whLoginID)

@@ -330,5 +330,68 @@ namespace WMS6.Tests
             Assert.Null(boms.GetDetailInfoByID(owner, sku, null));
         }
         #endregion
+        #region 批属性代码、日历组、配送范围、人力资源
+        [Fact]
+        public void LotAttributeCodesAreKeptPerGroupAndUnique()
+        {
+            string group = TestData.NewID("G");
+            LotAttributeCodeBLL bll = new LotAttributeCodeBLL(TestData.Pub());
+            bll.InsertDetail(new LotAttributeCodeInfo { GroupID = group, CodeID = "A", Descr = "Grade A", IsActive = "Y", CreatedBy = "tester" });
+            bll.InsertDetail(new LotAttributeCodeInfo { GroupID = group, CodeID = "B", Descr = "Grade B", IsActive = "Y", CreatedBy = "tester" });
+            Assert.Equal(2, bll.GetDetailInfoListByID(group, null).Count);
+            Assert.Equal("Grade B", ((LotAttributeCodeInfo)bll.GetDetailInfoByID(group, "B", null)).Descr);
+            Assert.StartsWith("F2610_001: " + group + ", A", Assert.ThrowsAny<Exception>(() => bll.InsertDetail(new LotAttributeCodeInfo { GroupID = group, CodeID = "A" })).Message);
+            bll.DeleteDetail(new List<string> { group }, new List<string> { "A" }, new List<string> { "" });
+            Assert.Single(bll.GetDetaiInfolByQueryEntity(new LotAttributeCodeQueryEntity { GroupID = Eq(group), IsGetAll = true }).Tables[0].Rows);
+        }
+
+        [Fact]
+        public void CalendarGroupsAreInsertedWithTheirLines()
+        {
+            string id = TestData.NewID("CG");
+            CalendarGroupBLL bll = new CalendarGroupBLL(TestData.Pub());
+            CalendarGroupInfo group = new CalendarGroupInfo { CalendarGroupID = id, CreatedBy = "tester", CalendarGroupDetailInfos = new List<CalendarGroupDetailInfo> {
+                new CalendarGroupDetailInfo { LineID = 10, RateID = "R1", StartTime = new DateTime(2024, 1, 1), EndTime = new DateTime(2024, 12, 31) } } };
+            Assert.Equal(id, bll.Insert(group));
+            CalendarGroupInfo read = (CalendarGroupInfo)bll.GetInfoByID(id);
+            Assert.Equal("R1", read.CalendarGroupDetailInfos[0].RateID);
+            Assert.Single(bll.GetInfoByQueryEntity(new CalendarGroupQueryEntity { CalendarGroupID = Eq(id), IsGetAll = true }).Tables[0].Rows);
+
+            CalendarGroupDetailBLL lines = new CalendarGroupDetailBLL(TestData.Pub());
+            Assert.Equal(new DateTime(2024, 12, 31), ((CalendarGroupDetailInfo)lines.GetDetailInfoByID(id, "10", null)).EndTime);
+            lines.DeleteDetail(new List<string> { id }, new List<string> { "10" }, new List<string> { "" });
+            Assert.Null(lines.GetDetailInfoListByID(id, null));
+        }
+
+        [Fact]
+        public void DistributionRangesAreImportedFoundByCarrierAndDeleted()
+        {
+            string carrier = TestData.NewID("V");
+            new VendorBLL(TestData.Pub()).Insert(new VendorInfo { VendorID = carrier, CreatedBy = "tester" });
+            DistributionRangeBLL bll = new DistributionRangeBLL(TestData.Pub());
+            bll.DistributionRangeImportByData(new[] { new[] { "省份", "城市", "区县", "承运商", "首重价格" }, new[] { "浙江", "杭州", "西湖", carrier, "8" } });
+            DataTable found = bll.GetInfoByQueryEntity(new DistributionRangeQueryEntity { CarrierID = Eq(carrier), IsGetAll = true }).Tables[0];
+            string rowID = found.Rows[0]["ROW_ID"].ToString();
+            DistributionRangeInfo info = (DistributionRangeInfo)bll.GetInfoByID(rowID);
+            Assert.Equal(8m, info.InitialWeightPrice);
+            info.InitialWeightPrice = 9;
+            bll.Update(info);
+            Assert.Equal(9m, ((DistributionRangeInfo)bll.GetInfoByID(rowID)).InitialWeightPrice);
+            bll.Delete(new List<string> { rowID });
+            Assert.Null(bll.GetInfoByID(rowID));
+        }
+
+        [Fact]
+        public void ManPowerIsRecordedPerOrderAndUpdatedInPlace()
+        {
+            string order = TestData.NewID("ORD");
+            ManPowerResourceBLL bll = new ManPowerResourceBLL(TestData.Pub());
+            Assert.Equal(order, bll.Insert(new ManPowerResourceInfo { OrderID = order, OrderType = "Receipt", StoreMan = "Li", CreatedBy = "tester" }));
+            Assert.Equal(order, bll.Update(new ManPowerResourceInfo { OrderID = order, OrderType = "Receipt", StoreMan = "Wang", CreatedBy = "tester" }));
+            Assert.Equal("Wang", ((ManPowerResourceInfo)bll.GetInfoByID("Receipt;" + order)).StoreMan);
+            bll.Delete(new List<string> { "Receipt;" + order });
+            Assert.Null(bll.GetInfoByID("Receipt;" + order));
+        }
+        #endregion
     }
 }
