@@ -16,9 +16,9 @@ namespace WMS6.PostgreSQLDAL
     {
         private const string SQL_SELECT = "SELECT DB_CONFIG.* FROM " + ConstUtils.CONST_GLOBAL_TABLE + "DB_CONFIG DB_CONFIG";
         private const string SQL_INSERT = "INSERT INTO " + ConstUtils.CONST_GLOBAL_TABLE + "DB_CONFIG (WH_DB_ID, WH_DB_NAME, WH_DB_DESC, DB_LOGIN_ID, DB_LOGIN_PASSWD, IS_GLOBAL, IS_DEFAULT, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) "
-            + "SELECT COALESCE(NULLIF(@WH_DB_ID, 0), MAX(WH_DB_ID) + 1, 1), @WH_DB_NAME, @WH_DB_DESC, @DB_LOGIN_ID, @DB_LOGIN_PASSWD, COALESCE(@IS_GLOBAL, 'N'), COALESCE(@IS_DEFAULT, 'N'), @CREATED_BY, @CREATED_DATE, @UPDATED_BY, @UPDATED_DATE FROM " + ConstUtils.CONST_GLOBAL_TABLE + "DB_CONFIG";
+            + "SELECT CAST(COALESCE(NULLIF(@WH_DB_ID, 0), MAX(CASE WHEN WH_DB_ID ~ '^[0-9]+$' THEN CAST(WH_DB_ID AS INTEGER) END) + 1, 1) AS VARCHAR), @WH_DB_NAME, @WH_DB_DESC, @DB_LOGIN_ID, @DB_LOGIN_PASSWD, COALESCE(@IS_GLOBAL, 'N'), COALESCE(@IS_DEFAULT, 'N'), @CREATED_BY, @CREATED_DATE, @UPDATED_BY, @UPDATED_DATE FROM " + ConstUtils.CONST_GLOBAL_TABLE + "DB_CONFIG";
         private const string SQL_UPDATE = "UPDATE " + ConstUtils.CONST_GLOBAL_TABLE + "DB_CONFIG SET WH_DB_NAME = @WH_DB_NAME, WH_DB_DESC = @WH_DB_DESC, DB_LOGIN_ID = @DB_LOGIN_ID, DB_LOGIN_PASSWD = @DB_LOGIN_PASSWD, "
-            + "IS_GLOBAL = COALESCE(@IS_GLOBAL, IS_GLOBAL), IS_DEFAULT = COALESCE(@IS_DEFAULT, IS_DEFAULT), UPDATED_BY = @UPDATED_BY, UPDATED_DATE = @UPDATED_DATE WHERE WH_DB_ID = @WH_DB_ID";
+            + "IS_GLOBAL = COALESCE(@IS_GLOBAL, IS_GLOBAL), IS_DEFAULT = COALESCE(@IS_DEFAULT, IS_DEFAULT), UPDATED_BY = @UPDATED_BY, UPDATED_DATE = @UPDATED_DATE WHERE WH_DB_ID = CAST(@WH_DB_ID AS VARCHAR)";
 
         /// <summary>
         /// Deletes by warehouse name (the ID the screens list and the BLL reports back).
@@ -50,7 +50,7 @@ namespace WMS6.PostgreSQLDAL
         /// </summary>
         public DbConfigInfo GetDbConfigByID(DataBase dataBase, DbTransaction tran, string whLoginID)
         {
-            string sql = SQL_SELECT + " WHERE DB_CONFIG.WH_DB_NAME = @ID OR CAST(DB_CONFIG.WH_DB_ID AS VARCHAR) = @ID";
+            string sql = SQL_SELECT + " WHERE DB_CONFIG.WH_DB_NAME = @ID OR DB_CONFIG.WH_DB_ID = @ID";
             return DAHelper.First<DbConfigInfo>(DAHelper.Query(dataBase, tran, sql, DAHelper.Param("ID", whLoginID)));
         }
 

@@ -90,7 +90,7 @@ namespace WMS6.PostgreSQLDAL
         public DataSet GetWHDataByUserID(string userID)
         {
             string sql = "SELECT DB.*, CASE WHEN UW.USER_ID IS NULL THEN 'N' ELSE 'Y' END AS IS_CHECKED, COALESCE(UW.IS_DEFAULT, 'N') AS USER_DEFAULT FROM " + G + "DB_CONFIG DB "
-                + "LEFT JOIN " + G + "USER_WH UW ON UW.WH_DB_ID = CAST(DB.WH_DB_ID AS VARCHAR) AND UW.USER_ID = @USER_ID ORDER BY DB.WH_DB_ID";
+                + "LEFT JOIN " + G + "USER_WH UW ON UW.WH_DB_ID = DB.WH_DB_ID AND UW.USER_ID = @USER_ID ORDER BY DB.WH_DB_ID";
             return DAHelper.Query(sql, DAHelper.Param("USER_ID", userID));
         }
 

@@ -27,13 +27,13 @@ namespace WMS6.PostgreSQLDAL
 
         public List<DbConfigInfo> GetAuthorizedWHByUserID(string userID)
         {
-            string sql = string.Format(SQL_WH, "UW.IS_DEFAULT") + "JOIN " + G + "USER_WH UW ON UW.WH_DB_ID = CAST(DB.WH_DB_ID AS VARCHAR) WHERE UW.USER_ID = @USER_ID ORDER BY DB.WH_DB_ID";
+            string sql = string.Format(SQL_WH, "UW.IS_DEFAULT") + "JOIN " + G + "USER_WH UW ON UW.WH_DB_ID = DB.WH_DB_ID WHERE UW.USER_ID = @USER_ID ORDER BY DB.WH_DB_ID";
             return DAHelper.ToList<DbConfigInfo>(DAHelper.Query(sql, DAHelper.Param("USER_ID", userID)));
         }
 
         public List<DbConfigInfo> GetUnauthorizedWHByUserID(string userID)
         {
-            string sql = string.Format(SQL_WH, "'N'") + "WHERE NOT EXISTS (SELECT 1 FROM " + G + "USER_WH UW WHERE UW.WH_DB_ID = CAST(DB.WH_DB_ID AS VARCHAR) AND UW.USER_ID = @USER_ID) ORDER BY DB.WH_DB_ID";
+            string sql = string.Format(SQL_WH, "'N'") + "WHERE NOT EXISTS (SELECT 1 FROM " + G + "USER_WH UW WHERE UW.WH_DB_ID = DB.WH_DB_ID AND UW.USER_ID = @USER_ID) ORDER BY DB.WH_DB_ID";
             return DAHelper.ToList<DbConfigInfo>(DAHelper.Query(sql, DAHelper.Param("USER_ID", userID)));
         }
 
@@ -42,7 +42,7 @@ namespace WMS6.PostgreSQLDAL
         /// </summary>
         public DbConfigInfo GetUserWhByUserId(string userID)
         {
-            string sql = string.Format(SQL_WH, "UW.IS_DEFAULT") + "JOIN " + G + "USER_WH UW ON UW.WH_DB_ID = CAST(DB.WH_DB_ID AS VARCHAR) WHERE UW.USER_ID = @USER_ID ORDER BY UW.IS_DEFAULT DESC, DB.WH_DB_ID LIMIT 1";
+            string sql = string.Format(SQL_WH, "UW.IS_DEFAULT") + "JOIN " + G + "USER_WH UW ON UW.WH_DB_ID = DB.WH_DB_ID WHERE UW.USER_ID = @USER_ID ORDER BY UW.IS_DEFAULT DESC, DB.WH_DB_ID LIMIT 1";
             return DAHelper.First<DbConfigInfo>(DAHelper.Query(sql, DAHelper.Param("USER_ID", userID))) ?? new DbConfigInfo();
         }
 
