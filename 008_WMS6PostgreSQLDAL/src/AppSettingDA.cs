@@ -32,7 +32,7 @@ namespace WMS6.PostgreSQLDAL
         public void InsertAppSetting(DataBase dataBase, DbTransaction tran, AppSettingInfo appSettingInfo, List<string> dataBaseID)
         {
             ForEach(dataBase, tran, "INSERT INTO {0}APP_SETTING (APP_SETTING_ID, DESCR, VALUE, IS_MODIFIABLE, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) "
-                + "VALUES (@APP_SETTING_ID, @DESCR, @VALUE, @IS_MODIFIABLE, @CREATED_BY, @CREATED_DATE, @UPDATED_BY, @UPDATED_DATE)", appSettingInfo, dataBaseID);
+                + "VALUES (@APP_SETTING_ID, @DESCR, @VALUE, @IS_MODIFIABLE, @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP))", appSettingInfo, dataBaseID);
         }
 
         public void UpdateAppSetting(DataBase dataBase, DbTransaction tran, AppSettingInfo appSettingInfo, List<string> dataBaseID)

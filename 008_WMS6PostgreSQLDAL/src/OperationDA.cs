@@ -54,7 +54,7 @@ namespace WMS6.PostgreSQLDAL
         public int InsertOperation(DataBase dataBase, DbTransaction tran, OperationInfo operationInfo, List<string> dataBaseID)
         {
             return ForEach(dataBase, tran, "INSERT INTO {0}OPERATION (WH_ID, OPERATION_ID, DESCR, OPERATION_TYPE, IS_ACTIVE, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) "
-                + "VALUES (@WH_ID, @OPERATION_ID, @DESCR, @OPERATION_TYPE, COALESCE(@IS_ACTIVE, 'Y'), @CREATED_BY, @CREATED_DATE, @UPDATED_BY, @UPDATED_DATE)", operationInfo, dataBaseID);
+                + "VALUES (@WH_ID, @OPERATION_ID, @DESCR, @OPERATION_TYPE, COALESCE(@IS_ACTIVE, 'Y'), @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP))", operationInfo, dataBaseID);
         }
 
         public int UpdateOperation(DataBase dataBase, DbTransaction tran, OperationInfo operationInfo, List<string> dataBaseID)

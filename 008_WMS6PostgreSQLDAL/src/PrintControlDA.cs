@@ -26,7 +26,7 @@ namespace WMS6.PostgreSQLDAL
         public void InsertPrintControl(DataBase dataBase, DbTransaction tran, PrintControlInfo printControlInfo, string whLoginID)
         {
             const string sql = "INSERT INTO {0}PRINT_CONTROL (WH_ID, PRINT_TYPE, DOC_ID, DOC_LINE_ID, IS_PRINTED, PRINT_COUNT, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) "
-                + "VALUES (@WH_ID, @PRINT_TYPE, @DOC_ID, @DOC_LINE_ID, @IS_PRINTED, @PRINT_COUNT, @CREATED_BY, @CREATED_DATE, @UPDATED_BY, @UPDATED_DATE)";
+                + "VALUES (@WH_ID, @PRINT_TYPE, @DOC_ID, @DOC_LINE_ID, @IS_PRINTED, @PRINT_COUNT, @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP))";
             DAHelper.Execute(dataBase, tran, string.Format(sql, whLoginID), DAHelper.Bind(sql, printControlInfo));
         }
 

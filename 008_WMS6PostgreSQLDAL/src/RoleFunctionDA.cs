@@ -116,7 +116,7 @@ namespace WMS6.PostgreSQLDAL
                 return;
             }
             List<DbParameter> ps = new List<DbParameter> { DAHelper.Param("ROLE_ID", roleID) };
-            string sql = string.Format("DELETE FROM {0}{1} WHERE {2} IN {3} AND (@ROLE_ID IS NULL OR ROLE_ID = @ROLE_ID)", G, table, column, DAHelper.InList(values, ps, "ID"));
+            string sql = string.Format("DELETE FROM {0}{1} WHERE {2} IN {3} AND (CAST(@ROLE_ID AS VARCHAR) IS NULL OR ROLE_ID = @ROLE_ID)", G, table, column, DAHelper.InList(values, ps, "ID"));
             DAHelper.Execute(dataBase, tran, sql, ps.ToArray());
         }
     }

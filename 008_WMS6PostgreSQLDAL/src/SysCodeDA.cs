@@ -55,7 +55,7 @@ namespace WMS6.PostgreSQLDAL
         public void InsertSysCode(DataBase dataBase, DbTransaction tran, SysCodeInfo info, List<string> dataBaseID)
         {
             const string sql = "INSERT INTO {0}SYS_CODE (WH_ID, SYS_CODE_TYPE, DESCRIPTION, SYSTEM_CREATED, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) "
-                + "VALUES (@WH_ID, @SYS_CODE_TYPE, @DESCRIPTION, COALESCE(@SYSTEM_CREATED, 'N'), @CREATED_BY, @CREATED_DATE, @UPDATED_BY, @UPDATED_DATE)";
+                + "VALUES (@WH_ID, @SYS_CODE_TYPE, @DESCRIPTION, COALESCE(@SYSTEM_CREATED, 'N'), @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP))";
             foreach (string whLoginID in dataBaseID)
             {
                 DAHelper.Execute(dataBase, tran, string.Format(sql, whLoginID), DAHelper.Bind(sql, info));

@@ -14,7 +14,7 @@ namespace WMS6.PostgreSQLDAL
     public class UserOwnerDA : IUserOwnerDA
     {
         private const string SQL_SELECT = "SELECT U.* FROM {0}USER_OWNER U";
-        private const string SQL_INSERT = "INSERT INTO {0}USER_OWNER (USER_ID, OWNER_ID, IS_DEFAULT, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) VALUES (@USER_ID, @OWNER_ID, @IS_DEFAULT, @CREATED_BY, @CREATED_DATE, @UPDATED_BY, @UPDATED_DATE)";
+        private const string SQL_INSERT = "INSERT INTO {0}USER_OWNER (USER_ID, OWNER_ID, IS_DEFAULT, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) VALUES (@USER_ID, @OWNER_ID, @IS_DEFAULT, @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP))";
 
         public int DeleteUserOwner(DataBase dataBase, DbTransaction tran, string id, List<string> dataBaseID)
         {
@@ -90,7 +90,7 @@ namespace WMS6.PostgreSQLDAL
             int count = 0;
             foreach (string whLoginID in dataBaseID)
             {
-                string sql = string.Format("DELETE FROM {0}USER_OWNER WHERE USER_ID = @USER_ID AND (@OWNER_ID IS NULL OR OWNER_ID = @OWNER_ID)", whLoginID);
+                string sql = string.Format("DELETE FROM {0}USER_OWNER WHERE USER_ID = @USER_ID AND (CAST(@OWNER_ID AS VARCHAR) IS NULL OR OWNER_ID = @OWNER_ID)", whLoginID);
                 count += DAHelper.Execute(dataBase, tran, sql, DAHelper.Param("USER_ID", userID), DAHelper.Param("OWNER_ID", ownerID));
             }
             return count;

@@ -30,7 +30,7 @@ namespace WMS6.PostgreSQLDAL
 
         public void InsertUserRole(DataBase dataBase, DbTransaction tran, UserRoleInfo userRoleInfo, List<string> dataBaseID)
         {
-            const string sql = "INSERT INTO {0}USER_ROLE (USER_ID, ROLE_ID, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) VALUES (@CREATED_BY, @ROLE_ID, @CREATED_BY, @CREATED_DATE, @UPDATED_BY, @UPDATED_DATE)";
+            const string sql = "INSERT INTO {0}USER_ROLE (USER_ID, ROLE_ID, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) VALUES (@CREATED_BY, @ROLE_ID, @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP))";
             foreach (string whLoginID in dataBaseID)
             {
                 DAHelper.Execute(dataBase, tran, string.Format(sql, whLoginID), DAHelper.Bind(sql, userRoleInfo));

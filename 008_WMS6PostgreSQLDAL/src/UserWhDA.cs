@@ -48,7 +48,7 @@ namespace WMS6.PostgreSQLDAL
 
         public void InsertUserWh(DataBase dataBase, DbTransaction tran, UserWhInfo userWhInfo, List<string> dataBaseID)
         {
-            const string sql = "INSERT INTO {0}USER_WH (USER_ID, WH_DB_ID, IS_DEFAULT, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) VALUES (@USER_ID, @WH_DB_ID, @IS_DEFAULT, @CREATED_BY, @CREATED_DATE, @UPDATED_BY, @UPDATED_DATE)";
+            const string sql = "INSERT INTO {0}USER_WH (USER_ID, WH_DB_ID, IS_DEFAULT, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) VALUES (@USER_ID, @WH_DB_ID, @IS_DEFAULT, @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP))";
             foreach (string whLoginID in dataBaseID)
             {
                 DAHelper.Execute(dataBase, tran, string.Format(sql, whLoginID), DAHelper.Bind(sql, userWhInfo));
@@ -63,7 +63,7 @@ namespace WMS6.PostgreSQLDAL
             int count = 0;
             foreach (string whLoginID in dataBaseID)
             {
-                string sql = string.Format("DELETE FROM {0}USER_WH WHERE USER_ID = @USER_ID AND (@WH_DB_ID IS NULL OR WH_DB_ID = @WH_DB_ID)", whLoginID);
+                string sql = string.Format("DELETE FROM {0}USER_WH WHERE USER_ID = @USER_ID AND (CAST(@WH_DB_ID AS VARCHAR) IS NULL OR WH_DB_ID = @WH_DB_ID)", whLoginID);
                 count += DAHelper.Execute(dataBase, tran, sql, DAHelper.Param("USER_ID", userID), DAHelper.Param("WH_DB_ID", whDbID));
             }
             return count;
