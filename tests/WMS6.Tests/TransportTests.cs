@@ -85,7 +85,8 @@ namespace WMS6.Tests
             string dispatchID = new DispatchBLL(TestData.Pub()).InsertDispatchAndBolDetailList(dispatch, bolLines);
 
             Assert.Equal("Loaded", Status("DELIVERY_ORDER", "DELIVERY_ORDER_ID", order));
-            Assert.Equal(5m, new DeliveryOrderDetailBLL(TestData.Pub()).GetDetailInfoByID(order, "10", null).LoadingQty);
+            DeliveryOrderAndDispatchDataInfo toLoad = new DeliveryOrderDetailBLL(TestData.Pub()).GetDetailInfoListByIDs(new List<string> { order })[0];
+            Assert.Equal(new object[] { "10", 5m, 0m }, new object[] { toLoad.LINE_ID, toLoad.LOADING_QTY, toLoad.ResQty });
             Assert.Equal("Loading", Status("DRIVER", "DRIVER_ID", cdv[1]));
             Assert.Equal("Loading", Status("TRANSPORT_EQUIPMENT", "TRANSPORT_EQUIPMENT_ID", cdv[2]));
             DataTable bolDetail = new BolDetailBLL(TestData.Pub()).GetInfoByQueryEntity(new BolDetailQueryEntity { DispatchID = "= '" + dispatchID + "'", IsGetAll = true }).Tables[0];
