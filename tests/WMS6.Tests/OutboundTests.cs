@@ -71,5 +71,19 @@ namespace WMS6.Tests
             DataRow row = TestData.Sql("SELECT PACKING_TYPE, IS_CANCEL FROM wh1.ORDERS WHERE ORDER_ID = '" + id + "'").Rows[0];
             Assert.Equal("BOX|Y", row["PACKING_TYPE"] + "|" + row["IS_CANCEL"]);
         }
+
+        [Fact]
+        public void PickDetailsAreQueriedWithTheirOrderLine()
+        {
+            string order = NewOrder(2);
+            string pick = TestData.NewID("P");
+            TestData.Exec("INSERT INTO wh1.PICK_DETAIL (PICK_DETAIL_ID, ORDER_ID, ORDER_LINE_ID, OWNER_ID, SKU_ID, LOT, LOC, STATUS, QTY) VALUES ('" + pick + "', '" + order + "', 1, 'O1', 'SKU1', 'L1', 'A01', 'New', 2)");
+            TestData.Exec("UPDATE wh1.ORDER_DETAIL SET EXTERN_ORDER_ID = 'R-" + order + "' WHERE ORDER_ID = '" + order + "'");
+
+            DataSet found = new PickDetailBLL(TestData.Pub()).GetPickDetailInfoByQueryEntity(
+                new PickDetailQueryEntity { OrderID = "= '" + order + "'", Status = "= 'New'", ExternOrderID = "= 'R-" + order + "'", IsGetAll = true });
+            Assert.Single(found.Tables[0].Rows);
+            Assert.Equal(pick, found.Tables[0].Rows[0]["PICK_DETAIL_ID"]);
+        }
     }
 }
