@@ -27,9 +27,18 @@ namespace WMS6.PostgreSQLDAL
             return ReceiptDetailDA.ToDetails(DAHelper.Query(dataBase, tran, string.Format(SQL_SELECT, whLoginID) + where, ps));
         }
 
+        /// <summary>
+        /// Runs the SQL with the entity's values and the lot's; a ReceiptDetailLpnInfo (line null) has no declaration quantity nor extended price.
+        /// </summary>
         private static int Write(DataBase dataBase, DbTransaction tran, string sql, object entity, ReceiptLotInfo lot, ReceiptDetailInfo line)
         {
-            return DAHelper.Execute(dataBase, tran, sql, DAHelper.Bind(sql, entity, ReceiptDetailDA.LotParams(lot, line ?? new ReceiptDetailInfo())));
+            List<DbParameter> ps = new List<DbParameter>(ReceiptDetailDA.LotParams(lot, line ?? new ReceiptDetailInfo()));
+            if (line == null)
+            {
+                ps.Add(DAHelper.Param("DECLARATION_QTY", 0m));
+                ps.Add(DAHelper.Param("EXTENDED_PRICE", null));
+            }
+            return DAHelper.Execute(dataBase, tran, sql, DAHelper.Bind(sql, entity, ps.ToArray()));
         }
 
         public void DeleteReceiptDetailLpn(DataBase dataBase, DbTransaction tran, List<string> ids, string whLoginID)
