@@ -1,6 +1,7 @@
 -- WMS6 on PostgreSQL: the global schema sysadm with DB_CONFIG, the first warehouse wh1, and the
--- functions that stand in for the T-SQL ones the given SQL calls (ISNULL, GETDATE, DATEDIFF and
--- CONVERT(VARCHAR(n), x, 121), which the Enterprise Library stand-in rewrites to CONVERT_VARCHAR).
+-- functions that stand in for the T-SQL ones the given SQL calls (ISNULL, GETDATE, DATEDIFF,
+-- CONVERT(VARCHAR(n), x, 121), which the Enterprise Library stand-in rewrites to CONVERT_VARCHAR,
+-- and + between strings).
 CREATE SCHEMA IF NOT EXISTS sysadm;
 CREATE SCHEMA IF NOT EXISTS wh1;
 
@@ -12,6 +13,7 @@ CREATE TABLE IF NOT EXISTS sysadm.DB_CONFIG (
     DB_LOGIN_PASSWD VARCHAR(100),
     IS_GLOBAL       CHAR(1) NOT NULL DEFAULT 'N',
     IS_DEFAULT      CHAR(1) NOT NULL DEFAULT 'N',
+    IS_ACTIVE       CHAR(1) NOT NULL DEFAULT 'Y',
     CREATED_BY      VARCHAR(20),
     CREATED_DATE    TIMESTAMP NOT NULL DEFAULT LOCALTIMESTAMP,
     UPDATED_BY      VARCHAR(20),
@@ -19,8 +21,8 @@ CREATE TABLE IF NOT EXISTS sysadm.DB_CONFIG (
 );
 
 INSERT INTO sysadm.DB_CONFIG (WH_DB_ID, WH_DB_NAME, WH_DB_DESC, DB_LOGIN_ID, IS_GLOBAL, IS_DEFAULT, CREATED_BY, UPDATED_BY)
-VALUES ('GLOBAL', 'GLOBAL', 'Global settings', 'sysadm', 'Y', 'N', 'SYSTEM', 'SYSTEM'),
-       ('WH1', 'WH1', 'Warehouse 1', 'wh1', 'N', 'Y', 'SYSTEM', 'SYSTEM')
+VALUES ('10', 'GLOBAL', 'Global settings', 'sysadm', 'Y', 'N', 'SYSTEM', 'SYSTEM'),
+       ('11', 'WH1', 'Warehouse 1', 'wh1', 'N', 'Y', 'SYSTEM', 'SYSTEM')
 ON CONFLICT (WH_DB_ID) DO NOTHING;
 
 CREATE OR REPLACE FUNCTION public.ISNULL(a ANYELEMENT, b ANYELEMENT) RETURNS ANYELEMENT
@@ -42,3 +44,12 @@ CREATE OR REPLACE FUNCTION public.DATEDIFF(part TEXT, a TIMESTAMP, b TIMESTAMP) 
 
 CREATE OR REPLACE FUNCTION public.CONVERT_VARCHAR(len INTEGER, x TIMESTAMP, style INTEGER) RETURNS VARCHAR
     LANGUAGE SQL IMMUTABLE AS $$ SELECT LEFT(TO_CHAR(x, 'YYYY-MM-DD HH24:MI:SS.MS'), len) $$;
+
+-- T-SQL joins strings with +.
+CREATE OR REPLACE FUNCTION public.TSQL_CONCAT(a TEXT, b TEXT) RETURNS TEXT
+    LANGUAGE SQL IMMUTABLE AS $$ SELECT a || b $$;
+DO $$ BEGIN
+    IF NOT EXISTS (SELECT FROM pg_operator WHERE oprname = '+' AND oprleft = 'text'::regtype AND oprright = 'text'::regtype) THEN
+        CREATE OPERATOR public.+ (LEFTARG = TEXT, RIGHTARG = TEXT, FUNCTION = public.TSQL_CONCAT);
+    END IF;
+END $$;

@@ -1,0 +1,397 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using WMS6.BLL;
+using WMS6.DataEntity;
+using WMS6.QueryEntity;
+using Xunit;
+
+namespace WMS6.Tests
+{
+    /// <summary>
+    /// The master data jobs of warehouse WH1: each base table through its BLL as a caller uses it,
+    /// then the rules the jobs rest on.
+    /// </summary>
+    public class MasterDataTests
+    {
+        /// <summary>
+        /// Insert, read back, find by the query entity, update, delete: the life of one base row.
+        /// A null id is the one the job numbers itself.
+        /// </summary>
+        private static void Crud<T>(IBaseInfo bll, T entity, string id, Func<string, object> query, Action<T> change, Func<T, object> changed) where T : class
+        {
+            string inserted = bll.Insert(entity);
+            Assert.Equal(id ?? inserted, inserted);
+            id = inserted;
+            T read = (T)bll.GetInfoByID(id);
+            Assert.NotNull(read);
+            Assert.Single(bll.GetInfoByQueryEntity(query(id)).Tables[0].Rows);
+            Assert.True(bll.GetAllInfo().Tables[0].Rows.Count > 0);
+            change(read);
+            Assert.Equal(id, bll.Update(read));
+            read = (T)bll.GetInfoByID(id);
+            T expected = (T)Activator.CreateInstance(typeof(T));
+            change(expected);
+            Assert.Equal(changed(expected), changed(read));
+            Assert.Equal(id, bll.Delete(new List<string> { id }));
+            Assert.Null(bll.GetInfoByID(id));
+        }
+
+        private static string Eq(string id)
+        {
+            return "= '" + id + "'";
+        }
+
+        #region 库区、区域、库位
+        [Fact]
+        public void ZonesAreMaintained()
+        {
+            string id = TestData.NewID("Z");
+            Crud(new ZoneBLL(TestData.Pub()), new ZoneInfo { ZoneID = id, CreatedBy = "tester" }, id,
+                q => new ZoneQueryEntity { ZoneID = Eq(q), IsActive = "= 'Y'", IsGetAll = true }, z => z.UpdatedBy = "other", z => z.UpdatedBy);
+        }
+
+        [Fact]
+        public void LocSitesAreMaintained()
+        {
+            string id = TestData.NewID("S");
+            Crud(new LocSiteBLL(TestData.Pub()), new LocSiteInfo { LocSiteID = id, CreatedBy = "tester" }, id,
+                q => new LocSiteQueryEntity { LocSiteID = Eq(q), IsGetAll = true }, s => s.UpdatedBy = "other", s => s.UpdatedBy);
+        }
+
+        [Fact]
+        public void PortsAreMaintained()
+        {
+            string id = TestData.NewID("P");
+            Crud(new PortBLL(TestData.Pub()), new PortInfo { PortID = id, PortName = "Quay", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new PortQueryEntity { PortID = Eq(q), IsGetAll = true }, p => p.PortName = "Dock", p => p.PortName);
+        }
+
+        [Fact]
+        public void WorkClassesAreMaintained()
+        {
+            string id = TestData.NewID("W");
+            Crud(new WorkClassBLL(TestData.Pub()), new WorkClassInfo { WorkClassID = id, Descr = "Day", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new WorkClassQueryEntity { WorkClassID = Eq(q), IsGetAll = true }, w => w.Descr = "Night", w => w.Descr);
+        }
+
+        [Fact]
+        public void EquipmentProfilesAreMaintained()
+        {
+            string id = TestData.NewID("E");
+            Crud(new EquipmentProfileBLL(TestData.Pub()), new EquipmentProfileInfo { EquipmentProfileID = id, Descr = "Forklift", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new EquipmentProfileQueryEntity { EquipmentProfileID = Eq(q), IsGetAll = true }, e => e.Descr = "Reach", e => e.Descr);
+        }
+
+        [Fact]
+        public void EquipmentTypesAreMaintained()
+        {
+            string id = TestData.NewID("T");
+            Crud(new EquipmentTypeBLL(TestData.Pub()), new EquipmentTypeInfo { EquipmentTypeID = id, CreatedBy = "tester" }, id,
+                q => new EquipmentTypeQueryEntity { EquipmentTypeID = Eq(q), IsGetAll = true }, e => e.UpdatedBy = "other", e => e.UpdatedBy);
+        }
+
+        [Fact]
+        public void LocationTemplatesAreMaintained()
+        {
+            string id = TestData.NewID("LT");
+            Crud(new LocationTemplateBLL(TestData.Pub()), new LocationTemplateInfo { LocTemplateID = id, Field1Desc = "Aisle", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new LocationTemplateQueryEntity { LocTemplateID = Eq(q), IsGetAll = true }, t => t.Field1Desc = "Row", t => t.Field1Desc);
+        }
+
+        [Fact]
+        public void LotTemplatesAreMaintained()
+        {
+            string id = TestData.NewID("LOT");
+            Crud(new LotTemplateBLL(TestData.Pub()), new LotTemplateInfo { LotTemplateID = id, Description = "Std", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new LotTemplateQueryEntity { LotTemplateID = Eq(q), IsGetAll = true }, t => t.Description = "Dated", t => t.Description);
+        }
+
+        [Fact]
+        public void PacksAreMaintained()
+        {
+            string id = TestData.NewID("PK");
+            Crud(new PackBLL(TestData.Pub()), new PackInfo { PackID = id, Description = "Each", PackUom1 = "EA", Qty = 1, IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new PackQueryEntity { PackID = Eq(q), IsGetAll = true }, p => p.Description = "Case", p => p.Description);
+        }
+
+        [Fact]
+        public void CartonsAreMaintained()
+        {
+            Crud(new CartonBLL(TestData.Pub()), new CartonInfo(), null,
+                q => new CartonQueryEntity { CartonID = Eq(q), IsGetAll = true }, c => c.UpdatedBy = "other", c => c.UpdatedBy);
+        }
+        [Fact]
+        public void LocationsAreMaintainedInAnExistingZone()
+        {
+            string zone = TestData.NewID("Z");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            string id = TestData.NewID("L");
+            Crud(new LocationBLL(TestData.Pub()), new LocationInfo { Loc = id, ZoneID = zone, IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new LocationQueryEntity { Loc = Eq(q), ZoneID = Eq(zone), IsGetAll = true }, l => l.LocLevel = 3, l => l.LocLevel);
+        }
+
+        [Fact]
+        public void LocationOfUnknownZoneAndZoneOfUnknownInboundLocationAreRefused()
+        {
+            string id = TestData.NewID("L");
+            Exception ex = Assert.ThrowsAny<Exception>(() => new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = id, ZoneID = "NO_ZONE", CreatedBy = "tester" }));
+            Assert.StartsWith("F2330_002: NO_ZONE", ex.Message);
+            ex = Assert.ThrowsAny<Exception>(() => new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = TestData.NewID("Z"), InLoc = "NO_LOC", CreatedBy = "tester" }));
+            Assert.StartsWith("F2310_002: NO_LOC", ex.Message);
+        }
+
+        [Fact]
+        public void AreasAreMaintainedWithTheirZones()
+        {
+            string zone = TestData.NewID("Z");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            string id = TestData.NewID("A");
+            AreaInfo area = new AreaInfo { AreaID = id, CreatedBy = "tester", AreaDetailInfos = new List<AreaDetailInfo> { new AreaDetailInfo { AreaID = id, ZoneID = zone } } };
+            Crud(new AreaBLL(TestData.Pub()), area, id, q => new AreaQueryEntity { AreaID = Eq(q), IsGetAll = true }, a => a.UpdatedBy = "tester", a => a.UpdatedBy);
+            Assert.Equal(0, TestData.Sql("SELECT * FROM wh1.AREA_DETAIL WHERE AREA_ID = '" + id + "'").Rows.Count);
+        }
+
+        [Fact]
+        public void AreaDetailsAreMaintainedForExistingZonesOnly()
+        {
+            string zone = TestData.NewID("Z"), id = TestData.NewID("A");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            new AreaBLL(TestData.Pub()).Insert(new AreaInfo { AreaID = id, CreatedBy = "tester" });
+            AreaDetailBLL bll = new AreaDetailBLL(TestData.Pub());
+            bll.InsertDetail(new AreaDetailInfo { AreaID = id, ZoneID = zone, CreatedBy = "tester" });
+            Assert.Single(bll.GetDetailInfoListByID(id, null));
+            Assert.NotNull(bll.GetDetailInfoByID(id, zone, null));
+            Assert.Single(bll.GetDetaiInfolByQueryEntity(new AreaQueryEntity { AreaID = Eq(id), IsGetAll = true }).Tables[0].Rows);
+            Assert.ThrowsAny<Exception>(() => bll.InsertDetail(new AreaDetailInfo { AreaID = id, ZoneID = "NO_ZONE", CreatedBy = "tester" }));
+            bll.DeleteDetail(new List<string> { id }, new List<string> { zone }, new List<string> { "" });
+            Assert.Null(bll.GetDetailInfoByID(id, zone, null));
+        }
+
+        [Fact]
+        public void LocAddressesBelongToAnExistingSite()
+        {
+            string site = TestData.NewID("S");
+            new LocSiteBLL(TestData.Pub()).Insert(new LocSiteInfo { LocSiteID = site, CreatedBy = "tester" });
+            string id = TestData.NewID("AD");
+            Crud(new LocAddrBLL(TestData.Pub()), new LocAddrInfo { LocAddrID = id, LocSiteID = site, City = "Shanghai", IsWeekendWork = "0", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new LocAddrQueryEntity { LocAddrID = Eq(q), LocSiteID = Eq(site), IsGetAll = true }, a => a.City = "Ningbo", a => a.City);
+            Assert.ThrowsAny<Exception>(() => new LocAddrBLL(TestData.Pub()).Insert(new LocAddrInfo { LocAddrID = TestData.NewID("AD"), LocSiteID = "NO_SITE", CreatedBy = "tester" }));
+        }
+
+        [Fact]
+        public void LanesAndWorkCentersAreMaintained()
+        {
+            LaneBLL lanes = new LaneBLL(TestData.Pub());
+            string lane = TestData.NewID("LN");
+            Assert.Equal(lane, lanes.Insert(new LaneInfo { LaneID = lane, CreatedBy = "tester" }));
+            Assert.Single(lanes.GetInfoByQueryEntity(new LaneQueryEntity { LaneID = Eq(lane), IsGetAll = true }).Tables[0].Rows);
+            LaneInfo read = (LaneInfo)lanes.GetInfoByID(lane);
+            read.UpdatedBy = "other";
+            Assert.Equal(lane, lanes.Update(read));
+            Assert.Equal(lane, lanes.Delete(new List<string> { lane }));
+
+            WorkCenterBLL centers = new WorkCenterBLL(TestData.Pub());
+            string wc = TestData.NewID("WC");
+            Assert.Equal(wc, centers.Insert(new WorkCenterInfo { WorkCenterID = wc, CreatedBy = "tester" }));
+            Assert.Single(centers.GetInfoByQueryEntity(new WorkCenterQueryEntity { WorkCenterID = Eq(wc), IsGetAll = true }).Tables[0].Rows);
+            Assert.Equal(wc, centers.Delete(new List<string> { wc }));
+            Assert.Null(centers.GetInfoByID(wc));
+        }
+        #endregion
+
+        #region 货主、客户、供应商、承运商、费用实体
+        [Fact]
+        public void OwnersAreMaintainedAsTradePartnersOfType1()
+        {
+            string id = TestData.NewID("O");
+            Crud(new TradePartnerBLL(TestData.Pub()), new TradePartnerInfo { OwnerID = id, Type = "1", Company = "ACME", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new TradePartnerQueryEntity { OwnerID = Eq(q), Type = "1", IsGetAll = true }, o => o.Company = "ACME Ltd", o => o.Company);
+            string dup = TestData.NewID("O");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = dup, Type = "1", CreatedBy = "tester" });
+            Assert.StartsWith("F2110_001: " + dup, Assert.ThrowsAny<Exception>(() => new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = dup, Type = "1" })).Message);
+        }
+
+        [Fact]
+        public void CustomersAreMaintained()
+        {
+            string id = TestData.NewID("CU");
+            Crud(new CustomerBLL(TestData.Pub()), new CustomerInfo { CustomerID = id, Company = "Shop", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new CustomerQueryEntity { CustomerID = Eq(q), IsGetAll = true }, c => c.Company = "Mall", c => c.Company);
+        }
+
+        [Fact]
+        public void VendorsAreMaintained()
+        {
+            string id = TestData.NewID("V");
+            Crud(new VendorBLL(TestData.Pub()), new VendorInfo { VendorID = id, Company = "Mill", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new VendorQueryEntity { VendorID = Eq(q), IsGetAll = true }, v => v.Company = "Farm", v => v.Company);
+        }
+
+        [Fact]
+        public void CarriersAreMaintained()
+        {
+            string id = TestData.NewID("CA");
+            Crud(new CarrierBLL(TestData.Pub()), new CarrierInfo { CarrierID = id, Company = "Post", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new CarrierQueryEntity { CarrierID = Eq(q), IsGetAll = true }, c => c.Company = "Rail", c => c.Company);
+        }
+
+        [Fact]
+        public void BillingEntitiesAreMaintained()
+        {
+            string id = TestData.NewID("B");
+            Crud(new BillingEntityBLL(TestData.Pub()), new BillingEntityInfo { BillingEntityID = id, Company = "HQ", IsActive = "Y", CreatedBy = "tester" }, id,
+                q => new BillingEntityQueryEntity { BillingEntityID = Eq(q), IsGetAll = true }, b => b.Company = "Branch", b => b.Company);
+        }
+        #endregion
+        #region 货品
+        /// <summary>
+        /// An owner that the tester may use, with a putaway location, a pack and a lot template for its SKUs.
+        /// </summary>
+        private static string[] SkuSetup()
+        {
+            string owner = TestData.NewID("O"), zone = TestData.NewID("Z"), loc = TestData.NewID("L"), pack = TestData.NewID("PK"), lot = TestData.NewID("LOT");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, CreatedBy = "tester" });
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
+            new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
+            return new[] { owner, loc, pack, lot };
+        }
+
+        private static SkuInfo NewSku(string[] setup, string skuID)
+        {
+            return new SkuInfo { OwnerID = setup[0], SkuID = skuID, Descr = "Bolt", PutawayLoc = setup[1], PackID = setup[2], LotTemplateID = setup[3], IsActive = "Y", CreatedBy = "tester" };
+        }
+
+        [Fact]
+        public void SkusAreInsertedWithAlternatesDeactivatedAndDeleted()
+        {
+            string[] setup = SkuSetup();
+            string owner = setup[0], sku = TestData.NewID("SKU"), alt = TestData.NewID("ALT");
+            SkuBLL bll = new SkuBLL(TestData.Pub());
+            SkuInfo info = NewSku(setup, sku);
+            info.BUdf1 = "BC" + sku;
+            info.AlternateSkuInfos = new List<AlternateSkuInfo> { new AlternateSkuInfo { OwnerID = owner, SkuID = sku, AltSkuID = alt, PackID = setup[2] } };
+            Assert.Equal(sku, bll.InsertDetail(info));
+            DataSet found = bll.GetDetaiInfolByQueryEntity(new SkuQueryEntity { OwnerID = Eq(owner), SkuID = Eq(sku), IsActive = "= 'Y'", IsGetAll = true });
+            Assert.Equal("Bolt", found.Tables[0].Rows[0]["DESCR"]);
+            Assert.Equal(sku, new CommonMethodBLL(TestData.Pub()).GetSkuByBarcode("BC" + sku).SkuID);
+            Assert.Equal(alt, ((AlternateSkuInfo)new AlternateSkuBLL(TestData.Pub()).GetDetailInfoListByID(owner, sku)[0]).AltSkuID);
+
+            bll.UpdateIsActive(new List<string> { owner }, new List<string> { sku }, "N");
+            Assert.Equal("N", TestData.Sql("SELECT IS_ACTIVE FROM wh1.SKU WHERE OWNER_ID = '" + owner + "' AND SKU_ID = '" + sku + "'").Rows[0][0]);
+
+            Assert.Equal(owner + "," + sku, bll.DeleteDetail(new List<string> { owner }, new List<string> { sku }, new List<string> { "" }));
+            Assert.Equal(0, TestData.Sql("SELECT SKU_ID FROM wh1.SKU WHERE SKU_ID = '" + sku + "' UNION ALL SELECT SKU_ID FROM wh1.ALTERNATE_SKU WHERE SKU_ID = '" + sku + "'").Rows.Count);
+        }
+
+        [Fact]
+        public void SkuNeedsTheOwnersRightAKnownPackAndIsUniquePerOwner()
+        {
+            string[] setup = SkuSetup();
+            SkuBLL bll = new SkuBLL(TestData.Pub());
+            string sku = TestData.NewID("SKU");
+            bll.InsertDetail(NewSku(setup, sku));
+            Assert.StartsWith("F2210_005: " + sku, Assert.ThrowsAny<Exception>(() => bll.InsertDetail(NewSku(setup, sku))).Message);
+            SkuInfo noPack = NewSku(setup, TestData.NewID("SKU"));
+            noPack.PackID = "NO_PACK";
+            Assert.StartsWith("F2210_007: NO_PACK", Assert.ThrowsAny<Exception>(() => bll.InsertDetail(noPack)).Message);
+            TestData.Exec("DELETE FROM sysadm.USER_OWNER WHERE OWNER_ID = '" + setup[0] + "'");
+            Assert.StartsWith("F2210_004: " + setup[0], Assert.ThrowsAny<Exception>(() => bll.InsertDetail(NewSku(setup, TestData.NewID("SKU")))).Message);
+        }
+
+        [Fact]
+        public void SkuClassesSubstitutesAndBomsAreKeptPerOwner()
+        {
+            string[] setup = SkuSetup();
+            string owner = setup[0], sku = TestData.NewID("SKU"), part = TestData.NewID("SKU"), cls = TestData.NewID("CL");
+            SkuBLL skus = new SkuBLL(TestData.Pub());
+            skus.InsertDetail(NewSku(setup, sku));
+            skus.InsertDetail(NewSku(setup, part));
+
+            SkuClassBLL classes = new SkuClassBLL(TestData.Pub());
+            classes.InsertDetail(new SkuClassInfo { OwnerID = owner, SkuClassID = cls, Descr = "Metal", IsActive = "Y", CreatedBy = "tester" });
+            Assert.Equal("Metal", ((SkuClassInfo)classes.GetDetailInfoByID(cls, owner, null)).Descr);
+            Assert.Single(classes.GetDetaiInfolByQueryEntity(new SkuClassQueryEntity { OwnerID = Eq(owner), IsGetAll = true }).Tables[0].Rows);
+
+            SubstituteBLL subs = new SubstituteBLL(TestData.Pub());
+            subs.InsertDetail(new SubstituteSkuInfo { OwnerID = owner, SkuID = sku, SubstituteSkuID = part, Qty = 1, SubQty = 2, CreatedBy = "tester" });
+            Assert.Equal(2m, ((SubstituteSkuInfo)subs.GetDetailInfoByID(owner, sku, part)).SubQty);
+
+            BomBLL boms = new BomBLL(TestData.Pub());
+            boms.InsertDetail(new BomInfo { OwnerID = owner, SkuID = sku, IsActive = "Y", CreatedBy = "tester",
+                BomDetailInfo = new List<BomDetailInfo> { new BomDetailInfo { OwnerID = owner, SkuID = sku, ComponentSkuID = part, Qty = 4 } } });
+            BomInfo bom = (BomInfo)boms.GetDetailInfoByID(owner, sku, null);
+            Assert.Equal(4m, bom.BomDetailInfo[0].Qty);
+            Assert.StartsWith("F2270_003", Assert.ThrowsAny<Exception>(() => boms.InsertDetail(new BomInfo { OwnerID = owner, SkuID = "NO_SKU", CreatedBy = "tester" })).Message);
+            boms.DeleteDetail(new List<string> { owner }, new List<string> { sku }, new List<string> { "" });
+            Assert.Null(boms.GetDetailInfoByID(owner, sku, null));
+        }
+        #endregion
+        #region 批属性代码、日历组、配送范围、人力资源
+        [Fact]
+        public void LotAttributeCodesAreKeptPerGroupAndUnique()
+        {
+            string group = TestData.NewID("G");
+            LotAttributeCodeBLL bll = new LotAttributeCodeBLL(TestData.Pub());
+            bll.InsertDetail(new LotAttributeCodeInfo { GroupID = group, CodeID = "A", Descr = "Grade A", IsActive = "Y", CreatedBy = "tester" });
+            bll.InsertDetail(new LotAttributeCodeInfo { GroupID = group, CodeID = "B", Descr = "Grade B", IsActive = "Y", CreatedBy = "tester" });
+            Assert.Equal(2, bll.GetDetailInfoListByID(group, null).Count);
+            Assert.Equal("Grade B", ((LotAttributeCodeInfo)bll.GetDetailInfoByID(group, "B", null)).Descr);
+            Assert.StartsWith("F2610_001: " + group + ", A", Assert.ThrowsAny<Exception>(() => bll.InsertDetail(new LotAttributeCodeInfo { GroupID = group, CodeID = "A" })).Message);
+            bll.DeleteDetail(new List<string> { group }, new List<string> { "A" }, new List<string> { "" });
+            Assert.Single(bll.GetDetaiInfolByQueryEntity(new LotAttributeCodeQueryEntity { GroupID = Eq(group), IsGetAll = true }).Tables[0].Rows);
+        }
+
+        [Fact]
+        public void CalendarGroupsAreInsertedWithTheirLines()
+        {
+            string id = TestData.NewID("CG");
+            CalendarGroupBLL bll = new CalendarGroupBLL(TestData.Pub());
+            CalendarGroupInfo group = new CalendarGroupInfo { CalendarGroupID = id, CreatedBy = "tester", CalendarGroupDetailInfos = new List<CalendarGroupDetailInfo> {
+                new CalendarGroupDetailInfo { LineID = 10, RateID = "R1", StartTime = new DateTime(2024, 1, 1), EndTime = new DateTime(2024, 12, 31) } } };
+            Assert.Equal(id, bll.Insert(group));
+            CalendarGroupInfo read = (CalendarGroupInfo)bll.GetInfoByID(id);
+            Assert.Equal("R1", read.CalendarGroupDetailInfos[0].RateID);
+            Assert.Single(bll.GetInfoByQueryEntity(new CalendarGroupQueryEntity { CalendarGroupID = Eq(id), IsGetAll = true }).Tables[0].Rows);
+
+            CalendarGroupDetailBLL lines = new CalendarGroupDetailBLL(TestData.Pub());
+            Assert.Equal(new DateTime(2024, 12, 31), ((CalendarGroupDetailInfo)lines.GetDetailInfoByID(id, "10", null)).EndTime);
+            lines.DeleteDetail(new List<string> { id }, new List<string> { "10" }, new List<string> { "" });
+            Assert.Null(lines.GetDetailInfoListByID(id, null));
+        }
+
+        [Fact]
+        public void DistributionRangesAreImportedFoundByCarrierAndDeleted()
+        {
+            string carrier = TestData.NewID("V");
+            new VendorBLL(TestData.Pub()).Insert(new VendorInfo { VendorID = carrier, CreatedBy = "tester" });
+            DistributionRangeBLL bll = new DistributionRangeBLL(TestData.Pub());
+            bll.DistributionRangeImportByData(new[] { new[] { "省份", "城市", "区县", "承运商", "首重价格" }, new[] { "浙江", "杭州", "西湖", carrier, "8" } });
+            DataTable found = bll.GetInfoByQueryEntity(new DistributionRangeQueryEntity { CarrierID = Eq(carrier), IsGetAll = true }).Tables[0];
+            string rowID = found.Rows[0]["ROW_ID"].ToString();
+            DistributionRangeInfo info = (DistributionRangeInfo)bll.GetInfoByID(rowID);
+            Assert.Equal(8m, info.InitialWeightPrice);
+            info.InitialWeightPrice = 9;
+            bll.Update(info);
+            Assert.Equal(9m, ((DistributionRangeInfo)bll.GetInfoByID(rowID)).InitialWeightPrice);
+            bll.Delete(new List<string> { rowID });
+            Assert.Null(bll.GetInfoByID(rowID));
+        }
+
+        [Fact]
+        public void ManPowerIsRecordedPerOrderAndUpdatedInPlace()
+        {
+            string order = TestData.NewID("ORD");
+            ManPowerResourceBLL bll = new ManPowerResourceBLL(TestData.Pub());
+            Assert.Equal(order, bll.Insert(new ManPowerResourceInfo { OrderID = order, OrderType = "Receipt", StoreMan = "Li", CreatedBy = "tester" }));
+            Assert.Equal(order, bll.Update(new ManPowerResourceInfo { OrderID = order, OrderType = "Receipt", StoreMan = "Wang", CreatedBy = "tester" }));
+            Assert.Equal("Wang", ((ManPowerResourceInfo)bll.GetInfoByID("Receipt;" + order)).StoreMan);
+            bll.Delete(new List<string> { "Receipt;" + order });
+            Assert.Null(bll.GetInfoByID("Receipt;" + order));
+        }
+        #endregion
+    }
+}
