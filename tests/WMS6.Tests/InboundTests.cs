@@ -233,5 +233,18 @@ namespace WMS6.Tests
             Assert.Equal("N", receipt.IsPalletized);
             Assert.Empty(TestData.Sql("SELECT 1 FROM wh1.RECEIPT_DETAIL_LPN WHERE RECEIPT_ID = '" + id + "'").Rows);
         }
+
+        [Fact]
+        public void GeneratedLpnsOfAReceiptContinueItsSeries()
+        {
+            string[] md = MasterData();
+            string id = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = md[0], Status = "New", CreatedBy = "tester" });
+            LPNGenParams ps = new LPNGenParams { DocID = id, DocType = "IN", Count = 2 };
+            string[] first = new LPNGenerate().VeldeZaLpnGenerate(ps, TestData.Pub(), TestData.Prefix).Split(new[] { "<br/>" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] next = new LPNGenerate().VeldeZaLpnGenerate(ps, TestData.Pub(), TestData.Prefix).Split(new[] { "<br/>" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(2, first.Length);
+            Assert.Equal(first[0].Substring(0, 9) + "00030000", next[0]);
+            Assert.Equal(4, TestData.Sql("SELECT 1 FROM wh1.LPN WHERE DOC_ID = '" + id + "' AND DOC_TYPE = 'IN'").Rows.Count);
+        }
     }
 }
