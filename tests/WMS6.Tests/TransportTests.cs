@@ -246,5 +246,47 @@ namespace WMS6.Tests
             Assert.Equal(id, bll.DeleteLoadInfo(new List<string> { id }));
             Assert.Empty(TestData.Sql("SELECT 1 FROM wh1.LOAD_DETAIL WHERE LOAD_ID = '" + id + "'").Rows);
         }
+
+        [Fact]
+        public void VanningPacksOrderLinesIntoContainers()
+        {
+            string order = TestData.NewID("SO"), carton = TestData.NewID("CT");
+            TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS) VALUES ('" + order + "', 'O1', 'Standard', 'Picked')");
+            TestData.Exec("INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY) VALUES ('" + order + "', 1, 'O1', 'SKU1', 'Picked', 5)");
+            TestData.Exec("INSERT INTO wh1.CARTON (CARTON_ID, CARTON_TYPE) VALUES ('" + carton + "', '" + carton + "')");
+            VanningBLL bll = new VanningBLL(TestData.Pub());
+            string id = bll.InsertVanning(new VanningInfo { OrderID = order, OrderType = "ORDER", VanningType = "ByOrderDetail", Status = "New", IsActive = "Y" });
+            Assert.Equal("此装箱单号已存在!", Assert.ThrowsAny<Exception>(() => bll.InsertVanning(new VanningInfo { VanningID = id, OrderID = order })).Message);
+            VanningDetailInfo packed = new VanningDetailInfo { VanningID = id, ContainerID = "C1", ContainerType = carton, OrderID = order, OrderLineID = "1", OwnerID = "O1", SkuID = "SKU1", Qty = 3, IsActive = "Y" };
+            Assert.Equal("C1,", bll.InsertVanningDetail(new List<VanningDetailInfo> { packed }));
+            Assert.StartsWith("F7600_002", Assert.ThrowsAny<Exception>(() => bll.InsertVanningDetail(new List<VanningDetailInfo> { packed })).Message);
+
+            List<VanningDetailInfo> lines = bll.GetVanningDetailByID(id, "C1");
+            Assert.Equal(new object[] { "1", 5m, 3m, 3m }, new object[] { lines[0].OrderLineID, lines[0].TotalQty, lines[0].Amount, lines[0].Qty });
+            Assert.Equal(carton, lines[1].ContainerType);
+            packed.Qty = 5;
+            Assert.Equal("C1", bll.UpdateVanningDetail(new List<VanningDetailInfo> { packed }));
+            Assert.Equal(5m, Assert.Single(bll.GetVanningByID(id).VanningDetailInfos).Qty);
+            Assert.Single(bll.GetVanningInfoByQueryEntity(new VanningQueryEntity { OrderID = "= '" + order + "'", IsGetAll = true }).Tables[0].Rows);
+
+            Assert.Equal(id + "/C1;", bll.DeleteVanningContainer(id, new List<string> { "C1" }));
+            Assert.Equal(id + ";", bll.DeleteVanning(new List<string> { id }));
+            Assert.Null(bll.GetVanningByID(id));
+        }
+
+        [Fact]
+        public void ShippingOrdersAreLoadedAndTheLoadStatusReachesThem()
+        {
+            string order = TestData.NewID("SO");
+            TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS) VALUES ('" + order + "', 'O1', 'Standard', 'Picked')");
+            LoadBLL bll = new LoadBLL(TestData.Pub());
+            string id = bll.InsertLoadInfo(new LoadHeaderInfo { Status = "New" });
+            Assert.Equal(id + "/10", bll.InsertLoadDetailInfo(order, id, "10"));
+            Assert.Equal("此发货订单在本车已装车!", Assert.ThrowsAny<Exception>(() => bll.InsertLoadDetailInfo(order, id, "20")).Message);
+            Assert.Equal(order, Assert.Single(bll.GetLoadByID(id).LoadDetailInfos).OrderID);
+            Assert.Equal("Cancelled", bll.UpdateLoadAndOrderStatusByLoadID("Cancelled", id));
+            Assert.Equal("Cancelled", Status("ORDERS", "ORDER_ID", order));
+            Assert.Equal("Cancelled", Status("LOAD_DETAIL", "LOAD_ID", id));
+        }
     }
 }
