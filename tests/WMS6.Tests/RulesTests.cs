@@ -320,20 +320,38 @@ namespace WMS6.Tests
         }
 
         /// <summary>
-        /// The header is arranged with SQL: OutboundValidationBLL.Insert and Update check the owner,
-        /// SKU and customer through the master data classes first.
+        /// An owner and a customer that the tester may use and a SKU of the owner, each through its BLL.
         /// </summary>
+        private static string[] OwnerSkuCustomer()
+        {
+            string owner = TestData.NewID("O"), customer = TestData.NewID("CU"), zone = TestData.NewID("Z"), loc = TestData.NewID("L"), pack = TestData.NewID("PK"), lot = TestData.NewID("LOT"), sku = TestData.NewID("SKU");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            new CustomerBLL(TestData.Pub()).Insert(new CustomerInfo { CustomerID = customer, CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "'); INSERT INTO sysadm.USER_CUSTOMER (USER_ID, CUSTOMER_ID) VALUES ('tester', '" + customer + "')");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, CreatedBy = "tester" });
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
+            new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, PutawayLoc = loc, PackID = pack, LotTemplateID = lot, IsActive = "Y", CreatedBy = "tester" });
+            return new[] { owner, sku, customer };
+        }
+
         [Fact]
-        public void OutboundValidationIsReadWithItsLinesAndDeleted()
+        public void OutboundValidationIsKeptWithItsLines()
         {
             OutboundValidationBLL bll = new OutboundValidationBLL(TestData.Pub());
             OutboundValidationDetailBLL lines = new OutboundValidationDetailBLL(TestData.Pub());
+            string[] data = OwnerSkuCustomer();
             string id = TestData.NewID("OV");
-            TestData.Exec("INSERT INTO wh1.OUTBOUND_VALIDATION (VALIDATION_ID, DESCR, OWNER_ID, MINIMUM_SHELF_LIFE, IS_ACTIVE) VALUES ('" + id + "', 'shelf life', 'OWN1', 30, 'Y')");
+            Assert.Equal(id, bll.Insert(new OutboundValidationInfo { ValidationID = id, Descr = "shelf life", OwnerID = data[0], SkuID = data[1], ConsigneeID = data[2], MinimumShelfLife = 20, IsActive = "Y", CreatedBy = "tester" }));
+            OutboundValidationInfo header = (OutboundValidationInfo)bll.GetInfoByID(id);
+            header.MinimumShelfLife = 30;
+            Assert.Equal(id, bll.Update(header));
             Assert.Equal("1", lines.InsertDetail(new OutboundValidationDetailInfo { ValidationID = id, SeqNo = 1 }));
             Assert.Equal("2", lines.InsertDetail(new OutboundValidationDetailInfo { ValidationID = id, SeqNo = 2 }));
 
             OutboundValidationInfo read = (OutboundValidationInfo)bll.GetInfoByID(id);
+            Assert.Equal(data[2] + "|tester", read.ConsigneeID + "|" + read.UpdatedBy);
             Assert.Equal(30, read.MinimumShelfLife);
             Assert.Equal(new[] { 1, 2 }, read.OutboundValidationDetailInfos.ConvertAll(d => d.SeqNo).ToArray());
             Assert.Single(bll.GetInfoByQueryEntity(new OutboundValidationQueryEntity { ValidationID = Eq(id), Descr = "LIKE 'shelf%'", IsGetAll = true }).Tables[0].Rows);
@@ -492,6 +510,23 @@ namespace WMS6.Tests
                 TaskRuleDetailInfo = new List<TaskRuleDetailInfo> { new TaskRuleDetailInfo { TaskRuleID = id, LineID = 1 }, new TaskRuleDetailInfo { TaskRuleID = id, LineID = 1 } } }));
             Assert.Null(bll.GetInfoByID(id));
             Assert.Equal(0, Count("TASK_RULE_DETAIL", "TASK_RULE_ID = '" + id + "'"));
+        }
+
+        /// <summary>
+        /// OutboundValidationBLL checks the owner, the SKU, the customer and the tester's rights before it writes.
+        /// </summary>
+        [Fact]
+        public void OutboundValidationNeedsKnownMasterDataAndRights()
+        {
+            OutboundValidationBLL bll = new OutboundValidationBLL(TestData.Pub());
+            string[] data = OwnerSkuCustomer();
+            string id = TestData.NewID("OV");
+            Func<string, string, OutboundValidationInfo> rule = (sku, customer) => new OutboundValidationInfo { ValidationID = id, OwnerID = data[0], SkuID = sku, ConsigneeID = customer, CreatedBy = "tester" };
+            Assert.Contains("NO_SKU货品不存在", Assert.ThrowsAny<Exception>(() => bll.Insert(rule("NO_SKU", data[2]))).Message);
+            Assert.Contains("NO_CU客户不存在", Assert.ThrowsAny<Exception>(() => bll.Insert(rule(data[1], "NO_CU"))).Message);
+            TestData.Exec("DELETE FROM sysadm.USER_CUSTOMER WHERE CUSTOMER_ID = '" + data[2] + "'");
+            Assert.Contains("没有" + data[2] + "客户权限", Assert.ThrowsAny<Exception>(() => bll.Insert(rule(data[1], data[2]))).Message);
+            Assert.Null(bll.GetInfoByID(id));
         }
 
         [Fact]
