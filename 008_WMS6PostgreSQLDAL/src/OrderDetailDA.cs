@@ -21,7 +21,17 @@ namespace WMS6.PostgreSQLDAL
         private const string SQL_LINE = " WHERE ORDER_ID = @ORDER_ID AND LINE_ID = @LINE_ID";
         private const string SQL_TOTALS = "SELECT COALESCE(SUM(ORIGINAL_QTY), 0), COALESCE(SUM(PREALLOCATED_QTY), 0), COALESCE(SUM(ALLOCATED_QTY), 0), COALESCE(SUM(PICKED_QTY), 0), COALESCE(SUM(SHIPPED_QTY), 0),"
             + " COALESCE(SUM(EXTENDED_PRICE), 0), COALESCE(SUM(CUBE), 0), COALESCE(SUM(NET_WGT), 0), COALESCE(SUM(GROSS_WGT), 0) FROM {0}ORDER_DETAIL WHERE ORDER_ID = @ORDER_ID";
-        private const string SQL_WAVE_TEMPLATE = "SELECT * FROM (SELECT OD.*, DENSE_RANK() OVER (ORDER BY O.PRIORITY, O.ORDER_ID) AS ORDER_RANK FROM {0}ORDER_DETAIL OD JOIN {0}ORDERS O ON O.ORDER_ID = OD.ORDER_ID"
+        /// <summary>
+        /// The columns of ORDERS with STATUS upper-cased: WaveTemplateBLL's fragment O.STATUS ='NEW' counts on SQL Server's
+        /// case-insensitive comparison, and orders are stored 'New'.
+        /// </summary>
+        private const string SQL_ORDERS_COLUMNS = "SELECT STRING_AGG(CASE COLUMN_NAME WHEN 'status' THEN 'UPPER(STATUS) AS STATUS' ELSE COLUMN_NAME END, ', ' ORDER BY ORDINAL_POSITION)"
+            + " FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA = @SCHEMA AND TABLE_NAME = 'orders'";
+        /// <summary>
+        /// The order's columns that stand in for an empty one of its line in a wave template's list: WaveTemplateBLL groups the lines by them.
+        /// </summary>
+        private static readonly string[] WAVE_ORDER_COLUMNS = { "CONSIGNEE_ID", "CARRIER_ID", "TRANSPORTATION_MODE" };
+        private const string SQL_WAVE_TEMPLATE = "SELECT * FROM (SELECT OD.*, O.CONSIGNEE_ID AS O_CONSIGNEE_ID, O.CARRIER_ID AS O_CARRIER_ID, O.TRANSPORTATION_MODE AS O_TRANSPORTATION_MODE, DENSE_RANK() OVER (ORDER BY O.PRIORITY, O.ORDER_ID) AS ORDER_RANK FROM {0}ORDER_DETAIL OD JOIN (SELECT {2} FROM {0}ORDERS) O ON O.ORDER_ID = OD.ORDER_ID"
             + " LEFT JOIN {0}SKU SKU ON SKU.OWNER_ID = OD.OWNER_ID AND SKU.SKU_ID = OD.SKU_ID"
             + " JOIN (SELECT ORDER_ID, COUNT(*) AS TOTALCOUNT FROM {0}ORDER_DETAIL GROUP BY ORDER_ID) ORDERCOUNT ON ORDERCOUNT.ORDER_ID = OD.ORDER_ID"
             + " JOIN (SELECT ORDER_ID, COUNT(DISTINCT SKU_ID) AS TOTALSKUCOUNT, SUM(ORIGINAL_QTY) AS TOTALQTY, SUM(GROSS_WGT) AS TOTALWGT, SUM(CUBE) AS TOTALCUBE FROM {0}ORDER_DETAIL GROUP BY ORDER_ID) ORDERSKUCOUNT ON ORDERSKUCOUNT.ORDER_ID = OD.ORDER_ID"
@@ -115,8 +125,20 @@ namespace WMS6.PostgreSQLDAL
         {
             int max;
             int.TryParse(maxOrders, out max);
-            string sql = string.Format(SQL_WAVE_TEMPLATE, whLoginID, DAHelper.Where(waveWhereStr));
-            return DAHelper.ToList<OrderDetailInfo>(DAHelper.Query(sql, DAHelper.Param("MAX_ORDERS", max)));
+            string columns = (string)DAHelper.Scalar(null, null, SQL_ORDERS_COLUMNS, DAHelper.Param("SCHEMA", whLoginID.TrimEnd('.').ToLowerInvariant()));
+            string sql = string.Format(SQL_WAVE_TEMPLATE, whLoginID, DAHelper.Where(waveWhereStr), columns);
+            DataSet ds = DAHelper.Query(sql, DAHelper.Param("MAX_ORDERS", max));
+            foreach (DataRow row in ds.Tables[0].Rows)
+            {
+                foreach (string column in WAVE_ORDER_COLUMNS)
+                {
+                    if (string.IsNullOrEmpty(row[column] as string))
+                    {
+                        row[column] = row["O_" + column];
+                    }
+                }
+            }
+            return DAHelper.ToList<OrderDetailInfo>(ds);
         }
 
         /// <summary>

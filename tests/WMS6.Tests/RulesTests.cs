@@ -389,6 +389,37 @@ namespace WMS6.Tests
             Assert.Null(bll.GetWaveTemplateByID(id));
         }
 
+        /// <summary>
+        /// A new order of the owner for the customer with a line of each quantity, arranged with SQL.
+        /// </summary>
+        private static string NewOrder(string owner, string customer, params int[] qtys)
+        {
+            string id = TestData.NewID("SO");
+            TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, CONSIGNEE_ID, TYPE, STATUS) VALUES ('" + id + "', '" + owner + "', '" + customer + "', 'Standard', 'New')");
+            for (int i = 0; i < qtys.Length; i++)
+            {
+                TestData.Exec("INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, BATCH_FLAG, ORIGINAL_QTY, GROSS_WGT, CUBE) VALUES ('" + id + "', " + (i + 1) + ", '" + owner + "', 'SKU" + i + "', 'New', 'N', " + qtys[i] + ", 1, 1)");
+            }
+            return id;
+        }
+
+        [Fact]
+        public void WaveTemplateMakesAWaveOfTheOrdersItSelects()
+        {
+            WaveTemplateBLL bll = new WaveTemplateBLL(TestData.Pub());
+            string owner = TestData.NewID("O"), id = TestData.NewID("WT");
+            string single = NewOrder(owner, "C1", 5), multi = NewOrder(owner, "C1", 1, 2);
+            bll.InsertWaveTemplate(new WaveTemplateInfo { WaveTemplateID = id, OwnerIncludes = owner, SingleItemWave = "Y", RunMode = "Manual", IsActive = "Y", CreatedBy = "tester" });
+            Assert.Equal(single + "/1", string.Join(",", bll.PreviewWaveByWaveTemplate(id).ConvertAll(d => d.OrderID + "/" + d.LineID)));
+
+            string wave = bll.CreatedWaveByWaveTemplate(id).TrimEnd(';');
+            Assert.Equal(single + "/1", string.Join(",", TestData.Sql("SELECT ORDER_ID, ORDER_LINE_ID FROM wh1.WAVE_DETAIL WHERE WAVE_ID = '" + wave + "'").Rows.Cast().ConvertAll(r => r[0] + "/" + r[1])));
+            Assert.Equal("New", new WaveBLL(TestData.Pub()).GetWaveByID(wave).Status);
+            Assert.Equal("Y", TestData.Sql("SELECT BATCH_FLAG FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + single + "'").Rows[0][0]);
+            Assert.Empty(bll.PreviewWaveByWaveTemplate(id));
+            Assert.Equal(0, Count("WAVE_DETAIL", "ORDER_ID = '" + multi + "'"));
+        }
+
         [Fact]
         public void WaveFlowIsKeptWithItsLines()
         {
@@ -527,6 +558,37 @@ namespace WMS6.Tests
             TestData.Exec("DELETE FROM sysadm.USER_CUSTOMER WHERE CUSTOMER_ID = '" + data[2] + "'");
             Assert.Contains("没有" + data[2] + "客户权限", Assert.ThrowsAny<Exception>(() => bll.Insert(rule(data[1], data[2]))).Message);
             Assert.Null(bll.GetInfoByID(id));
+        }
+
+        [Fact]
+        public void WaveTemplateMakesAWavePerCustomerAndRunsOnlyManualActiveTemplatesWithEnoughLines()
+        {
+            WaveTemplateBLL bll = new WaveTemplateBLL(TestData.Pub());
+            string owner = TestData.NewID("O");
+            string a = NewOrder(owner, "C1", 1), b = NewOrder(owner, "C2", 2, 3);
+            Func<string, WaveTemplateInfo> template = mode => new WaveTemplateInfo { WaveTemplateID = TestData.NewID("WT"), OwnerIncludes = owner, RunMode = mode, IsActive = "Y", CreatedBy = "tester" };
+            WaveTemplateInfo full = template("Manual"), auto = template("Auto"), inactive = template("Manual");
+            full.MinOrders = 4;
+            inactive.IsActive = "N";
+            foreach (WaveTemplateInfo t in new[] { full, auto, inactive })
+            {
+                bll.InsertWaveTemplate(t);
+            }
+            Assert.Contains("根据最小订单限制", Assert.ThrowsAny<Exception>(() => bll.CreatedWaveByWaveTemplate(full.WaveTemplateID)).Message);
+            Assert.Contains("自动运行模式", Assert.ThrowsAny<Exception>(() => bll.PreviewWaveByWaveTemplate(auto.WaveTemplateID)).Message);
+            Assert.Contains("未找到数据源", Assert.ThrowsAny<Exception>(() => bll.PreviewWaveByWaveTemplate(inactive.WaveTemplateID)).Message);
+            Assert.Equal(0, Count("ORDER_DETAIL", "BATCH_FLAG = 'Y' AND OWNER_ID = '" + owner + "'"));
+
+            WaveTemplateInfo byCustomer = template("Manual");
+            byCustomer.WaveGeneratedByCustomer = "Y";
+            bll.InsertWaveTemplate(byCustomer);
+            string[] waves = bll.CreatedWaveByWaveTemplate(byCustomer.WaveTemplateID).TrimEnd(';').Split(';');
+            Assert.Equal(2, waves.Length);
+            string[] orders = Array.ConvertAll(waves, w => string.Join(",", TestData.Sql("SELECT ORDER_ID FROM wh1.WAVE_DETAIL WHERE WAVE_ID = '" + w + "' ORDER BY ORDER_LINE_ID").Rows.Cast().ConvertAll(r => r[0])));
+            string[] expected = { a, b + "," + b };
+            Array.Sort(orders);
+            Array.Sort(expected);
+            Assert.Equal(expected, orders);
         }
 
         [Fact]
