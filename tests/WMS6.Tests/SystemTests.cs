@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using WMS6.BLL;
 using WMS6.Common;
 using WMS6.DataEntity;
@@ -94,7 +95,7 @@ namespace WMS6.Tests
         }
 
         [Fact]
-        public void PermissionsAreSavedReadThroughTheUserAndCleared()
+        public void PermissionsAreSavedReadBackAndCleared()
         {
             string user = TestData.NewID("US");
             string role = TestData.NewID("R");
@@ -120,6 +121,19 @@ namespace WMS6.Tests
                 UnauthorizedVendor = new List<UserVendorInfo>()
             };
             Assert.Equal(user, bll.Update(p));
+            string[] others = GlobalPartners();
+
+            UserPermissionsInfo got = (UserPermissionsInfo)bll.GetInfoByID(user);
+            Assert.Equal(11, Assert.Single(got.AuthorizedWH).WhDbID);
+            Assert.DoesNotContain(got.UnauthorizedWH, w => w.WhDbID == 11);
+            Assert.Equal(role, Assert.Single(got.UserRoleInfo).RoleID);
+            Assert.Equal("O1|C1|B1|CA1|V1", Assert.Single(got.AuthorizedOwner).OwnerID + "|" + Assert.Single(got.AuthorizedCustomer).CustomerID + "|"
+                + Assert.Single(got.AuthorizedBillingEntity).BillingentityID + "|" + Assert.Single(got.AuthorizedCarrier).CarrierID + "|" + Assert.Single(got.AuthorizedVendor).VendorID);
+            Assert.Contains(got.UnauthorizedOwner, o => o.OwnerID == others[0]);
+            Assert.Contains(got.UnauthorizedCustomer, c => c.CustomerID == others[1]);
+            Assert.Contains(got.UnauthorizedVendor, v => v.VendorID == others[2]);
+            Assert.Contains(got.UnauthorizedCarrier, c => c.CarrierID == others[3]);
+            Assert.Contains(got.UnauthorizedBillingEntity, b => b.BillingentityID == others[4]);
 
             UserMstInfo read = (UserMstInfo)new UserMstBLL(TestData.Pub()).GetInfoByID(user);
             Assert.Equal("WH1", read.CurrentWH);
@@ -129,6 +143,42 @@ namespace WMS6.Tests
 
             Assert.Equal("7", bll.Delete(new List<string> { user }));
             Assert.Equal(0, Count("sysadm.USER_WH WHERE USER_ID = '" + user + "'"));
+        }
+
+        /// <summary>
+        /// An owner, a customer, a vendor, a carrier and a billing entity of the global settings, each through its BLL.
+        /// </summary>
+        private static string[] GlobalPartners()
+        {
+            string owner = TestData.NewID("O"), customer = TestData.NewID("CU"), vendor = TestData.NewID("V"), carrier = TestData.NewID("CA"), billing = TestData.NewID("B");
+            new TradePartnerBLL(Global()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            new CustomerBLL(Global()).Insert(new CustomerInfo { CustomerID = customer, CreatedBy = "tester" });
+            new VendorBLL(Global()).Insert(new VendorInfo { VendorID = vendor, CreatedBy = "tester" });
+            new CarrierBLL(Global()).Insert(new CarrierInfo { CarrierID = carrier, CreatedBy = "tester" });
+            new BillingEntityBLL(Global()).Insert(new BillingEntityInfo { BillingEntityID = billing, CreatedBy = "tester" });
+            return new[] { owner, customer, vendor, carrier, billing };
+        }
+
+        /// <summary>
+        /// The users of an owner, customer, vendor, carrier or billing entity, replaced as a list; a user kept keeps his default.
+        /// </summary>
+        [Fact]
+        public void UsersOfEachPartnerAreReplacedAsAListAndKeepTheirDefault()
+        {
+            CommonMethodBLL bll = new CommonMethodBLL(Global());
+            string[] ids = GlobalPartners(), types = { "OWNER", "CUSTOMER", "VENDOR", "CARRIER", "BILLING_ENTITY" };
+            string a = TestData.NewID("US"), b = TestData.NewID("US");
+            for (int i = 0; i < ids.Length; i++)
+            {
+                Assert.Equal(2, bll.UpdateAuthorizationUserByType(a + ";" + b, types[i], ids[i]));
+                Assert.Equal(new[] { a, b }.OrderBy(x => x), bll.GetAuthorizationUserByType(types[i], ids[i]).Tables[0].Rows.Cast().ConvertAll(r => (string)r["USER_ID"]));
+            }
+
+            TestData.Exec("UPDATE sysadm.USER_OWNER SET IS_DEFAULT = 'Y' WHERE USER_ID = '" + b + "'");
+            Assert.Equal(1, bll.UpdateAuthorizationUserByType(b, "OWNER", ids[0]));
+            DataRow kept = Assert.Single(bll.GetAuthorizationUserByType("OWNER", ids[0]).Tables[0].Rows.Cast());
+            Assert.Equal(b + "|Y", kept["USER_ID"] + "|" + kept["IS_DEFAULT"]);
+            Assert.StartsWith("F2210_003: NO_OWNER", Assert.ThrowsAny<Exception>(() => bll.UpdateAuthorizationUserByType(a, "OWNER", "NO_OWNER")).Message);
         }
 
         [Fact]
