@@ -254,7 +254,7 @@ namespace WMS6.Tests
             new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
             TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
             new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
-            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
             new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
             new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
             return new[] { owner, loc, pack, lot };
@@ -262,7 +262,72 @@ namespace WMS6.Tests
 
         private static SkuInfo NewSku(string[] setup, string skuID)
         {
-            return new SkuInfo { OwnerID = setup[0], SkuID = skuID, Descr = "Bolt", PutawayLoc = setup[1], PackID = setup[2], LotTemplateID = setup[3], IsActive = "Y", CreatedBy = "tester" };
+            return new SkuInfo { OwnerID = setup[0], SkuID = skuID, Descr = "Bolt", PutawayLoc = setup[1], PackID = setup[2], LotTemplateID = setup[3], CalculatePutawayLocation = "NONE", IsActive = "Y", CreatedBy = "tester" };
+        }
+
+        /// <summary>
+        /// A new SKU of the setup's owner with qty received into the setup's location on a new receipt, lot attribute 1 being A1.
+        /// </summary>
+        private static string[] Received(string[] setup, decimal qty)
+        {
+            string sku = TestData.NewID("SKU"), lpn = TestData.NewID("LPN");
+            new SkuBLL(TestData.Pub()).InsertDetail(NewSku(setup, sku));
+            string receiptID = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = setup[0], Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            ReceiptDetailBLL lines = new ReceiptDetailBLL(TestData.Pub());
+            ReceiptLotInfo lot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "A1", LotAttr02 = "", LotAttr03 = "", LotAttr04 = "", LotAttr05 = "", LotAttr06 = "", LotAttr07 = "", LotAttr08 = "", LotAttr09 = "", LotAttr10 = "", ReceiptDate = DateTime.Today };
+            lines.InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = receiptID, ReceiptLineID = 1, OwnerID = setup[0], SkuID = sku, PackID = setup[2], UomID = "EA", ExpectedQty = qty, Status = "New", IsPalletized = "N", ReceiptLot = lot, CreatedBy = "tester" });
+            ReceiptDetailInfo line = lines.GetReceiptDetailInfoByID(receiptID, "1");
+            line.ReceivedQty = qty;
+            line.ToLoc = setup[1];
+            line.ToLpnID = lpn;
+            line.ReceivedDate = DateTime.Now;
+            line.UpdatedBy = "tester";
+            lines.ExecuteReceiving(line);
+            return new[] { sku, receiptID, lpn };
+        }
+
+        [Fact]
+        public void ReceivedLotsAreFoundByAttributesAndShowInTheSkusStock()
+        {
+            string[] setup = SkuSetup(), stock = Received(setup, 10);
+            LotAttributeBLL lots = new LotAttributeBLL(TestData.Pub());
+            DataTable found = lots.GetLotAttributeInfoByQueryEntity(new LotAttributeQueryEntity { OwnerID = Eq(setup[0]), SkuID = Eq(stock[0]), LotAttr01 = "= 'A1'",
+                ReceiptDate = "@ReceiptDate@ >= '2000-01-01'", IsGetAll = true }).Tables[0];
+            Assert.Single(found.Rows);
+            string lot = (string)found.Rows[0]["LOT"];
+            Assert.Equal("A1", lots.GetLotAttributeInfoByID(lot).LotAttr01);
+            Assert.Empty(lots.GetLotAttributeInfoByQueryEntity(new LotAttributeQueryEntity { SkuID = Eq(stock[0]), LotAttr01 = "= 'B2'", IsGetAll = true }).Tables[0].Rows);
+
+            SkuInfo sku = (SkuInfo)new SkuBLL(TestData.Pub()).GetDetailInfoByID(setup[0], stock[0], null);
+            InvSkuLocInfo skuLoc = Assert.Single(sku.InvSkuLocInfos);
+            Assert.Equal(setup[1], skuLoc.Loc);
+            Assert.Equal(10m, skuLoc.Qty);
+        }
+
+        [Fact]
+        public void SkusAreImportedNewAtTheCentreWarehouseAndAsUpdatesElsewhere()
+        {
+            PubParasInfo centre = TestData.Pub();
+            centre.CurrentWH = "GLOBAL";
+            string owner = TestData.NewID("O"), sku = TestData.NewID("SKU"), pack = TestData.NewID("PK"), lot = TestData.NewID("LOT");
+            new TradePartnerBLL(centre).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            new PackBLL(centre).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
+            new LotTemplateBLL(centre).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
+            string[] header = { "货主代码", "货品代码", "描述", "包装", "批次模板", "最小库存" }, row = { owner, sku, "Nut", pack, lot, "" };
+            Assert.Equal("", new SkuBLL(centre).SkuImportByData(new[] { header, row }, "N"));
+            Assert.Equal("Nut", TestData.Sql("SELECT DESCR FROM sysadm.SKU WHERE OWNER_ID = '" + owner + "' AND SKU_ID = '" + sku + "'").Rows[0][0]);
+            Assert.Equal(sku + "(数据已经存在,导入失败);<br/>", new SkuBLL(centre).SkuImportByData(new[] { header, row }, "N"));
+            row[3] = "NO_PACK";
+            Assert.Equal(sku + "(包装 NO_PACK 不存在);<br/>", new SkuBLL(centre).SkuImportByData(new[] { header, row }, "Y"));
+
+            string result;
+
+            string[] setup = SkuSetup();
+            string local = TestData.NewID("SKU");
+            new SkuBLL(TestData.Pub()).InsertDetail(NewSku(setup, local));
+            result = new SkuBLL(TestData.Pub()).SkuImportByData(new[] { header, new[] { setup[0], local, "", "", "", "7" }, new[] { setup[0], TestData.NewID("SKU"), "", "", "", "7" } }, "Y");
+            Assert.Equal(local + "(数据已经更新);<br/>", result);
+            Assert.Equal(7m, ((SkuInfo)new SkuBLL(TestData.Pub()).GetDetailInfoByID(setup[0], local, null)).MinQty);
         }
 
         [Fact]
@@ -361,6 +426,28 @@ namespace WMS6.Tests
             Assert.Equal(new DateTime(2024, 12, 31), ((CalendarGroupDetailInfo)lines.GetDetailInfoByID(id, "10", null)).EndTime);
             lines.DeleteDetail(new List<string> { id }, new List<string> { "10" }, new List<string> { "" });
             Assert.Null(lines.GetDetailInfoListByID(id, null));
+        }
+
+        [Fact]
+        public void CalendarGroupsInUseByATariffStayAndLinesNeedAKnownRate()
+        {
+            string used = TestData.NewID("CG"), free = TestData.NewID("CG"), tariff = TestData.NewID("TF"), rate = TestData.NewID("RT");
+            CalendarGroupBLL groups = new CalendarGroupBLL(TestData.Pub());
+            groups.Insert(new CalendarGroupInfo { CalendarGroupID = used, CreatedBy = "tester" });
+            groups.Insert(new CalendarGroupInfo { CalendarGroupID = free, CreatedBy = "tester" });
+            new TariffBLL(TestData.Pub()).Insert(new TariffInfo { TariffID = tariff, TariffType = "CalendarGroup", TypeCode = used, CreatedBy = "tester" });
+            Assert.StartsWith("F9140_005: " + tariff, Assert.ThrowsAny<Exception>(() => groups.Delete(new List<string> { used })).Message);
+
+            CalendarGroupDetailBLL lines = new CalendarGroupDetailBLL(TestData.Pub());
+            Assert.StartsWith("F9190_001: NO_RATE", Assert.ThrowsAny<Exception>(() => lines.InsertDetail(new CalendarGroupDetailInfo { CalendarGroupID = free, LineID = 10, RateID = "NO_RATE", CreatedBy = "tester" })).Message);
+            new RateBLL(TestData.Pub()).Insert(new RateInfo { RateID = rate, RateName = "Holiday", IsActive = "Y", CreatedBy = "tester" });
+            Assert.Equal("20", lines.InsertDetail(new CalendarGroupDetailInfo { CalendarGroupID = free, LineID = 20, RateID = rate, StartTime = new DateTime(2024, 5, 1), EndTime = new DateTime(2024, 5, 3), CreatedBy = "tester" }));
+            Assert.Equal(rate, ((CalendarGroupDetailInfo)Assert.Single(lines.GetDetailInfoListByID(free, null))).RateID);
+
+            Assert.Equal(free, groups.Delete(new List<string> { free }));
+            Assert.Null(groups.GetInfoByID(free));
+            Assert.Equal(0, TestData.Sql("SELECT 1 FROM wh1.CALENDAR_GROUP_DETAIL WHERE CALENDAR_GROUP_ID = '" + free + "'").Rows.Count);
+            Assert.NotNull(groups.GetInfoByID(used));
         }
 
         [Fact]
