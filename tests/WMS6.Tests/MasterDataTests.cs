@@ -243,6 +243,66 @@ namespace WMS6.Tests
             Crud(new BillingEntityBLL(TestData.Pub()), new BillingEntityInfo { BillingEntityID = id, Company = "HQ", IsActive = "Y", CreatedBy = "tester" }, id,
                 q => new BillingEntityQueryEntity { BillingEntityID = Eq(q), IsGetAll = true }, b => b.Company = "Branch", b => b.Company);
         }
+
+        /// <summary>
+        /// An existing partner is updated by its import only once the tester has the right to it (C008 before, updated after).
+        /// </summary>
+        private static void ImportNeedsTheRight(string type, string table, string idHeader, string nameHeader, Func<string, string> insert, Func<string[][], string> import, string updated)
+        {
+            string id = insert(TestData.NewID("P"));
+            string[][] rows = { new[] { idHeader, nameHeader }, new[] { id, "Renamed" } };
+            Assert.Equal(id + "C008<br/>", import(rows));
+            Assert.Equal(1, new CommonMethodBLL(TestData.Pub()).UpdateAuthorizationUserByType("tester", type, id));
+            Assert.Equal(id + updated + "<br/>", import(rows));
+            Assert.Equal("Renamed", TestData.Sql("SELECT COMPANY FROM wh1." + table + " WHERE " + table + "_ID = '" + id + "'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void PartnerImportsUpdateOnlyPartnersTheUserMayUse()
+        {
+            PubParasInfo pub = TestData.Pub();
+            ImportNeedsTheRight("CUSTOMER", "CUSTOMER", "客户代码", "客户名称", id => new CustomerBLL(pub).Insert(new CustomerInfo { CustomerID = id, CreatedBy = "tester" }), r => new CustomerBLL(pub).CustomerImportByData(r, "Y"), "C004");
+            ImportNeedsTheRight("VENDOR", "VENDOR", "供应商代码", "供应商名称", id => new VendorBLL(pub).Insert(new VendorInfo { VendorID = id, CreatedBy = "tester" }), r => new VendorBLL(pub).VendorImportByData(r, "Y"), "（数据已经更新）;");
+            ImportNeedsTheRight("CARRIER", "CARRIER", "承运商代码", "承运商名称", id => new CarrierBLL(pub).Insert(new CarrierInfo { CarrierID = id, CreatedBy = "tester" }), r => new CarrierBLL(pub).CarrierImportByData(r, "Y"), "C004");
+            ImportNeedsTheRight("BILLING_ENTITY", "BILLING_ENTITY", "计费实体代码", "计费实体名称", id => new BillingEntityBLL(pub).Insert(new BillingEntityInfo { BillingEntityID = id, CreatedBy = "tester" }), r => new BillingEntityBLL(pub).BillingImportByData(r, "Y"), "C004");
+        }
+
+        [Fact]
+        public void UserPermissionsListThePartnersOfTheGlobalSettingsWithAndWithoutTheRight()
+        {
+            PubParasInfo global = TestData.Pub();
+            global.CurrentWH = "GLOBAL";
+            string user = TestData.NewID("US"), owner = TestData.NewID("O"), customer = TestData.NewID("CU"), other = TestData.NewID("CU"), vendor = TestData.NewID("V"), carrier = TestData.NewID("CA"), billing = TestData.NewID("B");
+            new TradePartnerBLL(global).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", Company = "ACME", CreatedBy = "tester" });
+            new CustomerBLL(global).Insert(new CustomerInfo { CustomerID = customer, CreatedBy = "tester" });
+            new CustomerBLL(global).Insert(new CustomerInfo { CustomerID = other, CreatedBy = "tester" });
+            new VendorBLL(global).Insert(new VendorInfo { VendorID = vendor, CreatedBy = "tester" });
+            new CarrierBLL(global).Insert(new CarrierInfo { CarrierID = carrier, CreatedBy = "tester" });
+            new BillingEntityBLL(global).Insert(new BillingEntityInfo { BillingEntityID = billing, CreatedBy = "tester" });
+            CommonMethodBLL common = new CommonMethodBLL(global);
+            foreach (string[] grant in new[] { new[] { "OWNER", owner }, new[] { "CUSTOMER", customer }, new[] { "VENDOR", vendor }, new[] { "CARRIER", carrier }, new[] { "BILLING_ENTITY", billing } })
+            {
+                Assert.Equal(1, common.UpdateAuthorizationUserByType(user, grant[0], grant[1]));
+            }
+            Assert.Equal(user, common.GetAuthorizationUserByType("CUSTOMER", customer).Tables[0].Rows[0]["USER_ID"]);
+
+            UserPermissionsInfo p = (UserPermissionsInfo)new UserPermissionsBLL(TestData.Pub()).GetInfoByID(user);
+            Assert.Equal(owner, Assert.Single(p.AuthorizedOwner).OwnerID);
+            Assert.Equal(customer, Assert.Single(p.AuthorizedCustomer).CustomerID);
+            Assert.Equal(vendor, Assert.Single(p.AuthorizedVendor).VendorID);
+            Assert.Equal(carrier, Assert.Single(p.AuthorizedCarrier).CarrierID);
+            Assert.Equal(billing, Assert.Single(p.AuthorizedBillingEntity).BillingentityID);
+            Assert.Contains(p.UnauthorizedCustomer, c => c.CustomerID == other);
+            Assert.DoesNotContain(p.UnauthorizedCustomer, c => c.CustomerID == customer);
+            Assert.DoesNotContain(p.UnauthorizedOwner, o => o.OwnerID == owner);
+            Assert.Empty(p.AuthorizedWH);
+
+            TestData.Exec("INSERT INTO sysadm.USER_WH (USER_ID, WH_DB_ID, IS_DEFAULT) VALUES ('" + user + "', '11', 'Y')");
+            CommonMethodBLL wh1 = new CommonMethodBLL(TestData.Pub());
+            Assert.Equal("wh1", Assert.Single(wh1.GetUserPermissionWareHouse(user)).DbLoginID);
+            Owner4DDL own = Assert.Single(wh1.GetUserPermissionOwner(user));
+            Assert.Equal(owner + "/ACME", own.OwnerID + "/" + own.OwnerName);
+        }
         #endregion
         #region 货品
         /// <summary>
