@@ -455,6 +455,76 @@ namespace WMS6.Tests
             Assert.Null(boms.GetDetailInfoByID(owner, sku, null));
         }
         #endregion
+        #region 公共方法
+        [Fact]
+        public void DropDownListsShowActiveCodesPackUnitsTemplatesRulesAndWarehouses()
+        {
+            string type = TestData.NewID("SC"), each = TestData.NewID("U"), cs = TestData.NewID("U"), pack = TestData.NewID("PK"), lot = TestData.NewID("LOT"), rule = TestData.NewID("CC");
+            new SysCodeBLL(TestData.Pub()).Insert(new SysCodeInfo { SysCodeType = type, Description = "Colours", CreatedBy = "tester", SysCodeDetailInfo = new List<SysCodeDetailInfo> {
+                new SysCodeDetailInfo { SysCodeType = type, SysCode = "RED", Description = "Red", SeqNo = 1, IsActive = "Y", CreatedBy = "tester" },
+                new SysCodeDetailInfo { SysCodeType = type, SysCode = "OLD", Description = "Old", SeqNo = 2, IsActive = "N", CreatedBy = "tester" } } });
+            new UomBLL(TestData.Pub()).Insert(new UomInfo { UomID = each, UomDescr = "Each", CreatedBy = "tester" });
+            new UomBLL(TestData.Pub()).Insert(new UomInfo { UomID = cs, UomDescr = "Case", CreatedBy = "tester" });
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = each, Qty = 1, PackUom3 = cs, CaseCnt = 12, CreatedBy = "tester" });
+            new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, Description = "Dated", CreatedBy = "tester" });
+            new CycleCountRuleBLL(TestData.Pub()).Insert(new CycleCountRuleInfo { CcAdjRuleID = rule, Descr = "gain", IsActive = "Y", CreatedBy = "tester" });
+
+            CommonMethodBLL bll = new CommonMethodBLL(TestData.Pub());
+            SysCode4DDL code = Assert.Single(bll.GetSysCodeForDropDownList(type, "en-US"));
+            Assert.Equal("RED/Red", code.SysCodeValue + "/" + code.SysCodeText);
+            List<UomList> uoms = bll.GetUomListByPackID(pack);
+            Assert.Equal(new[] { each + "/Each/1", cs + "/Case/12" }, uoms.ConvertAll(u => u.UomID + "/" + u.UomDescr + "/" + u.UomQty));
+            Assert.Contains(bll.GetLotTemplate4Select(), t => t.LotTemplateID == lot && t.Description == "Dated");
+            Assert.Contains(bll.GetCycleCountRule4Select(), r => r.CC_ADJ_RULE_ID == rule && r.DESCR == "gain");
+            Assert.Contains(bll.GetWareHouseName4Select(), w => w.DbLoginID == "wh1" && w.WhDbDesc == "Warehouse 1");
+        }
+
+        [Fact]
+        public void StockLookupsFindTheAvailableQuantityTemplateSkuAndReceipt()
+        {
+            string[] setup = SkuSetup(), stock = Received(setup, 10);
+            string owner = setup[0], sku = stock[0];
+            CommonMethodBLL bll = new CommonMethodBLL(TestData.Pub());
+            TestData.Exec("UPDATE wh1.INV_LOT_LOC_LPN SET ALLOCATED_QTY = 3 WHERE SKU_ID = '" + sku + "'");
+            Assert.Equal(7m, bll.GetAvailableQty(owner, sku));
+            Assert.Equal(setup[3], bll.GetAttributeInfoBySkuID(sku, owner).LotTemplateID);
+            Assert.Equal(owner, bll.GetSkuInfoByUserOwner(sku, "tester").OwnerID);
+            Assert.Null(bll.GetSkuInfoByUserOwner(sku, "nobody"));
+            DataTable found = bll.SearchDataByKey(sku.Substring(0, 8), owner, "SKU").Tables[0];
+            Assert.Contains(found.Rows.Cast(), r => (string)r["SKU_ID"] == sku);
+
+            string lot = (string)TestData.Sql("SELECT LOT FROM wh1.INV_LOT_LOC_LPN WHERE SKU_ID = '" + sku + "'").Rows[0][0];
+            DataTable orders = bll.GetRelatedOrders("RECEIPT", sku, owner, lot, setup[1], stock[2]).Tables[0];
+            Assert.Single(orders.Rows);
+            Assert.Equal(stock[1], orders.Rows[0]["ORDER_ID"]);
+            Assert.Empty(bll.GetRelatedOrders("SHIPPING", sku, owner, lot, setup[1], stock[2]).Tables[0].Rows);
+
+            DataSet lines = new ReceiptDetailBLL(TestData.Pub()).GetReceiptDetailInfoByPagerQueryEntity(new ReceiptDetailQueryEntity { ReceiptID = stock[1], IsGetAll = true });
+            Assert.Equal("1", lines.Tables[1].Rows[0]["LineID"]);
+        }
+
+        [Fact]
+        public void ReceiptAndOrderFieldsAreUpdatedByDocumentType()
+        {
+            string owner = SkuSetup()[0];
+            string receipt = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = owner, Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            CommonMethodBLL bll = new CommonMethodBLL(TestData.Pub());
+            Assert.Equal(1, bll.UpdateExternOrderID("RECEIPT", receipt, "EXT1"));
+            Assert.Equal(1, bll.UpdateDeclarations("RECEIPT", receipt, "EXT1", "CR1", "WO1"));
+            Assert.Equal(receipt, bll.UpdateUDF(receipt, new UDFInfo { Udf1 = "U1", Remark = "checked" }, "ASN"));
+            Assert.Equal(1, bll.UpdateASNAndSOSingleField("ASN", receipt, "UDF2", "U2"));
+            ReceiptInfo read = new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(receipt);
+            Assert.Equal("EXT1/CR1/WO1/U1/U2/checked", string.Join("/", read.ExternalReceiptID, read.CoreReleaseID, read.WorkOrder, read.Udf1, read.Udf2, read.Remark));
+
+            string order = TestData.NewID("SO");
+            TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS, EXTERN_ORDER_ID) VALUES ('" + order + "', '" + owner + "', 'Standard', 'New', 'E0')");
+            Assert.Equal(1, bll.UpdateDeclarations("SHIPPING", order, "E0", "CR2", null));
+            Assert.Equal(1, bll.UpdateExternOrderID("SHIPPING", order, "E9"));
+            Assert.Equal(1, bll.UpdateASNAndSOSingleField("SHIPPING", order, "UDF3", "U3"));
+            DataRow row = TestData.Sql("SELECT EXTERN_ORDER_ID, CORE_RELEASE_ID, UDF3 FROM wh1.ORDERS WHERE ORDER_ID = '" + order + "'").Rows[0];
+            Assert.Equal("E9/CR2/U3", string.Join("/", row[0], row[1], row[2]));
+        }
+        #endregion
         #region 批属性代码、日历组、配送范围、人力资源
         [Fact]
         public void LotAttributeCodesAreKeptPerGroupAndUnique()
