@@ -243,6 +243,66 @@ namespace WMS6.Tests
             Crud(new BillingEntityBLL(TestData.Pub()), new BillingEntityInfo { BillingEntityID = id, Company = "HQ", IsActive = "Y", CreatedBy = "tester" }, id,
                 q => new BillingEntityQueryEntity { BillingEntityID = Eq(q), IsGetAll = true }, b => b.Company = "Branch", b => b.Company);
         }
+
+        /// <summary>
+        /// An existing partner is updated by its import only once the tester has the right to it (C008 before, updated after).
+        /// </summary>
+        private static void ImportNeedsTheRight(string type, string table, string idHeader, string nameHeader, Func<string, string> insert, Func<string[][], string> import, string updated)
+        {
+            string id = insert(TestData.NewID("P"));
+            string[][] rows = { new[] { idHeader, nameHeader }, new[] { id, "Renamed" } };
+            Assert.Equal(id + "C008<br/>", import(rows));
+            Assert.Equal(1, new CommonMethodBLL(TestData.Pub()).UpdateAuthorizationUserByType("tester", type, id));
+            Assert.Equal(id + updated + "<br/>", import(rows));
+            Assert.Equal("Renamed", TestData.Sql("SELECT COMPANY FROM wh1." + table + " WHERE " + table + "_ID = '" + id + "'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void PartnerImportsUpdateOnlyPartnersTheUserMayUse()
+        {
+            PubParasInfo pub = TestData.Pub();
+            ImportNeedsTheRight("CUSTOMER", "CUSTOMER", "客户代码", "客户名称", id => new CustomerBLL(pub).Insert(new CustomerInfo { CustomerID = id, CreatedBy = "tester" }), r => new CustomerBLL(pub).CustomerImportByData(r, "Y"), "C004");
+            ImportNeedsTheRight("VENDOR", "VENDOR", "供应商代码", "供应商名称", id => new VendorBLL(pub).Insert(new VendorInfo { VendorID = id, CreatedBy = "tester" }), r => new VendorBLL(pub).VendorImportByData(r, "Y"), "（数据已经更新）;");
+            ImportNeedsTheRight("CARRIER", "CARRIER", "承运商代码", "承运商名称", id => new CarrierBLL(pub).Insert(new CarrierInfo { CarrierID = id, CreatedBy = "tester" }), r => new CarrierBLL(pub).CarrierImportByData(r, "Y"), "C004");
+            ImportNeedsTheRight("BILLING_ENTITY", "BILLING_ENTITY", "计费实体代码", "计费实体名称", id => new BillingEntityBLL(pub).Insert(new BillingEntityInfo { BillingEntityID = id, CreatedBy = "tester" }), r => new BillingEntityBLL(pub).BillingImportByData(r, "Y"), "C004");
+        }
+
+        [Fact]
+        public void UserPermissionsListThePartnersOfTheGlobalSettingsWithAndWithoutTheRight()
+        {
+            PubParasInfo global = TestData.Pub();
+            global.CurrentWH = "GLOBAL";
+            string user = TestData.NewID("US"), owner = TestData.NewID("O"), customer = TestData.NewID("CU"), other = TestData.NewID("CU"), vendor = TestData.NewID("V"), carrier = TestData.NewID("CA"), billing = TestData.NewID("B");
+            new TradePartnerBLL(global).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", Company = "ACME", CreatedBy = "tester" });
+            new CustomerBLL(global).Insert(new CustomerInfo { CustomerID = customer, CreatedBy = "tester" });
+            new CustomerBLL(global).Insert(new CustomerInfo { CustomerID = other, CreatedBy = "tester" });
+            new VendorBLL(global).Insert(new VendorInfo { VendorID = vendor, CreatedBy = "tester" });
+            new CarrierBLL(global).Insert(new CarrierInfo { CarrierID = carrier, CreatedBy = "tester" });
+            new BillingEntityBLL(global).Insert(new BillingEntityInfo { BillingEntityID = billing, CreatedBy = "tester" });
+            CommonMethodBLL common = new CommonMethodBLL(global);
+            foreach (string[] grant in new[] { new[] { "OWNER", owner }, new[] { "CUSTOMER", customer }, new[] { "VENDOR", vendor }, new[] { "CARRIER", carrier }, new[] { "BILLING_ENTITY", billing } })
+            {
+                Assert.Equal(1, common.UpdateAuthorizationUserByType(user, grant[0], grant[1]));
+            }
+            Assert.Equal(user, common.GetAuthorizationUserByType("CUSTOMER", customer).Tables[0].Rows[0]["USER_ID"]);
+
+            UserPermissionsInfo p = (UserPermissionsInfo)new UserPermissionsBLL(TestData.Pub()).GetInfoByID(user);
+            Assert.Equal(owner, Assert.Single(p.AuthorizedOwner).OwnerID);
+            Assert.Equal(customer, Assert.Single(p.AuthorizedCustomer).CustomerID);
+            Assert.Equal(vendor, Assert.Single(p.AuthorizedVendor).VendorID);
+            Assert.Equal(carrier, Assert.Single(p.AuthorizedCarrier).CarrierID);
+            Assert.Equal(billing, Assert.Single(p.AuthorizedBillingEntity).BillingentityID);
+            Assert.Contains(p.UnauthorizedCustomer, c => c.CustomerID == other);
+            Assert.DoesNotContain(p.UnauthorizedCustomer, c => c.CustomerID == customer);
+            Assert.DoesNotContain(p.UnauthorizedOwner, o => o.OwnerID == owner);
+            Assert.Empty(p.AuthorizedWH);
+
+            TestData.Exec("INSERT INTO sysadm.USER_WH (USER_ID, WH_DB_ID, IS_DEFAULT) VALUES ('" + user + "', '11', 'Y')");
+            CommonMethodBLL wh1 = new CommonMethodBLL(TestData.Pub());
+            Assert.Equal("wh1", Assert.Single(wh1.GetUserPermissionWareHouse(user)).DbLoginID);
+            Owner4DDL own = Assert.Single(wh1.GetUserPermissionOwner(user));
+            Assert.Equal(owner + "/ACME", own.OwnerID + "/" + own.OwnerName);
+        }
         #endregion
         #region 货品
         /// <summary>
@@ -254,7 +314,7 @@ namespace WMS6.Tests
             new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
             TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
             new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
-            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
             new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
             new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
             return new[] { owner, loc, pack, lot };
@@ -262,7 +322,72 @@ namespace WMS6.Tests
 
         private static SkuInfo NewSku(string[] setup, string skuID)
         {
-            return new SkuInfo { OwnerID = setup[0], SkuID = skuID, Descr = "Bolt", PutawayLoc = setup[1], PackID = setup[2], LotTemplateID = setup[3], IsActive = "Y", CreatedBy = "tester" };
+            return new SkuInfo { OwnerID = setup[0], SkuID = skuID, Descr = "Bolt", PutawayLoc = setup[1], PackID = setup[2], LotTemplateID = setup[3], CalculatePutawayLocation = "NONE", IsActive = "Y", CreatedBy = "tester" };
+        }
+
+        /// <summary>
+        /// A new SKU of the setup's owner with qty received into the setup's location on a new receipt, lot attribute 1 being A1.
+        /// </summary>
+        private static string[] Received(string[] setup, decimal qty)
+        {
+            string sku = TestData.NewID("SKU"), lpn = TestData.NewID("LPN");
+            new SkuBLL(TestData.Pub()).InsertDetail(NewSku(setup, sku));
+            string receiptID = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = setup[0], Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            ReceiptDetailBLL lines = new ReceiptDetailBLL(TestData.Pub());
+            ReceiptLotInfo lot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "A1", LotAttr02 = "", LotAttr03 = "", LotAttr04 = "", LotAttr05 = "", LotAttr06 = "", LotAttr07 = "", LotAttr08 = "", LotAttr09 = "", LotAttr10 = "", ReceiptDate = DateTime.Today };
+            lines.InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = receiptID, ReceiptLineID = 1, OwnerID = setup[0], SkuID = sku, PackID = setup[2], UomID = "EA", ExpectedQty = qty, Status = "New", IsPalletized = "N", ReceiptLot = lot, CreatedBy = "tester" });
+            ReceiptDetailInfo line = lines.GetReceiptDetailInfoByID(receiptID, "1");
+            line.ReceivedQty = qty;
+            line.ToLoc = setup[1];
+            line.ToLpnID = lpn;
+            line.ReceivedDate = DateTime.Now;
+            line.UpdatedBy = "tester";
+            lines.ExecuteReceiving(line);
+            return new[] { sku, receiptID, lpn };
+        }
+
+        [Fact]
+        public void ReceivedLotsAreFoundByAttributesAndShowInTheSkusStock()
+        {
+            string[] setup = SkuSetup(), stock = Received(setup, 10);
+            LotAttributeBLL lots = new LotAttributeBLL(TestData.Pub());
+            DataTable found = lots.GetLotAttributeInfoByQueryEntity(new LotAttributeQueryEntity { OwnerID = Eq(setup[0]), SkuID = Eq(stock[0]), LotAttr01 = "= 'A1'",
+                ReceiptDate = "@ReceiptDate@ >= '2000-01-01'", IsGetAll = true }).Tables[0];
+            Assert.Single(found.Rows);
+            string lot = (string)found.Rows[0]["LOT"];
+            Assert.Equal("A1", lots.GetLotAttributeInfoByID(lot).LotAttr01);
+            Assert.Empty(lots.GetLotAttributeInfoByQueryEntity(new LotAttributeQueryEntity { SkuID = Eq(stock[0]), LotAttr01 = "= 'B2'", IsGetAll = true }).Tables[0].Rows);
+
+            SkuInfo sku = (SkuInfo)new SkuBLL(TestData.Pub()).GetDetailInfoByID(setup[0], stock[0], null);
+            InvSkuLocInfo skuLoc = Assert.Single(sku.InvSkuLocInfos);
+            Assert.Equal(setup[1], skuLoc.Loc);
+            Assert.Equal(10m, skuLoc.Qty);
+        }
+
+        [Fact]
+        public void SkusAreImportedNewAtTheCentreWarehouseAndAsUpdatesElsewhere()
+        {
+            PubParasInfo centre = TestData.Pub();
+            centre.CurrentWH = "GLOBAL";
+            string owner = TestData.NewID("O"), sku = TestData.NewID("SKU"), pack = TestData.NewID("PK"), lot = TestData.NewID("LOT");
+            new TradePartnerBLL(centre).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            new PackBLL(centre).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
+            new LotTemplateBLL(centre).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
+            string[] header = { "货主代码", "货品代码", "描述", "包装", "批次模板", "最小库存" }, row = { owner, sku, "Nut", pack, lot, "" };
+            Assert.Equal("", new SkuBLL(centre).SkuImportByData(new[] { header, row }, "N"));
+            Assert.Equal("Nut", TestData.Sql("SELECT DESCR FROM sysadm.SKU WHERE OWNER_ID = '" + owner + "' AND SKU_ID = '" + sku + "'").Rows[0][0]);
+            Assert.Equal(sku + "(数据已经存在,导入失败);<br/>", new SkuBLL(centre).SkuImportByData(new[] { header, row }, "N"));
+            row[3] = "NO_PACK";
+            Assert.Equal(sku + "(包装 NO_PACK 不存在);<br/>", new SkuBLL(centre).SkuImportByData(new[] { header, row }, "Y"));
+
+            string result;
+
+            string[] setup = SkuSetup();
+            string local = TestData.NewID("SKU");
+            new SkuBLL(TestData.Pub()).InsertDetail(NewSku(setup, local));
+            result = new SkuBLL(TestData.Pub()).SkuImportByData(new[] { header, new[] { setup[0], local, "", "", "", "7" }, new[] { setup[0], TestData.NewID("SKU"), "", "", "", "7" } }, "Y");
+            Assert.Equal(local + "(数据已经更新);<br/>", result);
+            Assert.Equal(7m, ((SkuInfo)new SkuBLL(TestData.Pub()).GetDetailInfoByID(setup[0], local, null)).MinQty);
         }
 
         [Fact]
@@ -330,6 +455,76 @@ namespace WMS6.Tests
             Assert.Null(boms.GetDetailInfoByID(owner, sku, null));
         }
         #endregion
+        #region 公共方法
+        [Fact]
+        public void DropDownListsShowActiveCodesPackUnitsTemplatesRulesAndWarehouses()
+        {
+            string type = TestData.NewID("SC"), each = TestData.NewID("U"), cs = TestData.NewID("U"), pack = TestData.NewID("PK"), lot = TestData.NewID("LOT"), rule = TestData.NewID("CC");
+            new SysCodeBLL(TestData.Pub()).Insert(new SysCodeInfo { SysCodeType = type, Description = "Colours", CreatedBy = "tester", SysCodeDetailInfo = new List<SysCodeDetailInfo> {
+                new SysCodeDetailInfo { SysCodeType = type, SysCode = "RED", Description = "Red", SeqNo = 1, IsActive = "Y", CreatedBy = "tester" },
+                new SysCodeDetailInfo { SysCodeType = type, SysCode = "OLD", Description = "Old", SeqNo = 2, IsActive = "N", CreatedBy = "tester" } } });
+            new UomBLL(TestData.Pub()).Insert(new UomInfo { UomID = each, UomDescr = "Each", CreatedBy = "tester" });
+            new UomBLL(TestData.Pub()).Insert(new UomInfo { UomID = cs, UomDescr = "Case", CreatedBy = "tester" });
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = each, Qty = 1, PackUom3 = cs, CaseCnt = 12, CreatedBy = "tester" });
+            new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, Description = "Dated", CreatedBy = "tester" });
+            new CycleCountRuleBLL(TestData.Pub()).Insert(new CycleCountRuleInfo { CcAdjRuleID = rule, Descr = "gain", IsActive = "Y", CreatedBy = "tester" });
+
+            CommonMethodBLL bll = new CommonMethodBLL(TestData.Pub());
+            SysCode4DDL code = Assert.Single(bll.GetSysCodeForDropDownList(type, "en-US"));
+            Assert.Equal("RED/Red", code.SysCodeValue + "/" + code.SysCodeText);
+            List<UomList> uoms = bll.GetUomListByPackID(pack);
+            Assert.Equal(new[] { each + "/Each/1", cs + "/Case/12" }, uoms.ConvertAll(u => u.UomID + "/" + u.UomDescr + "/" + u.UomQty));
+            Assert.Contains(bll.GetLotTemplate4Select(), t => t.LotTemplateID == lot && t.Description == "Dated");
+            Assert.Contains(bll.GetCycleCountRule4Select(), r => r.CC_ADJ_RULE_ID == rule && r.DESCR == "gain");
+            Assert.Contains(bll.GetWareHouseName4Select(), w => w.DbLoginID == "wh1" && w.WhDbDesc == "Warehouse 1");
+        }
+
+        [Fact]
+        public void StockLookupsFindTheAvailableQuantityTemplateSkuAndReceipt()
+        {
+            string[] setup = SkuSetup(), stock = Received(setup, 10);
+            string owner = setup[0], sku = stock[0];
+            CommonMethodBLL bll = new CommonMethodBLL(TestData.Pub());
+            TestData.Exec("UPDATE wh1.INV_LOT_LOC_LPN SET ALLOCATED_QTY = 3 WHERE SKU_ID = '" + sku + "'");
+            Assert.Equal(7m, bll.GetAvailableQty(owner, sku));
+            Assert.Equal(setup[3], bll.GetAttributeInfoBySkuID(sku, owner).LotTemplateID);
+            Assert.Equal(owner, bll.GetSkuInfoByUserOwner(sku, "tester").OwnerID);
+            Assert.Null(bll.GetSkuInfoByUserOwner(sku, "nobody"));
+            DataTable found = bll.SearchDataByKey(sku.Substring(0, 8), owner, "SKU").Tables[0];
+            Assert.Contains(found.Rows.Cast(), r => (string)r["SKU_ID"] == sku);
+
+            string lot = (string)TestData.Sql("SELECT LOT FROM wh1.INV_LOT_LOC_LPN WHERE SKU_ID = '" + sku + "'").Rows[0][0];
+            DataTable orders = bll.GetRelatedOrders("RECEIPT", sku, owner, lot, setup[1], stock[2]).Tables[0];
+            Assert.Single(orders.Rows);
+            Assert.Equal(stock[1], orders.Rows[0]["ORDER_ID"]);
+            Assert.Empty(bll.GetRelatedOrders("SHIPPING", sku, owner, lot, setup[1], stock[2]).Tables[0].Rows);
+
+            DataSet lines = new ReceiptDetailBLL(TestData.Pub()).GetReceiptDetailInfoByPagerQueryEntity(new ReceiptDetailQueryEntity { ReceiptID = stock[1], IsGetAll = true });
+            Assert.Equal("1", lines.Tables[1].Rows[0]["LineID"]);
+        }
+
+        [Fact]
+        public void ReceiptAndOrderFieldsAreUpdatedByDocumentType()
+        {
+            string owner = SkuSetup()[0];
+            string receipt = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = owner, Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            CommonMethodBLL bll = new CommonMethodBLL(TestData.Pub());
+            Assert.Equal(1, bll.UpdateExternOrderID("RECEIPT", receipt, "EXT1"));
+            Assert.Equal(1, bll.UpdateDeclarations("RECEIPT", receipt, "EXT1", "CR1", "WO1"));
+            Assert.Equal(receipt, bll.UpdateUDF(receipt, new UDFInfo { Udf1 = "U1", Remark = "checked" }, "ASN"));
+            Assert.Equal(1, bll.UpdateASNAndSOSingleField("ASN", receipt, "UDF2", "U2"));
+            ReceiptInfo read = new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(receipt);
+            Assert.Equal("EXT1/CR1/WO1/U1/U2/checked", string.Join("/", read.ExternalReceiptID, read.CoreReleaseID, read.WorkOrder, read.Udf1, read.Udf2, read.Remark));
+
+            string order = TestData.NewID("SO");
+            TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS, EXTERN_ORDER_ID) VALUES ('" + order + "', '" + owner + "', 'Standard', 'New', 'E0')");
+            Assert.Equal(1, bll.UpdateDeclarations("SHIPPING", order, "E0", "CR2", null));
+            Assert.Equal(1, bll.UpdateExternOrderID("SHIPPING", order, "E9"));
+            Assert.Equal(1, bll.UpdateASNAndSOSingleField("SHIPPING", order, "UDF3", "U3"));
+            DataRow row = TestData.Sql("SELECT EXTERN_ORDER_ID, CORE_RELEASE_ID, UDF3 FROM wh1.ORDERS WHERE ORDER_ID = '" + order + "'").Rows[0];
+            Assert.Equal("E9/CR2/U3", string.Join("/", row[0], row[1], row[2]));
+        }
+        #endregion
         #region 批属性代码、日历组、配送范围、人力资源
         [Fact]
         public void LotAttributeCodesAreKeptPerGroupAndUnique()
@@ -361,6 +556,28 @@ namespace WMS6.Tests
             Assert.Equal(new DateTime(2024, 12, 31), ((CalendarGroupDetailInfo)lines.GetDetailInfoByID(id, "10", null)).EndTime);
             lines.DeleteDetail(new List<string> { id }, new List<string> { "10" }, new List<string> { "" });
             Assert.Null(lines.GetDetailInfoListByID(id, null));
+        }
+
+        [Fact]
+        public void CalendarGroupsInUseByATariffStayAndLinesNeedAKnownRate()
+        {
+            string used = TestData.NewID("CG"), free = TestData.NewID("CG"), tariff = TestData.NewID("TF"), rate = TestData.NewID("RT");
+            CalendarGroupBLL groups = new CalendarGroupBLL(TestData.Pub());
+            groups.Insert(new CalendarGroupInfo { CalendarGroupID = used, CreatedBy = "tester" });
+            groups.Insert(new CalendarGroupInfo { CalendarGroupID = free, CreatedBy = "tester" });
+            new TariffBLL(TestData.Pub()).Insert(new TariffInfo { TariffID = tariff, TariffType = "CalendarGroup", TypeCode = used, CreatedBy = "tester" });
+            Assert.StartsWith("F9140_005: " + tariff, Assert.ThrowsAny<Exception>(() => groups.Delete(new List<string> { used })).Message);
+
+            CalendarGroupDetailBLL lines = new CalendarGroupDetailBLL(TestData.Pub());
+            Assert.StartsWith("F9190_001: NO_RATE", Assert.ThrowsAny<Exception>(() => lines.InsertDetail(new CalendarGroupDetailInfo { CalendarGroupID = free, LineID = 10, RateID = "NO_RATE", CreatedBy = "tester" })).Message);
+            new RateBLL(TestData.Pub()).Insert(new RateInfo { RateID = rate, RateName = "Holiday", IsActive = "Y", CreatedBy = "tester" });
+            Assert.Equal("20", lines.InsertDetail(new CalendarGroupDetailInfo { CalendarGroupID = free, LineID = 20, RateID = rate, StartTime = new DateTime(2024, 5, 1), EndTime = new DateTime(2024, 5, 3), CreatedBy = "tester" }));
+            Assert.Equal(rate, ((CalendarGroupDetailInfo)Assert.Single(lines.GetDetailInfoListByID(free, null))).RateID);
+
+            Assert.Equal(free, groups.Delete(new List<string> { free }));
+            Assert.Null(groups.GetInfoByID(free));
+            Assert.Equal(0, TestData.Sql("SELECT 1 FROM wh1.CALENDAR_GROUP_DETAIL WHERE CALENDAR_GROUP_ID = '" + free + "'").Rows.Count);
+            Assert.NotNull(groups.GetInfoByID(used));
         }
 
         [Fact]
