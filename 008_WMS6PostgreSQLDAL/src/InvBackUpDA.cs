@@ -36,12 +36,12 @@ namespace WMS6.PostgreSQLDAL
         }
 
         /// <summary>
-        /// Copies the stock on hand (QTY > 0) of INV_LOT_LOC_LPN as the snapshot of the day.
+        /// Copies the stock on hand (QTY > 0) of INV_LOT_LOC_LPN as the snapshot of the day; STATUS is CHAR(1) there, so its first letter.
         /// </summary>
         public int InvBackUpDateByInvLocLotLpn(DataBase dataBase, DbTransaction tran, string executeDate, string whLoginID)
         {
             string sql = string.Format("INSERT INTO {0}INV_BACK_UP (WH_ID, EXECUTE_DATE, LOT, LOC, LPN_ID, OWNER_ID, SKU_ID, QTY, STATUS, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) "
-                + "SELECT COALESCE(WH_ID, ''), CAST(@EXECUTE_DATE AS TIMESTAMP), LOT, LOC, LPN_ID, OWNER_ID, SKU_ID, QTY, STATUS, 'DBA', LOCALTIMESTAMP, 'DBA', LOCALTIMESTAMP FROM {0}INV_LOT_LOC_LPN WHERE QTY > 0", whLoginID);
+                + "SELECT COALESCE(WH_ID, ''), CAST(@EXECUTE_DATE AS TIMESTAMP), LOT, LOC, LPN_ID, OWNER_ID, SKU_ID, QTY, LEFT(STATUS, 1), 'DBA', LOCALTIMESTAMP, 'DBA', LOCALTIMESTAMP FROM {0}INV_LOT_LOC_LPN WHERE QTY > 0", whLoginID);
             return DAHelper.Execute(dataBase, tran, sql, DAHelper.Param("EXECUTE_DATE", executeDate));
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using WMS6.BLL;
 using WMS6.DataEntity;
 using WMS6.QueryEntity;
@@ -29,6 +30,104 @@ namespace WMS6.Tests
                 GeneralLedgerDetailInfos = new List<GeneralLedgerDetailInfo> { new GeneralLedgerDetailInfo { LineID = 10, SubjectID = subjectID, Percent = 100, IsActive = "Y" } } };
             Assert.Equal(id, new GeneralLedgerBLL(TestData.Pub()).Insert(gl));
             return id;
+        }
+
+        /// <summary>
+        /// A rate of the given lines, each active, a unit of its own charge unit per ChargePerUnit.
+        /// </summary>
+        private static string RateOf(params RateDetailInfo[] lines)
+        {
+            string id = TestData.NewID("RT");
+            foreach (RateDetailInfo line in lines)
+                line.IsActive = "Y";
+            new RateBLL(TestData.Pub()).Insert(new RateInfo { RateID = id, IsActive = "Y", CreatedBy = "tester", RateDetailInfos = new List<RateDetailInfo>(lines) });
+            return id;
+        }
+
+        /// <summary>
+        /// A tariff of the given type, an owner with one SKU of that tariff per pack of 50 to the pallet: owner and SKU.
+        /// </summary>
+        private static string[] PricedSku(string tariffType, string typeCode)
+        {
+            string tariff = TestData.NewID("TF"), owner = TestData.NewID("O"), zone = TestData.NewID("Z"), loc = TestData.NewID("L"), pack = TestData.NewID("PK"), lot = TestData.NewID("LT"), sku = TestData.NewID("S");
+            new TariffBLL(TestData.Pub()).Insert(new TariffInfo { TariffID = tariff, TariffType = tariffType, TypeCode = typeCode, CreatedBy = "tester" });
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, CreatedBy = "tester" });
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, PackUom4 = "PL", Pallet = 50, CreatedBy = "tester" });
+            new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, PutawayLoc = loc, PackID = pack, LotTemplateID = lot, TariffID = tariff, IsActive = "Y", CreatedBy = "tester" });
+            return new[] { owner, sku };
+        }
+
+        private static RateDetailInfo Line(int lineID, string rateType, string unit, decimal perUnit, decimal fixedRate)
+        {
+            return new RateDetailInfo { LineID = lineID, RateType = rateType, ChargeMode = "Fixed", ChargeUnit = unit, ChargePerUnit = perUnit, FixedRate = fixedRate };
+        }
+
+        [Fact]
+        public void StockIsBackedUpAndChargedByFixedAndCalendarGroupTariffs()
+        {
+            string fixedRate = RateOf(Line(10, "Inventory", "Pallet", 1, 12.5m));
+            string[] a = PricedSku("Fixed", fixedRate);
+            DateTime day = new DateTime(2200, 1, 1).AddDays(new Random().Next(30000));
+            string cheap = RateOf(Line(10, "Inventory", "Quantity", 1, 0.2m)), dear = RateOf(Line(10, "Inventory", "Quantity", 1, 9m));
+            string group = TestData.NewID("CG");
+            new CalendarGroupBLL(TestData.Pub()).Insert(new CalendarGroupInfo { CalendarGroupID = group, CreatedBy = "tester", CalendarGroupDetailInfos = new List<CalendarGroupDetailInfo> {
+                new CalendarGroupDetailInfo { LineID = 10, RateID = dear, StartTime = day.AddDays(-40), EndTime = day.AddDays(-1), IsActive = "Y" },
+                new CalendarGroupDetailInfo { LineID = 20, RateID = cheap, StartTime = day.AddDays(-1), EndTime = day.AddDays(30), IsActive = "Y" } } });
+            string[] b = PricedSku("CalendarGroup", group);
+            foreach (string[] s in new[] { a, b })
+                TestData.Exec(string.Format("INSERT INTO wh1.INV_LOT_LOC_LPN (LOT, LOC, LPN_ID, OWNER_ID, SKU_ID, QTY, ALLOCATED_QTY, PICKED_QTY, EXPECTED_QTY, PICKINPROCESS_QTY, PENDING_MOVE_IN, ARCHIVE_QTY, STATUS) "
+                    + "VALUES ('{0}', 'STAGE', '', '{1}', '{2}', 130, 0, 0, 0, 0, 0, 0, 'OK')", TestData.NewID("L"), s[0], s[1]));
+
+            ChargesDetailBLL bll = new ChargesDetailBLL(TestData.Pub());
+            string date = day.ToString("yyyy-MM-dd");
+            Assert.Equal("", bll.BillingBackUp(date));
+            Assert.Equal("", bll.BillingBackUp(date));
+            string backedUp = "FROM wh1.INV_BACK_UP WHERE EXECUTE_DATE = '" + date + "' AND OWNER_ID IN ('" + a[0] + "', '" + b[0] + "')";
+            Assert.Equal(2, TestData.Sql("SELECT QTY " + backedUp).Rows.Count);
+            TestData.Exec("DELETE FROM wh1.INV_BACK_UP WHERE EXECUTE_DATE = '" + date + "' AND OWNER_ID NOT IN ('" + a[0] + "', '" + b[0] + "')");
+
+            // 130 pieces: 3 pallets of 50 at 12.50 = 37.50; on the calendar group's second line 130 x 0.20 = 26.
+            Assert.Equal("wh1.;", bll.BillingClosingStock(date, new List<string>()));
+            DataTable charges = TestData.Sql("SELECT OWNER_ID, CHARGE_AMOUNT, TYPE FROM wh1.CHARGES_DETAIL WHERE EXECUTE_DATE = '" + date + "' ORDER BY CHARGE_AMOUNT");
+            Assert.Equal(new object[] { b[0], 26m, "Inventory", a[0], 37.5m, "Inventory" }, charges.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
+        }
+
+        [Fact]
+        public void MovementsAreChargedPerTransactionTypeWithinTheLinesBounds()
+        {
+            RateDetailInfo inbound = Line(10, "InBound", "Quantity", 10, 3), outbound = Line(20, "OutBound", "Quantity", 1, 0.5m);
+            inbound.CarryMode = "CM_Ceiling";
+            inbound.MinCharge = 5;
+            outbound.CarryMode = "CM_Round";
+            outbound.MaxCharge = 20;
+            string[] s = PricedSku("Fixed", RateOf(inbound, outbound));
+            ChargesDetailBLL bll = new ChargesDetailBLL(TestData.Pub());
+            // 25 / 10 x 3 = 7.5, carried up to 8; 10 / 10 x 3 = 3, raised to the minimum 5.
+            Assert.Equal(8m, bll.CostAccountBySku(s[0], s[1], 25, null, null, "InBound", TestData.Prefix));
+            Assert.Equal(5m, bll.CostAccountBySku(s[0], s[1], 10, null, null, "InBound", TestData.Prefix));
+
+            DateTime day = new DateTime(2200, 1, 1).AddDays(new Random().Next(30000));
+            string doc = TestData.NewID("D");
+            foreach (string t in new[] { "IN|25|1", "OT|-60|2" })
+            {
+                string[] v = t.Split('|');
+                TestData.Exec(string.Format("INSERT INTO wh1.INV_TRANS (TRANS_ID, TRANS_TYPE, TRANS_DATE, STATUS, OWNER_ID, SKU_ID, QTY, DOC_ID, DOC_LINE_ID) VALUES ('{0}', '{1}', '{2:yyyy-MM-dd}', 'OK', '{3}', '{4}', {5}, '{6}', {7})",
+                    TestData.NewID("T"), v[0], day, s[0], s[1], v[1], doc, v[2]));
+            }
+            // Out: 60 x 0.50 = 30, held to the maximum 20.
+            bll.BillingOperating(day.ToString("yyyy-MM-dd"), new List<string> { TestData.Prefix });
+            DataTable charges = TestData.Sql("SELECT TYPE, CHARGE_AMOUNT, ORDER_LINE_ID FROM wh1.CHARGES_DETAIL WHERE ORDER_ID = '" + doc + "' ORDER BY ORDER_LINE_ID");
+            Assert.Equal(new object[] { "InBound", 8m, 1, "OutBound", 20m, 2 }, charges.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
+
+            string group = TestData.NewID("CG");
+            new CalendarGroupBLL(TestData.Pub()).Insert(new CalendarGroupInfo { CalendarGroupID = group, CreatedBy = "tester", CalendarGroupDetailInfos = new List<CalendarGroupDetailInfo> {
+                new CalendarGroupDetailInfo { LineID = 10, RateID = "R", StartTime = new DateTime(2001, 1, 1), EndTime = new DateTime(2001, 12, 31), IsActive = "Y" } } });
+            string[] off = PricedSku("CalendarGroup", group);
+            Assert.Contains(group, Assert.ThrowsAny<Exception>(() => bll.CostAccountBySku(off[0], off[1], 1, null, null, "InBound", TestData.Prefix)).Message);
         }
 
         [Fact]
