@@ -57,10 +57,10 @@ namespace WMS6.PostgreSQLDAL
         public List<BillingOrderDetailInfo> GetMovementBillingOrderDetailListInfo(string docID, string billingObject, string whLoginID)
         {
             string obj = billingObject == "Vendor" ? "MD.VENDOR_ID" : "MD.OWNER_ID";
-            string sql = string.Format("SELECT MD.MOVEMENT_ID AS DOC_ID, " + obj + " AS BILLING_OBJECT_ID, @BILLING_TYPE AS BILLING_TYPE, MD.OWNER_ID, MD.SKU_ID, SUM(MD.QTY) AS QTY, "
+            string sql = string.Format("SELECT MD.MOVEMENT_ID AS DOC_ID, " + obj + " AS BILLING_OBJECT_ID, 'Movement' AS BILLING_TYPE, MD.OWNER_ID, MD.SKU_ID, SUM(MD.QTY) AS QTY, "
                 + "COALESCE(SUM(MD.QTY / NULLIF(P.CASE_CNT, 0)), 0) AS \"CASE\", COALESCE(SUM(MD.QTY / NULLIF(P.PALLET, 0)), 0) AS PALLET FROM {0}MOVEMENT_DETAIL MD LEFT JOIN {0}PACK P ON P.PACK_ID = MD.PACK_ID "
                 + "WHERE MD.MOVEMENT_ID = @MOVEMENT_ID AND " + obj + " IS NOT NULL GROUP BY MD.MOVEMENT_ID, " + obj + ", MD.OWNER_ID, MD.SKU_ID ORDER BY MD.OWNER_ID, MD.SKU_ID", whLoginID);
-            return DAHelper.ToList<BillingOrderDetailInfo>(DAHelper.Query(sql, DAHelper.Param("MOVEMENT_ID", docID), DAHelper.Param("BILLING_TYPE", billingObject)));
+            return DAHelper.ToList<BillingOrderDetailInfo>(DAHelper.Query(sql, DAHelper.Param("MOVEMENT_ID", docID)));
         }
 
         public MovementDetailInfo GetMovementDetailByID(string movementID, string listID, string whLoginID, PubParasInfo pubParasInfo)

@@ -80,7 +80,7 @@ namespace WMS6.PostgreSQLDAL
         /// </summary>
         public List<BillingOrderDetailInfo> GetOrderBillingOrderDetailListInfo(string docID, string billingObject, string whLoginID)
         {
-            string sql = string.Format("SELECT OD.ORDER_ID AS DOC_ID, O.EXTERN_ORDER_ID AS EXTERNAL_DOC_ID, OD.OWNER_ID, OD.SKU_ID, OD.SHIPPED_QTY AS QTY, 'Order' AS BILLING_TYPE,"
+            string sql = string.Format("SELECT OD.ORDER_ID AS DOC_ID, O.EXTERN_ORDER_ID AS EXTERNAL_DOC_ID, OD.OWNER_ID, OD.SKU_ID, OD.SHIPPED_QTY AS QTY, 'OutBound' AS BILLING_TYPE,"
                 + " CASE @OBJECT WHEN 'Owner' THEN O.OWNER_ID WHEN 'Customer' THEN O.CONSIGNEE_ID ELSE O.BILL_TO_ID END AS BILLING_OBJECT_ID,"
                 + " CASE @OBJECT WHEN 'Owner' THEN O.OWNER_ID WHEN 'Customer' THEN O.C_COMPANY ELSE O.B_COMPANY END AS BILLING_OBJECT_NAME"
                 + " FROM {0}ORDER_DETAIL OD JOIN {0}ORDERS O ON O.ORDER_ID = OD.ORDER_ID WHERE OD.ORDER_ID = @ORDER_ID ORDER BY OD.LINE_ID", whLoginID);

@@ -264,10 +264,10 @@ namespace WMS6.PostgreSQLDAL
         {
             string obj = billingObject == "Vendor" ? "R.VENDOR_ID" : billingObject == "Carrier" ? "R.CARRIER_ID" : "R.OWNER_ID";
             string name = billingObject == "Vendor" ? "R.VENDOR_NAME" : billingObject == "Carrier" ? "R.CARRIER_NAME" : "R.OWNER_ID";
-            string sql = string.Format("SELECT RD.RECEIPT_ID AS DOC_ID, R.EXTERNAL_RECEIPT_ID AS EXTERNAL_DOC_ID, RD.OWNER_ID, RD.SKU_ID, {1} AS BILLING_OBJECT_ID, {2} AS BILLING_OBJECT_NAME, @TYPE AS BILLING_TYPE,"
+            string sql = string.Format("SELECT RD.RECEIPT_ID AS DOC_ID, R.EXTERNAL_RECEIPT_ID AS EXTERNAL_DOC_ID, RD.OWNER_ID, RD.SKU_ID, {1} AS BILLING_OBJECT_ID, {2} AS BILLING_OBJECT_NAME, 'InBound' AS BILLING_TYPE,"
                 + " SUM(RD.RECEIVED_QTY) AS QTY, SUM(RD.CASE_CNT) AS \"CASE\", SUM(RD.PALLET) AS PALLET FROM {0}RECEIPT_DETAIL RD JOIN {0}RECEIPT R ON R.RECEIPT_ID = RD.RECEIPT_ID"
                 + " WHERE RD.RECEIPT_ID = @RECEIPT_ID AND COALESCE({1}, '') <> '' GROUP BY RD.RECEIPT_ID, R.EXTERNAL_RECEIPT_ID, RD.OWNER_ID, RD.SKU_ID, {1}, {2} ORDER BY RD.SKU_ID", whLoginID, obj, name);
-            return DAHelper.ToList<BillingOrderDetailInfo>(DAHelper.Query(sql, DAHelper.Param("RECEIPT_ID", docID), DAHelper.Param("TYPE", billingObject)));
+            return DAHelper.ToList<BillingOrderDetailInfo>(DAHelper.Query(sql, DAHelper.Param("RECEIPT_ID", docID)));
         }
 
         public ReceiptDetailInfo GetReceiptDetailByID(string receiptID, string receiptLineID, string whLoginID, PubParasInfo pubParasInfo)

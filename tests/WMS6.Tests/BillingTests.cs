@@ -45,7 +45,7 @@ namespace WMS6.Tests
         }
 
         /// <summary>
-        /// A tariff of the given type, an owner with one SKU of that tariff per pack of 50 to the pallet: owner and SKU.
+        /// A tariff of the given type, an owner with one SKU of that tariff per pack of 50 to the pallet: owner, SKU, location and pack.
         /// </summary>
         private static string[] PricedSku(string tariffType, string typeCode)
         {
@@ -57,8 +57,8 @@ namespace WMS6.Tests
             new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, CreatedBy = "tester" });
             new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, PackUom4 = "PL", Pallet = 50, CreatedBy = "tester" });
             new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
-            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, PutawayLoc = loc, PackID = pack, LotTemplateID = lot, TariffID = tariff, IsActive = "Y", CreatedBy = "tester" });
-            return new[] { owner, sku };
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, PutawayLoc = loc, CalculatePutawayLocation = "NONE", PackID = pack, LotTemplateID = lot, TariffID = tariff, IsActive = "Y", CreatedBy = "tester" });
+            return new[] { owner, sku, loc, pack };
         }
 
         private static RateDetailInfo Line(int lineID, string rateType, string unit, decimal perUnit, decimal fixedRate)
@@ -128,6 +128,34 @@ namespace WMS6.Tests
                 new CalendarGroupDetailInfo { LineID = 10, RateID = "R", StartTime = new DateTime(2001, 1, 1), EndTime = new DateTime(2001, 12, 31), IsActive = "Y" } } });
             string[] off = PricedSku("CalendarGroup", group);
             Assert.Contains(group, Assert.ThrowsAny<Exception>(() => bll.CostAccountBySku(off[0], off[1], 1, null, null, "InBound", TestData.Prefix)).Message);
+        }
+
+        [Fact]
+        public void ReceiptIsListedCredencedAtItsOwnersRateAndClosed()
+        {
+            RateDetailInfo perPiece = Line(10, "InBound", "Quantity", 1, 1.5m), perReceipt = Line(20, "InBound", "FixedRate", 1, 30);
+            perPiece.BillingObject = perReceipt.BillingObject = "Owner";
+            string[] s = PricedSku("Fixed", RateOf(perPiece, perReceipt));
+            string receiptID = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = s[0], Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            ReceiptDetailBLL lines = new ReceiptDetailBLL(TestData.Pub());
+            lines.InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = receiptID, ReceiptLineID = 1, OwnerID = s[0], SkuID = s[1], PackID = s[3], UomID = "EA", ExpectedQty = 40, Status = "New", IsPalletized = "N",
+                ReceiptLot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "", LotAttr02 = "", LotAttr03 = "", LotAttr04 = "", LotAttr05 = "", LotAttr06 = "", LotAttr07 = "", LotAttr08 = "", LotAttr09 = "", LotAttr10 = "", ReceiptDate = DateTime.Today }, CreatedBy = "tester" });
+            ReceiptDetailInfo line = lines.GetReceiptDetailInfoByID(receiptID, "1");
+            line.ReceivedQty = 40;
+            line.ToLoc = s[2];
+            line.ReceivedDate = DateTime.Now;
+            line.UpdatedBy = "tester";
+            lines.ExecuteReceiving(line);
+
+            BillingOrderBLL bll = new BillingOrderBLL(TestData.Pub());
+            DataRow order = Assert.Single(bll.GetBillingOrderByQueryList(new BillingOrderQueryEntity { DocID = "= '" + receiptID + "'", DocType = "= 'InBound'", OwnerID = "= '" + s[0] + "'", IsPalletAudit = "= 'N'", IsGetAll = true }).Tables[0].Rows.Cast());
+            Assert.Equal("ReceivedComplete", order["STATUS"]);
+            // 40 pieces at 1.50 = 60, and 30 for the receipt.
+            Assert.Equal("", bll.GenerateBillingCredence(new List<string> { receiptID }, new List<string> { "InBound" }));
+            DataTable credences = TestData.Sql("SELECT BILLING_OBJECT_ID, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE DOC_ID = '" + receiptID + "' AND CREDENCE_TYPE = 'InBound' ORDER BY BILLING_AMOUNT");
+            Assert.Equal(new object[] { s[0], 30m, s[0], 60m }, credences.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
+            Assert.Equal("Closed", new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(receiptID).Status);
+            Assert.Equal(receiptID + ",", bll.GenerateBillingCredence(new List<string> { receiptID }, new List<string> { "InBound" }));
         }
 
         [Fact]
