@@ -159,6 +159,37 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void AccessorialChargesAreEnteredOnDocumentsAndCredenced()
+        {
+            string[] s = PricedSku("Fixed", RateOf(Line(10, "InBound", "Quantity", 1, 1)));
+            string receiptID = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = s[0], ExternalReceiptID = "EXT1", Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            new ReceiptDetailBLL(TestData.Pub()).InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = receiptID, ReceiptLineID = 1, OwnerID = s[0], SkuID = s[1], PackID = s[3], UomID = "EA", ExpectedQty = 8, Status = "New", IsPalletized = "N",
+                ReceiptLot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "", LotAttr02 = "", LotAttr03 = "", LotAttr04 = "", LotAttr05 = "", LotAttr06 = "", LotAttr07 = "", LotAttr08 = "", LotAttr09 = "", LotAttr10 = "", ReceiptDate = DateTime.Today }, CreatedBy = "tester" });
+            AccessorialChargesBLL bll = new AccessorialChargesBLL(TestData.Pub());
+            AccessorialChargesInfo charge = new AccessorialChargesInfo { OrderID = receiptID, OrderLineID = 1, AccessorialType = "InBound", ChargeType = "InBound", OwnerID = s[0], SkuID = s[1], CostType = "Labelling",
+                BillingObject = "Owner", BillingObjectID = s[0], DueFromTo = "From", ChargeUnit = "Quantity", RateID = "2.5", BillingQty = 4, BillingAmount = 10, CreatedBy = "tester" };
+            string id = bll.InsertAccessorialCharges(charge);
+            DataRow credence = TestData.Sql("SELECT CREDENCE_TYPE, DOC_TYPE, EXTERNAL_DOC_ID, FIXED_RATE, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE ACCESSORIAL_CHARGES_ID = '" + id + "'").Rows[0];
+            Assert.Equal(new object[] { "AccessorialCharges", "InBound", "EXT1", 2.5m, 10m }, credence.ItemArray);
+
+            Assert.Single(bll.GetAccessorialChargesByQueryList(new AccessorialChargesQueryEntity { AccessorialType = "InBound", OrderID = "= '" + receiptID + "'", OwnerID = "= '" + s[0] + "'", CreatedBy = "= 'tester'", IsGetAll = true }).Tables[0].Rows);
+            AccessorialChargesOrderInfo order = bll.GetAccessorialChargesByID(receiptID, "InBound");
+            Assert.Equal(new object[] { s[0], "New", s[1], 10m }, new object[] { order.OwnerID, order.Status, Assert.Single(order.AccessorialChargesOrderDetailInfos).SkuID, Assert.Single(order.AccessorialChargesInfos).BillingAmount });
+
+            string orderID = TestData.NewID("SO");
+            TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS) VALUES ('" + orderID + "', '" + s[0] + "', 'Standard', 'Shipped');"
+                + "INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY, SHIPPED_QTY) VALUES ('" + orderID + "', 1, '" + s[0] + "', '" + s[1] + "', 'Shipped', 6, 6)");
+            Assert.Single(bll.GetAccessorialChargesByQueryList(new AccessorialChargesQueryEntity { AccessorialType = "OutBound", OrderID = "= '" + orderID + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Equal(6m, Assert.Single(bll.GetAccessorialChargesByID(orderID, "OutBound").AccessorialChargesOrderDetailInfos).Qty);
+            Assert.Empty(bll.GetAccessorialChargesByQueryList(new AccessorialChargesQueryEntity { AccessorialType = "Movement", OrderID = "= '" + orderID + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Null(bll.GetAccessorialChargesByID(orderID, "Movement"));
+
+            charge.AccessorialChargesID = null;
+            charge.BillingObjectID = "NO_OWNER";
+            Assert.StartsWith("F9180_003", Assert.ThrowsAny<Exception>(() => bll.InsertAccessorialCharges(charge)).Message);
+        }
+
+        [Fact]
         public void RateWithLinesAndFixedTariffWithDetail()
         {
             string rateID = Rate("per pallet");
