@@ -213,6 +213,42 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void StatementTakesTheCredencesWhoseSumItCarriesAndGivesThemBackOnDelete()
+        {
+            string owner = TestData.NewID("O"), day = "D" + owner;
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO wh1.BILLING_DAILY_INV (DAYS, OWNER_ID, IS_STORAGE_CHARGES, IS_STATEMENT) VALUES ('" + day + "', '" + owner + "', 'Y', 'N')");
+            foreach (string amount in new[] { "12.5", "7.5" })
+                TestData.Exec("INSERT INTO wh1.BILLING_CREDENCE (BILLING_CREDENCE_ID, CREDENCE_TYPE, DOC_TYPE, DOC_ID, BILLING_OBJECT, BILLING_OBJECT_ID, DUE_FROM_TO, COST_TYPE, BILLING_AMOUNT) VALUES ('"
+                    + TestData.NewID("BC") + "', 'StorageCharges', 'Inventory', '" + day + "', 'Owner', '" + owner + "', 'From', 'Storage', " + amount + ")");
+            StatementDetailInfo group = new StatementDetailInfo { CredenceType = "StorageCharges", BillingObject = "Owner", BillingObjectID = owner, DueFromTo = "From", CostType = "Storage", OrderID = day, Receivable = 19 };
+            StatementInfo statement = new StatementInfo { BillingObject = "Owner", BillingObjectID = owner, Status = "New", TotalAmount = 20, CreatedBy = "tester", StatementDetailInfos = new List<StatementDetailInfo> { group } };
+            StatementBLL bll = new StatementBLL(TestData.Pub());
+            Assert.StartsWith("F9200_006", Assert.ThrowsAny<Exception>(() => bll.InsertStatement(statement)).Message);
+            group.Receivable = 20;
+            string id = bll.InsertStatement(statement);
+
+            Assert.Equal(new[] { 10, 20 }, bll.GetStatementInfoByID(id).StatementDetailInfos.ConvertAll(d => d.LineID).ToArray());
+            string inStatement = "SELECT IS_STATEMENT FROM wh1.BILLING_CREDENCE WHERE DOC_ID = '" + day + "' UNION ALL SELECT IS_STATEMENT FROM wh1.BILLING_DAILY_INV WHERE DAYS = '" + day + "'";
+            Assert.Equal(new object[] { "Y", "Y", "Y" }, TestData.Sql(inStatement).Rows.Cast().ConvertAll(r => r[0]).ToArray());
+            Assert.Single(bll.GetStatementInfoByQueryEntity(new StatementQueryEntity { StatementID = "= '" + id + "'", BillingObjectID = "= '" + owner + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
+            StatementInfo read = bll.GetStatementInfoByID(id);
+            read.Status = "Reviewed";
+            Assert.Equal(id, bll.UpdateStatementStatus(read));
+
+            StatementDetailBLL lines = new StatementDetailBLL(TestData.Pub());
+            StatementDetailInfo line = lines.GetStatementDetailInfoByID(id, "20");
+            line.Receivable = 7.5m;
+            line.UpdatedBy = "tester";
+            Assert.Equal("20", lines.UpdateStatementDetailReceived(line));
+            Assert.Equal(7.5m, lines.GetStatementDetailInfoByID(id, "20").Receivable);
+
+            Assert.Equal(id, bll.DeleteStatement(new List<string> { id }));
+            Assert.Equal(new object[] { "N", "N", "N" }, TestData.Sql(inStatement).Rows.Cast().ConvertAll(r => r[0]).ToArray());
+            Assert.Null(bll.GetStatementInfoByID(id));
+        }
+
+        [Fact]
         public void RateWithLinesAndFixedTariffWithDetail()
         {
             string rateID = Rate("per pallet");
