@@ -233,6 +233,10 @@ namespace WMS6.Tests
             Assert.Equal(new object[] { "Y", "Y", "Y" }, TestData.Sql(inStatement).Rows.Cast().ConvertAll(r => r[0]).ToArray());
             Assert.Single(bll.GetStatementInfoByQueryEntity(new StatementQueryEntity { StatementID = "= '" + id + "'", BillingObjectID = "= '" + owner + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
             StatementInfo read = bll.GetStatementInfoByID(id);
+            read.StatementDetailInfos = new List<StatementDetailInfo> { group };
+            Assert.Equal(id, bll.UpdateStatement(read));
+            Assert.Equal(new object[] { "Y", "Y", "Y" }, TestData.Sql(inStatement).Rows.Cast().ConvertAll(r => r[0]).ToArray());
+            Assert.Equal(2, bll.GetStatementInfoByID(id).StatementDetailInfos.Count);
             read.Status = "Reviewed";
             Assert.Equal(id, bll.UpdateStatementStatus(read));
 
