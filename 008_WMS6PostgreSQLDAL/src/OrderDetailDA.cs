@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Text.RegularExpressions;
 using WMS6.DataEntity;
 using WMS6.DBUtility;
 using WMS6.IDAL;
@@ -124,7 +125,7 @@ namespace WMS6.PostgreSQLDAL
         /// </summary>
         public List<OrderDetailInfo> GetOrderDetailListByOrderID(string orderID, string sqlString, string whLoginID, PubParasInfo pubParasInfo)
         {
-            return List(null, null, whLoginID, " WHERE OD.ORDER_ID = @ORDER_ID " + sqlString + " ORDER BY OD.LINE_ID", DAHelper.Param("ORDER_ID", orderID));
+            return List(null, null, whLoginID, " WHERE OD.ORDER_ID = @ORDER_ID " + StatusAnyCase(sqlString) + " ORDER BY OD.LINE_ID", DAHelper.Param("ORDER_ID", orderID));
         }
 
         public List<OrderDetailInfo> GetOrderDetailListByOrderID(DataBase dataBase, DbTransaction tran, string orderID, string whLoginID, PubParasInfo pubParasInfo)
@@ -366,6 +367,16 @@ namespace WMS6.PostgreSQLDAL
             List<DbParameter> all = new List<DbParameter>(ps);
             all.AddRange(Key(orderID, lineID));
             DAHelper.Execute(dataBase, tran, string.Format("UPDATE {0}ORDER_DETAIL SET ", whLoginID) + assignments + ", UPDATED_DATE = LOCALTIMESTAMP" + SQL_LINE, all.ToArray());
+        }
+
+        /// <summary>
+        /// The callers' status tests spell the statuses in capitals ('NEW', 'SHIPPED'), which SQL Server's
+        /// collation matches against 'New': here both sides of each OD.STATUS test are compared in capitals.
+        /// </summary>
+        private static string StatusAnyCase(string sqlString)
+        {
+            return string.IsNullOrEmpty(sqlString) ? sqlString : Regex.Replace(sqlString, @"OD\.STATUS\s*(IN\s*\([^)]*\)|<>\s*'[^']*'|=\s*'[^']*')",
+                m => "UPPER(OD.STATUS) " + m.Groups[1].Value.ToUpperInvariant(), RegexOptions.IgnoreCase);
         }
 
         private static List<OrderDetailInfo> List(DataBase dataBase, DbTransaction tran, string whLoginID, string where, params DbParameter[] ps)

@@ -25,6 +25,103 @@ namespace WMS6.Tests
             return id;
         }
 
+        /// <summary>
+        /// Master data for a flow through allocation: owner, a storage bin whose zone picks to a dock, a pack
+        /// of eaches, a SKU, and preallocate and allocate rules by the each (code 60). Returns owner, bin, dock, pack, SKU, preallocate rule, allocate rule.
+        /// </summary>
+        private static string[] MasterData()
+        {
+            string owner = TestData.NewID("O"), dockZone = TestData.NewID("Z"), zone = TestData.NewID("Z"), dock = TestData.NewID("DK"), bin = TestData.NewID("BIN"),
+                pack = TestData.NewID("PK"), lot = TestData.NewID("LOT"), sku = TestData.NewID("SKU"), pre = TestData.NewID("PR"), alloc = TestData.NewID("AR");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = dockZone, CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = dock, ZoneID = dockZone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, PickToLoc = dock, CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = bin, ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
+            new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, Descr = "Bolt", PutawayLoc = bin, CalculatePutawayLocation = "NONE", PackID = pack, LotTemplateID = lot, IsActive = "Y", CreatedBy = "tester" });
+            new PreallocateRuleBLL(TestData.Pub()).Insert(new PreallocateRuleInfo { PreallocateRuleID = pre, CreatedBy = "tester", PreallocateRuleDetailInfos = new List<PreallocateRuleDetailInfo> {
+                new PreallocateRuleDetailInfo { PreallocateRuleID = pre, LineID = 1, PreallocateStrategy = "FIFO", UomID = "60", IsActive = "Y" } } });
+            new AllocateRuleBLL(TestData.Pub()).Insert(new AllocateRuleInfo { AllocateRuleID = alloc, IsActive = "Y", CreatedBy = "tester", AllocateRuleDetailInfo = new List<AllocateRuleDetailInfo> {
+                new AllocateRuleDetailInfo { AllocateRuleID = alloc, LineID = 1, AllocateStrategy = "MIN", UomID = "60", IsActive = "Y" } } });
+            return new[] { owner, bin, dock, pack, sku, pre, alloc };
+        }
+
+        /// <summary>
+        /// Receives the quantity of the SKU into the bin through a receipt.
+        /// </summary>
+        private static void Receive(string[] md, decimal qty)
+        {
+            string receiptID = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = md[0], Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            ReceiptDetailBLL bll = new ReceiptDetailBLL(TestData.Pub());
+            bll.InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = receiptID, ReceiptLineID = 1, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", ExpectedQty = qty, Status = "New", IsPalletized = "N", CreatedBy = "tester",
+                ReceiptLot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "", LotAttr02 = "", LotAttr03 = "", LotAttr04 = "", LotAttr05 = "", LotAttr06 = "", LotAttr07 = "", LotAttr08 = "", LotAttr09 = "", LotAttr10 = "", ReceiptDate = DateTime.Today } });
+            ReceiptDetailInfo line = bll.GetReceiptDetailInfoByID(receiptID, "1");
+            line.ReceivedQty = qty;
+            line.ToLoc = md[1];
+            line.ToLpnID = TestData.NewID("LPN");
+            line.ReceivedDate = DateTime.Now;
+            line.UpdatedBy = "tester";
+            bll.ExecuteReceiving(line);
+        }
+
+        /// <summary>
+        /// A shipping order of one line for the SKU, made through OrdersBLL.
+        /// </summary>
+        private static string InsertOrder(string[] md, decimal qty)
+        {
+            return new OrdersBLL(TestData.Pub()).InsertOrders(new OrdersInfo { OwnerID = md[0], Type = "Normal", Status = "New", IsCopy = "N", CreatedBy = "tester", UpdatedBy = "tester",
+                OrderDetailInfos = new List<OrderDetailInfo> { new OrderDetailInfo { LineID = 1, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OriginalQty = qty, Status = "New",
+                    PreallocateRuleID = md[5], AllocateRuleID = md[6] } } });
+        }
+
+        /// <summary>
+        /// Quantity, allocated and picked quantity of the SKU's stock in the location, and the lot's.
+        /// </summary>
+        private static string Stock(string[] md, string loc)
+        {
+            DataTable t = TestData.Sql("SELECT COALESCE(SUM(L.QTY), 0) || '/' || COALESCE(SUM(L.ALLOCATED_QTY), 0) || '/' || COALESCE(SUM(L.PICKED_QTY), 0) FROM wh1.INV_LOT_LOC_LPN L WHERE L.SKU_ID = '" + md[4] + "' AND L.LOC = '" + loc + "'");
+            return string.Join("/", Array.ConvertAll(t.Rows[0][0].ToString().Split('/'), v => decimal.Parse(v).ToString("0")));
+        }
+
+        private static string Line(string order)
+        {
+            DataRow r = TestData.Sql("SELECT STATUS, ALLOCATED_QTY, PICKED_QTY, SHIPPED_QTY FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "' AND LINE_ID = 1").Rows[0];
+            return r["STATUS"] + " " + Convert.ToDecimal(r["ALLOCATED_QTY"]).ToString("0") + "/" + Convert.ToDecimal(r["PICKED_QTY"]).ToString("0") + "/" + Convert.ToDecimal(r["SHIPPED_QTY"]).ToString("0");
+        }
+
+        [Fact]
+        public void OrderIsAllocatedPickedAndShippedFromReceivedStock()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 6);
+            Assert.Equal("New 0/0/0", Line(order));
+
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            Assert.Equal("F7100_0111,F7100_021", bll.AutoAllocate(order, "tester"));
+            Assert.Equal("Allocated 6/0/0", Line(order));
+            Assert.Equal("10/6/0", Stock(md, md[1]));
+            List<string> picks = new List<string>();
+            foreach (DataRow r in TestData.Sql("SELECT PICK_DETAIL_ID FROM wh1.PICK_DETAIL WHERE ORDER_ID = '" + order + "'").Rows)
+            {
+                picks.Add(r[0].ToString());
+            }
+            Assert.Single(picks);
+
+            bll.ConfirmPicked(picks, null, "tester");
+            Assert.Equal("Picked 0/6/0", Line(order));
+            Assert.Equal("4/0/0", Stock(md, md[1]));
+            Assert.Equal("6/0/6", Stock(md, md[2]));
+
+            Assert.Equal(order, bll.ShippedByOrderID(new List<string> { order }, DateTime.Now.ToString("yyyy-MM-dd"), "tester"));
+            Assert.Equal("Shipped 0/0/6", Line(order));
+            Assert.Equal("0/0/0", Stock(md, md[2]));
+            Assert.Equal("Shipped", new OrdersBLL(TestData.Pub()).GetOrdersInfoByID(order).Status);
+        }
+
         [Fact]
         public void WavesAreInsertedQueriedUpdatedAndDeleted()
         {
