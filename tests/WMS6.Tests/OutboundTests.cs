@@ -122,6 +122,52 @@ namespace WMS6.Tests
             Assert.Equal("Shipped", new OrdersBLL(TestData.Pub()).GetOrdersInfoByID(order).Status);
         }
 
+        private static SalesOrderDetailInfo SalesLine(string[] md, int line, decimal qty)
+        {
+            return new SalesOrderDetailInfo { LineID = line, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OriginalQty = qty, Status = "New", CreatedBy = "tester" };
+        }
+
+        [Fact]
+        public void SalesOrderIsMaintainedConvertedToAShippingOrderAndCancelled()
+        {
+            string[] md = MasterData();
+            SalesOrderBLL bll = new SalesOrderBLL(TestData.Pub());
+            string id = bll.InsertSalesOrderInfo(new SalesOrderInfo { OwnerID = md[0], Type = "Normal", Status = "New", IsActive = "Y", CreatedBy = "tester", UpdatedBy = "tester",
+                SalesOrderDetailInfos = new List<SalesOrderDetailInfo> { SalesLine(md, 1, 4) } });
+            SalesOrderInfo read = bll.GetSalesOrderInfoByID(id);
+            Assert.Equal(4m, Assert.Single(read.SalesOrderDetailInfos).OriginalQty);
+            read.Remark = "call first";
+            read.UpdatedBy = "tester";
+            Assert.Equal(id, bll.UpdateSalesOrderInfo(read));
+            Assert.Single(bll.GetSalesOrderByQueryEntity(new SalesOrderQueryEntity { OrderID = "= '" + id + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
+
+            SalesOrderDetailBLL detailBLL = new SalesOrderDetailBLL(TestData.Pub());
+            SalesOrderDetailInfo line = SalesLine(md, 2, 3);
+            line.OrderID = id;
+            detailBLL.InsertSalesOrderDetail(line);
+            line = detailBLL.GetSalesOrderDetailByID(id, "2");
+            line.OriginalQty = 5;
+            line.UpdatedBy = "tester";
+            detailBLL.UpdateSalesOrderDetail(line);
+            Assert.Equal(5m, detailBLL.GetSalesOrderDetailByID(id, "2").OriginalQty);
+            detailBLL.DeleteSalesOrderDetail(id, new List<string> { "2" });
+            Assert.Null(detailBLL.GetSalesOrderDetailByID(id, "2"));
+
+            string converted = bll.ConvertSalesOrder2ShippingOrder(new List<string> { id });
+            DataTable orders = TestData.Sql("SELECT O.ORDER_ID, O.TYPE, OD.ORIGINAL_QTY FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL OD ON OD.ORDER_ID = O.ORDER_ID WHERE O.REFERENCE_NUM = '" + id + "'");
+            Assert.Equal(orders.Rows[0]["ORDER_ID"] + "提交成功", converted);
+            Assert.Equal("Online", orders.Rows[0]["TYPE"]);
+            Assert.Equal(4m, Convert.ToDecimal(((DataRow)Assert.Single(orders.Rows))["ORIGINAL_QTY"]));
+            Assert.Equal("Scheduled", bll.GetSalesOrderInfoByID(id).Status);
+
+            Assert.Equal(id, bll.SalesOrderCancel(id));
+            Assert.Empty(TestData.Sql("SELECT 1 FROM wh1.ORDERS WHERE REFERENCE_NUM = '" + id + "'").Rows);
+            Assert.Equal("Cancelled|Cancelled", bll.GetSalesOrderInfoByID(id).Status + "|" + detailBLL.GetSalesOrderDetailByID(id, "1").Status);
+
+            bll.DeleteSalesOrderInfo(new List<string> { id });
+            Assert.Null(bll.GetSalesOrderInfoByID(id));
+        }
+
         [Fact]
         public void WavesAreInsertedQueriedUpdatedAndDeleted()
         {
