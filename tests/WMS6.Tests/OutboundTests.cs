@@ -50,14 +50,14 @@ namespace WMS6.Tests
         }
 
         /// <summary>
-        /// Receives the quantity of the SKU into the bin through a receipt.
+        /// Receives the quantity of the SKU into the bin through a receipt; lot attribute 10 names the receipt (as cross-docking looks for it).
         /// </summary>
-        private static void Receive(string[] md, decimal qty)
+        private static string Receive(string[] md, decimal qty)
         {
             string receiptID = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = md[0], Status = "New", IsActive = "Y", CreatedBy = "tester" });
             ReceiptDetailBLL bll = new ReceiptDetailBLL(TestData.Pub());
             bll.InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = receiptID, ReceiptLineID = 1, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", ExpectedQty = qty, Status = "New", IsPalletized = "N", CreatedBy = "tester",
-                ReceiptLot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "", LotAttr02 = "", LotAttr03 = "", LotAttr04 = "", LotAttr05 = "", LotAttr06 = "", LotAttr07 = "", LotAttr08 = "", LotAttr09 = "", LotAttr10 = "", ReceiptDate = DateTime.Today } });
+                ReceiptLot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "", LotAttr02 = "", LotAttr03 = "", LotAttr04 = "", LotAttr05 = "", LotAttr06 = "", LotAttr07 = "", LotAttr08 = "", LotAttr09 = "", LotAttr10 = receiptID, ReceiptDate = DateTime.Today } });
             ReceiptDetailInfo line = bll.GetReceiptDetailInfoByID(receiptID, "1");
             line.ReceivedQty = qty;
             line.ToLoc = md[1];
@@ -65,6 +65,7 @@ namespace WMS6.Tests
             line.ReceivedDate = DateTime.Now;
             line.UpdatedBy = "tester";
             bll.ExecuteReceiving(line);
+            return receiptID;
         }
 
         /// <summary>
@@ -166,6 +167,34 @@ namespace WMS6.Tests
 
             bll.DeleteSalesOrderInfo(new List<string> { id });
             Assert.Null(bll.GetSalesOrderInfoByID(id));
+        }
+
+        [Fact]
+        public void CrossDockOrderIsAllocatedFromItsReceiptAndShipped()
+        {
+            string[] md = MasterData();
+            string receipt = Receive(md, 10);
+            string id = TestData.NewID("X");
+            // XordersBLL.InsertXorders checks the user's right to the order ID instead of the owner (XordersBLL.cs:165).
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + id + "')");
+            XordersBLL bll = new XordersBLL(TestData.Pub());
+            Assert.Equal(id, bll.InsertXorders(new XordersInfo { OrderID = id, OwnerID = md[0], XOrderDetailInfos = new List<XorderDetailInfo> {
+                new XorderDetailInfo { LineID = 1, OwnerID = md[0], SkuID = md[4], OriginalQty = 4, Status = "New" } } }));
+            Assert.Single(bll.GetXordersByQueryEntity(new XordersQueryEntity { OrderID = " = '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Equal(4m, Assert.Single(bll.GetXordersInfoByID(id).XOrderDetailInfos).OriginalQty);
+
+            XorderDetailBLL detailBLL = new XorderDetailBLL(TestData.Pub());
+            Assert.Equal("1,", detailBLL.XorderAllocate(receipt, id, new List<string> { "1" }));
+            Assert.Equal("Allocated", detailBLL.GetXorderDetailInfoByID(id, "1").Status);
+            Assert.Equal("10/4/0", Stock(md, md[1]));
+            XpickDetailInfo pick = Assert.Single(bll.GetXordersInfoByID(id).XpickDetailInfos);
+
+            detailBLL.XPickDetailShipping(new List<string> { pick.PickDetailID });
+            Assert.Equal("Shipped", detailBLL.GetXorderDetailInfoByID(id, "1").Status);
+            Assert.Equal("6/0/0", Stock(md, md[1]));
+
+            bll.DeleteXorders(new List<string> { id });
+            Assert.Null(bll.GetXordersInfoByID(id));
         }
 
         [Fact]
