@@ -198,6 +198,26 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void ShipmentContainersArePackedUpdatedEmptiedAndRefusedTwiceOrOfAnUnknownType()
+        {
+            string[] md = MasterData();
+            string order = InsertOrder(md, 6), box = TestData.NewID("BOX"), type = TestData.NewID("CT");
+            TestData.Exec("INSERT INTO wh1.CARTON (CARTON_ID, CARTON_TYPE) VALUES ('" + type + "', '" + type + "')");
+            Func<decimal, ShipmentContainerInfo> packed = qty => new ShipmentContainerInfo { ContainerID = box, ContainerType = type, OrderID = order, OrderLineID = 1, OwnerID = md[0], SkuID = md[4], Qty = qty, IsActive = "Y", CreatedBy = "tester" };
+            ShipmentContainerBLL bll = new ShipmentContainerBLL(TestData.Pub());
+            Assert.Equal(box + ",", bll.InsertShipmentContainer(new List<ShipmentContainerInfo> { packed(2) }));
+            Assert.StartsWith("F7600_002: " + box, Assert.ThrowsAny<Exception>(() => bll.InsertShipmentContainer(new List<ShipmentContainerInfo> { packed(1) })).Message);
+            ShipmentContainerInfo unknown = packed(1);
+            unknown.ContainerType = "NONE";
+            Assert.StartsWith("F7600_001: NONE", Assert.ThrowsAny<Exception>(() => bll.InsertShipmentContainer(new List<ShipmentContainerInfo> { unknown })).Message);
+
+            Assert.Equal(box, bll.UpdateShipmentContainer(new List<ShipmentContainerInfo> { packed(3) }));
+            Assert.Equal(3m, Assert.Single(bll.GetShipmentContainerByOrderID(order)).Qty);
+            Assert.Equal(box, bll.UpdateShipmentContainer(new List<ShipmentContainerInfo> { packed(0) }));
+            Assert.Empty(bll.GetShipmentContainerByOrderID(order));
+        }
+
+        [Fact]
         public void WavesAreInsertedQueriedUpdatedAndDeleted()
         {
             WaveBLL bll = new WaveBLL(TestData.Pub());
