@@ -346,8 +346,9 @@ namespace WMS6.PostgreSQLDAL
         {
             string lines = string.Format("(SELECT LPN_ID, RECEIVED_QTY FROM {0}RECEIPT_DETAIL WHERE RECEIPT_ID = @RECEIPT_ID UNION ALL SELECT LPN_ID, RECEIVED_QTY FROM {0}RECEIPT_DETAIL_LPN WHERE RECEIPT_ID = @RECEIPT_ID) D", whLoginID);
             DataSet ds = DAHelper.Query("SELECT COUNT(DISTINCT LPN_ID) AS RECEIVED_LPN FROM " + lines + " WHERE RECEIVED_QTY > 0", ReceiptParam(receiptID));
-            ds.Tables.Add(DAHelper.Query("SELECT COUNT(DISTINCT LPN_ID) AS ORIGINAL_LPN FROM " + lines, ReceiptParam(receiptID)).Tables[0].Copy());
-            ds.Tables[1].TableName = "Table1";
+            DataTable original = DAHelper.Query("SELECT COUNT(DISTINCT LPN_ID) AS ORIGINAL_LPN FROM " + lines, ReceiptParam(receiptID)).Tables[0].Copy();
+            original.TableName = "Table1";
+            ds.Tables.Add(original);
             return ds;
         }
 

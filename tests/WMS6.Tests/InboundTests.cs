@@ -246,5 +246,85 @@ namespace WMS6.Tests
             Assert.Equal(first[0].Substring(0, 9) + "00030000", next[0]);
             Assert.Equal(4, TestData.Sql("SELECT 1 FROM wh1.LPN WHERE DOC_ID = '" + id + "' AND DOC_TYPE = 'IN'").Rows.Count);
         }
+    
+        /// <summary>
+        /// A new receipt of the master data's SKU with one line of qty eaches expected on the given LPN.
+        /// </summary>
+        private static string NewReceipt(string[] md, decimal qty, string lpn)
+        {
+            string id = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = md[0], Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            new ReceiptDetailBLL(TestData.Pub()).InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = id, ReceiptLineID = 10, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA",
+                LpnID = lpn, ExpectedQty = qty, Status = "New", IsPalletized = "N", ReceiptLot = EmptyLot(), CreatedBy = "tester" });
+            return id;
+        }
+
+        /// <summary>
+        /// Gives the master data's SKU a putaway rule whose one line sends stock to the SKU's putaway location (strategy 70).
+        /// </summary>
+        private static void PutawayToSkuLocation(string[] md)
+        {
+            string rule = TestData.NewID("PA");
+            new PutawayRuleBLL(TestData.Pub()).Insert(new PutawayRuleInfo { PutawayRuleID = rule, IsActive = "Y", CreatedBy = "tester",
+                PutawayRuleDetailInfo = new List<PutawayRuleDetailInfo> { new PutawayRuleDetailInfo { PutawayRuleID = rule, LineID = 1, PaStrategy = "70", IsActive = "Y", CreatedBy = "tester" } } });
+            TestData.Exec("UPDATE wh1.SKU SET PUTAWAY_RULE_ID = '" + rule + "' WHERE SKU_ID = '" + md[4] + "'");
+        }
+
+        private static string ReceiptStatusOf(string id)
+        {
+            return new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id).Status;
+        }
+
+        [Fact]
+        public void RfScreenReceivesByLpnAndPutsTheLpnAway()
+        {
+            string[] md = MasterData();
+            string lpn = TestData.NewID("LPN");
+            PutawayToSkuLocation(md);
+            string id = NewReceipt(md, 4, lpn);
+            RFReceiptDetailBLL rf = new RFReceiptDetailBLL(TestData.Pub());
+            Assert.Equal(md[0], rf.GetRFReceiptInfoByID(id).OwnerID);
+            List<RFReceiptDetailInfo> lines = rf.GetRFReceiptDetailInfoByLpn(id, lpn);
+            RFReceiptDetailInfo line = Assert.Single(lines);
+            Assert.Equal(4m, line.ExpectedQty);
+            line.ReceivedQty = 4;
+            line.ToLoc = md[1];
+            line.ToLpnID = lpn;
+            Assert.True(rf.ExecReceivingByLpn(id, lines));
+            Assert.Equal("ReceivedComplete", ReceiptStatusOf(id));
+            Assert.Equal(4m, Stock(md[1]));
+            Assert.StartsWith("F4200_021", Assert.ThrowsAny<Exception>(() => rf.GetRFReceiptDetailInfoByLpn(id, lpn)).Message);
+
+            RFPutawayInfo pa = rf.GetRFPutawayInfoByLpn(lpn);
+            Assert.Equal(md[2], pa.ToLoc);
+            Assert.Equal(4m, Assert.Single(pa.RFPutawayDetailInfos).Qty);
+            pa.FinalToLoc = md[2];
+            rf.ExecPutawayByLpn(pa);
+            Assert.Equal(0m, Stock(md[1]));
+            Assert.Equal(4m, Stock(md[2]));
+            Assert.StartsWith("F4200_023", Assert.ThrowsAny<Exception>(() => rf.GetRFPutawayInfoByLpn(lpn)).Message);
+        }
+
+        [Fact]
+        public void RfScreenReceivesByBarcodeAndLotAndBatchPutsAway()
+        {
+            string[] md = MasterData();
+            string id = NewReceipt(md, 6, "");
+            RFReceiptDetailBLL rf = new RFReceiptDetailBLL(TestData.Pub());
+            RFReceiptDetailInfo line = rf.GetRFReceiptDetailInfoByBarcodeAndLot(new LotAttributeInfo { OwnerID = md[0], LotAttr10 = id }, md[4]);
+            Assert.Equal(id, line.ReceiptID);
+            Assert.Equal(10, line.ReceiptLineID);
+            Assert.Null(rf.GetRFReceiptDetailInfoByBarcodeAndLot(new LotAttributeInfo { OwnerID = md[0], LotAttr10 = "NONE" }, md[4]));
+
+            string lpn = TestData.NewID("LPN");
+            line.ReceivedQty = 2;
+            line.ToLoc = md[1];
+            line.ToLpnID = lpn;
+            Assert.True(rf.ExecReceivingByAsnLpnLot(line));
+            Assert.Equal("InReceiving", ReceiptStatusOf(id));
+            Assert.Equal(2m, Stock(md[1]));
+
+            Assert.Equal("", rf.BatchExecPutawayByLpn(md[2], new List<string> { lpn }));
+            Assert.Equal(2m, Stock(md[2]));
+        }
     }
 }
