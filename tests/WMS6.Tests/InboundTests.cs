@@ -86,7 +86,7 @@ namespace WMS6.Tests
         }
 
         /// <summary>
-        /// An owner the tester may use, with a staging and a storage location, a pack of eaches and a SKU.
+        /// An owner the tester may use, with a zone that receives into its staging location and a storage location, a pack of eaches and a SKU that may not be over-received.
         /// </summary>
         private static string[] MasterData()
         {
@@ -95,16 +95,24 @@ namespace WMS6.Tests
             TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
             new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
             new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = stage, ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            TestData.Exec("UPDATE wh1.ZONE SET IN_LOC = '" + stage + "' WHERE ZONE_ID = '" + zone + "'");
             new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = bin, ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
             new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
             new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
-            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, Descr = "Bolt", PutawayLoc = bin, CalculatePutawayLocation = "NONE", PackID = pack, LotTemplateID = lot, IsActive = "Y", CreatedBy = "tester" });
+            new ReceiptValidationBLL(TestData.Pub()).Insert(new ReceiptValidationInfo { ReceiptValidationID = lot, IsQtyValidation = "Y", OveragePercent = 0, ReceiptWithoutLpn = "ALLOW", IsActive = "Y", CreatedBy = "tester" });
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, Descr = "Bolt", PutawayLoc = bin, CalculatePutawayLocation = "NONE", PackID = pack, LotTemplateID = lot, ReceiptValidationID = lot, ZoneID = zone,
+                IsActive = "Y", CreatedBy = "tester" });
             return new[] { owner, stage, bin, pack, sku };
         }
 
         private static ReceiptLotInfo EmptyLot()
         {
             return new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "", LotAttr02 = "", LotAttr03 = "", LotAttr04 = "", LotAttr05 = "", LotAttr06 = "", LotAttr07 = "", LotAttr08 = "", LotAttr09 = "", LotAttr10 = "", ReceiptDate = DateTime.Today };
+        }
+
+        private static decimal StockOf(string sku)
+        {
+            return Convert.ToDecimal(TestData.Sql("SELECT COALESCE(SUM(QTY), 0) AS QTY FROM wh1.INV_LOT_LOC_LPN WHERE SKU_ID = '" + sku + "'").Rows[0]["QTY"]);
         }
 
         private static decimal Stock(string loc)
@@ -248,13 +256,13 @@ namespace WMS6.Tests
         }
     
         /// <summary>
-        /// A new receipt of the master data's SKU with one line of qty eaches expected on the given LPN.
+        /// A new receipt of the master data's SKU with one line 10 of qty eaches expected on the given LPN into the staging location.
         /// </summary>
         private static string NewReceipt(string[] md, decimal qty, string lpn)
         {
             string id = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = md[0], Status = "New", IsActive = "Y", CreatedBy = "tester" });
             new ReceiptDetailBLL(TestData.Pub()).InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = id, ReceiptLineID = 10, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA",
-                LpnID = lpn, ExpectedQty = qty, Status = "New", IsPalletized = "N", ReceiptLot = EmptyLot(), CreatedBy = "tester" });
+                LpnID = lpn, ToLoc = md[1], ExpectedQty = qty, Status = "New", IsPalletized = "N", ReceiptLot = EmptyLot(), CreatedBy = "tester" });
             return id;
         }
 
@@ -325,6 +333,73 @@ namespace WMS6.Tests
 
             Assert.Equal("", rf.BatchExecPutawayByLpn(md[2], new List<string> { lpn }));
             Assert.Equal(2m, Stock(md[2]));
+        }
+    
+        private static void Receive(ReceiptDetailInfo line, decimal qty, string loc, string lpn)
+        {
+            line.ReceivedQty = qty;
+            line.ToLoc = loc;
+            line.ToLpnID = lpn;
+            line.ReceivedDate = DateTime.Now;
+            line.UpdatedBy = "tester";
+            new ReceiptDetailBLL(TestData.Pub()).ExecuteReceiving(line);
+        }
+
+        [Fact]
+        public void ReceiptFromAPurchaseOrderIsReceivedRevertedAndClosed()
+        {
+            string[] md = MasterData();
+            string po = TestData.NewID("PO"), ext = TestData.NewID("EXT");
+            new PurchaseOrderBLL(TestData.Pub()).InserPurchaseOrder(new PurchaseOrderInfo { PoID = po, ExternalPoID = ext, OwnerID = md[0], PoType = "Normal", Status = "New", CreatedBy = "tester",
+                PurchaseOrderDetailInfos = new List<PurchaseOrderDetailInfo> { new PurchaseOrderDetailInfo { LineID = 1, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OrderedQty = 5, Status = "New" } } });
+            ReceiptBLL bll = new ReceiptBLL(TestData.Pub());
+            Assert.Equal("N", bll.CheckPoIsGeneratedASN(po));
+            string id = bll.ImportFormPo(po, "", "Normal", "tester");
+            Assert.Equal("Y", bll.CheckPoIsGeneratedASN(po));
+            Assert.Equal("Y", bll.CheckExternalIDExist(ext));
+            Assert.Equal("N", bll.CheckExternalIDExist(ext + "X"));
+            ReceiptDetailInfo line = Assert.Single(bll.GetReceiptInfoByID4Exec(id).ReceiptDetailInfos);
+            Assert.Equal(po, line.PoID);
+            Assert.Equal(5m, line.ExpectedQty);
+
+            Receive(line, 5, md[1], TestData.NewID("LPN"));
+            PurchaseOrderDetailBLL poLines = new PurchaseOrderDetailBLL(TestData.Pub());
+            Assert.Equal(5m, poLines.GetDetailInfoByID(po, "1").ReceivedQty);
+            ReceiptHistoryInfo received = Assert.Single(bll.GetReceiptInfoByID4Exec(id).ReceiptHistoryInfos);
+
+            string adjustment = bll.ReceiptRevert(new AdjustmentInfo { OwnerID = md[0], AdjustmentDate = DateTime.Now, IsActive = "Y", CreatedBy = "tester", UpdatedBy = "tester",
+                AdjustmentDetail = new List<AdjustmentDetailInfo> { new AdjustmentDetailInfo { ReceiptID = id, TransID = received.TransID, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", Qty = 5 } } });
+            Assert.NotEqual("", adjustment);
+            Assert.Equal(0m, Stock(md[1]));
+            Assert.Equal("New", ReceiptStatusOf(id));
+            Assert.Equal(0m, poLines.GetDetailInfoByID(po, "1").ReceivedQty);
+            Assert.Single(TestData.Sql("SELECT 1 FROM wh1.ADJUSTMENT_DETAIL WHERE ADJUSTMENT_ID = '" + adjustment + "'").Rows);
+
+            Assert.Equal(id, bll.CloseReceipt(new List<string> { id }));
+            Assert.Equal("Closed", ReceiptStatusOf(id));
+            Assert.Equal("Closed", new ReceiptDetailBLL(TestData.Pub()).GetReceiptDetailInfoByID(id, "10").Status);
+        }
+
+        [Fact]
+        public void PalletizedReceiptIsReceivedWholeAndItsSkusAreWeighed()
+        {
+            string[] md = MasterData();
+            string id = NewReceipt(md, 3, "");
+            ReceiptBLL bll = new ReceiptBLL(TestData.Pub());
+            Assert.Contains("未码盘", Assert.ThrowsAny<Exception>(() => bll.GetReceiptScanReceivingByID(id)).Message);
+            new ReceiptDetailLpnBLL(TestData.Pub()).BatchExecutePalletizing(new List<string> { id });
+            Assert.Equal(3m, Assert.Single(bll.GetReceiptScanReceivingByID(id).ReceiptDetailLpnInfos).ExpectedQty);
+            Assert.Contains("没有收货完成", Assert.ThrowsAny<Exception>(() => bll.GetReceiptByReceiptID(id)).Message);
+
+            Assert.Equal("", new ReceiptDetailBLL(TestData.Pub()).ExecuteReceivingAll(id));
+            Assert.Equal("ReceivedComplete", ReceiptStatusOf(id));
+            Assert.Equal(3m, StockOf(md[4]));
+            ReceivingWeightInfo weighed = Assert.Single(bll.GetReceiptByReceiptID(id).ReceivingWeightInfos);
+            Assert.Equal(md[4], weighed.SkuID);
+
+            Assert.Equal("货主" + md[0] + "|货品" + md[4], bll.UpdateSkuWeight(md[0], new List<string> { md[4] }, new List<string> { "2.5" }, new List<string> { "" }));
+            Assert.Equal(2.5, Convert.ToDouble(TestData.Sql("SELECT GROSS_WGT FROM wh1.SKU WHERE SKU_ID = '" + md[4] + "'").Rows[0][0]));
+            Assert.Equal("货主" + md[0], bll.UpdateSkuWeight(md[0], new List<string> { md[4] }, new List<string> { "0" }, new List<string> { "" }));
         }
     }
 }
