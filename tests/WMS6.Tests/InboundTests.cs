@@ -401,5 +401,44 @@ namespace WMS6.Tests
             Assert.Equal(2.5, Convert.ToDouble(TestData.Sql("SELECT GROSS_WGT FROM wh1.SKU WHERE SKU_ID = '" + md[4] + "'").Rows[0][0]));
             Assert.Equal("货主" + md[0], bll.UpdateSkuWeight(md[0], new List<string> { md[4] }, new List<string> { "0" }, new List<string> { "" }));
         }
+    
+        [Fact]
+        public void ImportedLinesAreBatchAndScanReceivedRepricedAndGivenAPutawayTask()
+        {
+            string[] md = MasterData();
+            string id = NewReceipt(md, 2, "");
+            ReceiptDetailBLL bll = new ReceiptDetailBLL(TestData.Pub());
+            bll.AsnDetailImportByData(new[] { new[] { "ORDERID", "OWNERID", "SKU", "QTY", "LOC", "CREATEDBY" },
+                new[] { id, md[0], md[4], "3", md[1], "tester" }, new[] { id, md[0], md[4], "4", md[1], "tester" } });
+            Assert.Equal(new[] { 2m, 3m, 4m }, bll.GetReceiptDetailInfoListByID(id).ConvertAll(d => d.ExpectedQty).ToArray());
+            Assert.Equal("Y", bll.CheckSkuIDExist(id, md[4]));
+            Assert.Equal("N", bll.CheckSkuIDExist(id, "NONE"));
+
+            Assert.Equal("", bll.BatchReceiving(id, new List<string> { "20" }));
+            Assert.Equal(new[] { "New", "ReceivedComplete", "New" }, bll.GetReceiptDetailInfoListByID(id).ConvertAll(d => d.Status).ToArray());
+            Assert.Equal(10, bll.GetNextUncompletedReceiptDetailInfo(id).ReceiptLineID);
+
+            ReceiptDetailInfo line = bll.GetReceiptDetailInfoByID(id, "10");
+            line.ReceivedQty = 2;
+            line.UpdatedBy = "tester";
+            bll.ExecuteScanReceiving(new List<ReceiptDetailInfo> { line });
+            Assert.Equal("ReceivedComplete", bll.GetReceiptDetailInfoByID(id, "10").Status);
+            ReceiptDetailInfo over = bll.GetReceiptDetailInfoByID(id, "30");
+            over.ReceivedQty = 5;
+            Assert.Contains("超收", Assert.ThrowsAny<Exception>(() => bll.ExecuteReceiving(over)).Message);
+            Assert.Equal(5m, StockOf(md[4]));
+
+            bll.ReceiptDetailPriceChanges(id, "20", "N", 1.5f, 4.5f);
+            Assert.Equal(4.5f, bll.GetReceiptDetailInfoByID(id, "20").ExtendedPrice);
+            ReceiptHistoryInfo received = new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id).ReceiptHistoryInfos.Find(h => h.ReceiptLineID == "20");
+            Assert.Equal(1.5, Convert.ToDouble(TestData.Sql("SELECT UNIT_PRICE FROM wh1.INV_LOT WHERE LOT = '" + received.LotID + "'").Rows[0][0]));
+
+            bll.GeneratePutAway(new List<ReceiptPutawayInfo> { new ReceiptPutawayInfo { TransID = received.TransID, ReceiptID = id, ReceiptLineID = "20", OwnerID = md[0], SkuID = md[4],
+                PackID = md[3], Uom = "EA", Lot = received.LotID, FromLoc = received.Loc, Lpn = received.Lpn, ToLoc = md[2], Qty = 3 } });
+            ReceiptPutawayInfo task = Assert.Single(bll.GetPendingPutAwayTaskByTransID(received.TransID));
+            Assert.Equal(md[2], task.ToLoc);
+            Assert.Equal(3m, task.Qty);
+            Assert.Single(bll.GetUnPrintPutawayTaskIDByReceiptID(id));
+        }
     }
 }
