@@ -99,9 +99,9 @@ namespace WMS6.PostgreSQLDAL
             DataTable total = ds.Tables[0].Copy();
             total.TableName = "Table1";
             ds.Tables.Add(total);
-            DataTable rows = DAHelper.Query(DAHelper.Page(sql, query, defaultSort), Array.ConvertAll(ps, p => (DbParameter)((ICloneable)p).Clone())).Tables[0];
-            ds.Tables.Add(rows.Copy());
-            ds.Tables[2].TableName = "Table2";
+            DataTable rows = DAHelper.Query(DAHelper.Page(sql, query, defaultSort), Array.ConvertAll(ps, p => (DbParameter)((ICloneable)p).Clone())).Tables[0].Copy();
+            rows.TableName = "Table2";
+            ds.Tables.Add(rows);
             return ds;
         }
 

@@ -236,7 +236,7 @@ namespace WMS6.Tests
             Assert.Equal(id, new RFReceiptDetailBLL(TestData.Pub()).GetRFReceiptInfoByLpnID(lpn).ReceiptID);
             Assert.Single(new RFReceiptDetailBLL(TestData.Pub()).GetRFReceiptDetailInfoByLpn(id, lpn));
 
-            bll.RevertPalletizing(id);
+            bll.BatchRevertPalletizing(new List<string> { id });
             receipt = new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id);
             Assert.Equal("N", receipt.IsPalletized);
             Assert.Empty(TestData.Sql("SELECT 1 FROM wh1.RECEIPT_DETAIL_LPN WHERE RECEIPT_ID = '" + id + "'").Rows);
@@ -394,6 +394,8 @@ namespace WMS6.Tests
             Assert.Equal("", new ReceiptDetailBLL(TestData.Pub()).ExecuteReceivingAll(id));
             Assert.Equal("ReceivedComplete", ReceiptStatusOf(id));
             Assert.Equal(3m, StockOf(md[4]));
+            DataRow history = (DataRow)Assert.Single(new ReceiptDetailLpnBLL(TestData.Pub()).GetReceiptHistoryByPagerQueryEntity(new ReceiptHistoryQueryEntity { ReceiptID = id, IsGetAll = true }).Tables[2].Rows);
+            Assert.Equal(3m, Convert.ToDecimal(history["RECEIVED_QTY"]));
             ReceivingWeightInfo weighed = Assert.Single(bll.GetReceiptByReceiptID(id).ReceivingWeightInfos);
             Assert.Equal(md[4], weighed.SkuID);
 
@@ -439,6 +441,30 @@ namespace WMS6.Tests
             Assert.Equal(md[2], task.ToLoc);
             Assert.Equal(3m, task.Qty);
             Assert.Single(bll.GetUnPrintPutawayTaskIDByReceiptID(id));
+        }
+    
+        [Fact]
+        public void ReturnReceiptIsMadeFromTheLinesPickedForASalesOrder()
+        {
+            string[] md = MasterData();
+            string stock = NewReceipt(md, 2, "");
+            Receive(new ReceiptDetailBLL(TestData.Pub()).GetReceiptDetailInfoByID(stock, "10"), 2, md[1], "");
+            string lot = new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(stock).ReceiptHistoryInfos[0].LotID;
+            string so = TestData.NewID("SO"), pick = TestData.NewID("PD");
+            TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS, C_COMPANY) VALUES ('" + so + "', '" + md[0] + "', 'Standard', 'Shipped', 'ACME')");
+            TestData.Exec("INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY, SHIPPED_QTY) VALUES ('" + so + "', 1, '" + md[0] + "', '" + md[4] + "', 'Shipped', 2, 2)");
+            TestData.Exec("INSERT INTO wh1.PICK_DETAIL (PICK_DETAIL_ID, ORDER_ID, ORDER_LINE_ID, OWNER_ID, SKU_ID, LOT, LOC, PACK_ID, UOM_ID, STATUS, QTY) VALUES ('" + pick + "', '" + so + "', 1, '"
+                + md[0] + "', '" + md[4] + "', '" + lot + "', '" + md[1] + "', '" + md[3] + "', 'EA', 'Shipped', 2)");
+
+            ReceiptInfo receipt = new ReceiptBLL(TestData.Pub()).ImporFormSo(so, new List<string> { pick }, "", "", "Return");
+            Assert.Equal(so, receipt.ExternalReceiptID);
+            Assert.Equal("ACME", receipt.VendorName);
+            DataRow row = (DataRow)Assert.Single(receipt.DataSetReceiptDetails.Tables[2].Rows);
+            ReceiptDetailInfo line = new ReceiptDetailBLL(TestData.Pub()).GetReceiptDetailInfoByID(receipt.ReceiptID, row["RECEIPT_LINE_ID"].ToString());
+            Assert.Equal(10, line.ReceiptLineID);
+            Assert.Equal(2m, line.ExpectedQty);
+            Assert.Equal(lot, line.ToLot);
+            Assert.Equal(so, line.ExternReceiptID);
         }
     }
 }
