@@ -466,5 +466,29 @@ namespace WMS6.Tests
             Assert.Equal(lot, line.ToLot);
             Assert.Equal(so, line.ExternReceiptID);
         }
+    
+        [Fact]
+        public void RfScreenFindsTheOpenReceiptAndReceivesByAsnLpnAndBlind()
+        {
+            string[] md = MasterData();
+            string id = NewReceipt(md, 4, "");
+            RFReceiptDetailBLL rf = new RFReceiptDetailBLL(TestData.Pub());
+            Assert.Single(rf.GetReceiptOrderInfo(id, null).Tables[0].Rows);
+            Assert.NotNull(rf.GetRFReceiptValidationByAsnIDAndSkuBarCode(id, md[0], md[4]));
+            Assert.Null(rf.GetRFReceiptValidationByAsnIDAndSkuBarCode(id, md[0], "NONE"));
+
+            string lpn = TestData.NewID("LPN");
+            Assert.True(rf.ExecReceivingByAsnLpn(new RFReceiptDetailInfo { ReceiptID = id, OwnerID = md[0], SkuID = md[4], ReceivedQty = 3, ToLoc = md[1], ToLpnID = lpn }));
+            Assert.Equal(3m, new ReceiptDetailBLL(TestData.Pub()).GetReceiptDetailInfoByID(id, "10").ReceivedQty);
+            Assert.Equal("InReceiving", ReceiptStatusOf(id));
+
+            RFReceiptDetailInfo scanned = new RFReceiptDetailInfo { ReceiptID = id, ReceiptType = "Blind", OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", ReceivedQty = 1, ToLoc = md[1], ToLpnID = lpn };
+            scanned.LotExternalLot = scanned.LotAttr01 = scanned.LotAttr02 = scanned.LotAttr03 = scanned.LotAttr04 = scanned.LotAttr05 = scanned.LotAttr06 = scanned.LotAttr07 = scanned.LotAttr08 = scanned.LotAttr09 = scanned.LotAttr10 = "";
+            Assert.True(rf.ExecReceivingByLpn(id, new List<RFReceiptDetailInfo> { scanned }));
+            ReceiptDetailInfo blind = new ReceiptDetailBLL(TestData.Pub()).GetReceiptDetailInfoByID(id, "20");
+            Assert.Equal("Blind", blind.Remark);
+            Assert.Equal(1m, blind.ReceivedQty);
+            Assert.Equal(4m, Stock(md[1]));
+        }
     }
 }
