@@ -86,7 +86,7 @@ namespace WMS6.Tests
         }
 
         /// <summary>
-        /// An owner the tester may use, with a staging and a storage location, a pack of eaches and a SKU.
+        /// An owner the tester may use, with a zone that receives into its staging location and a storage location, a pack of eaches and a SKU that may not be over-received.
         /// </summary>
         private static string[] MasterData()
         {
@@ -95,16 +95,24 @@ namespace WMS6.Tests
             TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
             new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
             new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = stage, ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            TestData.Exec("UPDATE wh1.ZONE SET IN_LOC = '" + stage + "' WHERE ZONE_ID = '" + zone + "'");
             new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = bin, ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
             new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
             new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
-            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, Descr = "Bolt", PutawayLoc = bin, CalculatePutawayLocation = "NONE", PackID = pack, LotTemplateID = lot, IsActive = "Y", CreatedBy = "tester" });
+            new ReceiptValidationBLL(TestData.Pub()).Insert(new ReceiptValidationInfo { ReceiptValidationID = lot, IsQtyValidation = "Y", OveragePercent = 0, ReceiptWithoutLpn = "ALLOW", IsActive = "Y", CreatedBy = "tester" });
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, Descr = "Bolt", PutawayLoc = bin, CalculatePutawayLocation = "NONE", PackID = pack, LotTemplateID = lot, ReceiptValidationID = lot, ZoneID = zone,
+                IsActive = "Y", CreatedBy = "tester" });
             return new[] { owner, stage, bin, pack, sku };
         }
 
         private static ReceiptLotInfo EmptyLot()
         {
             return new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "", LotAttr02 = "", LotAttr03 = "", LotAttr04 = "", LotAttr05 = "", LotAttr06 = "", LotAttr07 = "", LotAttr08 = "", LotAttr09 = "", LotAttr10 = "", ReceiptDate = DateTime.Today };
+        }
+
+        private static decimal StockOf(string sku)
+        {
+            return Convert.ToDecimal(TestData.Sql("SELECT COALESCE(SUM(QTY), 0) AS QTY FROM wh1.INV_LOT_LOC_LPN WHERE SKU_ID = '" + sku + "'").Rows[0]["QTY"]);
         }
 
         private static decimal Stock(string loc)
@@ -228,7 +236,7 @@ namespace WMS6.Tests
             Assert.Equal(id, new RFReceiptDetailBLL(TestData.Pub()).GetRFReceiptInfoByLpnID(lpn).ReceiptID);
             Assert.Single(new RFReceiptDetailBLL(TestData.Pub()).GetRFReceiptDetailInfoByLpn(id, lpn));
 
-            bll.RevertPalletizing(id);
+            bll.BatchRevertPalletizing(new List<string> { id });
             receipt = new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id);
             Assert.Equal("N", receipt.IsPalletized);
             Assert.Empty(TestData.Sql("SELECT 1 FROM wh1.RECEIPT_DETAIL_LPN WHERE RECEIPT_ID = '" + id + "'").Rows);
@@ -245,6 +253,242 @@ namespace WMS6.Tests
             Assert.Equal(2, first.Length);
             Assert.Equal(first[0].Substring(0, 9) + "00030000", next[0]);
             Assert.Equal(4, TestData.Sql("SELECT 1 FROM wh1.LPN WHERE DOC_ID = '" + id + "' AND DOC_TYPE = 'IN'").Rows.Count);
+        }
+    
+        /// <summary>
+        /// A new receipt of the master data's SKU with one line 10 of qty eaches expected on the given LPN into the staging location.
+        /// </summary>
+        private static string NewReceipt(string[] md, decimal qty, string lpn)
+        {
+            string id = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = md[0], Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            new ReceiptDetailBLL(TestData.Pub()).InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = id, ReceiptLineID = 10, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA",
+                LpnID = lpn, ToLoc = md[1], ExpectedQty = qty, Status = "New", IsPalletized = "N", ReceiptLot = EmptyLot(), CreatedBy = "tester" });
+            return id;
+        }
+
+        /// <summary>
+        /// Gives the master data's SKU a putaway rule whose one line sends stock to the SKU's putaway location (strategy 70).
+        /// </summary>
+        private static void PutawayToSkuLocation(string[] md)
+        {
+            string rule = TestData.NewID("PA");
+            new PutawayRuleBLL(TestData.Pub()).Insert(new PutawayRuleInfo { PutawayRuleID = rule, IsActive = "Y", CreatedBy = "tester",
+                PutawayRuleDetailInfo = new List<PutawayRuleDetailInfo> { new PutawayRuleDetailInfo { PutawayRuleID = rule, LineID = 1, PaStrategy = "70", IsActive = "Y", CreatedBy = "tester" } } });
+            TestData.Exec("UPDATE wh1.SKU SET PUTAWAY_RULE_ID = '" + rule + "' WHERE SKU_ID = '" + md[4] + "'");
+        }
+
+        private static string ReceiptStatusOf(string id)
+        {
+            return new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id).Status;
+        }
+
+        [Fact]
+        public void RfScreenReceivesByLpnAndPutsTheLpnAway()
+        {
+            string[] md = MasterData();
+            string lpn = TestData.NewID("LPN");
+            PutawayToSkuLocation(md);
+            string id = NewReceipt(md, 4, lpn);
+            RFReceiptDetailBLL rf = new RFReceiptDetailBLL(TestData.Pub());
+            Assert.Equal(md[0], rf.GetRFReceiptInfoByID(id).OwnerID);
+            List<RFReceiptDetailInfo> lines = rf.GetRFReceiptDetailInfoByLpn(id, lpn);
+            RFReceiptDetailInfo line = Assert.Single(lines);
+            Assert.Equal(4m, line.ExpectedQty);
+            line.ReceivedQty = 4;
+            line.ToLoc = md[1];
+            line.ToLpnID = lpn;
+            Assert.True(rf.ExecReceivingByLpn(id, lines));
+            Assert.Equal("ReceivedComplete", ReceiptStatusOf(id));
+            Assert.Equal(4m, Stock(md[1]));
+            Assert.StartsWith("F4200_021", Assert.ThrowsAny<Exception>(() => rf.GetRFReceiptDetailInfoByLpn(id, lpn)).Message);
+
+            RFPutawayInfo pa = rf.GetRFPutawayInfoByLpn(lpn);
+            Assert.Equal(md[2], pa.ToLoc);
+            Assert.Equal(4m, Assert.Single(pa.RFPutawayDetailInfos).Qty);
+            pa.FinalToLoc = md[2];
+            rf.ExecPutawayByLpn(pa);
+            Assert.Equal(0m, Stock(md[1]));
+            Assert.Equal(4m, Stock(md[2]));
+            Assert.StartsWith("F4200_023", Assert.ThrowsAny<Exception>(() => rf.GetRFPutawayInfoByLpn(lpn)).Message);
+        }
+
+        [Fact]
+        public void RfScreenReceivesByBarcodeAndLotAndBatchPutsAway()
+        {
+            string[] md = MasterData();
+            string id = NewReceipt(md, 6, "");
+            RFReceiptDetailBLL rf = new RFReceiptDetailBLL(TestData.Pub());
+            RFReceiptDetailInfo line = rf.GetRFReceiptDetailInfoByBarcodeAndLot(new LotAttributeInfo { OwnerID = md[0], LotAttr10 = id }, md[4]);
+            Assert.Equal(id, line.ReceiptID);
+            Assert.Equal(10, line.ReceiptLineID);
+            Assert.Null(rf.GetRFReceiptDetailInfoByBarcodeAndLot(new LotAttributeInfo { OwnerID = md[0], LotAttr10 = "NONE" }, md[4]));
+
+            string lpn = TestData.NewID("LPN");
+            line.ReceivedQty = 2;
+            line.ToLoc = md[1];
+            line.ToLpnID = lpn;
+            Assert.True(rf.ExecReceivingByAsnLpnLot(line));
+            Assert.Equal("InReceiving", ReceiptStatusOf(id));
+            Assert.Equal(2m, Stock(md[1]));
+
+            Assert.Equal("", rf.BatchExecPutawayByLpn(md[2], new List<string> { lpn }));
+            Assert.Equal(2m, Stock(md[2]));
+        }
+    
+        private static void Receive(ReceiptDetailInfo line, decimal qty, string loc, string lpn)
+        {
+            line.ReceivedQty = qty;
+            line.ToLoc = loc;
+            line.ToLpnID = lpn;
+            line.ReceivedDate = DateTime.Now;
+            line.UpdatedBy = "tester";
+            new ReceiptDetailBLL(TestData.Pub()).ExecuteReceiving(line);
+        }
+
+        [Fact]
+        public void ReceiptFromAPurchaseOrderIsReceivedRevertedAndClosed()
+        {
+            string[] md = MasterData();
+            string po = TestData.NewID("PO"), ext = TestData.NewID("EXT");
+            new PurchaseOrderBLL(TestData.Pub()).InserPurchaseOrder(new PurchaseOrderInfo { PoID = po, ExternalPoID = ext, OwnerID = md[0], PoType = "Normal", Status = "New", CreatedBy = "tester",
+                PurchaseOrderDetailInfos = new List<PurchaseOrderDetailInfo> { new PurchaseOrderDetailInfo { LineID = 1, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OrderedQty = 5, Status = "New" } } });
+            ReceiptBLL bll = new ReceiptBLL(TestData.Pub());
+            Assert.Equal("N", bll.CheckPoIsGeneratedASN(po));
+            string id = bll.ImportFormPo(po, "", "Normal", "tester");
+            Assert.Equal("Y", bll.CheckPoIsGeneratedASN(po));
+            Assert.Equal("Y", bll.CheckExternalIDExist(ext));
+            Assert.Equal("N", bll.CheckExternalIDExist(ext + "X"));
+            ReceiptDetailInfo line = Assert.Single(bll.GetReceiptInfoByID4Exec(id).ReceiptDetailInfos);
+            Assert.Equal(po, line.PoID);
+            Assert.Equal(5m, line.ExpectedQty);
+
+            Receive(line, 5, md[1], TestData.NewID("LPN"));
+            PurchaseOrderDetailBLL poLines = new PurchaseOrderDetailBLL(TestData.Pub());
+            Assert.Equal(5m, poLines.GetDetailInfoByID(po, "1").ReceivedQty);
+            ReceiptHistoryInfo received = Assert.Single(bll.GetReceiptInfoByID4Exec(id).ReceiptHistoryInfos);
+
+            string adjustment = bll.ReceiptRevert(new AdjustmentInfo { OwnerID = md[0], AdjustmentDate = DateTime.Now, IsActive = "Y", CreatedBy = "tester", UpdatedBy = "tester",
+                AdjustmentDetail = new List<AdjustmentDetailInfo> { new AdjustmentDetailInfo { ReceiptID = id, TransID = received.TransID, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", Qty = 5 } } });
+            Assert.NotEqual("", adjustment);
+            Assert.Equal(0m, Stock(md[1]));
+            Assert.Equal("New", ReceiptStatusOf(id));
+            Assert.Equal(0m, poLines.GetDetailInfoByID(po, "1").ReceivedQty);
+            Assert.Single(TestData.Sql("SELECT 1 FROM wh1.ADJUSTMENT_DETAIL WHERE ADJUSTMENT_ID = '" + adjustment + "'").Rows);
+
+            Assert.Equal(id, bll.CloseReceipt(new List<string> { id }));
+            Assert.Equal("Closed", ReceiptStatusOf(id));
+            Assert.Equal("Closed", new ReceiptDetailBLL(TestData.Pub()).GetReceiptDetailInfoByID(id, "10").Status);
+        }
+
+        [Fact]
+        public void PalletizedReceiptIsReceivedWholeAndItsSkusAreWeighed()
+        {
+            string[] md = MasterData();
+            string id = NewReceipt(md, 3, "");
+            ReceiptBLL bll = new ReceiptBLL(TestData.Pub());
+            Assert.Contains("未码盘", Assert.ThrowsAny<Exception>(() => bll.GetReceiptScanReceivingByID(id)).Message);
+            new ReceiptDetailLpnBLL(TestData.Pub()).BatchExecutePalletizing(new List<string> { id });
+            Assert.Equal(3m, Assert.Single(bll.GetReceiptScanReceivingByID(id).ReceiptDetailLpnInfos).ExpectedQty);
+            Assert.Contains("没有收货完成", Assert.ThrowsAny<Exception>(() => bll.GetReceiptByReceiptID(id)).Message);
+
+            Assert.Equal("", new ReceiptDetailBLL(TestData.Pub()).ExecuteReceivingAll(id));
+            Assert.Equal("ReceivedComplete", ReceiptStatusOf(id));
+            Assert.Equal(3m, StockOf(md[4]));
+            DataRow history = (DataRow)Assert.Single(new ReceiptDetailLpnBLL(TestData.Pub()).GetReceiptHistoryByPagerQueryEntity(new ReceiptHistoryQueryEntity { ReceiptID = id, IsGetAll = true }).Tables[2].Rows);
+            Assert.Equal(3m, Convert.ToDecimal(history["RECEIVED_QTY"]));
+            ReceivingWeightInfo weighed = Assert.Single(bll.GetReceiptByReceiptID(id).ReceivingWeightInfos);
+            Assert.Equal(md[4], weighed.SkuID);
+
+            Assert.Equal("货主" + md[0] + "|货品" + md[4], bll.UpdateSkuWeight(md[0], new List<string> { md[4] }, new List<string> { "2.5" }, new List<string> { "" }));
+            Assert.Equal(2.5, Convert.ToDouble(TestData.Sql("SELECT GROSS_WGT FROM wh1.SKU WHERE SKU_ID = '" + md[4] + "'").Rows[0][0]));
+            Assert.Equal("货主" + md[0], bll.UpdateSkuWeight(md[0], new List<string> { md[4] }, new List<string> { "0" }, new List<string> { "" }));
+        }
+    
+        [Fact]
+        public void ImportedLinesAreBatchAndScanReceivedRepricedAndGivenAPutawayTask()
+        {
+            string[] md = MasterData();
+            string id = NewReceipt(md, 2, "");
+            ReceiptDetailBLL bll = new ReceiptDetailBLL(TestData.Pub());
+            bll.AsnDetailImportByData(new[] { new[] { "ORDERID", "OWNERID", "SKU", "QTY", "LOC", "CREATEDBY" },
+                new[] { id, md[0], md[4], "3", md[1], "tester" }, new[] { id, md[0], md[4], "4", md[1], "tester" } });
+            Assert.Equal(new[] { 2m, 3m, 4m }, bll.GetReceiptDetailInfoListByID(id).ConvertAll(d => d.ExpectedQty).ToArray());
+            Assert.Equal("Y", bll.CheckSkuIDExist(id, md[4]));
+            Assert.Equal("N", bll.CheckSkuIDExist(id, "NONE"));
+
+            Assert.Equal("", bll.BatchReceiving(id, new List<string> { "20" }));
+            Assert.Equal(new[] { "New", "ReceivedComplete", "New" }, bll.GetReceiptDetailInfoListByID(id).ConvertAll(d => d.Status).ToArray());
+            Assert.Equal(10, bll.GetNextUncompletedReceiptDetailInfo(id).ReceiptLineID);
+
+            ReceiptDetailInfo line = bll.GetReceiptDetailInfoByID(id, "10");
+            line.ReceivedQty = 2;
+            line.UpdatedBy = "tester";
+            bll.ExecuteScanReceiving(new List<ReceiptDetailInfo> { line });
+            Assert.Equal("ReceivedComplete", bll.GetReceiptDetailInfoByID(id, "10").Status);
+            ReceiptDetailInfo over = bll.GetReceiptDetailInfoByID(id, "30");
+            over.ReceivedQty = 5;
+            Assert.Contains("超收", Assert.ThrowsAny<Exception>(() => bll.ExecuteReceiving(over)).Message);
+            Assert.Equal(5m, StockOf(md[4]));
+
+            bll.ReceiptDetailPriceChanges(id, "20", "N", 1.5f, 4.5f);
+            Assert.Equal(4.5f, bll.GetReceiptDetailInfoByID(id, "20").ExtendedPrice);
+            ReceiptHistoryInfo received = new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id).ReceiptHistoryInfos.Find(h => h.ReceiptLineID == "20");
+            Assert.Equal(1.5, Convert.ToDouble(TestData.Sql("SELECT UNIT_PRICE FROM wh1.INV_LOT WHERE LOT = '" + received.LotID + "'").Rows[0][0]));
+
+            bll.GeneratePutAway(new List<ReceiptPutawayInfo> { new ReceiptPutawayInfo { TransID = received.TransID, ReceiptID = id, ReceiptLineID = "20", OwnerID = md[0], SkuID = md[4],
+                PackID = md[3], Uom = "EA", Lot = received.LotID, FromLoc = received.Loc, Lpn = received.Lpn, ToLoc = md[2], Qty = 3 } });
+            ReceiptPutawayInfo task = Assert.Single(bll.GetPendingPutAwayTaskByTransID(received.TransID));
+            Assert.Equal(md[2], task.ToLoc);
+            Assert.Equal(3m, task.Qty);
+            Assert.Single(bll.GetUnPrintPutawayTaskIDByReceiptID(id));
+        }
+    
+        [Fact]
+        public void ReturnReceiptIsMadeFromTheLinesPickedForASalesOrder()
+        {
+            string[] md = MasterData();
+            string stock = NewReceipt(md, 2, "");
+            Receive(new ReceiptDetailBLL(TestData.Pub()).GetReceiptDetailInfoByID(stock, "10"), 2, md[1], "");
+            string lot = new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(stock).ReceiptHistoryInfos[0].LotID;
+            string so = TestData.NewID("SO"), pick = TestData.NewID("PD");
+            TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS, C_COMPANY) VALUES ('" + so + "', '" + md[0] + "', 'Standard', 'Shipped', 'ACME')");
+            TestData.Exec("INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY, SHIPPED_QTY) VALUES ('" + so + "', 1, '" + md[0] + "', '" + md[4] + "', 'Shipped', 2, 2)");
+            TestData.Exec("INSERT INTO wh1.PICK_DETAIL (PICK_DETAIL_ID, ORDER_ID, ORDER_LINE_ID, OWNER_ID, SKU_ID, LOT, LOC, PACK_ID, UOM_ID, STATUS, QTY) VALUES ('" + pick + "', '" + so + "', 1, '"
+                + md[0] + "', '" + md[4] + "', '" + lot + "', '" + md[1] + "', '" + md[3] + "', 'EA', 'Shipped', 2)");
+
+            ReceiptInfo receipt = new ReceiptBLL(TestData.Pub()).ImporFormSo(so, new List<string> { pick }, "", "", "Return");
+            Assert.Equal(so, receipt.ExternalReceiptID);
+            Assert.Equal("ACME", receipt.VendorName);
+            DataRow row = (DataRow)Assert.Single(receipt.DataSetReceiptDetails.Tables[2].Rows);
+            ReceiptDetailInfo line = new ReceiptDetailBLL(TestData.Pub()).GetReceiptDetailInfoByID(receipt.ReceiptID, row["RECEIPT_LINE_ID"].ToString());
+            Assert.Equal(10, line.ReceiptLineID);
+            Assert.Equal(2m, line.ExpectedQty);
+            Assert.Equal(lot, line.ToLot);
+            Assert.Equal(so, line.ExternReceiptID);
+        }
+    
+        [Fact]
+        public void RfScreenFindsTheOpenReceiptAndReceivesByAsnLpnAndBlind()
+        {
+            string[] md = MasterData();
+            string id = NewReceipt(md, 4, "");
+            RFReceiptDetailBLL rf = new RFReceiptDetailBLL(TestData.Pub());
+            Assert.Single(rf.GetReceiptOrderInfo(id, null).Tables[0].Rows);
+            Assert.NotNull(rf.GetRFReceiptValidationByAsnIDAndSkuBarCode(id, md[0], md[4]));
+            Assert.Null(rf.GetRFReceiptValidationByAsnIDAndSkuBarCode(id, md[0], "NONE"));
+
+            string lpn = TestData.NewID("LPN");
+            Assert.True(rf.ExecReceivingByAsnLpn(new RFReceiptDetailInfo { ReceiptID = id, OwnerID = md[0], SkuID = md[4], ReceivedQty = 3, ToLoc = md[1], ToLpnID = lpn }));
+            Assert.Equal(3m, new ReceiptDetailBLL(TestData.Pub()).GetReceiptDetailInfoByID(id, "10").ReceivedQty);
+            Assert.Equal("InReceiving", ReceiptStatusOf(id));
+
+            RFReceiptDetailInfo scanned = new RFReceiptDetailInfo { ReceiptID = id, ReceiptType = "Blind", OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", ReceivedQty = 1, ToLoc = md[1], ToLpnID = lpn };
+            scanned.LotExternalLot = scanned.LotAttr01 = scanned.LotAttr02 = scanned.LotAttr03 = scanned.LotAttr04 = scanned.LotAttr05 = scanned.LotAttr06 = scanned.LotAttr07 = scanned.LotAttr08 = scanned.LotAttr09 = scanned.LotAttr10 = "";
+            Assert.True(rf.ExecReceivingByLpn(id, new List<RFReceiptDetailInfo> { scanned }));
+            ReceiptDetailInfo blind = new ReceiptDetailBLL(TestData.Pub()).GetReceiptDetailInfoByID(id, "20");
+            Assert.Equal("Blind", blind.Remark);
+            Assert.Equal(1m, blind.ReceivedQty);
+            Assert.Equal(4m, Stock(md[1]));
         }
     }
 }
