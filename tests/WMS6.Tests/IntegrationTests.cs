@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
+using ServiceHosting;
 using WMS6.BLL;
 using WMS6.DataEntity;
 using WMS6.QueryEntity;
@@ -9,11 +11,155 @@ using Xunit;
 namespace WMS6.Tests
 {
     /// <summary>
-    /// Integration jobs: the EDI log (global schema), customs item numbers and the import and
-    /// export declarations of warehouse WH1.
+    /// The ERP stand-in on a free loopback port, and CEABLL's two address settings pointed at it
+    /// before CEABLL is first used (it reads them once, into static fields).
     /// </summary>
-    public class IntegrationTests
+    public sealed class ErpFixture : IDisposable
     {
+        public ErpServiceHost Erp { get; } = new ErpServiceHost();
+
+        public ErpFixture()
+        {
+            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            config.AppSettings.Settings["ERP_POCHECK_URL"].Value = Erp.Url;
+            config.AppSettings.Settings["ERP_SERVICE_URL"].Value = Erp.Url;
+            config.Save();
+            ConfigurationManager.RefreshSection("appSettings");
+        }
+
+        public void Dispose()
+        {
+            Erp.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Integration jobs: the EDI log (global schema) and its imports and exports, the ERP calls
+    /// of CEABLL (against the ERP stand-in), customs item numbers and the import and export
+    /// declarations of warehouse WH1.
+    /// </summary>
+    public class IntegrationTests : IClassFixture<ErpFixture>
+    {
+        private readonly ErpServiceHost erp;
+
+        public IntegrationTests(ErpFixture fixture)
+        {
+            erp = fixture.Erp;
+        }
+
+        /// <summary>
+        /// An owner the tester may use, with a zone and location, a pack of eaches, a lot template, a SKU and a vendor.
+        /// </summary>
+        private static string[] MasterData()
+        {
+            string owner = TestData.NewID("O"), zone = TestData.NewID("Z"), loc = TestData.NewID("L"), pack = TestData.NewID("PK"), lot = TestData.NewID("LOT"), sku = TestData.NewID("SKU"), vendor = TestData.NewID("V");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
+            new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, Descr = "Bolt", PutawayLoc = loc, CalculatePutawayLocation = "NONE", PackID = pack, LotTemplateID = lot, IsActive = "Y", CreatedBy = "tester" });
+            new VendorBLL(TestData.Pub()).Insert(new VendorInfo { VendorID = vendor, Company = "供应商甲", IsActive = "Y", CreatedBy = "tester" });
+            return new[] { owner, loc, pack, sku, vendor };
+        }
+
+        private static ReceiptLotInfo EmptyLot()
+        {
+            return new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "", LotAttr02 = "", LotAttr03 = "", LotAttr04 = "", LotAttr05 = "", LotAttr06 = "", LotAttr07 = "", LotAttr08 = "", LotAttr09 = "", LotAttr10 = "", ReceiptDate = DateTime.Today };
+        }
+
+        private static string EdiLog(string udf2)
+        {
+            return TestData.Sql("SELECT IS_SUCCESS FROM sysadm.EDI_LOG WHERE UDF2 = '" + udf2 + "'").Rows[0][0].ToString();
+        }
+
+        #region CEABLL
+        /// <summary>
+        /// A receipt line as the web service sends it, for PO line 10 of the given PO.
+        /// </summary>
+        private static ReceiptInfo WebReceipt(string[] md, string id, string po, string type)
+        {
+            return new ReceiptInfo { WhID = "wh1", ReceiptID = id, ReceiptType = type, OwnerID = md[0], VendorID = md[4], ExternalReceiptID = po, Status = "New", IsActive = "Y", CreatedBy = "tester",
+                ReceiptDetailInfos = new List<ReceiptDetailInfo> { new ReceiptDetailInfo { ReceiptLineID = 10, OwnerID = md[0], SkuID = md[3], ExternReceiptID = po, ExternLineID = "10", ExpectedQty = 5, VendorID = md[4],
+                    VendorName = "供应商甲", UnitPrice = 2, Udf2 = "P100", Udf3 = "L01", Udf4 = "CNY", Status = "New", CreatedBy = "tester", ReceiptLot = EmptyLot() } } };
+        }
+
+        [Fact]
+        public void ReceiptsFromTheWebServiceAreCheckedAgainstTheErpPoAndPosted()
+        {
+            string[] md = MasterData();
+            string id = TestData.NewID("R"), ret = TestData.NewID("R"), po = TestData.NewID("PO");
+            CEABLL bll = new CEABLL(TestData.Pub());
+            Assert.Equal("OK", bll.InsertReceiptByWebService(new List<ReceiptInfo> { WebReceipt(md, id, po, "Normal"), WebReceipt(md, ret, po, "Return") }));
+            Assert.Equal("成功", EdiLog("入库单号:" + id));
+
+            ErpDocument order = new ErpDocument();
+            order.Lines.Add(new Dictionary<string, string> { ["EBELP"] = "10", ["BUKRS"] = md[0], ["LIFNR"] = md[4], ["NAME1"] = "供应商甲", ["MATNR"] = md[3], ["OMENG"] = "5", ["PEINH"] = "2", ["WAERS"] = "CNY", ["WERKS"] = "P100", ["LGORT"] = "L01" });
+            erp.PurchaseOrders[po] = order;
+            Assert.Equal("OK", bll.CheckSAPValidation(id));
+            Assert.Equal("Y", TestData.Sql("SELECT SAP_AUTHENTICATION FROM wh1.RECEIPT WHERE RECEIPT_ID = '" + id + "'").Rows[0][0]);
+
+            Func<string, string> post = r => bll.ReceivingPosting(new List<ReceiptDetailInfo> { new ReceiptDetailInfo { ReceiptID = r, ExternReceiptID = po, ExternLineID = "10", SkuID = md[3], ReceivedQty = 5, Udf2 = "P100", Udf3 = "L01" } });
+            Assert.Equal(new[] { "101", "161" }, new[] { post(id), post(ret) });
+            Assert.Equal("101", TestData.Sql("SELECT UDF5 FROM wh1.RECEIPT WHERE RECEIPT_ID = '" + id + "'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void PoCheckRefusesAnUnknownPoOrADifferingLineAndWebReceiptsAnUnknownOwner()
+        {
+            string[] md = MasterData();
+            string id = TestData.NewID("R"), po = TestData.NewID("PO");
+            CEABLL bll = new CEABLL(TestData.Pub());
+            bll.InsertReceiptByWebService(new List<ReceiptInfo> { WebReceipt(md, id, po, "Normal") });
+            Assert.Equal("文档中未匹配到 EBELN", Assert.ThrowsAny<Exception>(() => bll.CheckSAPValidation(id)).Message);
+            ErpDocument order = new ErpDocument();
+            order.Lines.Add(new Dictionary<string, string> { ["EBELP"] = "10", ["BUKRS"] = md[0], ["LIFNR"] = md[4], ["NAME1"] = "供应商乙" });
+            erp.PurchaseOrders[po] = order;
+            Assert.Equal("检查PO信息错误", Assert.ThrowsAny<Exception>(() => bll.CheckSAPValidation(id)).Message);
+            Assert.Equal("N", TestData.Sql("SELECT COALESCE(SAP_AUTHENTICATION, 'N') FROM wh1.RECEIPT WHERE RECEIPT_ID = '" + id + "'").Rows[0][0]);
+
+            ReceiptInfo stranger = WebReceipt(md, TestData.NewID("R"), po, "Normal");
+            stranger.OwnerID = "NO_OWNER";
+            Assert.StartsWith("F4200_004: NO_OWNER", bll.InsertReceiptByWebService(new List<ReceiptInfo> { stranger }));
+            Assert.Equal("异常", EdiLog("入库单号:" + stranger.ReceiptID));
+        }
+
+        [Fact]
+        public void OrdersFromTheWebServiceAreCheckedAgainstTheErpDeliveryPostedAndSigned()
+        {
+            string[] md = MasterData();
+            string id = TestData.NewID("SO"), dn = TestData.NewID("DN");
+            CEABLL bll = new CEABLL(TestData.Pub());
+            OrderDetailInfo line = new OrderDetailInfo { LineID = 10, OwnerID = md[0], SkuID = md[3], ExternOrderID = dn, ExternLineID = "10", OriginalQty = 3, Status = "New", CreatedBy = "tester",
+                Udf1 = "1", Udf2 = "K1", Udf3 = "BST", Udf4 = "P100", Udf5 = "L01", Udf6 = "9.5", Udf7 = "1" };
+            Assert.Equal("OK", bll.InsertOrdersByWebService(new List<OrdersInfo> { new OrdersInfo { WhID = "wh1.", OrderID = id, OwnerID = md[0], Type = "Standard", ExternOrderID = dn, Status = "New", Udf1 = "CNY", Remark = "BT",
+                RequestedShipDate = new DateTime(2024, 6, 1), IsActive = "Y", CreatedBy = "tester", OrderDetailInfos = new List<OrderDetailInfo> { line } } }));
+            Assert.Equal("OK", TestData.Sql("SELECT LOT_ATTR09 FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + id + "'").Rows[0][0]);
+            Assert.Equal("成功", EdiLog("发货订单号:" + id));
+
+            ErpDocument delivery = new ErpDocument();
+            foreach (KeyValuePair<string, string> f in new Dictionary<string, string> { ["BUKRS"] = md[0], ["LFART"] = "Standard", ["WAERS"] = "CNY", ["BILLT"] = "BT", ["SHDATE"] = "2024-06-01" })
+            {
+                delivery.Header[f.Key] = f.Value;
+            }
+            delivery.Lines.Add(new Dictionary<string, string> { ["POSNR"] = "10", ["BSTKD"] = "BST", ["POSEX"] = "1", ["MATNR"] = md[3], ["KDMAT"] = "K1", ["LFIMG"] = "0", ["WERKS"] = "P100", ["LGORT"] = "L01", ["KBETR"] = "9.5", ["KPEIN"] = "1" });
+            erp.Deliveries[dn] = delivery;
+            Assert.Equal("OK", bll.SODelivery(id));
+            delivery.Header["BILLT"] = "OTHER";
+            Assert.Equal("反查发货订单错误", Assert.ThrowsAny<Exception>(() => bll.SODelivery(id)).Message);
+
+            TestData.Exec("UPDATE wh1.ORDER_DETAIL SET SHIPPED_QTY = 3 WHERE ORDER_ID = '" + id + "'");
+            Assert.Equal("S", bll.ShippingDelivery(new OrdersInfo { OrderID = id, ExternOrderID = dn }));
+            Assert.Equal(3m, decimal.Parse(delivery.Lines[0]["POSTED_QTY"]));
+
+            Assert.Equal(new[] { "S" }, bll.SignForFeedbackInformation(new DeliveryOrderInfo { DocType = "ORDER", ExternOrderID = dn, ExternOrderId2 = "SH1", Udf1 = "张三" }).ToArray());
+            Assert.Equal("张三", delivery.Header["SHSIGN"]);
+            List<DeliveryOrderDetailInfo> wave = new List<DeliveryOrderDetailInfo> { new DeliveryOrderDetailInfo { ExternOrderID = dn }, new DeliveryOrderDetailInfo { ExternOrderID = dn }, new DeliveryOrderDetailInfo { ExternOrderID = "NO_DN" } };
+            Assert.Equal(new[] { "S", "E" }, bll.SignForFeedbackInformation(new DeliveryOrderInfo { DocType = "WAVE", ExternOrderId2 = "SH2", Udf1 = "李四", DeliveryOrderDetailInfos = wave }).ToArray());
+        }
+        #endregion
+
         [Fact]
         public void EdiLogRowsAreWrittenQueriedUpdatedAndDeleted()
         {
