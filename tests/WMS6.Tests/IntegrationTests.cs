@@ -74,6 +74,117 @@ namespace WMS6.Tests
             return TestData.Sql("SELECT IS_SUCCESS FROM sysadm.EDI_LOG WHERE UDF2 = '" + udf2 + "'").Rows[0][0].ToString();
         }
 
+        #region EDI imports and exports
+        /// <summary>
+        /// A file line of the given width: empty fields but those given as index, value pairs.
+        /// </summary>
+        private static string Line(char split, int width, params object[] fields)
+        {
+            string[] row = new string[width];
+            Array.Fill(row, "");
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                row[(int)fields[i]] = (string)fields[i + 1];
+            }
+            return string.Join(split.ToString(), row);
+        }
+
+        private static string Cell(string sql)
+        {
+            return string.Join("|", Array.ConvertAll(TestData.Sql(sql).Rows[0].ItemArray, v => v is decimal d ? d.ToString("0.##") : v.ToString()));
+        }
+
+        /// <summary>
+        /// An order of one SKU line (4 of the SKU) imported by the EDI file of VeldeZa; returns its ID.
+        /// </summary>
+        private static string EdiOrder(EdiLogBLL bll, string[] md, string reference)
+        {
+            Assert.Equal("", bll.OrderImportByEDI_VeldeZa(new List<string> { Line('|', 13, 4, reference, 5, "ITEM1", 6, md[3], 7, "4", 9, md[4], 10, "B1"), "END" }, md[0], "wh1", '|'));
+            return Cell("SELECT ORDER_ID FROM wh1.ORDERS WHERE OWNER_ID = '" + md[0] + "' AND REFERENCE_NUM = '" + reference + "'");
+        }
+
+        [Fact]
+        public void SkuImportUpdatesKnownSkusAndVendorsAndAddsNewOnesWithAlternates()
+        {
+            string[] md = MasterData();
+            string sku = TestData.NewID("SKU"), vendor = TestData.NewID("V");
+            List<string> data = new List<string> { Line('|', 24, 2, md[3], 3, "Nut", 6, "A" + md[3], 7, md[4], 8, "Acme"), Line('|', 24, 2, sku, 3, "Washer", 6, "A" + sku, 7, vendor, 8, "Beta", 10, "7", 22, "U3"), "END" };
+            Assert.Equal("", new EdiLogBLL(TestData.Pub()).SkuImportByEDI_VeldeZa(data, md[0], "wh1", '|'));
+            Assert.Equal("Nut", Cell("SELECT DESCR FROM wh1.SKU WHERE OWNER_ID = '" + md[0] + "' AND SKU_ID = '" + md[3] + "'"));
+            Assert.Equal("Washer|7|U3|" + sku + "|EDI", Cell("SELECT DESCR, REORDER_QTY, UDF3, B_UDF10, CREATED_BY FROM wh1.SKU WHERE OWNER_ID = '" + md[0] + "' AND SKU_ID = '" + sku + "'"));
+            Assert.Equal("Acme,Beta", Cell("SELECT STRING_AGG(COMPANY, ',' ORDER BY COMPANY) FROM wh1.VENDOR WHERE VENDOR_ID IN ('" + md[4] + "', '" + vendor + "')"));
+            Assert.Equal("2", Cell("SELECT COUNT(*) FROM wh1.ALTERNATE_SKU WHERE OWNER_ID = '" + md[0] + "' AND TYPE = 'Vendor'"));
+        }
+
+        [Fact]
+        public void OrderImportsMakeOneOrderPerReferenceOrExternalNumber()
+        {
+            string[] md = MasterData();
+            EdiLogBLL bll = new EdiLogBLL(TestData.Pub());
+            string reference = TestData.NewID("REF"), id = EdiOrder(bll, md, reference);
+            Assert.Equal("EDI|New|4|B1|" + md[4], Cell("SELECT O.CREATED_BY, O.STATUS, D.ORIGINAL_QTY, D.LOT_ATTR08, D.VENDOR_ID FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL D ON D.ORDER_ID = O.ORDER_ID WHERE O.ORDER_ID = '" + id + "'"));
+            Assert.Equal("发货订单:货主" + md[0] + ",销售订单号" + reference + "已存在", bll.OrderImportByEDI_VeldeZa(new List<string> { Line('|', 13, 4, reference, 6, md[3], 7, "1"), "END" }, md[0], "wh1", '|'));
+
+            string customer = TestData.NewID("C"), ext = TestData.NewID("EXT");
+            new CustomerBLL(TestData.Pub()).Insert(new CustomerInfo { CustomerID = customer, Company = "Old", IsActive = "Y", CreatedBy = "tester" });
+            List<string> data = new List<string> { Line('\t', 16, 1, ext, 5, customer, 6, "New Co", 8, md[3], 9, "Bolt", 10, "Bolt", 12, "2"), Line('\t', 16, 1, ext, 5, customer, 6, "New Co", 8, md[3], 9, "Bolt", 10, "Bolt", 12, "3") };
+            Assert.Equal("", bll.OrderImportByEDI_VELRERA(data, md[0]));
+            Assert.Equal("NewCo|2|5", Cell("SELECT O.C_COMPANY, COUNT(*), SUM(D.ORIGINAL_QTY) FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL D ON D.ORDER_ID = O.ORDER_ID WHERE O.EXTERN_ORDER_ID = '" + ext + "' GROUP BY O.C_COMPANY"));
+            Assert.StartsWith("第1行外部订单号" + ext + "已存在!", bll.OrderImportByEDI_VELRERA(data, md[0]));
+        }
+
+        [Fact]
+        public void AsnImportMakesOneReceiptPerExternalNumberWithItsLotAttributes()
+        {
+            string[] md = MasterData();
+            string ext1 = TestData.NewID("ASN"), ext2 = TestData.NewID("ASN");
+            Func<string, string, string> row = (ext, qty) => Line('\t', 16, 0, "Normal", 1, ext, 4, "BATCH", 8, md[3], 9, "Bolt", 10, "Bolt", 12, qty, 15, "U1");
+            EdiLogBLL bll = new EdiLogBLL(TestData.Pub());
+            Assert.Equal("", bll.ASNImportByEDI_VELRERA(new List<string> { row(ext1, "2"), row(ext1, "3"), row(ext2, "4") }, md[0], md[4]));
+            Assert.Equal("2|5|BATCH|OK|供应商甲", Cell("SELECT COUNT(*), SUM(D.EXPECTED_QTY), MIN(D.LOT_ATTR06), MIN(D.LOT_ATTR09), MIN(R.VENDOR_NAME) FROM wh1.RECEIPT R JOIN wh1.RECEIPT_DETAIL D ON D.RECEIPT_ID = R.RECEIPT_ID WHERE R.EXTERNAL_RECEIPT_ID = '" + ext1 + "'"));
+            Assert.Equal("1", Cell("SELECT COUNT(*) FROM wh1.RECEIPT_DETAIL WHERE EXTERN_RECEIPT_ID = '" + ext2 + "'"));
+            Assert.StartsWith("第1行外部订单号" + ext1 + "已存在!", bll.ASNImportByEDI_VELRERA(new List<string> { row(ext1, "2") }, md[0], md[4]));
+            Assert.StartsWith("供应商NO_VENDOR不存在!", bll.ASNImportByEDI_VELRERA(new List<string> { row(TestData.NewID("ASN"), "2") }, md[0], "NO_VENDOR"));
+        }
+
+        [Fact]
+        public void InventoryExportSumsTheAvailableStockOfLotsMarkedOk()
+        {
+            string[] md = MasterData();
+            string ext = TestData.NewID("ASN");
+            EdiLogBLL bll = new EdiLogBLL(TestData.Pub());
+            bll.ASNImportByEDI_VELRERA(new List<string> { Line('\t', 16, 0, "Normal", 1, ext, 4, "BATCH", 8, md[3], 9, "Bolt", 10, "Bolt", 12, "5") }, md[0], md[4]);
+            ReceiptDetailBLL receiving = new ReceiptDetailBLL(TestData.Pub());
+            ReceiptDetailInfo line = receiving.GetReceiptDetailInfoByID(Cell("SELECT RECEIPT_ID FROM wh1.RECEIPT WHERE EXTERNAL_RECEIPT_ID = '" + ext + "'"), "10");
+            line.ReceivedQty = 5;
+            line.ToLoc = md[1];
+            line.ToLpnID = TestData.NewID("LPN");
+            line.ReceivedDate = DateTime.Now;
+            line.UpdatedBy = "tester";
+            receiving.ExecuteReceiving(line);
+
+            DataRow stock = (DataRow)Assert.Single(bll.InvExportByEDI_VeldeZa(md[0], "wh1").Tables[0].Rows);
+            Assert.Equal(md[3] + "|" + md[4] + "|5|0", stock["SKU_ID"] + "|" + stock["VENDOR_ID"] + "|" + Convert.ToDecimal(stock["QTY"]).ToString("0.##") + "|" + Convert.ToDecimal(stock["HOLD_QTY"]).ToString("0.##"));
+            Assert.Throws<ArgumentException>(() => bll.InvExportByEDI_VeldeZa(md[0], "sysadm"));
+        }
+
+        [Fact]
+        public void ShipmentExportListsShippedEdiOrdersUntilTheyAreFlagged()
+        {
+            string[] md = MasterData();
+            EdiLogBLL bll = new EdiLogBLL(TestData.Pub());
+            string id = EdiOrder(bll, md, TestData.NewID("REF"));
+            Assert.Empty(bll.ShipmentExportByEDI_VeldeZa(md[0], "wh1").Tables[0].Rows);
+            TestData.Exec("UPDATE wh1.ORDERS SET STATUS = 'Shipped' WHERE ORDER_ID = '" + id + "'");
+            TestData.Exec("INSERT INTO wh1.PICK_DETAIL (PICK_DETAIL_ID, ORDER_ID, ORDER_LINE_ID, OWNER_ID, SKU_ID, LOT, LOC, STATUS, QTY) VALUES ('" + TestData.NewID("P") + "', '" + id + "', 10, '" + md[0] + "', '" + md[3] + "', 'L1', '" + md[1] + "', 'Shipped', 4)");
+
+            DataRow shipped = (DataRow)Assert.Single(bll.ShipmentExportByEDI_VeldeZa(md[0], "wh1").Tables[0].Rows);
+            Assert.Equal(id + "|ITEM1|" + md[3] + "|4", shipped["ORDER_ID"] + "|" + shipped["OD_UDF3"] + "|" + shipped["SKU_ID"] + "|" + Convert.ToDecimal(shipped["QTY"]).ToString("0.##"));
+            Assert.Equal(1, bll.UpdateOrdersEdiFlag(new List<string> { id }, md[0], "wh1"));
+            Assert.Empty(bll.ShipmentExportByEDI_VeldeZa(md[0], "wh1").Tables[0].Rows);
+        }
+        #endregion
+
         #region CEABLL
         /// <summary>
         /// A receipt line as the web service sends it, for PO line 10 of the given PO.
