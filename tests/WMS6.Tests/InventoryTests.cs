@@ -31,6 +31,25 @@ namespace WMS6.Tests
             return s;
         }
 
+        /// <summary>
+        /// Stock on master data made through their BLLs: an owner the tester may use, two locations, a pack and a SKU.
+        /// </summary>
+        private static Stock NewMasterStock(decimal qty, out string to)
+        {
+            Stock s = NewStock(qty);
+            string zone = TestData.NewID("Z"), pack = TestData.NewID("PK"), lot = TestData.NewID("LT");
+            to = TestData.NewID("B");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = s.Owner, Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + s.Owner + "')");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            foreach (string loc in new[] { s.Loc, to })
+                new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
+            new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = s.Owner, SkuID = s.Sku, Descr = "Bolt", PutawayLoc = to, CalculatePutawayLocation = "NONE", PackID = pack, LotTemplateID = lot, IsActive = "Y", CreatedBy = "tester" });
+            return s;
+        }
+
         private static decimal Qty(string sql)
         {
             DataTable t = TestData.Sql(sql);
@@ -110,6 +129,37 @@ namespace WMS6.Tests
             Assert.Single(bll.GetAdJustMentInfoByQueryEntity(new AdjustmentQueryEntity { AdjustmentID = "= '" + adj + "'", ReasonCode = "= 'DMG'", IsGetAll = true }).Tables[0].Rows);
             Assert.Equal(adj, bll.DeleteAdJustMent(new List<string> { adj }));
             Assert.Equal(-1m, Qty("SELECT COUNT(*) - 1 FROM wh1.ADJUSTMENT_DETAIL WHERE ADJUSTMENT_ID = '" + adj + "'"));
+        }
+
+        [Fact]
+        public void MovementIsAllocatedConfirmedAndClosed()
+        {
+            string to;
+            Stock s = NewMasterStock(20, out to);
+            MovementBLL bll = new MovementBLL(TestData.Pub());
+            string id = bll.Insert(new MovementInfo { OwnerID = s.Owner, CreatedBy = "tester", ManPowerResourceInfo = new ManPowerResourceInfo { OrderType = "MV", CreatedBy = "tester" } });
+            Assert.Equal("10", new MovementDetailBLL(TestData.Pub()).InsertMovementDetail(new MovementDetailInfo { MovementID = id, LineID = 10, OwnerID = s.Owner, SkuID = s.Sku, Lot = s.Lot,
+                FromLoc = s.Loc, FromLpnID = s.Lpn, ToLoc = to, ToLpnID = s.Lpn, Qty = 8, UomID = "EA", Status = "New", CreatedBy = "tester" }));
+            Assert.Single(bll.GetInfoByID(id).MovementDetailInfos);
+            Assert.Single(bll.GetInfoByQueryEntity(new MovementQueryEntity { MovementID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+
+            Assert.Equal(id, bll.AllocateMovement(id));
+            Assert.Equal(8m, Qty("SELECT PICKED_QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(8m, Qty("SELECT PICKED_QTY FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal("Pending", TestData.Sql("SELECT STATUS FROM wh1.TASK_DETAIL WHERE DOC_ID = '" + id + "'").Rows[0][0]);
+            Assert.Equal(id, bll.RevertAllocateMovement(id));
+            Assert.Equal(0m, Qty("SELECT PICKED_QTY FROM wh1.INV_SKU_LOC WHERE OWNER_ID = '" + s.Owner + "' AND LOC = '" + s.Loc + "'"));
+            Assert.Equal(0m, Qty("SELECT COUNT(*) FROM wh1.TASK_DETAIL WHERE DOC_ID = '" + id + "'"));
+
+            string trans = bll.MovementConfirm(id).TrimEnd(',');
+            Assert.Equal(12m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(8m, LotLocLpnQty(s.Lot, to, s.Lpn));
+            Assert.Equal(8m, SkuLocQty(s, to));
+            Assert.Equal(20m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(8m, Qty("SELECT QTY FROM wh1.INV_TRANS WHERE TRANS_ID = '" + trans + "'"));
+            Assert.Equal("Complete", TestData.Sql("SELECT STATUS FROM wh1.MOVEMENT WHERE MOVEMENT_ID = '" + id + "'").Rows[0][0]);
+            bll.MovementClose(new List<string> { id });
+            Assert.Equal("Closed", TestData.Sql("SELECT STATUS FROM wh1.MOVEMENT WHERE MOVEMENT_ID = '" + id + "'").Rows[0][0]);
         }
 
         [Fact]
