@@ -163,6 +163,31 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void TransferMovesStockToANewLotAndLocation()
+        {
+            string to;
+            Stock s = NewMasterStock(20, out to);
+            TransferBLL bll = new TransferBLL(TestData.Pub());
+            string id = bll.InsertTransferInfo(new TransferInfo { FromOwnerID = s.Owner, ToOwnerID = s.Owner, TransferDate = DateTime.Now, CreatedBy = "tester" });
+            ReceiptLotInfo lot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "B2", ReceiptDate = DateTime.Today };
+            Assert.Equal("1", new TransferDetailBLL(TestData.Pub()).InsertTransferDetailInfo(new TransferDetailInfo { TransferID = id, LineID = 1, FromOwnerID = s.Owner, FromSkuID = s.Sku, FromLot = s.Lot,
+                FromLoc = s.Loc, FromLpnID = s.Lpn, FromQty = 5, ToOwnerID = s.Owner, ToSkuID = s.Sku, ToLoc = to, ToLpnID = s.Lpn, ToQty = 5, Status = "New", TransferLotInfo = lot, CreatedBy = "tester" }));
+            string toLot = new TransferDetailBLL(TestData.Pub()).GetTransferDetailInfoByID(id, "1").ToLot;
+            Assert.NotEqual(s.Lot, toLot);
+
+            Assert.Equal("1", bll.ExecuteInvTransfer(id, new List<string> { "1" }, "tester"));
+            Assert.Equal(15m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(5m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + toLot + "'"));
+            Assert.Equal(15m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(5m, LotLocLpnQty(toLot, to, s.Lpn));
+            Assert.Equal(15m, SkuLocQty(s, s.Loc));
+            Assert.Equal(5m, SkuLocQty(s, to));
+            Assert.Equal(2m, Qty("SELECT COUNT(*) FROM wh1.INV_TRANS WHERE DOC_ID = '" + id + "'"));
+            Assert.Equal("Confirmed", bll.GetTransferInfoByID(id).TransferDetailInfos[0].Status);
+            Assert.Single(bll.GetInvTransferInfoByQueryEntity(new TransferQueryEntity { TransferID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+        }
+
+        [Fact]
         public void LotHoldHoldsTheLotAndItsStockAndReleaseFreesThem()
         {
             Stock s = NewStock(9);
