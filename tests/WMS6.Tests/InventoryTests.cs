@@ -32,22 +32,31 @@ namespace WMS6.Tests
         }
 
         /// <summary>
-        /// Stock on master data made through their BLLs: an owner the tester may use, two locations, a pack and a SKU.
+        /// Stock on master data made through their BLLs: an owner the tester may use with its SKU (rotated by receipt date), two locations.
         /// </summary>
         private static Stock NewMasterStock(decimal qty, out string to)
         {
             Stock s = NewStock(qty);
-            string zone = TestData.NewID("Z"), pack = TestData.NewID("PK"), lot = TestData.NewID("LT");
+            string zone = TestData.NewID("Z");
             to = TestData.NewID("B");
-            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = s.Owner, Type = "1", CreatedBy = "tester" });
-            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + s.Owner + "')");
             new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
             foreach (string loc in new[] { s.Loc, to })
                 new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            NewOwnerSku(s.Owner, s.Sku, to);
+            return s;
+        }
+
+        private static void NewOwnerSku(string owner, string sku, string putawayLoc)
+        {
+            string pack = TestData.NewID("PK"), lot = TestData.NewID("LT"), rr = TestData.NewID("RR");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
             new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
             new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
-            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = s.Owner, SkuID = s.Sku, Descr = "Bolt", PutawayLoc = to, CalculatePutawayLocation = "NONE", PackID = pack, LotTemplateID = lot, IsActive = "Y", CreatedBy = "tester" });
-            return s;
+            new RotationRuleBLL(TestData.Pub()).Insert(new RotationRuleInfo { RotationRuleID = rr, IsActive = "Y", CreatedBy = "tester", RotationRuleDetailInfo = new List<RotationRuleDetailInfo> {
+                new RotationRuleDetailInfo { RotationRuleID = rr, LineID = 1, LotAttributes = "RECEIPT_DATE", Rotation = "ASC", IsActive = "Y" } } });
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, Descr = "Bolt", PutawayLoc = putawayLoc, CalculatePutawayLocation = "NONE", PackID = pack,
+                LotTemplateID = lot, RotationRuleID = rr, IsActive = "Y", CreatedBy = "tester" });
         }
 
         private static decimal Qty(string sql)
@@ -185,6 +194,32 @@ namespace WMS6.Tests
             Assert.Equal(2m, Qty("SELECT COUNT(*) FROM wh1.INV_TRANS WHERE DOC_ID = '" + id + "'"));
             Assert.Equal("Confirmed", bll.GetTransferInfoByID(id).TransferDetailInfos[0].Status);
             Assert.Single(bll.GetInvTransferInfoByQueryEntity(new TransferQueryEntity { TransferID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+        }
+
+        [Fact]
+        public void OwnerTransferIsAllocatedRevertedAndConfirmedToTheOtherOwner()
+        {
+            string to, owner = TestData.NewID("O"), sku = TestData.NewID("S");
+            Stock s = NewMasterStock(20, out to);
+            NewOwnerSku(owner, sku, to);
+            OwnerTransferBLL bll = new OwnerTransferBLL(TestData.Pub());
+            string id = bll.InsertOwnerTransferInfo(new OwnerTransferInfo { FromOwnerID = s.Owner, ToOwnerID = owner, TransferDate = DateTime.Now, CreatedBy = "tester" });
+            Assert.Equal("1", new OwnerTransferDetailBLL(TestData.Pub()).InsertOwnerTransferDetailInfo(new OwnerTransferDetailInfo { TransferID = id, LineID = 1, FromOwnerID = s.Owner, FromSkuID = s.Sku,
+                FromLoc = s.Loc, FromQty = 6, ToOwnerID = owner, ToSkuID = sku, ToQty = 6, Status = "New", TransferLotInfo = new ReceiptLotInfo(), CreatedBy = "tester" }));
+
+            bll.TransferAllocate(id, "tester");
+            Assert.Equal(6m, Qty("SELECT PICKED_QTY FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "'"));
+            bll.AutoRevertAllocate(id, "tester");
+            Assert.Equal(0m, Qty("SELECT PICKED_QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            bll.TransferAllocate(id, "tester");
+            Assert.Equal("1", bll.ExecuteInvOwnerTransfer(id, "tester"));
+            Assert.Equal(14m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(14m, SkuLocQty(s, s.Loc));
+            Assert.Equal(14m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(6m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE OWNER_ID = '" + owner + "'"));
+            Assert.Equal(6m, Qty("SELECT QTY FROM wh1.INV_LOT_LOC_LPN WHERE OWNER_ID = '" + owner + "' AND LOC = '" + s.Loc + "'"));
+            Assert.Equal(6m, Qty("SELECT QTY FROM wh1.INV_SKU_LOC WHERE OWNER_ID = '" + owner + "' AND LOC = '" + s.Loc + "'"));
+            Assert.Equal("Confirmed", bll.GetOwnerTransferInfoByID(id).OwnerTransferDetailInfos[0].Status);
         }
 
         [Fact]
