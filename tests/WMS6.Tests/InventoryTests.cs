@@ -40,8 +40,8 @@ namespace WMS6.Tests
             string zone = TestData.NewID("Z");
             to = TestData.NewID("B");
             new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
-            foreach (string loc in new[] { s.Loc, to })
-                new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = s.Loc, ZoneID = zone, LocUsage = "Storage", IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = to, ZoneID = zone, LocUsage = "Piece", IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
             NewOwnerSku(s.Owner, s.Sku, to);
             return s;
         }
@@ -51,7 +51,7 @@ namespace WMS6.Tests
             string pack = TestData.NewID("PK"), lot = TestData.NewID("LT"), rr = TestData.NewID("RR");
             new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
             TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
-            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, IsReplenishUom1 = "Y", CreatedBy = "tester" });
             new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
             new RotationRuleBLL(TestData.Pub()).Insert(new RotationRuleInfo { RotationRuleID = rr, IsActive = "Y", CreatedBy = "tester", RotationRuleDetailInfo = new List<RotationRuleDetailInfo> {
                 new RotationRuleDetailInfo { RotationRuleID = rr, LineID = 1, LotAttributes = "RECEIPT_DATE", Rotation = "ASC", IsActive = "Y" } } });
@@ -220,6 +220,27 @@ namespace WMS6.Tests
             Assert.Equal(6m, Qty("SELECT QTY FROM wh1.INV_LOT_LOC_LPN WHERE OWNER_ID = '" + owner + "' AND LOC = '" + s.Loc + "'"));
             Assert.Equal(6m, Qty("SELECT QTY FROM wh1.INV_SKU_LOC WHERE OWNER_ID = '" + owner + "' AND LOC = '" + s.Loc + "'"));
             Assert.Equal("Confirmed", bll.GetOwnerTransferInfoByID(id).OwnerTransferDetailInfos[0].Status);
+        }
+
+        [Fact]
+        public void ReplenishmentFillsThePickFaceUpToItsMinimumFromStorage()
+        {
+            string face;
+            Stock s = NewMasterStock(20, out face);
+            new InvSkuLocBLL(TestData.Pub()).InsertDetail(new InvSkuLocInfo { OwnerID = s.Owner, SkuID = s.Sku, Loc = face, LocationType = "Piece", ReplenishmentUom = "60", QtyLocationMinimum = 5, QtyLocationLimit = 10,
+                AllowReplenishFromBulk = 1, CreatedBy = "tester" });
+            ReplenishmentBLL bll = new ReplenishmentBLL(TestData.Pub());
+            TaskDetailInfo task = Assert.Single(bll.GenerateReplenishment(new ReplenishmentGenParamsEntity { StartOwnerID = s.Owner, EndOwnerID = s.Owner }));
+            Assert.Equal(5m, task.Qty);
+            Assert.Equal(5m, Qty("SELECT ALLOCATED_QTY FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "' AND LOC = '" + s.Loc + "'"));
+            Assert.Equal(face, bll.GetReplenishmentByID(task.DocID).ToLoc);
+
+            Assert.Equal(task.DocID + ",", bll.ReplenishmentConfirm(new List<string> { task.DocID }));
+            Assert.Equal(15m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(5m, LotLocLpnQty(s.Lot, face, s.Lpn));
+            Assert.Equal(5m, SkuLocQty(s, face));
+            Assert.Equal("20.00000|0.00000", TestData.Sql("SELECT QTY || '|' || ALLOCATED_QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'").Rows[0][0]);
+            Assert.Equal("Completed", TestData.Sql("SELECT STATUS FROM wh1.TASK_DETAIL WHERE DOC_ID = '" + task.DocID + "'").Rows[0][0]);
         }
 
         [Fact]
