@@ -155,10 +155,10 @@ namespace WMS6.Tests
             Assert.Equal(id, bll.AllocateMovement(id));
             Assert.Equal(8m, Qty("SELECT PICKED_QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
             Assert.Equal(8m, Qty("SELECT PICKED_QTY FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "'"));
-            Assert.Equal("Pending", TestData.Sql("SELECT STATUS FROM wh1.TASK_DETAIL WHERE DOC_ID = '" + id + "'").Rows[0][0]);
+            Assert.Equal("Pending", TestData.Sql("SELECT STATUS FROM wh1.TASK_DETAIL WHERE TASK_TYPE = 'MV' AND DOC_ID = '" + id + "'").Rows[0][0]);
             Assert.Equal(id, bll.RevertAllocateMovement(id));
             Assert.Equal(0m, Qty("SELECT PICKED_QTY FROM wh1.INV_SKU_LOC WHERE OWNER_ID = '" + s.Owner + "' AND LOC = '" + s.Loc + "'"));
-            Assert.Equal(0m, Qty("SELECT COUNT(*) FROM wh1.TASK_DETAIL WHERE DOC_ID = '" + id + "'"));
+            Assert.Equal(0m, Qty("SELECT COUNT(*) FROM wh1.TASK_DETAIL WHERE TASK_TYPE = 'MV' AND DOC_ID = '" + id + "'"));
 
             string trans = bll.MovementConfirm(id).TrimEnd(',');
             Assert.Equal(12m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
@@ -191,7 +191,7 @@ namespace WMS6.Tests
             Assert.Equal(5m, LotLocLpnQty(toLot, to, s.Lpn));
             Assert.Equal(15m, SkuLocQty(s, s.Loc));
             Assert.Equal(5m, SkuLocQty(s, to));
-            Assert.Equal(2m, Qty("SELECT COUNT(*) FROM wh1.INV_TRANS WHERE DOC_ID = '" + id + "'"));
+            Assert.Equal(2m, Qty("SELECT COUNT(*) FROM wh1.INV_TRANS WHERE DOC_ID = '" + id + "' AND OWNER_ID = '" + s.Owner + "'"));
             Assert.Equal("Confirmed", bll.GetTransferInfoByID(id).TransferDetailInfos[0].Status);
             Assert.Single(bll.GetInvTransferInfoByQueryEntity(new TransferQueryEntity { TransferID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
         }
@@ -240,7 +240,7 @@ namespace WMS6.Tests
             Assert.Equal(5m, LotLocLpnQty(s.Lot, face, s.Lpn));
             Assert.Equal(5m, SkuLocQty(s, face));
             Assert.Equal("20.00000|0.00000", TestData.Sql("SELECT QTY || '|' || ALLOCATED_QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'").Rows[0][0]);
-            Assert.Equal("Completed", TestData.Sql("SELECT STATUS FROM wh1.TASK_DETAIL WHERE DOC_ID = '" + task.DocID + "'").Rows[0][0]);
+            Assert.Equal("Completed", TestData.Sql("SELECT STATUS FROM wh1.TASK_DETAIL WHERE TASK_TYPE = 'RP' AND DOC_ID = '" + task.DocID + "'").Rows[0][0]);
         }
 
         [Fact]
