@@ -15,3 +15,7 @@ CREATE TABLE IF NOT EXISTS SYS_SETTING (
     UPDATED_DATE TIMESTAMP NOT NULL DEFAULT LOCALTIMESTAMP,
     PRIMARY KEY (SYS_SETTING_ID)
 );
+-- The count settings that the cycle and physical count jobs read (count quantity not prefilled).
+INSERT INTO SYS_SETTING (SYS_SETTING_ID, VALUE, VALUE_DEFAULT, IS_MODIFIABLE) VALUES
+    ('CCSetCountQtySameAsSysQty', 'N', 'N', 'Y'), ('PCSetCountQtySameAsSysQty', 'N', 'N', 'Y'), ('PCSetReCountQtySameAsCountQty', 'N', 'N', 'Y')
+ON CONFLICT (SYS_SETTING_ID) DO NOTHING;

@@ -278,6 +278,42 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void CycleCountIsReleasedToTagsAndTheCountIsPostedWithinTheClassVariance()
+        {
+            string to, cls = TestData.NewID("C");
+            Stock s = NewMasterStock(20, out to);
+            new CycleCountClassBLL(TestData.Pub()).Insert(new CycleCountClassInfo { ClassID = cls, PosQtyVariance = 10, CreatedBy = "tester" });
+            TestData.Exec("UPDATE wh1.SKU SET ABC = '" + cls + "' WHERE SKU_ID = '" + s.Sku + "'");
+            CycleCountRequestBLL requests = new CycleCountRequestBLL(TestData.Pub());
+            string request = requests.InsertCycleCountRequest(new CycleCountRequestInfo { OwnerIdStart = s.Owner, OwnerIdEnd = s.Owner, Status = "New", CreatedBy = "tester", UpdatedBy = "tester" });
+            try
+            {
+                Assert.Contains(";", new CycleCountCriteriaBLL(TestData.Pub()).CycleCountRelease(new CycleCountCriteriaInfo { RequestOnly = "Y", ShowQty = "N" }));
+            }
+            finally
+            {
+                requests.DeleteCycleCountRequest(new List<string> { request });
+            }
+            DataRow row = TestData.Sql("SELECT RELEASE_ID, TAG_NO FROM wh1.CYCLE_COUNT_TAG WHERE LOT = '" + s.Lot + "'").Rows[0];
+            string release = row[0].ToString();
+            Assert.Equal("New", new CycleCountReleaseBLL(TestData.Pub()).GetCycleCountReleaseInfoByID(release).Status);
+            Assert.Single(new CycleCountReleaseBLL(TestData.Pub()).GetCycleCountReleaseByQueryEntity(new CycleCountReleaseQueryEntity { ReleaseID = "= '" + release + "'", IsGetAll = true }).Tables[0].Rows);
+
+            CycleCountTagBLL tags = new CycleCountTagBLL(TestData.Pub());
+            CycleCountTagInfo tag = tags.GetCycleCountTagByID(release, row[1].ToString());
+            Assert.Equal(20m, tag.SysQty);
+            tag.CountQty = 19;
+            tag.AdjQty = -1;
+            Assert.Equal(row[1].ToString(), tags.UpdateCycleCountTag(new List<CycleCountTagInfo> { tag }));
+            Assert.Equal("Posted", tags.GetCycleCountTagByID(release, row[1].ToString()).Status);
+            Assert.Equal(19m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(19m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(19m, SkuLocQty(s, s.Loc));
+            Assert.Equal(-1m, Qty("SELECT SUM(QTY) FROM wh1.INV_TRANS WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal("Counted", new CycleCountReleaseBLL(TestData.Pub()).GetCycleCountReleaseInfoByID(release).Status);
+        }
+
+        [Fact]
         public void TransactionsAreQueriedByTheirColumns()
         {
             string trans = TestData.NewID("T"), lot = TestData.NewID("L");
