@@ -314,6 +314,40 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void PhysicalCountHoldsItsStockThenCountsRecountsAndPostsTheDifference()
+        {
+            string to;
+            Stock s = NewMasterStock(20, out to);
+            PhysicalRequestBLL bll = new PhysicalRequestBLL(TestData.Pub());
+            string id = bll.InsertPhysicalRequest(new PhysicalRequestInfo { OwnerIdStart = s.Owner, OwnerIdEnd = s.Owner, OnlyNonEmptyLoc = "Y", Status = "New", CreatedBy = "tester" });
+            PhysicalTagInfo tag = Assert.Single(bll.GetPhysicalRequestInfoByID(id).PhysicalTagInfos);
+            Assert.Equal(20m, tag.SysQty);
+            Assert.Single(bll.GetPhysicalRequestDAByQueryEntity(new PhysicalRequestQueryEntity { PhysicalRequestID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+
+            Assert.Equal(string.Empty, bll.InvHoldForPC(id, "HOLD"));
+            Assert.Equal("HOLD", TestData.Sql("SELECT STATUS FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "'").Rows[0][0]);
+            bll.InvHoldForPC(id, "OK");
+            Assert.Equal("OK", TestData.Sql("SELECT STATUS FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "'").Rows[0][0]);
+
+            PhysicalTagBLL tags = new PhysicalTagBLL(TestData.Pub());
+            tag.CountQty = 18;
+            tag.Status = "Counted";
+            Assert.Equal("1", tags.UpdatePhysicalTagList(new List<PhysicalTagInfo> { tag }, "Count"));
+            Assert.Equal("Counted", TestData.Sql("SELECT STATUS FROM wh1.PHYSICAL_REQUEST WHERE PHYSICAL_REQUEST_ID = '" + id + "'").Rows[0][0]);
+            tag.RecountQty = 17;
+            tag.Status = "Recounted";
+            tags.UpdatePhysicalTagList(new List<PhysicalTagInfo> { tag }, "ReCount");
+            Assert.Equal(-3m, tags.GetPhysicalTagInfoByID(id, 1).AdjQty);
+
+            Assert.Equal(string.Empty, bll.AdjustInventoryQtyForPc(id));
+            Assert.Equal(17m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(17m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(17m, SkuLocQty(s, s.Loc));
+            Assert.Equal(-3m, Qty("SELECT SUM(QTY) FROM wh1.INV_TRANS WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal("Closed", bll.GetPhysicalRequestInfoByID(id).Status);
+        }
+
+        [Fact]
         public void TransactionsAreQueriedByTheirColumns()
         {
             string trans = TestData.NewID("T"), lot = TestData.NewID("L");
