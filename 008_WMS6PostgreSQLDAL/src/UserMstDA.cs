@@ -34,7 +34,8 @@ namespace WMS6.PostgreSQLDAL
 
         public bool CheckUserMstIDUnique(DataBase dataBase, DbTransaction tran, string userID, string whLoginID)
         {
-            return DAHelper.Exists(dataBase, tran, string.Format("SELECT 1 FROM {0}USER_MST WHERE USER_ID = @USER_ID", whLoginID), DAHelper.Param("USER_ID", userID));
+            // Users are global (UserMstBLL writes them to sysadm only); a warehouse job checks them there too.
+            return DAHelper.Exists(dataBase, tran, "SELECT 1 FROM sysadm.USER_MST WHERE USER_ID = @USER_ID", DAHelper.Param("USER_ID", userID));
         }
 
         public int DeleteUserMst(DataBase dataBase, DbTransaction tran, List<string> userIDS, List<string> dataBaseID)

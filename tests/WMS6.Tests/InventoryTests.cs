@@ -348,6 +348,46 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void TasksAreAddedQueriedUpdatedAndOnlyPendingOnesDeleted()
+        {
+            TaskMgtBLL bll = new TaskMgtBLL(TestData.Pub());
+            string doc = TestData.NewID("D");
+            Func<string, string> add = status => bll.InsertTaskDetail(new TaskDetailInfo { TaskType = "MV", DocID = doc, DocLineID = 1, Qty = 4, Status = status, Priority = "5", StartTime = DateTime.Now, EndTime = DateTime.Now, CreatedBy = "tester" });
+            string id = add("Pending"), done = add("Completed");
+            TaskDetailInfo read = bll.GetTaskDetailByID(id);
+            Assert.Equal(4m, read.Qty);
+            read.Priority = "1";
+            read.UpdatedBy = "tester";
+            Assert.Equal(id, bll.UpdateTaskDetail(read));
+            Assert.Equal("1", bll.GetTaskDetailByID(id).Priority);
+            Assert.Equal(2, bll.GetTaskDetailByQueryList(new TaskDetailQueryEntity { DocID = "= '" + doc + "'", TaskType = "= 'MV'", IsGetAll = true }).Tables[0].Rows.Count);
+            Assert.Equal(id, bll.DeleteTaskDetail(new List<string> { id }));
+            Assert.Null(bll.GetTaskDetailByID(id));
+            Assert.StartsWith("F6050_001", Assert.ThrowsAny<Exception>(() => bll.DeleteTaskDetail(new List<string> { done })).Message);
+        }
+
+        [Fact]
+        public void TaskManagerUserIsKeptWithItsAreasAndMustBeAUser()
+        {
+            string user = TestData.NewID("US"), area = TestData.NewID("AR");
+            new UserMstBLL(TestData.Pub()).Insert(new UserMstInfo { UserID = user, Passwd = "secret", CreatedBy = "tester", MaxUsers = int.MaxValue });
+            new AreaBLL(TestData.Pub()).Insert(new AreaInfo { AreaID = area, CreatedBy = "tester" });
+            TaskManagerUserBLL bll = new TaskManagerUserBLL(TestData.Pub());
+            Assert.Equal(user, bll.InsertTaskManagerUser(new TaskManagerUserInfo { UserID = user, CreatedBy = "tester" }));
+            TaskManagerUserDetailBLL lines = new TaskManagerUserDetailBLL(TestData.Pub());
+            Assert.Equal(user, lines.InsertTaskManagerUserDetail(new TaskManagerUserDetailInfo { UserID = user, LineID = 1, AreaID = area, CreatedBy = "tester" }));
+            Assert.Equal(area, Assert.Single(bll.GetTaskManagerUserByID(user).TaskManagerUserDetailInfos).AreaID);
+            Assert.Single(bll.GetTaskManagerUserByQueryList(new TaskManagerUserQueryEntity { UserID = "= '" + user + "'", IsGetAll = true }).Tables[0].Rows);
+
+            Assert.StartsWith("F6040_003", Assert.ThrowsAny<Exception>(() => lines.InsertTaskManagerUserDetail(new TaskManagerUserDetailInfo { UserID = user, LineID = 2, AreaID = TestData.NewID("NO"), CreatedBy = "tester" })).Message);
+            Assert.StartsWith("F6040_002", Assert.ThrowsAny<Exception>(() => bll.InsertTaskManagerUser(new TaskManagerUserInfo { UserID = user, CreatedBy = "tester" })).Message);
+            Assert.StartsWith("F6040_001", Assert.ThrowsAny<Exception>(() => bll.InsertTaskManagerUser(new TaskManagerUserInfo { UserID = TestData.NewID("NO"), CreatedBy = "tester" })).Message);
+            lines.DeleteTaskManagerUserDetail(user, new List<string> { "1" });
+            bll.DeleteTaskManagerUser(new List<string> { user });
+            Assert.Null(bll.GetTaskManagerUserByID(user));
+        }
+
+        [Fact]
         public void TransactionsAreQueriedByTheirColumns()
         {
             string trans = TestData.NewID("T"), lot = TestData.NewID("L");
