@@ -46,7 +46,8 @@ namespace WMS6.Tests
             return s;
         }
 
-        private static void NewOwnerSku(string owner, string sku, string putawayLoc)
+        /// <returns>the SKU's pack</returns>
+        private static string NewOwnerSku(string owner, string sku, string putawayLoc)
         {
             string pack = TestData.NewID("PK"), lot = TestData.NewID("LT"), rr = TestData.NewID("RR");
             new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
@@ -57,6 +58,7 @@ namespace WMS6.Tests
                 new RotationRuleDetailInfo { RotationRuleID = rr, LineID = 1, LotAttributes = "RECEIPT_DATE", Rotation = "ASC", IsActive = "Y" } } });
             new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, Descr = "Bolt", PutawayLoc = putawayLoc, CalculatePutawayLocation = "NONE", PackID = pack,
                 LotTemplateID = lot, RotationRuleID = rr, IsActive = "Y", CreatedBy = "tester" });
+            return pack;
         }
 
         private static decimal Qty(string sql)
@@ -385,6 +387,76 @@ namespace WMS6.Tests
             lines.DeleteTaskManagerUserDetail(user, new List<string> { "1" });
             bll.DeleteTaskManagerUser(new List<string> { user });
             Assert.Null(bll.GetTaskManagerUserByID(user));
+        }
+
+        [Fact]
+        public void HoldsByLocationLpnAndSkuHoldTheirStockAndReleaseIt()
+        {
+            string to;
+            Stock s = NewMasterStock(9, out to);
+            TestData.Exec("INSERT INTO wh1.LPN (LPN_ID, QTY, STATUS) VALUES ('" + s.Lpn + "', 9, 'OK')");
+            InvHoldBLL bll = new InvHoldBLL(TestData.Pub());
+            Func<string> stock = () => TestData.Sql("SELECT ILLL.STATUS || '|' || IL.ONHOLD_QTY FROM wh1.INV_LOT_LOC_LPN ILLL JOIN wh1.INV_LOT IL ON IL.LOT = ILLL.LOT WHERE ILLL.LOT = '" + s.Lot + "'").Rows[0][0].ToString();
+            foreach (InvHoldInfo hold in new[] { new InvHoldInfo { HoldType = "LotLocLpn", Loc = s.Loc }, new InvHoldInfo { HoldType = "LotLocLpn", LpnID = s.Lpn }, new InvHoldInfo { HoldType = "Sku", OwnerID = s.Owner, SkuID = s.Sku } })
+            {
+                hold.IsHold = "Y";
+                hold.HoldBy = hold.UpdatedBy = "tester";
+                hold.InvHoldID = bll.ExecuteInvHold(hold);
+                Assert.Equal("HOLD|9.00000", stock());
+                hold.IsHold = "N";
+                bll.ExecuteInvHold(hold);
+                Assert.Equal("OK|0.00000", stock());
+            }
+            Assert.Equal("OK", TestData.Sql("SELECT STATUS FROM wh1.LOCATION WHERE LOC = '" + s.Loc + "'").Rows[0][0]);
+            Assert.StartsWith("F5250_004", Assert.ThrowsAny<Exception>(() => bll.ExecuteInvHold(new InvHoldInfo { HoldType = "LotLocLpn", IsHold = "Y", Loc = TestData.NewID("NO"), UpdatedBy = "tester" })).Message);
+        }
+
+        [Fact]
+        public void RFMovesWholeLpnsAndLocations()
+        {
+            string to;
+            Stock s = NewMasterStock(9, out to);
+            RFInventoryMgtBLL bll = new RFInventoryMgtBLL(TestData.Pub());
+            Assert.Equal(string.Empty, bll.ExecInvMoveByLpnList(new List<string> { s.Lpn }, to));
+            Assert.Equal(0m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(9m, LotLocLpnQty(s.Lot, to, s.Lpn));
+            Assert.Equal(9m, SkuLocQty(s, to));
+            Assert.Equal(to, Assert.Single(bll.GetInventoryListInfoByLpnID("LPN", s.Lpn).FindAll(i => i.Qty > 0)).Loc);
+
+            Assert.Equal(string.Empty, bll.ExecInvMoveByLoc(to, s.Loc));
+            Assert.Equal(9m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(0m, SkuLocQty(s, to));
+            Assert.Equal(9m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(2m, Qty("SELECT COUNT(*) FROM wh1.INV_TRANS WHERE LOT = '" + s.Lot + "'"));
+            string unknown = TestData.NewID("NO");
+            Assert.StartsWith("LPN: " + unknown, bll.ExecInvMoveByLpnList(new List<string> { unknown }, to));
+        }
+
+        [Fact]
+        public void LotAttributesAreFoundByTheirColumns()
+        {
+            Stock s = NewStock(1);
+            LotAttributeBLL bll = new LotAttributeBLL(TestData.Pub());
+            Assert.Equal(s.Lot, Assert.Single(bll.GetLotAttributeInfoByQueryEntity(new LotAttributeQueryEntity { OwnerID = "= '" + s.Owner + "'", LotAttr01 = "= 'A1'", IsGetAll = true }).Tables[0].Rows.Cast())["LOT"]);
+            Assert.Equal(s.Sku, bll.GetLotAttributeInfoByID(s.Lot).SkuID);
+        }
+
+        [Fact]
+        public void PalletCountsOfAReceiptAreKeptAndMustNameItsSkus()
+        {
+            string to;
+            Stock s = NewMasterStock(1, out to);
+            string pack = TestData.Sql("SELECT PACK_ID FROM wh1.SKU WHERE SKU_ID = '" + s.Sku + "'").Rows[0][0].ToString();
+            string receipt = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = s.Owner, Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            new ReceiptDetailBLL(TestData.Pub()).InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = receipt, ReceiptLineID = 1, OwnerID = s.Owner, SkuID = s.Sku, PackID = pack, UomID = "EA", ExpectedQty = 10,
+                Status = "New", IsPalletized = "N", ReceiptLot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "", ReceiptDate = DateTime.Today }, CreatedBy = "tester" });
+            InvPalletBLL bll = new InvPalletBLL(TestData.Pub());
+            Func<string, InvPalletInfo> line = sku => new InvPalletInfo { DocID = receipt, DocType = "ASN", OwnerID = s.Owner, SkuID = sku, Case = 4, Pallet = 2, BillingCase = 4, BillingPallet = 2, ExecDate = DateTime.Now, CreatedBy = "tester", UpdatedBy = "tester" };
+            bll.InsertInvPallet(new List<InvPalletInfo> { line(s.Sku) });
+            bll.InsertInvPallet(new List<InvPalletInfo> { line(s.Sku) });
+            InvPalletInfo read = Assert.Single(bll.GetInvPalletByIDAndType(receipt, "ASN"));
+            Assert.Equal(new[] { 10m, 2m }, new[] { read.LineID, read.Pallet });
+            Assert.StartsWith("F4200_024", Assert.ThrowsAny<Exception>(() => bll.InsertInvPallet(new List<InvPalletInfo> { line(TestData.NewID("NO")) })).Message);
         }
 
         [Fact]
