@@ -16,3 +16,7 @@ CREATE TABLE IF NOT EXISTS SYS_SETTING (
     PRIMARY KEY (SYS_SETTING_ID)
 );
 INSERT INTO SYS_SETTING (SYS_SETTING_ID, DESCR, VALUE, VALUE_DEFAULT, CREATED_BY, UPDATED_BY) VALUES ('SetBCode10EqSkuIDWhenImport', 'Imported SKUs get barcode 10 = SKU ID', 'N', 'N', 'SYSTEM', 'SYSTEM') ON CONFLICT DO NOTHING;
+-- The count settings that the cycle and physical count jobs read (count quantity not prefilled).
+INSERT INTO SYS_SETTING (SYS_SETTING_ID, VALUE, VALUE_DEFAULT, IS_MODIFIABLE) VALUES
+    ('CCSetCountQtySameAsSysQty', 'N', 'N', 'Y'), ('PCSetCountQtySameAsSysQty', 'N', 'N', 'Y'), ('PCSetReCountQtySameAsCountQty', 'N', 'N', 'Y')
+ON CONFLICT (SYS_SETTING_ID) DO NOTHING;
