@@ -563,7 +563,7 @@ namespace WMS6.BLL
             {
                 throw new Exception("仓储初始化失败！");
             }
-            return "";
+            return Result;
         }
 
         #endregion

@@ -1228,7 +1228,7 @@ namespace WMS6.BLL
                                 {
                                     resultStr += skuEntity.SkuID + "(货主 " + skuEntity.OwnerID + " 不存在);<br/>";
                                 }
-                                if (!string.IsNullOrEmpty(skuEntity.SkuClassID) && !skuClassDA.CheckSkuClassIDUnique(db, tran, skuEntity.SkuClassID, skuEntity.OwnerID, dataBaseID[0]))
+                                else if (!string.IsNullOrEmpty(skuEntity.SkuClassID) && !skuClassDA.CheckSkuClassIDUnique(db, tran, skuEntity.SkuClassID, skuEntity.OwnerID, dataBaseID[0]))
                                 {
                                     resultStr += skuEntity.SkuID + "(货品分类 " + skuEntity.SkuClassID + " 不存在);<br/>";
                                 }

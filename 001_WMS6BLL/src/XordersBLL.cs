@@ -162,7 +162,7 @@ namespace WMS6.BLL
                 }
                 else
                 {
-                    if (!(commonMethod.CheckAuthorizationOwnerByUserID(pubParasInfo.UserID, XordersInfo.OrderID)))
+                    if (!(commonMethod.CheckAuthorizationOwnerByUserID(pubParasInfo.UserID, XordersInfo.OwnerID)))
                     {
                         PublicMethod.GetInstance().ShowAlertMessage("F4200_005", pubParasInfo.UserLanguage, new List<string>() { XordersInfo.OrderID });
                     }

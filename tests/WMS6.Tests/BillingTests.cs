@@ -119,7 +119,7 @@ namespace WMS6.Tests
                     TestData.NewID("T"), v[0], day, s[0], s[1], v[1], doc, v[2]));
             }
             // Out: 60 x 0.50 = 30, held to the maximum 20.
-            bll.BillingOperating(day.ToString("yyyy-MM-dd"), new List<string> { TestData.Prefix });
+            Assert.Equal(TestData.Prefix + ";", bll.BillingOperating(day.ToString("yyyy-MM-dd"), new List<string> { TestData.Prefix }));
             DataTable charges = TestData.Sql("SELECT TYPE, CHARGE_AMOUNT, ORDER_LINE_ID FROM wh1.CHARGES_DETAIL WHERE ORDER_ID = '" + doc + "' ORDER BY ORDER_LINE_ID");
             Assert.Equal(new object[] { "InBound", 8m, 1, "OutBound", 20m, 2 }, charges.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
 

@@ -379,6 +379,9 @@ namespace WMS6.Tests
             Assert.Equal(sku + "(数据已经存在,导入失败);<br/>", new SkuBLL(centre).SkuImportByData(new[] { header, row }, "N"));
             row[3] = "NO_PACK";
             Assert.Equal(sku + "(包装 NO_PACK 不存在);<br/>", new SkuBLL(centre).SkuImportByData(new[] { header, row }, "Y"));
+            string orphan = TestData.NewID("SKU");
+            Assert.Equal(orphan + "(货主 NO_OWNER 不存在);<br/>", new SkuBLL(centre).SkuImportByData(new[] { header, new[] { "NO_OWNER", orphan, "Nut", pack, lot, "" } }, "N"));
+            Assert.Empty(TestData.Sql("SELECT 1 FROM sysadm.SKU WHERE SKU_ID = '" + orphan + "'").Rows);
 
             string result;
 

@@ -175,8 +175,6 @@ namespace WMS6.Tests
             string[] md = MasterData();
             string receipt = Receive(md, 10);
             string id = TestData.NewID("X");
-            // XordersBLL.InsertXorders checks the user's right to the order ID instead of the owner (XordersBLL.cs:165).
-            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + id + "')");
             XordersBLL bll = new XordersBLL(TestData.Pub());
             Assert.Equal(id, bll.InsertXorders(new XordersInfo { OrderID = id, OwnerID = md[0], XOrderDetailInfos = new List<XorderDetailInfo> {
                 new XorderDetailInfo { LineID = 1, OwnerID = md[0], SkuID = md[4], OriginalQty = 4, Status = "New" } } }));
