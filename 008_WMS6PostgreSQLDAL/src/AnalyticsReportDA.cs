@@ -12,14 +12,12 @@ namespace WMS6.PostgreSQLDAL
 {
     /// <summary>
     /// 分析报表: each report is a query whose aliases are those that the BLL's conditions name (see ReportQuery
-    /// for {0}, {1} and {2}). Stock moves are read from INV_TRANS, where receipts (IN) and adjustments (AJ)
-    /// count as they are and shipments (OT) are negative; moves between locations (MV) leave the stock as it is.
+    /// for {0}, {1} and {2} and for how stock moves count).
     /// </summary>
     public class AnalyticsReportDA : IAnalyticsReportDA
     {
         #region Report SQL
-        private const string STOCK_QTY = "CASE WHEN IT.TRANS_TYPE <> 'MV' THEN IT.QTY ELSE 0 END";
-        private static readonly string LOTS = ReportQuery.Lots("LA");
+                private static readonly string LOTS = ReportQuery.Lots("LA");
 
         private static readonly string SQL_RECEIPT_DETAIL = "SELECT RD.RECEIPT_ID, RD.RECEIPT_LINE_ID, R.EXTERNAL_RECEIPT_ID, R.RECEIPT_TYPE, R.RMA, RD.PO_ID, RD.OWNER_ID, RD.SKU_ID, SKU.DESCR, SKU.SKU_CLASS_ID, "
             + "IT.TRANS_DATE, IT.LOT, IT.TO_LOC, IT.TO_LPN_ID, IT.QTY, IT.UOM_ID, " + ReportQuery.Lots("IT")
@@ -50,14 +48,7 @@ namespace WMS6.PostgreSQLDAL
             + " FROM {0}INV_LOT_LOC_LPN ILLL LEFT JOIN {0}SKU SKU ON SKU.OWNER_ID = ILLL.OWNER_ID AND SKU.SKU_ID = ILLL.SKU_ID LEFT JOIN {0}LOT_ATTRIBUTE LA ON LA.LOT = ILLL.LOT"
             + " WHERE ILLL.QTY > 0 OR @ALL) TEMP{1}";
 
-        /// <summary>The stock at the start, what came in, went out and was adjusted in the period, and the stock at its end.</summary>
-        private const string IN_OUT_SUMS = "SUM(CASE WHEN IT.TRANS_DATE < @START_DATE THEN " + STOCK_QTY + " ELSE 0 END) AS BEGIN_QTY, "
-            + "SUM(CASE WHEN IT.TRANS_DATE >= @START_DATE AND IT.TRANS_TYPE = 'IN' THEN IT.QTY ELSE 0 END) AS IN_QTY, "
-            + "-SUM(CASE WHEN IT.TRANS_DATE >= @START_DATE AND IT.TRANS_TYPE = 'OT' THEN IT.QTY ELSE 0 END) AS OUT_QTY, "
-            + "SUM(CASE WHEN IT.TRANS_DATE >= @START_DATE AND IT.TRANS_TYPE = 'AJ' THEN IT.QTY ELSE 0 END) AS ADJUST_QTY, "
-            + "SUM(" + STOCK_QTY + ") AS END_QTY";
-
-        private const string SQL_IN_OUT_STOCK = "SELECT IT.OWNER_ID, IT.SKU_ID, s.DESCR, s.SKU_CLASS_ID, CASE WHEN @BY_LOT THEN IT.LOT END AS LOT, " + IN_OUT_SUMS
+        private static readonly string SQL_IN_OUT_STOCK = "SELECT IT.OWNER_ID, IT.SKU_ID, s.DESCR, s.SKU_CLASS_ID, CASE WHEN @BY_LOT THEN IT.LOT END AS LOT, " + ReportQuery.IN_OUT_SUMS
             + " FROM {0}INV_TRANS IT LEFT JOIN {0}SKU s ON s.OWNER_ID = IT.OWNER_ID AND s.SKU_ID = IT.SKU_ID LEFT JOIN {0}LOT_ATTRIBUTE la ON la.LOT = IT.LOT"
             + " WHERE IT.TRANS_DATE <= @END_DATE{2} GROUP BY IT.OWNER_ID, IT.SKU_ID, s.DESCR, s.SKU_CLASS_ID, CASE WHEN @BY_LOT THEN IT.LOT END";
 
@@ -129,7 +120,7 @@ namespace WMS6.PostgreSQLDAL
             + "IL.UNIT_PRICE, IL.QTY * COALESCE(IL.UNIT_PRICE, 0) AS AMOUNT" + STOCK_MOVES
             + " WHERE IL.TRANS_TYPE <> 'MV' AND IL.TRANS_DATE >= @START_DATE AND IL.TRANS_DATE <= @END_DATE{2}";
 
-        private static readonly string SQL_IN_OUT_BALANCE = "SELECT IL.OWNER_ID, IL.SKU_ID, S.DESCR, SC.SKU_CLASS_ID, CASE WHEN @BY_LOT THEN IL.LOT END AS LOT, " + IN_OUT_SUMS.Replace("IT.", "IL.") + STOCK_MOVES
+        private static readonly string SQL_IN_OUT_BALANCE = "SELECT IL.OWNER_ID, IL.SKU_ID, S.DESCR, SC.SKU_CLASS_ID, CASE WHEN @BY_LOT THEN IL.LOT END AS LOT, " + ReportQuery.IN_OUT_SUMS.Replace("IT.", "IL.") + STOCK_MOVES
             + " WHERE IL.TRANS_DATE <= @END_DATE{2} GROUP BY IL.OWNER_ID, IL.SKU_ID, S.DESCR, SC.SKU_CLASS_ID, CASE WHEN @BY_LOT THEN IL.LOT END";
 
         private const string SQL_OPERATION_LOG = "SELECT A.* FROM sysadm.OPERATION_LOG A WHERE (@WH_ID = '' OR A.WH_ID = @WH_ID){2}";
@@ -293,11 +284,6 @@ namespace WMS6.PostgreSQLDAL
             return DAHelper.Param(name, value == "Y" || value == "1" || string.Equals(value, "true", StringComparison.OrdinalIgnoreCase));
         }
 
-        private static DbParameter[] Period(string start, string end)
-        {
-            return new[] { ReportQuery.Date("START_DATE", start, new DateTime(1900, 1, 1)), ReportQuery.Date("END_DATE", end, new DateTime(9999, 1, 1)) };
-        }
-
         #region Receipts
         public DataSet GetReceiptDetailRptInfo(List<string> conList, ReceiptDetailRptQueryEntity receiptDetailRptQueryEntity, string whLoginID, PubParasInfo pubParasInfo)
         {
@@ -374,7 +360,7 @@ namespace WMS6.PostgreSQLDAL
             if (!string.IsNullOrEmpty(q.OwnerID)) conList.Add(" OD.OWNER_ID " + q.OwnerID);
             if (!string.IsNullOrEmpty(q.CustomerID)) conList.Add(" ORD.CONSIGNEE_ID " + q.CustomerID);
             if (!string.IsNullOrEmpty(q.SkuID)) conList.Add(" OD.SKU_ID " + q.SkuID);
-            List<DbParameter> ps = new List<DbParameter>(Period(q.StartDatetime, q.EndDatetime));
+            List<DbParameter> ps = new List<DbParameter>(ReportQuery.Period(q.StartDatetime, q.EndDatetime));
             conList.Add(" OD.ACTUAL_SHIP_DATE >= @START_DATE AND OD.ACTUAL_SHIP_DATE <= @END_DATE");
             return ReportQuery.Run(SQL_FINANCE_SALES_BY_DATE, conList, q, whLoginID, "SHIP_DATE, OD.OWNER_ID, OD.SKU_ID", ps.ToArray());
         }
@@ -447,7 +433,7 @@ namespace WMS6.PostgreSQLDAL
         /// </summary>
         public DataSet GetInOutStockRptInfo(List<string> conList, InOutStockRptQueryEntity inOutStockRptQueryEntity, string whLoginID, PubParasInfo pubParasInfo)
         {
-            List<DbParameter> ps = new List<DbParameter>(Period(inOutStockRptQueryEntity.STARTDATETIME, inOutStockRptQueryEntity.ENDDATETIME));
+            List<DbParameter> ps = new List<DbParameter>(ReportQuery.Period(inOutStockRptQueryEntity.STARTDATETIME, inOutStockRptQueryEntity.ENDDATETIME));
             ps.Add(Flag("BY_LOT", inOutStockRptQueryEntity.IsLotAttri));
             return ReportQuery.Run(SQL_IN_OUT_STOCK, conList, inOutStockRptQueryEntity, whLoginID, "IT.OWNER_ID, IT.SKU_ID", ps.ToArray());
         }
@@ -460,7 +446,7 @@ namespace WMS6.PostgreSQLDAL
         public DataSet GetInOutInvRptDetailDataSet(List<string> conList, InOutStockRptDetailQueryEntity inOutStockRptDetailQueryEntity, PubParasInfo pubParasInfo, string whLoginID)
         {
             return ReportQuery.Run(SQL_IN_OUT_INV_DETAIL, conList, inOutStockRptDetailQueryEntity, whLoginID, "IT.TRANS_DATE, IT.TRANS_ID",
-                Period(inOutStockRptDetailQueryEntity.STARTDATETIME, inOutStockRptDetailQueryEntity.ENDDATETIME));
+                ReportQuery.Period(inOutStockRptDetailQueryEntity.STARTDATETIME, inOutStockRptDetailQueryEntity.ENDDATETIME));
         }
 
         public DataSet GetInOutInv2RptDetailDataSet(List<string> conList, InOutStockRptDetailQueryEntity inOutStockRptDetailQueryEntity, PubParasInfo pubParasInfo, string whLoginID)
@@ -506,14 +492,14 @@ namespace WMS6.PostgreSQLDAL
 
         public DataSet GetFinanceInOutStockDetailRptDataSet(List<string> conList, FinanceInOutStockDetailRptQueryEntity financeInOutStockDetailRptQueryEntity, string whLoginID, PubParasInfo pubParasInfo)
         {
-            List<DbParameter> ps = new List<DbParameter>(Period(financeInOutStockDetailRptQueryEntity.StartTime, financeInOutStockDetailRptQueryEntity.EndTime));
+            List<DbParameter> ps = new List<DbParameter>(ReportQuery.Period(financeInOutStockDetailRptQueryEntity.StartTime, financeInOutStockDetailRptQueryEntity.EndTime));
             ps.Add(Flag("BY_LOT", financeInOutStockDetailRptQueryEntity.ShowLot));
             return ReportQuery.Run(SQL_FINANCE_IN_OUT, conList, financeInOutStockDetailRptQueryEntity, whLoginID, "IL.TRANS_DATE, IL.TRANS_ID", ps.ToArray());
         }
 
         public DataSet GetInOutBlanaceRptDataSet(List<string> conList, InOutBlanaceRptQueryEntity inOutBlanaceRptQueryEntity, string whLoginID, PubParasInfo pubParasInfo)
         {
-            List<DbParameter> ps = new List<DbParameter>(Period(inOutBlanaceRptQueryEntity.StartTime, inOutBlanaceRptQueryEntity.EndTime));
+            List<DbParameter> ps = new List<DbParameter>(ReportQuery.Period(inOutBlanaceRptQueryEntity.StartTime, inOutBlanaceRptQueryEntity.EndTime));
             ps.Add(Flag("BY_LOT", inOutBlanaceRptQueryEntity.ShowLot));
             return ReportQuery.Run(SQL_IN_OUT_BALANCE, conList, inOutBlanaceRptQueryEntity, whLoginID, "IL.OWNER_ID, IL.SKU_ID", ps.ToArray());
         }
@@ -586,7 +572,7 @@ namespace WMS6.PostgreSQLDAL
         public DataSet GetDeclarationsItemNoBlanaceRptDataSet(List<string> conList, DeclarationsItemNoBlanaceRptQueryEntity declarationsItemNoBlanaceRptQueryEntity, PubParasInfo pubParasInfo, string whLoginID)
         {
             return ReportQuery.Run(SQL_DECLARATIONS_ITEM_NO_BALANCE, conList, declarationsItemNoBlanaceRptQueryEntity, whLoginID, "A.ITEM_NO_ID",
-                Period(declarationsItemNoBlanaceRptQueryEntity.StartTime, declarationsItemNoBlanaceRptQueryEntity.EndTime));
+                ReportQuery.Period(declarationsItemNoBlanaceRptQueryEntity.StartTime, declarationsItemNoBlanaceRptQueryEntity.EndTime));
         }
 
         public DataSet GetImportDeclarationsRptDateSet(List<string> conList, ImportDeclarationsRptQueryEntity importDeclarationsRptQueryEntity, PubParasInfo pubParasInfo, string whLoginID)
@@ -659,7 +645,7 @@ namespace WMS6.PostgreSQLDAL
         public DataSet GetDailyInvPalletRptDataSet(List<string> conList, DailyInvPalletRptQueryEntity dailyInvPalletRptQueryEntity, string whLoginID, PubParasInfo pubParasInfo)
         {
             return ReportQuery.Run(SQL_DAILY_INV_PALLET, conList, dailyInvPalletRptQueryEntity, whLoginID, "INV_DATE, IP.OWNER_ID, IP.SKU_ID",
-                Period(dailyInvPalletRptQueryEntity.StartDateTime, dailyInvPalletRptQueryEntity.EndDateTime));
+                ReportQuery.Period(dailyInvPalletRptQueryEntity.StartDateTime, dailyInvPalletRptQueryEntity.EndDateTime));
         }
 
         public DataSet GetWorkClassRptDataSet(List<string> conList, WorkClassRptQueryEntity workClassRptQueryEntity, string whLoginID, PubParasInfo pubParasInfo)

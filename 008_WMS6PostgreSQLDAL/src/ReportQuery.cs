@@ -8,12 +8,27 @@ using WMS6.QueryEntity;
 namespace WMS6.PostgreSQLDAL
 {
     /// <summary>
-    /// Runs the report SQL of the report DA classes. A report's text has {0} for the table prefix,
+    /// Runs the report SQL of the report DA classes. Stock moves are read from INV_TRANS, where receipts (IN)
+    /// and adjustments (AJ) count as they are and shipments (OT) are negative; moves between locations (MV)
+    /// leave the stock as it is. A report's text has {0} for the table prefix,
     /// {1} for " WHERE " and the BLL's conditions, {2} for " AND " and the conditions (each empty when
     /// there are none), so that the conditions land where the aliases they name are in scope.
+    /// A period is @START_DATE to @END_DATE (Period).
     /// </summary>
     internal static class ReportQuery
     {
+        private const string STOCK_QTY = "CASE WHEN IT.TRANS_TYPE <> 'MV' THEN IT.QTY ELSE 0 END";
+
+        /// <summary>
+        /// Of the transactions IT up to @END_DATE: the stock before @START_DATE, what came in, went out and was
+        /// adjusted from then on, and the stock at the end.
+        /// </summary>
+        public const string IN_OUT_SUMS = "SUM(CASE WHEN IT.TRANS_DATE < @START_DATE THEN " + STOCK_QTY + " ELSE 0 END) AS BEGIN_QTY, "
+            + "SUM(CASE WHEN IT.TRANS_DATE >= @START_DATE AND IT.TRANS_TYPE = 'IN' THEN IT.QTY ELSE 0 END) AS IN_QTY, "
+            + "-SUM(CASE WHEN IT.TRANS_DATE >= @START_DATE AND IT.TRANS_TYPE = 'OT' THEN IT.QTY ELSE 0 END) AS OUT_QTY, "
+            + "SUM(CASE WHEN IT.TRANS_DATE >= @START_DATE AND IT.TRANS_TYPE = 'AJ' THEN IT.QTY ELSE 0 END) AS ADJUST_QTY, "
+            + "SUM(" + STOCK_QTY + ") AS END_QTY";
+
         /// <summary>
         /// The lot attribute columns of the alias (LA. -> LA.LOT_ATTR01 ... LA.VENDOR_ID).
         /// </summary>
@@ -40,6 +55,11 @@ namespace WMS6.PostgreSQLDAL
         public static DataSet Run(string sql, List<string> conditions, BaseQuery query, string whLoginID, string sort, params DbParameter[] ps)
         {
             return DAHelper.Query(DAHelper.Page(Format(sql, conditions, whLoginID), query, sort), ps);
+        }
+
+        public static DbParameter[] Period(string start, string end)
+        {
+            return new[] { Date("START_DATE", start, new DateTime(1900, 1, 1)), Date("END_DATE", end, new DateTime(9999, 1, 1)) };
         }
 
         /// <summary>
