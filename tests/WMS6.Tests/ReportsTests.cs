@@ -73,5 +73,199 @@ namespace WMS6.Tests
             Assert.Equal(0, TestData.Sql("SELECT * FROM wh1.UDF_GRID_REPORT_SETTING_DETAIL WHERE REPORT_ID = '" + id + "'").Rows.Count);
         }
         #endregion
+
+        #region Stock reports
+        /// <summary>
+        /// SKU S1 of a new owner: 10 received on the first of May, 3 shipped on the third, 7 left in LOC1 in lot L1
+        /// of vendor V1, expiring in 20 days.
+        /// </summary>
+        private static string Stock()
+        {
+            string owner = TestData.NewID("OW"), lot = owner + "L1";
+            TestData.Exec("INSERT INTO wh1.SKU (OWNER_ID, SKU_ID, DESCR, SKU_CLASS_ID, MIN_QTY, REORDER_POINT, REORDER_QTY) VALUES ('" + owner + "', 'S1', 'Soap', 'C1', 20, 8, 50)");
+            TestData.Exec("INSERT INTO wh1.LOT_ATTRIBUTE (LOT, OWNER_ID, SKU_ID, VENDOR_ID, LOT_ATTR01, RECEIPT_DATE, EXPIRY_DATE) VALUES ('" + lot + "', '" + owner + "', 'S1', 'V1', 'SN1', '2024-05-01', CURRENT_DATE + 20)");
+            TestData.Exec("INSERT INTO wh1.INV_LOT_LOC_LPN (LOT, LOC, LPN_ID, OWNER_ID, SKU_ID, QTY, ALLOCATED_QTY, PICKED_QTY) VALUES ('" + lot + "', 'LOC1', 'LPN1', '" + owner + "', 'S1', 7, 0, 0)");
+            TestData.Exec("INSERT INTO wh1.INV_TRANS (TRANS_ID, TRANS_TYPE, TRANS_DATE, DOC_ID, DOC_LINE_ID, OWNER_ID, SKU_ID, LOT, LOT_ATTR01, TO_LOC, QTY) VALUES "
+                + "('" + owner + "T1', 'IN', '2024-05-01', '" + owner + "R', 1, '" + owner + "', 'S1', '" + lot + "', 'SN1', 'LOC1', 10), "
+                + "('" + owner + "T2', 'MV', '2024-05-02', '" + owner + "M', 1, '" + owner + "', 'S1', '" + lot + "', 'SN1', 'LOC1', 10), "
+                + "('" + owner + "T3', 'OT', '2024-05-03', '" + owner + "O', 1, '" + owner + "', 'S1', '" + lot + "', 'SN1', 'LOC1', -3)");
+            return owner;
+        }
+
+        private static DataRow Single(DataSet ds)
+        {
+            return (DataRow)Assert.Single(ds.Tables[0].Rows);
+        }
+
+        [Fact]
+        public void StockInOutAndShelfLifeReports()
+        {
+            string owner = Stock();
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+            DataRow stock = Single(reports.GetStockRptInfo(new StockRptQueryEntity { OWNER_ID = "= '" + owner + "'", VENDOR_ID = "= 'V1'", LOT_ATTR01 = "= 'SN1'", IsGetAll = true }));
+            Assert.Equal(7m, stock["AVAILABLE_QTY"]);
+            Assert.Equal("Soap", stock["DESCR"]);
+
+            InOutStockRptQueryEntity period = new InOutStockRptQueryEntity { OWNER_ID = "= '" + owner + "'", VENDOR_ID = "= 'V1'", STARTDATETIME = "2024-05-02", ENDDATETIME = "2024-05-04", IsGetAll = true };
+            DataRow sums = Single(reports.GetInOutStockRptInfo(period));
+            Assert.Equal(new object[] { 10m, 0m, 3m, 7m }, new[] { sums["BEGIN_QTY"], sums["IN_QTY"], sums["OUT_QTY"], sums["END_QTY"] });
+            period.STARTDATETIME = "2024-04-01";
+            Assert.Equal(10m, Single(reports.GetInOutStockRptInfo(period))["IN_QTY"]);
+            Assert.Equal(3, reports.GetInOutStockRptDetailInfo(new InOutStockRptDetailQueryEntity { OWNER_ID = "= '" + owner + "'", STARTDATETIME = "2024-05-01", IsGetAll = true }).Tables[0].Rows.Count);
+            Assert.Equal(7m, Single(reports.GetInOutBlanaceRptDataSet(new InOutBlanaceRptQueryEntity { OwnerID = "= '" + owner + "'", StartTime = "2024-05-02", IsGetAll = true }))["END_QTY"]);
+
+            ShelflifeRptQueryEntity shelf = new ShelflifeRptQueryEntity { OWNER_ID = "= '" + owner + "'", EXPECT_EXPIRY_DAYS = "30", IsGetAll = true };
+            Assert.Equal(20, Single(reports.GetShelflifeRptInfo(shelf))["EXPIRY_DAYS"]);
+            shelf.EXPECT_EXPIRY_DAYS = "10";
+            Assert.Empty(reports.GetShelflifeRptInfo(shelf).Tables[0].Rows);
+
+            DataRow safe = Single(reports.GetSafeInventoryRptInfo(new SafeInventoryRptQueryEntity { OWNER_ID = "= '" + owner + "'", IsGetAll = true }));
+            Assert.Equal("LOW", safe["SAFE_STATUS"]);
+            Assert.Equal(50m, Single(reports.GetPurchasePlanRptDataSet(new PurchasePlanRptQueryEntity { OWNER_ID = "= '" + owner + "'", IsGetAll = true }))["PLAN_QTY"]);
+            DataRow global = Single(reports.GetGlobalInventoryRptDataSet(new GlobalInventoryRptQueryEntity { OWNER_ID = "= '" + owner + "'", WhID = new List<string> { "WH1" }, IsGetAll = true }));
+            Assert.Equal(new object[] { "wh1", 7m }, new[] { global["WH_ID"], global["QTY"] });
+        }
+
+        [Fact]
+        public void HistoryStockIsTheBackupOfTheDay()
+        {
+            string owner = Stock();
+            string day = DateTime.Today.AddDays(-400).ToString("yyyy-MM-dd");
+            new InventoryMgtBLL(TestData.Pub()).InsertInvBackup(day);
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+            HistoryStockRptQueryEntity query = new HistoryStockRptQueryEntity { OWNER_ID = "= '" + owner + "'", VENDOR_ID = "= 'V1'", INV_DATE = day, IsGetAll = true };
+            Assert.Equal(7m, Single(reports.GetHistoryStockRptDataSet(query))["QTY"]);
+            query.INV_DATE = DateTime.Today.AddDays(-399).ToString("yyyy-MM-dd");
+            Assert.Empty(reports.GetHistoryStockRptDataSet(query).Tables[0].Rows);
+        }
+
+        [Fact]
+        public void DailyLocationStockIsTakenOnceADayAndReported()
+        {
+            string owner = Stock();
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+            InvLocVeldeZaRptQueryEntity query = new InvLocVeldeZaRptQueryEntity { OWNER_ID = "='" + owner + "'", VENDOR_ID = "='V1'", INV_DATETIME = DateTime.Today,
+                BEGIN_DATE = DateTime.Today, INSERT_DAILY_DATA = true, IsGetAll = true };
+            Assert.Equal(7m, Single(reports.GetInvLocVeldeZaRptDataSet(query))["QTY"]);
+            Assert.Single(reports.GetInvLocVeldeZaRptDataSet(query).Tables[0].Rows);
+            query.BEGIN_DATE = DateTime.Today.AddDays(1);
+            query.INSERT_DAILY_DATA = false;
+            Assert.Empty(reports.GetInvLocVeldeZaRptDataSet(query).Tables[0].Rows);
+        }
+        #endregion
+
+        #region Shipments and printed documents
+        /// <summary>
+        /// Order O of a new owner to customer CU1: line 1 of S1, 5 ordered, 3 shipped from LOC1 on the third of May.
+        /// </summary>
+        private static string Shipped(string owner)
+        {
+            string order = owner + "O";
+            TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, CONSIGNEE_ID, C_COMPANY, TYPE, STATUS, ACTUAL_SHIP_DATE) VALUES ('" + order + "', '" + owner + "', 'CU1', 'Shop', 'Normal', 'Shipped', '2024-05-03')");
+            TestData.Exec("INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, SKU_DESCR, ORIGINAL_QTY, SHIPPED_QTY, UNIT_PRICE, STATUS, ACTUAL_SHIP_DATE) VALUES ('" + order + "', 1, '" + owner + "', 'S1', 'Soap', 5, 3, 2, 'Shipped', '2024-05-03')");
+            TestData.Exec("INSERT INTO wh1.PICK_DETAIL (PICK_DETAIL_ID, ORDER_ID, ORDER_LINE_ID, OWNER_ID, SKU_ID, LOT, LOC, QTY, STATUS) VALUES ('" + order + "P', '" + order + "', 1, '" + owner + "', 'S1', '" + owner + "L1', 'LOC1', 3, 'Shipped')");
+            return order;
+        }
+
+        [Fact]
+        public void ShipmentReportsSumWhatWentOut()
+        {
+            string owner = Stock();
+            string order = Shipped(owner);
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+            ShipmentOrderRptQueryEntity query = new ShipmentOrderRptQueryEntity { OWNER_ID = "= '" + owner + "'", LOT_ATTR01 = "= 'SN1'", StartDateTime = "2024-05-03", EndDateTime = "2024-05-03", IsGetAll = true };
+            Assert.Equal(3m, Single(reports.GetShipmentOrderRptInfo(query))["SHIPPED_QTY"]);
+            query.LOT_ATTR01 = null;
+            Assert.Equal(1L, Single(reports.GetShipmentOrderRptStatistics(query))["ORDER_COUNT"]);
+            query.StartDateTime = query.EndDateTime = "2024-05-04";
+            Assert.Empty(reports.GetShipmentOrderRptInfo(query).Tables[0].Rows);
+
+            Assert.Equal(3m, Single(reports.GetShipmentStatByCustomerRptDataSet(new ShipmentStatByCustomerRptQueryEntity { OWNER_ID = "= '" + owner + "'", IsGetAll = true }))["SHIPPED_QTY"]);
+            Assert.Equal(5m, Single(reports.GetShipmentOrderStatusRptInfo(new ShipmentOrderStatusRptQueryEntity { ORDER_ID = "= '" + order + "'", IsGetAll = true }))["ORIGINAL_QTY"]);
+            DataRow sale = Single(reports.GetFinanceSalesDetailRptDataSet(new FinanceSalesDetailRptQueryEntiry { OwnerID = "= '" + owner + "'", CustomerID = "= 'CU1'", IsGetAll = true }));
+            Assert.Equal(6m, Convert.ToDecimal(sale["AMOUNT"]));
+            DataRow picked = Single(reports.GetPickingRptInfo(new PickingRptQueryEntity { ORDER_ID = "= '" + order + "'", VENDOR_ID = "= 'V1'", PRODUCE_DATE = "", EXPIRY_DATE = "", IsGetAll = true }));
+            Assert.Equal("LOC1", picked["LOC"]);
+            Assert.Equal(3m, Single(new CustomizeReportBLL(TestData.Pub()).GetLPSaleReport(new LPSaleReportQueryEntity { OWNER_ID = "= '" + owner + "'", BEGIN_DATE = "2024-05-01" }))["QTY"]);
+        }
+
+        [Fact]
+        public void PrintedDocumentsOfAnOrder()
+        {
+            string owner = Stock();
+            string order = Shipped(owner);
+            PrintReportBLL print = new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" });
+            DataRow line = Single(print.GetPrintOutboundInfo(order));
+            Assert.Equal(new object[] { "Shop", 5m, "Soap" }, new[] { line["C_COMPANY"], line["ORIGINAL_QTY"], line["DESCR"] });
+            Assert.Equal("SN1", Single(print.GetPrintPickListReportInfo("'" + order + "','NONE'"))["LOT_ATTR01"]);
+            Assert.Equal(3m, Single(print.GetPrintBatchPickAdviceReportByOrders(order))["QTY"]);
+            Assert.Equal(3m, Single(print.GetPrintCommoditySignoff(order))["SHIPPED_QTY"]);
+            Assert.Empty(print.GetPringShippingOrderByShippingID(order, new List<string> { "NONE" }).Tables[0].Rows);
+
+            string xml = new PrintReport4AXBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" }).GetPrintShippingOrderList(order);
+            Assert.Contains("ORDER_ID=\"" + order + "\"", xml);
+            Assert.Contains("SHIPPED_QTY=\"3", xml);
+        }
+
+        [Fact]
+        public void PrintingAPhysicalCountMarksItPrinted()
+        {
+            string request = TestData.NewID("PR");
+            TestData.Exec("INSERT INTO wh1.PHYSICAL_REQUEST (PHYSICAL_REQUEST_ID, STATUS) VALUES ('" + request + "', 'New')");
+            TestData.Exec("INSERT INTO wh1.PHYSICAL_TAG (PHYSICAL_REQUEST_ID, TAG_NO, LOC, SKU_ID, SYS_QTY, COUNT_QTY, STATUS) VALUES ('" + request + "', 1, 'LOC1', 'S1', 5, 4, 'New'), ('" + request + "', 2, 'LOC2', NULL, 0, NULL, 'New')");
+            PrintReportBLL print = new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" });
+            Assert.Equal(-1m, Single(print.GetPrintPCMaintenance(request, "Y"))["DIFF_QTY"]);
+            Assert.Equal("Printed", TestData.Sql("SELECT STATUS FROM wh1.PHYSICAL_REQUEST WHERE PHYSICAL_REQUEST_ID = '" + request + "'").Rows[0][0]);
+            Assert.Equal(2, print.GetPrintPCReview(request, "N").Tables[0].Rows.Count);
+        }
+
+        [Fact]
+        public void ReceiptReportsAndPrintedReceipt()
+        {
+            string owner = Stock(), receipt = owner + "R";
+            TestData.Exec("INSERT INTO wh1.RECEIPT (RECEIPT_ID, OWNER_ID, VENDOR_ID, RECEIPT_TYPE, RECEIPT_DATE, STATUS) VALUES ('" + receipt + "', '" + owner + "', 'V1', 'Normal', '2024-05-01', 'InReceiving')");
+            TestData.Exec("INSERT INTO wh1.RECEIPT_DETAIL (RECEIPT_ID, RECEIPT_LINE_ID, OWNER_ID, SKU_ID, EXPECTED_QTY, RECEIVED_QTY, TO_LOT, STATUS) VALUES "
+                + "('" + receipt + "', 1, '" + owner + "', 'S1', 10, 10, '" + owner + "L1', 'ReceivedComplete'), ('" + receipt + "', 2, '" + owner + "', 'S1', 4, 0, NULL, 'New')");
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+            DataRow received = Single(reports.GetReceiptDetailRptInfo(new ReceiptDetailRptQueryEntity { RECEIPT_ID = "= '" + receipt + "'", LOT_ATTR01 = "= 'SN1'", STARTRECEIVED_DATE = "2024-05-01", ENDRECEIVED_DATE = "2024-05-02", PRODUCE_DATE = "", EXPIRY_DATE = "", IsGetAll = true }));
+            Assert.Equal(new object[] { 10m, "Soap" }, new[] { received["QTY"], received["DESCR"] });
+            DataTable asn = reports.GetASNStatusRptInfo(new ASNStatusRptQueryEntity { RECEIPT_ID = "= '" + receipt + "'", OWNER_ID = "= '" + owner + "'", IsGetAll = true }).Tables[0];
+            Assert.Equal(new object[] { 0m, 4m }, new[] { asn.Rows[0]["OPEN_QTY"], asn.Rows[1]["OPEN_QTY"] });
+
+            PrintReportBLL print = new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" });
+            Assert.Equal(2, print.GetPrintReceiptInfo(receipt).Tables[0].Rows.Count);
+            Assert.Equal("LOC1", Single(print.GetPrintReceiptHistoryInfo(receipt))["TO_LOC"]);
+        }
+        #endregion
+
+        #region Billing and customer reports
+        [Fact]
+        public void BillingProfitIsWhatIsDueFromLessWhatIsDueTo()
+        {
+            string obj = TestData.NewID("BO"), doc = obj + "D";
+            TestData.Exec("INSERT INTO wh1.BILLING_CREDENCE (BILLING_CREDENCE_ID, DOC_ID, BILLING_OBJECT, BILLING_OBJECT_ID, DUE_FROM_TO, BILLING_AMOUNT) VALUES "
+                + "('" + obj + "1', '" + doc + "', 'Owner', '" + obj + "', 'From', 100), ('" + obj + "2', '" + doc + "', 'Owner', '" + obj + "', 'To', 40)");
+            DataRow profit = Single(new AnalyticsReportBLL(TestData.Pub()).GetBillingProfitRptDataSet(new InvoiceRptQueryEntity { BILLING_OBJECT_ID = "= '" + obj + "'", IsGetAll = true }));
+            Assert.Equal(60m, profit["PROFIT"]);
+            PrintReportBLL print = new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" });
+            Assert.Equal(100m, Single(print.GetPrintReceivableBillByOrderID(doc))["BILLING_AMOUNT"]);
+            Assert.Equal(40m, Single(print.GetPrintPaymentBillByOrderID(doc))["BILLING_AMOUNT"]);
+        }
+
+        [Fact]
+        public void SerialReportShowsReceiptAndShipmentAndMarksThem()
+        {
+            string owner = Stock();
+            Shipped(owner);
+            TestData.Exec("INSERT INTO wh1.RECEIPT (RECEIPT_ID, OWNER_ID, VENDOR_ID, RECEIPT_DATE, STATUS) VALUES ('" + owner + "R', '" + owner + "', 'V1', '2024-05-01', 'Closed')");
+            CustomizeReportBLL custom = new CustomizeReportBLL(TestData.Pub());
+            VELRERASerialNoInOutReportQueryEntity query = new VELRERASerialNoInOutReportQueryEntity { OWNER_ID = "= '" + owner + "'", CUST_ID = "= 'CU1'", IsGetAll = true };
+            DataRow serial = Single(custom.GetVELRERASerialNoInOutReport(query));
+            Assert.Equal(new object[] { "SN1", owner + "O" }, new[] { serial["SERIAL_NO"], serial["ORDER_ID"] });
+            Assert.Equal("2", custom.UpdateVELRERASerialNoInOutReportFlag(new List<string> { owner + "T1" }, new List<string> { owner + "T3" }));
+            serial = Single(custom.GetVELRERASerialNoInOutReport(query));
+            Assert.Equal(new object[] { "Y", "Y" }, new[] { serial["REPORT_FLAG"], serial["OT_REPORT_FLAG"] });
+        }
+        #endregion
     }
 }
