@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using WMS6.BLL;
 using WMS6.DataEntity;
 using WMS6.QueryEntity;
@@ -29,6 +30,226 @@ namespace WMS6.Tests
                 GeneralLedgerDetailInfos = new List<GeneralLedgerDetailInfo> { new GeneralLedgerDetailInfo { LineID = 10, SubjectID = subjectID, Percent = 100, IsActive = "Y" } } };
             Assert.Equal(id, new GeneralLedgerBLL(TestData.Pub()).Insert(gl));
             return id;
+        }
+
+        /// <summary>
+        /// A rate of the given lines, each active, a unit of its own charge unit per ChargePerUnit.
+        /// </summary>
+        private static string RateOf(params RateDetailInfo[] lines)
+        {
+            string id = TestData.NewID("RT");
+            foreach (RateDetailInfo line in lines)
+                line.IsActive = "Y";
+            new RateBLL(TestData.Pub()).Insert(new RateInfo { RateID = id, IsActive = "Y", CreatedBy = "tester", RateDetailInfos = new List<RateDetailInfo>(lines) });
+            return id;
+        }
+
+        /// <summary>
+        /// A tariff of the given type, an owner with one SKU of that tariff per pack of 50 to the pallet: owner, SKU, location and pack.
+        /// </summary>
+        private static string[] PricedSku(string tariffType, string typeCode)
+        {
+            string tariff = TestData.NewID("TF"), owner = TestData.NewID("O"), zone = TestData.NewID("Z"), loc = TestData.NewID("L"), pack = TestData.NewID("PK"), lot = TestData.NewID("LT"), sku = TestData.NewID("S");
+            new TariffBLL(TestData.Pub()).Insert(new TariffInfo { TariffID = tariff, TariffType = tariffType, TypeCode = typeCode, CreatedBy = "tester" });
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = loc, ZoneID = zone, CreatedBy = "tester" });
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, PackUom4 = "PL", Pallet = 50, CreatedBy = "tester" });
+            new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, PutawayLoc = loc, CalculatePutawayLocation = "NONE", PackID = pack, LotTemplateID = lot, TariffID = tariff, IsActive = "Y", CreatedBy = "tester" });
+            return new[] { owner, sku, loc, pack };
+        }
+
+        private static RateDetailInfo Line(int lineID, string rateType, string unit, decimal perUnit, decimal fixedRate)
+        {
+            return new RateDetailInfo { LineID = lineID, RateType = rateType, ChargeMode = "Fixed", ChargeUnit = unit, ChargePerUnit = perUnit, FixedRate = fixedRate };
+        }
+
+        [Fact]
+        public void StockIsBackedUpAndChargedByFixedAndCalendarGroupTariffs()
+        {
+            string fixedRate = RateOf(Line(10, "Inventory", "Pallet", 1, 12.5m));
+            string[] a = PricedSku("Fixed", fixedRate);
+            DateTime day = new DateTime(2200, 1, 1).AddDays(new Random().Next(30000));
+            string cheap = RateOf(Line(10, "Inventory", "Quantity", 1, 0.2m)), dear = RateOf(Line(10, "Inventory", "Quantity", 1, 9m));
+            string group = TestData.NewID("CG");
+            new CalendarGroupBLL(TestData.Pub()).Insert(new CalendarGroupInfo { CalendarGroupID = group, CreatedBy = "tester", CalendarGroupDetailInfos = new List<CalendarGroupDetailInfo> {
+                new CalendarGroupDetailInfo { LineID = 10, RateID = dear, StartTime = day.AddDays(-40), EndTime = day.AddDays(-1), IsActive = "Y" },
+                new CalendarGroupDetailInfo { LineID = 20, RateID = cheap, StartTime = day.AddDays(-1), EndTime = day.AddDays(30), IsActive = "Y" } } });
+            string[] b = PricedSku("CalendarGroup", group);
+            foreach (string[] s in new[] { a, b })
+                TestData.Exec(string.Format("INSERT INTO wh1.INV_LOT_LOC_LPN (LOT, LOC, LPN_ID, OWNER_ID, SKU_ID, QTY, ALLOCATED_QTY, PICKED_QTY, EXPECTED_QTY, PICKINPROCESS_QTY, PENDING_MOVE_IN, ARCHIVE_QTY, STATUS) "
+                    + "VALUES ('{0}', 'STAGE', '', '{1}', '{2}', 130, 0, 0, 0, 0, 0, 0, 'OK')", TestData.NewID("L"), s[0], s[1]));
+
+            ChargesDetailBLL bll = new ChargesDetailBLL(TestData.Pub());
+            string date = day.ToString("yyyy-MM-dd");
+            Assert.Equal("", bll.BillingBackUp(date));
+            Assert.Equal("", bll.BillingBackUp(date));
+            string backedUp = "FROM wh1.INV_BACK_UP WHERE EXECUTE_DATE = '" + date + "' AND OWNER_ID IN ('" + a[0] + "', '" + b[0] + "')";
+            Assert.Equal(2, TestData.Sql("SELECT QTY " + backedUp).Rows.Count);
+            TestData.Exec("DELETE FROM wh1.INV_BACK_UP WHERE EXECUTE_DATE = '" + date + "' AND OWNER_ID NOT IN ('" + a[0] + "', '" + b[0] + "')");
+
+            // 130 pieces: 3 pallets of 50 at 12.50 = 37.50; on the calendar group's second line 130 x 0.20 = 26.
+            Assert.Equal("wh1.;", bll.BillingClosingStock(date, new List<string>()));
+            DataTable charges = TestData.Sql("SELECT OWNER_ID, CHARGE_AMOUNT, TYPE FROM wh1.CHARGES_DETAIL WHERE EXECUTE_DATE = '" + date + "' ORDER BY CHARGE_AMOUNT");
+            Assert.Equal(new object[] { b[0], 26m, "Inventory", a[0], 37.5m, "Inventory" }, charges.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
+        }
+
+        [Fact]
+        public void MovementsAreChargedPerTransactionTypeWithinTheLinesBounds()
+        {
+            RateDetailInfo inbound = Line(10, "InBound", "Quantity", 10, 3), outbound = Line(20, "OutBound", "Quantity", 1, 0.5m);
+            inbound.CarryMode = "CM_Ceiling";
+            inbound.MinCharge = 5;
+            outbound.CarryMode = "CM_Round";
+            outbound.MaxCharge = 20;
+            string[] s = PricedSku("Fixed", RateOf(inbound, outbound));
+            ChargesDetailBLL bll = new ChargesDetailBLL(TestData.Pub());
+            // 25 / 10 x 3 = 7.5, carried up to 8; 10 / 10 x 3 = 3, raised to the minimum 5.
+            Assert.Equal(8m, bll.CostAccountBySku(s[0], s[1], 25, null, null, "InBound", TestData.Prefix));
+            Assert.Equal(5m, bll.CostAccountBySku(s[0], s[1], 10, null, null, "InBound", TestData.Prefix));
+
+            DateTime day = new DateTime(2200, 1, 1).AddDays(new Random().Next(30000));
+            string doc = TestData.NewID("D");
+            foreach (string t in new[] { "IN|25|1", "OT|-60|2" })
+            {
+                string[] v = t.Split('|');
+                TestData.Exec(string.Format("INSERT INTO wh1.INV_TRANS (TRANS_ID, TRANS_TYPE, TRANS_DATE, STATUS, OWNER_ID, SKU_ID, QTY, DOC_ID, DOC_LINE_ID) VALUES ('{0}', '{1}', '{2:yyyy-MM-dd}', 'OK', '{3}', '{4}', {5}, '{6}', {7})",
+                    TestData.NewID("T"), v[0], day, s[0], s[1], v[1], doc, v[2]));
+            }
+            // Out: 60 x 0.50 = 30, held to the maximum 20.
+            Assert.Equal(TestData.Prefix + ";", bll.BillingOperating(day.ToString("yyyy-MM-dd"), new List<string> { TestData.Prefix }));
+            DataTable charges = TestData.Sql("SELECT TYPE, CHARGE_AMOUNT, ORDER_LINE_ID FROM wh1.CHARGES_DETAIL WHERE ORDER_ID = '" + doc + "' ORDER BY ORDER_LINE_ID");
+            Assert.Equal(new object[] { "InBound", 8m, 1, "OutBound", 20m, 2 }, charges.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
+
+            string group = TestData.NewID("CG");
+            new CalendarGroupBLL(TestData.Pub()).Insert(new CalendarGroupInfo { CalendarGroupID = group, CreatedBy = "tester", CalendarGroupDetailInfos = new List<CalendarGroupDetailInfo> {
+                new CalendarGroupDetailInfo { LineID = 10, RateID = "R", StartTime = new DateTime(2001, 1, 1), EndTime = new DateTime(2001, 12, 31), IsActive = "Y" } } });
+            string[] off = PricedSku("CalendarGroup", group);
+            Assert.Contains(group, Assert.ThrowsAny<Exception>(() => bll.CostAccountBySku(off[0], off[1], 1, null, null, "InBound", TestData.Prefix)).Message);
+        }
+
+        [Fact]
+        public void ReceiptIsListedCredencedAtItsOwnersRateAndClosed()
+        {
+            RateDetailInfo perPiece = Line(10, "InBound", "Quantity", 1, 1.5m), perReceipt = Line(20, "InBound", "FixedRate", 1, 30);
+            perPiece.BillingObject = perReceipt.BillingObject = "Owner";
+            string[] s = PricedSku("Fixed", RateOf(perPiece, perReceipt));
+            string receiptID = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = s[0], Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            ReceiptDetailBLL lines = new ReceiptDetailBLL(TestData.Pub());
+            lines.InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = receiptID, ReceiptLineID = 1, OwnerID = s[0], SkuID = s[1], PackID = s[3], UomID = "EA", ExpectedQty = 40, Status = "New", IsPalletized = "N",
+                ReceiptLot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "", LotAttr02 = "", LotAttr03 = "", LotAttr04 = "", LotAttr05 = "", LotAttr06 = "", LotAttr07 = "", LotAttr08 = "", LotAttr09 = "", LotAttr10 = "", ReceiptDate = DateTime.Today }, CreatedBy = "tester" });
+            ReceiptDetailInfo line = lines.GetReceiptDetailInfoByID(receiptID, "1");
+            line.ReceivedQty = 40;
+            line.ToLoc = s[2];
+            line.ReceivedDate = DateTime.Now;
+            line.UpdatedBy = "tester";
+            lines.ExecuteReceiving(line);
+
+            BillingOrderBLL bll = new BillingOrderBLL(TestData.Pub());
+            DataRow order = Assert.Single(bll.GetBillingOrderByQueryList(new BillingOrderQueryEntity { DocID = "= '" + receiptID + "'", DocType = "= 'InBound'", OwnerID = "= '" + s[0] + "'", IsPalletAudit = "= 'N'", IsGetAll = true }).Tables[0].Rows.Cast());
+            Assert.Equal("ReceivedComplete", order["STATUS"]);
+            // 40 pieces at 1.50 = 60, and 30 for the receipt.
+            Assert.Equal("", bll.GenerateBillingCredence(new List<string> { receiptID }, new List<string> { "InBound" }));
+            DataTable credences = TestData.Sql("SELECT BILLING_OBJECT_ID, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE DOC_ID = '" + receiptID + "' AND CREDENCE_TYPE = 'InBound' ORDER BY BILLING_AMOUNT");
+            Assert.Equal(new object[] { s[0], 30m, s[0], 60m }, credences.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
+            Assert.Equal("Closed", new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(receiptID).Status);
+            Assert.Equal(receiptID + ",", bll.GenerateBillingCredence(new List<string> { receiptID }, new List<string> { "InBound" }));
+        }
+
+        [Fact]
+        public void AccessorialChargesAreEnteredOnDocumentsAndCredenced()
+        {
+            string[] s = PricedSku("Fixed", RateOf(Line(10, "InBound", "Quantity", 1, 1)));
+            string receiptID = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = s[0], ExternalReceiptID = "EXT1", Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            new ReceiptDetailBLL(TestData.Pub()).InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = receiptID, ReceiptLineID = 1, OwnerID = s[0], SkuID = s[1], PackID = s[3], UomID = "EA", ExpectedQty = 8, Status = "New", IsPalletized = "N",
+                ReceiptLot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "", LotAttr02 = "", LotAttr03 = "", LotAttr04 = "", LotAttr05 = "", LotAttr06 = "", LotAttr07 = "", LotAttr08 = "", LotAttr09 = "", LotAttr10 = "", ReceiptDate = DateTime.Today }, CreatedBy = "tester" });
+            AccessorialChargesBLL bll = new AccessorialChargesBLL(TestData.Pub());
+            AccessorialChargesInfo charge = new AccessorialChargesInfo { OrderID = receiptID, OrderLineID = 1, AccessorialType = "InBound", ChargeType = "InBound", OwnerID = s[0], SkuID = s[1], CostType = "Labelling",
+                BillingObject = "Owner", BillingObjectID = s[0], DueFromTo = "From", ChargeUnit = "Quantity", RateID = "2.5", BillingQty = 4, BillingAmount = 10, CreatedBy = "tester" };
+            string id = bll.InsertAccessorialCharges(charge);
+            DataRow credence = TestData.Sql("SELECT CREDENCE_TYPE, DOC_TYPE, EXTERNAL_DOC_ID, FIXED_RATE, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE ACCESSORIAL_CHARGES_ID = '" + id + "'").Rows[0];
+            Assert.Equal(new object[] { "AccessorialCharges", "InBound", "EXT1", 2.5m, 10m }, credence.ItemArray);
+
+            Assert.Single(bll.GetAccessorialChargesByQueryList(new AccessorialChargesQueryEntity { AccessorialType = "InBound", OrderID = "= '" + receiptID + "'", OwnerID = "= '" + s[0] + "'", CreatedBy = "= 'tester'", IsGetAll = true }).Tables[0].Rows);
+            AccessorialChargesOrderInfo order = bll.GetAccessorialChargesByID(receiptID, "InBound");
+            Assert.Equal(new object[] { s[0], "New", s[1], 10m }, new object[] { order.OwnerID, order.Status, Assert.Single(order.AccessorialChargesOrderDetailInfos).SkuID, Assert.Single(order.AccessorialChargesInfos).BillingAmount });
+
+            string orderID = TestData.NewID("SO");
+            TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS) VALUES ('" + orderID + "', '" + s[0] + "', 'Standard', 'Shipped');"
+                + "INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY, SHIPPED_QTY) VALUES ('" + orderID + "', 1, '" + s[0] + "', '" + s[1] + "', 'Shipped', 6, 6)");
+            Assert.Single(bll.GetAccessorialChargesByQueryList(new AccessorialChargesQueryEntity { AccessorialType = "OutBound", OrderID = "= '" + orderID + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Equal(6m, Assert.Single(bll.GetAccessorialChargesByID(orderID, "OutBound").AccessorialChargesOrderDetailInfos).Qty);
+            Assert.Empty(bll.GetAccessorialChargesByQueryList(new AccessorialChargesQueryEntity { AccessorialType = "Movement", OrderID = "= '" + orderID + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Null(bll.GetAccessorialChargesByID(orderID, "Movement"));
+
+            charge.AccessorialChargesID = null;
+            charge.BillingObjectID = "NO_OWNER";
+            Assert.StartsWith("F9180_003", Assert.ThrowsAny<Exception>(() => bll.InsertAccessorialCharges(charge)).Message);
+        }
+
+        [Fact]
+        public void ContractsKeepTheirRentLinesAndAttachments()
+        {
+            string owner = TestData.NewID("O");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            ContractBLL bll = new ContractBLL(TestData.Pub());
+            string id = bll.Insert(new ContractInfo { OwnerID = owner, Deposit = 500, CreatedBy = "tester",
+                RentWhDetailInfos = new List<RentWhDetailInfo> { new RentWhDetailInfo { LineID = 10 } },
+                AttachInfos = new AttachInfo { AttachDetailInfos = new List<AttachDetailInfo> { new AttachDetailInfo { LineID = 1, AttachType = "pdf" } } } });
+            ContractInfo read = (ContractInfo)bll.GetInfoByID(id);
+            Assert.Equal(new object[] { owner, 500m, 10, id + "CRT", "pdf" }, new object[] { read.OwnerID, read.Deposit, Assert.Single(read.RentWhDetailInfos).LineID, read.AttachInfos.AttachID, Assert.Single(read.AttachInfos.AttachDetailInfos).AttachType });
+            read.Deposit = 800;
+            Assert.Equal(id, bll.Update(read));
+            DataRow row = Assert.Single(bll.GetInfoByQueryEntity(new ContractQueryEntity { ContractID = "= '" + id + "'", OwnerID = "= '" + owner + "'", IsActive = "= 'Y'", IsAudit = "= 'N'", IsGetAll = true }).Tables[0].Rows.Cast());
+            Assert.Equal(800m, row["DEPOSIT"]);
+
+            Assert.StartsWith("F9110_002", Assert.ThrowsAny<Exception>(() => bll.Insert(new ContractInfo { ContractID = id, OwnerID = owner, CreatedBy = "tester" })).Message);
+            Assert.StartsWith("F9110_001", Assert.ThrowsAny<Exception>(() => bll.Insert(new ContractInfo { OwnerID = "NO_OWNER", CreatedBy = "tester" })).Message);
+            Assert.Equal(id, bll.Delete(new List<string> { id }));
+            Assert.Null(bll.GetInfoByID(id));
+            Assert.Equal(0, TestData.Sql("SELECT 1 FROM wh1.RENT_WH_DETAIL WHERE CONTRACT_ID = '" + id + "' UNION ALL SELECT 1 FROM wh1.ATTACH_DETAIL WHERE ATTACH_ID = '" + id + "CRT'").Rows.Count);
+        }
+
+        [Fact]
+        public void StatementTakesTheCredencesWhoseSumItCarriesAndGivesThemBackOnDelete()
+        {
+            string owner = TestData.NewID("O"), day = "D" + owner;
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO wh1.BILLING_DAILY_INV (DAYS, OWNER_ID, IS_STORAGE_CHARGES, IS_STATEMENT) VALUES ('" + day + "', '" + owner + "', 'Y', 'N')");
+            foreach (string amount in new[] { "12.5", "7.5" })
+                TestData.Exec("INSERT INTO wh1.BILLING_CREDENCE (BILLING_CREDENCE_ID, CREDENCE_TYPE, DOC_TYPE, DOC_ID, BILLING_OBJECT, BILLING_OBJECT_ID, DUE_FROM_TO, COST_TYPE, BILLING_AMOUNT) VALUES ('"
+                    + TestData.NewID("BC") + "', 'StorageCharges', 'Inventory', '" + day + "', 'Owner', '" + owner + "', 'From', 'Storage', " + amount + ")");
+            StatementDetailInfo group = new StatementDetailInfo { CredenceType = "StorageCharges", BillingObject = "Owner", BillingObjectID = owner, DueFromTo = "From", CostType = "Storage", OrderID = day, Receivable = 19 };
+            StatementInfo statement = new StatementInfo { BillingObject = "Owner", BillingObjectID = owner, Status = "New", TotalAmount = 20, CreatedBy = "tester", StatementDetailInfos = new List<StatementDetailInfo> { group } };
+            StatementBLL bll = new StatementBLL(TestData.Pub());
+            Assert.StartsWith("F9200_006", Assert.ThrowsAny<Exception>(() => bll.InsertStatement(statement)).Message);
+            group.Receivable = 20;
+            string id = bll.InsertStatement(statement);
+
+            Assert.Equal(new[] { 10, 20 }, bll.GetStatementInfoByID(id).StatementDetailInfos.ConvertAll(d => d.LineID).ToArray());
+            string inStatement = "SELECT IS_STATEMENT FROM wh1.BILLING_CREDENCE WHERE DOC_ID = '" + day + "' UNION ALL SELECT IS_STATEMENT FROM wh1.BILLING_DAILY_INV WHERE DAYS = '" + day + "'";
+            Assert.Equal(new object[] { "Y", "Y", "Y" }, TestData.Sql(inStatement).Rows.Cast().ConvertAll(r => r[0]).ToArray());
+            Assert.Single(bll.GetStatementInfoByQueryEntity(new StatementQueryEntity { StatementID = "= '" + id + "'", BillingObjectID = "= '" + owner + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
+            StatementInfo read = bll.GetStatementInfoByID(id);
+            read.StatementDetailInfos = new List<StatementDetailInfo> { group };
+            Assert.Equal(id, bll.UpdateStatement(read));
+            Assert.Equal(new object[] { "Y", "Y", "Y" }, TestData.Sql(inStatement).Rows.Cast().ConvertAll(r => r[0]).ToArray());
+            Assert.Equal(2, bll.GetStatementInfoByID(id).StatementDetailInfos.Count);
+            read.Status = "Reviewed";
+            Assert.Equal(id, bll.UpdateStatementStatus(read));
+
+            StatementDetailBLL lines = new StatementDetailBLL(TestData.Pub());
+            StatementDetailInfo line = lines.GetStatementDetailInfoByID(id, "20");
+            line.Receivable = 7.5m;
+            line.UpdatedBy = "tester";
+            Assert.Equal("20", lines.UpdateStatementDetailReceived(line));
+            Assert.Equal(7.5m, lines.GetStatementDetailInfoByID(id, "20").Receivable);
+
+            Assert.Equal(id, bll.DeleteStatement(new List<string> { id }));
+            Assert.Equal(new object[] { "N", "N", "N" }, TestData.Sql(inStatement).Rows.Cast().ConvertAll(r => r[0]).ToArray());
+            Assert.Null(bll.GetStatementInfoByID(id));
         }
 
         [Fact]

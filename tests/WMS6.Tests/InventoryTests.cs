@@ -31,6 +31,36 @@ namespace WMS6.Tests
             return s;
         }
 
+        /// <summary>
+        /// Stock on master data made through their BLLs: an owner the tester may use with its SKU (rotated by receipt date), two locations.
+        /// </summary>
+        private static Stock NewMasterStock(decimal qty, out string to)
+        {
+            Stock s = NewStock(qty);
+            string zone = TestData.NewID("Z");
+            to = TestData.NewID("B");
+            new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = s.Loc, ZoneID = zone, LocUsage = "Storage", IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = to, ZoneID = zone, LocUsage = "Piece", IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            NewOwnerSku(s.Owner, s.Sku, to);
+            return s;
+        }
+
+        /// <returns>the SKU's pack</returns>
+        private static string NewOwnerSku(string owner, string sku, string putawayLoc)
+        {
+            string pack = TestData.NewID("PK"), lot = TestData.NewID("LT"), rr = TestData.NewID("RR");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, IsReplenishUom1 = "Y", CreatedBy = "tester" });
+            new LotTemplateBLL(TestData.Pub()).Insert(new LotTemplateInfo { LotTemplateID = lot, CreatedBy = "tester" });
+            new RotationRuleBLL(TestData.Pub()).Insert(new RotationRuleInfo { RotationRuleID = rr, IsActive = "Y", CreatedBy = "tester", RotationRuleDetailInfo = new List<RotationRuleDetailInfo> {
+                new RotationRuleDetailInfo { RotationRuleID = rr, LineID = 1, LotAttributes = "RECEIPT_DATE", Rotation = "ASC", IsActive = "Y" } } });
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = sku, Descr = "Bolt", PutawayLoc = putawayLoc, CalculatePutawayLocation = "NONE", PackID = pack,
+                LotTemplateID = lot, RotationRuleID = rr, IsActive = "Y", CreatedBy = "tester" });
+            return pack;
+        }
+
         private static decimal Qty(string sql)
         {
             DataTable t = TestData.Sql(sql);
@@ -113,6 +143,109 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void MovementIsAllocatedConfirmedAndClosed()
+        {
+            string to;
+            Stock s = NewMasterStock(20, out to);
+            MovementBLL bll = new MovementBLL(TestData.Pub());
+            string id = bll.Insert(new MovementInfo { OwnerID = s.Owner, CreatedBy = "tester", ManPowerResourceInfo = new ManPowerResourceInfo { OrderType = "MV", CreatedBy = "tester" } });
+            Assert.Equal("10", new MovementDetailBLL(TestData.Pub()).InsertMovementDetail(new MovementDetailInfo { MovementID = id, LineID = 10, OwnerID = s.Owner, SkuID = s.Sku, Lot = s.Lot,
+                FromLoc = s.Loc, FromLpnID = s.Lpn, ToLoc = to, ToLpnID = s.Lpn, Qty = 8, UomID = "EA", Status = "New", CreatedBy = "tester" }));
+            Assert.Single(bll.GetInfoByID(id).MovementDetailInfos);
+            Assert.Single(bll.GetInfoByQueryEntity(new MovementQueryEntity { MovementID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+
+            Assert.Equal(id, bll.AllocateMovement(id));
+            Assert.Equal(8m, Qty("SELECT PICKED_QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(8m, Qty("SELECT PICKED_QTY FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal("Pending", TestData.Sql("SELECT STATUS FROM wh1.TASK_DETAIL WHERE TASK_TYPE = 'MV' AND DOC_ID = '" + id + "'").Rows[0][0]);
+            Assert.Equal(id, bll.RevertAllocateMovement(id));
+            Assert.Equal(0m, Qty("SELECT PICKED_QTY FROM wh1.INV_SKU_LOC WHERE OWNER_ID = '" + s.Owner + "' AND LOC = '" + s.Loc + "'"));
+            Assert.Equal(0m, Qty("SELECT COUNT(*) FROM wh1.TASK_DETAIL WHERE TASK_TYPE = 'MV' AND DOC_ID = '" + id + "'"));
+
+            string trans = bll.MovementConfirm(id).TrimEnd(',');
+            Assert.Equal(12m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(8m, LotLocLpnQty(s.Lot, to, s.Lpn));
+            Assert.Equal(8m, SkuLocQty(s, to));
+            Assert.Equal(20m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(8m, Qty("SELECT QTY FROM wh1.INV_TRANS WHERE TRANS_ID = '" + trans + "'"));
+            Assert.Equal("Complete", TestData.Sql("SELECT STATUS FROM wh1.MOVEMENT WHERE MOVEMENT_ID = '" + id + "'").Rows[0][0]);
+            bll.MovementClose(new List<string> { id });
+            Assert.Equal("Closed", TestData.Sql("SELECT STATUS FROM wh1.MOVEMENT WHERE MOVEMENT_ID = '" + id + "'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void TransferMovesStockToANewLotAndLocation()
+        {
+            string to;
+            Stock s = NewMasterStock(20, out to);
+            TransferBLL bll = new TransferBLL(TestData.Pub());
+            string id = bll.InsertTransferInfo(new TransferInfo { FromOwnerID = s.Owner, ToOwnerID = s.Owner, TransferDate = DateTime.Now, CreatedBy = "tester" });
+            ReceiptLotInfo lot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "B2", ReceiptDate = DateTime.Today };
+            Assert.Equal("1", new TransferDetailBLL(TestData.Pub()).InsertTransferDetailInfo(new TransferDetailInfo { TransferID = id, LineID = 1, FromOwnerID = s.Owner, FromSkuID = s.Sku, FromLot = s.Lot,
+                FromLoc = s.Loc, FromLpnID = s.Lpn, FromQty = 5, ToOwnerID = s.Owner, ToSkuID = s.Sku, ToLoc = to, ToLpnID = s.Lpn, ToQty = 5, Status = "New", TransferLotInfo = lot, CreatedBy = "tester" }));
+            string toLot = new TransferDetailBLL(TestData.Pub()).GetTransferDetailInfoByID(id, "1").ToLot;
+            Assert.NotEqual(s.Lot, toLot);
+
+            Assert.Equal("1", bll.ExecuteInvTransfer(id, new List<string> { "1" }, "tester"));
+            Assert.Equal(15m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(5m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + toLot + "'"));
+            Assert.Equal(15m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(5m, LotLocLpnQty(toLot, to, s.Lpn));
+            Assert.Equal(15m, SkuLocQty(s, s.Loc));
+            Assert.Equal(5m, SkuLocQty(s, to));
+            Assert.Equal(2m, Qty("SELECT COUNT(*) FROM wh1.INV_TRANS WHERE DOC_ID = '" + id + "' AND OWNER_ID = '" + s.Owner + "'"));
+            Assert.Equal("Confirmed", bll.GetTransferInfoByID(id).TransferDetailInfos[0].Status);
+            Assert.Single(bll.GetInvTransferInfoByQueryEntity(new TransferQueryEntity { TransferID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+        }
+
+        [Fact]
+        public void OwnerTransferIsAllocatedRevertedAndConfirmedToTheOtherOwner()
+        {
+            string to, owner = TestData.NewID("O"), sku = TestData.NewID("S");
+            Stock s = NewMasterStock(20, out to);
+            NewOwnerSku(owner, sku, to);
+            OwnerTransferBLL bll = new OwnerTransferBLL(TestData.Pub());
+            string id = bll.InsertOwnerTransferInfo(new OwnerTransferInfo { FromOwnerID = s.Owner, ToOwnerID = owner, TransferDate = DateTime.Now, CreatedBy = "tester" });
+            Assert.Equal("1", new OwnerTransferDetailBLL(TestData.Pub()).InsertOwnerTransferDetailInfo(new OwnerTransferDetailInfo { TransferID = id, LineID = 1, FromOwnerID = s.Owner, FromSkuID = s.Sku,
+                FromLoc = s.Loc, FromQty = 6, ToOwnerID = owner, ToSkuID = sku, ToQty = 6, Status = "New", TransferLotInfo = new ReceiptLotInfo(), CreatedBy = "tester" }));
+
+            bll.TransferAllocate(id, "tester");
+            Assert.Equal(6m, Qty("SELECT PICKED_QTY FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "'"));
+            bll.AutoRevertAllocate(id, "tester");
+            Assert.Equal(0m, Qty("SELECT PICKED_QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            bll.TransferAllocate(id, "tester");
+            Assert.Equal("1", bll.ExecuteInvOwnerTransfer(id, "tester"));
+            Assert.Equal(14m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(14m, SkuLocQty(s, s.Loc));
+            Assert.Equal(14m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(6m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE OWNER_ID = '" + owner + "'"));
+            Assert.Equal(6m, Qty("SELECT QTY FROM wh1.INV_LOT_LOC_LPN WHERE OWNER_ID = '" + owner + "' AND LOC = '" + s.Loc + "'"));
+            Assert.Equal(6m, Qty("SELECT QTY FROM wh1.INV_SKU_LOC WHERE OWNER_ID = '" + owner + "' AND LOC = '" + s.Loc + "'"));
+            Assert.Equal("Confirmed", bll.GetOwnerTransferInfoByID(id).OwnerTransferDetailInfos[0].Status);
+        }
+
+        [Fact]
+        public void ReplenishmentFillsThePickFaceUpToItsMinimumFromStorage()
+        {
+            string face;
+            Stock s = NewMasterStock(20, out face);
+            new InvSkuLocBLL(TestData.Pub()).InsertDetail(new InvSkuLocInfo { OwnerID = s.Owner, SkuID = s.Sku, Loc = face, LocationType = "Piece", ReplenishmentUom = "60", QtyLocationMinimum = 5, QtyLocationLimit = 10,
+                AllowReplenishFromBulk = 1, CreatedBy = "tester" });
+            ReplenishmentBLL bll = new ReplenishmentBLL(TestData.Pub());
+            TaskDetailInfo task = Assert.Single(bll.GenerateReplenishment(new ReplenishmentGenParamsEntity { StartOwnerID = s.Owner, EndOwnerID = s.Owner }));
+            Assert.Equal(5m, task.Qty);
+            Assert.Equal(5m, Qty("SELECT ALLOCATED_QTY FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "' AND LOC = '" + s.Loc + "'"));
+            Assert.Equal(face, bll.GetReplenishmentByID(task.DocID).ToLoc);
+
+            Assert.Equal(task.DocID + ",", bll.ReplenishmentConfirm(new List<string> { task.DocID }));
+            Assert.Equal(15m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(5m, LotLocLpnQty(s.Lot, face, s.Lpn));
+            Assert.Equal(5m, SkuLocQty(s, face));
+            Assert.Equal("20.00000|0.00000", TestData.Sql("SELECT QTY || '|' || ALLOCATED_QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'").Rows[0][0]);
+            Assert.Equal("Completed", TestData.Sql("SELECT STATUS FROM wh1.TASK_DETAIL WHERE TASK_TYPE = 'RP' AND DOC_ID = '" + task.DocID + "'").Rows[0][0]);
+        }
+
+        [Fact]
         public void LotHoldHoldsTheLotAndItsStockAndReleaseFreesThem()
         {
             Stock s = NewStock(9);
@@ -144,6 +277,186 @@ namespace WMS6.Tests
             Assert.Single(bll.GetCycleCountRequestByQueryEntity(new CycleCountRequestQueryEntity { RequestID = "= '" + id + "'", LocStart = "= 'A'", IsGetAll = true }).Tables[0].Rows);
             bll.DeleteCycleCountRequest(new List<string> { id });
             Assert.Null(bll.GetCycleCountRequestInfoByID(id));
+        }
+
+        [Fact]
+        public void CycleCountIsReleasedToTagsAndTheCountIsPostedWithinTheClassVariance()
+        {
+            string to, cls = TestData.NewID("C");
+            Stock s = NewMasterStock(20, out to);
+            new CycleCountClassBLL(TestData.Pub()).Insert(new CycleCountClassInfo { ClassID = cls, PosQtyVariance = 10, CreatedBy = "tester" });
+            TestData.Exec("UPDATE wh1.SKU SET ABC = '" + cls + "' WHERE SKU_ID = '" + s.Sku + "'");
+            CycleCountRequestBLL requests = new CycleCountRequestBLL(TestData.Pub());
+            string request = requests.InsertCycleCountRequest(new CycleCountRequestInfo { OwnerIdStart = s.Owner, OwnerIdEnd = s.Owner, Status = "New", CreatedBy = "tester", UpdatedBy = "tester" });
+            try
+            {
+                Assert.Contains(";", new CycleCountCriteriaBLL(TestData.Pub()).CycleCountRelease(new CycleCountCriteriaInfo { RequestOnly = "Y", ShowQty = "N" }));
+            }
+            finally
+            {
+                requests.DeleteCycleCountRequest(new List<string> { request });
+            }
+            DataRow row = TestData.Sql("SELECT RELEASE_ID, TAG_NO FROM wh1.CYCLE_COUNT_TAG WHERE LOT = '" + s.Lot + "'").Rows[0];
+            string release = row[0].ToString();
+            Assert.Equal("New", new CycleCountReleaseBLL(TestData.Pub()).GetCycleCountReleaseInfoByID(release).Status);
+            Assert.Single(new CycleCountReleaseBLL(TestData.Pub()).GetCycleCountReleaseByQueryEntity(new CycleCountReleaseQueryEntity { ReleaseID = "= '" + release + "'", IsGetAll = true }).Tables[0].Rows);
+
+            CycleCountTagBLL tags = new CycleCountTagBLL(TestData.Pub());
+            CycleCountTagInfo tag = tags.GetCycleCountTagByID(release, row[1].ToString());
+            Assert.Equal(20m, tag.SysQty);
+            tag.CountQty = 19;
+            tag.AdjQty = -1;
+            Assert.Equal(row[1].ToString(), tags.UpdateCycleCountTag(new List<CycleCountTagInfo> { tag }));
+            Assert.Equal("Posted", tags.GetCycleCountTagByID(release, row[1].ToString()).Status);
+            Assert.Equal(19m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(19m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(19m, SkuLocQty(s, s.Loc));
+            Assert.Equal(-1m, Qty("SELECT SUM(QTY) FROM wh1.INV_TRANS WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal("Counted", new CycleCountReleaseBLL(TestData.Pub()).GetCycleCountReleaseInfoByID(release).Status);
+        }
+
+        [Fact]
+        public void PhysicalCountHoldsItsStockThenCountsRecountsAndPostsTheDifference()
+        {
+            string to;
+            Stock s = NewMasterStock(20, out to);
+            PhysicalRequestBLL bll = new PhysicalRequestBLL(TestData.Pub());
+            string id = bll.InsertPhysicalRequest(new PhysicalRequestInfo { OwnerIdStart = s.Owner, OwnerIdEnd = s.Owner, OnlyNonEmptyLoc = "Y", Status = "New", CreatedBy = "tester" });
+            PhysicalTagInfo tag = Assert.Single(bll.GetPhysicalRequestInfoByID(id).PhysicalTagInfos);
+            Assert.Equal(20m, tag.SysQty);
+            Assert.Single(bll.GetPhysicalRequestDAByQueryEntity(new PhysicalRequestQueryEntity { PhysicalRequestID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+
+            Assert.Equal(string.Empty, bll.InvHoldForPC(id, "HOLD"));
+            Assert.Equal("HOLD", TestData.Sql("SELECT STATUS FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "'").Rows[0][0]);
+            bll.InvHoldForPC(id, "OK");
+            Assert.Equal("OK", TestData.Sql("SELECT STATUS FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "'").Rows[0][0]);
+
+            PhysicalTagBLL tags = new PhysicalTagBLL(TestData.Pub());
+            tag.CountQty = 18;
+            tag.Status = "Counted";
+            Assert.Equal("1", tags.UpdatePhysicalTagList(new List<PhysicalTagInfo> { tag }, "Count"));
+            Assert.Equal("Counted", TestData.Sql("SELECT STATUS FROM wh1.PHYSICAL_REQUEST WHERE PHYSICAL_REQUEST_ID = '" + id + "'").Rows[0][0]);
+            tag.RecountQty = 17;
+            tag.Status = "Recounted";
+            tags.UpdatePhysicalTagList(new List<PhysicalTagInfo> { tag }, "ReCount");
+            Assert.Equal(-3m, tags.GetPhysicalTagInfoByID(id, 1).AdjQty);
+
+            Assert.Equal(string.Empty, bll.AdjustInventoryQtyForPc(id));
+            Assert.Equal(17m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(17m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(17m, SkuLocQty(s, s.Loc));
+            Assert.Equal(-3m, Qty("SELECT SUM(QTY) FROM wh1.INV_TRANS WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal("Closed", bll.GetPhysicalRequestInfoByID(id).Status);
+        }
+
+        [Fact]
+        public void TasksAreAddedQueriedUpdatedAndOnlyPendingOnesDeleted()
+        {
+            TaskMgtBLL bll = new TaskMgtBLL(TestData.Pub());
+            string doc = TestData.NewID("D");
+            Func<string, string> add = status => bll.InsertTaskDetail(new TaskDetailInfo { TaskType = "MV", DocID = doc, DocLineID = 1, Qty = 4, Status = status, Priority = "5", StartTime = DateTime.Now, EndTime = DateTime.Now, CreatedBy = "tester" });
+            string id = add("Pending"), done = add("Completed");
+            TaskDetailInfo read = bll.GetTaskDetailByID(id);
+            Assert.Equal(4m, read.Qty);
+            read.Priority = "1";
+            read.UpdatedBy = "tester";
+            Assert.Equal(id, bll.UpdateTaskDetail(read));
+            Assert.Equal("1", bll.GetTaskDetailByID(id).Priority);
+            Assert.Equal(2, bll.GetTaskDetailByQueryList(new TaskDetailQueryEntity { DocID = "= '" + doc + "'", TaskType = "= 'MV'", IsGetAll = true }).Tables[0].Rows.Count);
+            Assert.Equal(id, bll.DeleteTaskDetail(new List<string> { id }));
+            Assert.Null(bll.GetTaskDetailByID(id));
+            Assert.StartsWith("F6050_001", Assert.ThrowsAny<Exception>(() => bll.DeleteTaskDetail(new List<string> { done })).Message);
+        }
+
+        [Fact]
+        public void TaskManagerUserIsKeptWithItsAreasAndMustBeAUser()
+        {
+            string user = TestData.NewID("US"), area = TestData.NewID("AR");
+            new UserMstBLL(TestData.Pub()).Insert(new UserMstInfo { UserID = user, Passwd = "secret", CreatedBy = "tester", MaxUsers = int.MaxValue });
+            new AreaBLL(TestData.Pub()).Insert(new AreaInfo { AreaID = area, CreatedBy = "tester" });
+            TaskManagerUserBLL bll = new TaskManagerUserBLL(TestData.Pub());
+            Assert.Equal(user, bll.InsertTaskManagerUser(new TaskManagerUserInfo { UserID = user, CreatedBy = "tester" }));
+            TaskManagerUserDetailBLL lines = new TaskManagerUserDetailBLL(TestData.Pub());
+            Assert.Equal(user, lines.InsertTaskManagerUserDetail(new TaskManagerUserDetailInfo { UserID = user, LineID = 1, AreaID = area, CreatedBy = "tester" }));
+            Assert.Equal(area, Assert.Single(bll.GetTaskManagerUserByID(user).TaskManagerUserDetailInfos).AreaID);
+            Assert.Single(bll.GetTaskManagerUserByQueryList(new TaskManagerUserQueryEntity { UserID = "= '" + user + "'", IsGetAll = true }).Tables[0].Rows);
+
+            Assert.StartsWith("F6040_003", Assert.ThrowsAny<Exception>(() => lines.InsertTaskManagerUserDetail(new TaskManagerUserDetailInfo { UserID = user, LineID = 2, AreaID = TestData.NewID("NO"), CreatedBy = "tester" })).Message);
+            Assert.StartsWith("F6040_002", Assert.ThrowsAny<Exception>(() => bll.InsertTaskManagerUser(new TaskManagerUserInfo { UserID = user, CreatedBy = "tester" })).Message);
+            Assert.StartsWith("F6040_001", Assert.ThrowsAny<Exception>(() => bll.InsertTaskManagerUser(new TaskManagerUserInfo { UserID = TestData.NewID("NO"), CreatedBy = "tester" })).Message);
+            lines.DeleteTaskManagerUserDetail(user, new List<string> { "1" });
+            bll.DeleteTaskManagerUser(new List<string> { user });
+            Assert.Null(bll.GetTaskManagerUserByID(user));
+        }
+
+        [Fact]
+        public void HoldsByLocationLpnAndSkuHoldTheirStockAndReleaseIt()
+        {
+            string to;
+            Stock s = NewMasterStock(9, out to);
+            TestData.Exec("INSERT INTO wh1.LPN (LPN_ID, QTY, STATUS) VALUES ('" + s.Lpn + "', 9, 'OK')");
+            InvHoldBLL bll = new InvHoldBLL(TestData.Pub());
+            Func<string> stock = () => TestData.Sql("SELECT ILLL.STATUS || '|' || IL.ONHOLD_QTY FROM wh1.INV_LOT_LOC_LPN ILLL JOIN wh1.INV_LOT IL ON IL.LOT = ILLL.LOT WHERE ILLL.LOT = '" + s.Lot + "'").Rows[0][0].ToString();
+            foreach (InvHoldInfo hold in new[] { new InvHoldInfo { HoldType = "LotLocLpn", Loc = s.Loc }, new InvHoldInfo { HoldType = "LotLocLpn", LpnID = s.Lpn }, new InvHoldInfo { HoldType = "Sku", OwnerID = s.Owner, SkuID = s.Sku } })
+            {
+                hold.IsHold = "Y";
+                hold.HoldBy = hold.UpdatedBy = "tester";
+                hold.InvHoldID = bll.ExecuteInvHold(hold);
+                Assert.Equal("HOLD|9.00000", stock());
+                hold.IsHold = "N";
+                bll.ExecuteInvHold(hold);
+                Assert.Equal("OK|0.00000", stock());
+            }
+            Assert.Equal("OK", TestData.Sql("SELECT STATUS FROM wh1.LOCATION WHERE LOC = '" + s.Loc + "'").Rows[0][0]);
+            Assert.StartsWith("F5250_004", Assert.ThrowsAny<Exception>(() => bll.ExecuteInvHold(new InvHoldInfo { HoldType = "LotLocLpn", IsHold = "Y", Loc = TestData.NewID("NO"), UpdatedBy = "tester" })).Message);
+        }
+
+        [Fact]
+        public void RFMovesWholeLpnsAndLocations()
+        {
+            string to;
+            Stock s = NewMasterStock(9, out to);
+            RFInventoryMgtBLL bll = new RFInventoryMgtBLL(TestData.Pub());
+            Assert.Equal(string.Empty, bll.ExecInvMoveByLpnList(new List<string> { s.Lpn }, to));
+            Assert.Equal(0m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(9m, LotLocLpnQty(s.Lot, to, s.Lpn));
+            Assert.Equal(9m, SkuLocQty(s, to));
+            Assert.Equal(to, Assert.Single(bll.GetInventoryListInfoByLpnID("LPN", s.Lpn).FindAll(i => i.Qty > 0)).Loc);
+
+            Assert.Equal(string.Empty, bll.ExecInvMoveByLoc(to, s.Loc));
+            Assert.Equal(9m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(0m, SkuLocQty(s, to));
+            Assert.Equal(9m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
+            Assert.Equal(2m, Qty("SELECT COUNT(*) FROM wh1.INV_TRANS WHERE LOT = '" + s.Lot + "'"));
+            string unknown = TestData.NewID("NO");
+            Assert.StartsWith("LPN: " + unknown, bll.ExecInvMoveByLpnList(new List<string> { unknown }, to));
+        }
+
+        [Fact]
+        public void LotAttributesAreFoundByTheirColumns()
+        {
+            Stock s = NewStock(1);
+            LotAttributeBLL bll = new LotAttributeBLL(TestData.Pub());
+            Assert.Equal(s.Lot, Assert.Single(bll.GetLotAttributeInfoByQueryEntity(new LotAttributeQueryEntity { OwnerID = "= '" + s.Owner + "'", LotAttr01 = "= 'A1'", IsGetAll = true }).Tables[0].Rows.Cast())["LOT"]);
+            Assert.Equal(s.Sku, bll.GetLotAttributeInfoByID(s.Lot).SkuID);
+        }
+
+        [Fact]
+        public void PalletCountsOfAReceiptAreKeptAndMustNameItsSkus()
+        {
+            string to;
+            Stock s = NewMasterStock(1, out to);
+            string pack = TestData.Sql("SELECT PACK_ID FROM wh1.SKU WHERE SKU_ID = '" + s.Sku + "'").Rows[0][0].ToString();
+            string receipt = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = s.Owner, Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            new ReceiptDetailBLL(TestData.Pub()).InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = receipt, ReceiptLineID = 1, OwnerID = s.Owner, SkuID = s.Sku, PackID = pack, UomID = "EA", ExpectedQty = 10,
+                Status = "New", IsPalletized = "N", ReceiptLot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "", ReceiptDate = DateTime.Today }, CreatedBy = "tester" });
+            InvPalletBLL bll = new InvPalletBLL(TestData.Pub());
+            Func<string, InvPalletInfo> line = sku => new InvPalletInfo { DocID = receipt, DocType = "ASN", OwnerID = s.Owner, SkuID = sku, Case = 4, Pallet = 2, BillingCase = 4, BillingPallet = 2, ExecDate = DateTime.Now, CreatedBy = "tester", UpdatedBy = "tester" };
+            bll.InsertInvPallet(new List<InvPalletInfo> { line(s.Sku) });
+            bll.InsertInvPallet(new List<InvPalletInfo> { line(s.Sku) });
+            InvPalletInfo read = Assert.Single(bll.GetInvPalletByIDAndType(receipt, "ASN"));
+            Assert.Equal(new[] { 10m, 2m }, new[] { read.LineID, read.Pallet });
+            Assert.StartsWith("F4200_024", Assert.ThrowsAny<Exception>(() => bll.InsertInvPallet(new List<InvPalletInfo> { line(TestData.NewID("NO")) })).Message);
         }
 
         [Fact]
