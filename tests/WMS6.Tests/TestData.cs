@@ -2,6 +2,11 @@ using System;
 using System.Data;
 using WMS6.DataEntity;
 using WMS6.DBUtility;
+using Xunit;
+
+// The tests share one database and the test host's configuration file (the ERP fixture rewrites it):
+// they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace WMS6.Tests
 {
