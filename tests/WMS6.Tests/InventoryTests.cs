@@ -143,6 +143,28 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void AdjustmentLinesAreInsertedReadUpdatedAndDeleted()
+        {
+            string owner = TestData.NewID("O");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
+            string adj = new AdjustmentBLL(TestData.Pub()).InsertAdJustMent(new AdjustmentInfo { OwnerID = owner, AdjustmentDate = DateTime.Now, IsActive = "Y", CreatedBy = "tester" });
+            AdjustmentDetailBLL bll = new AdjustmentDetailBLL(TestData.Pub());
+            Func<int, AdjustmentDetailInfo> line = id => new AdjustmentDetailInfo { AdjustmentID = adj, LineID = id, OwnerID = owner, SkuID = "S1", Qty = 3, ReasonCode = "DMG", AdjustmentDate = DateTime.Now, CreatedBy = "tester" };
+            Assert.Equal(adj, bll.InsertAdJustMentDetail(line(10)));
+            Assert.Equal(adj, bll.InsertAdJustMentDetail(line(20)));
+            Assert.ThrowsAny<Exception>(() => bll.InsertAdJustMentDetail(line(20)));
+
+            AdjustmentDetailInfo read = bll.GetAdJustMentDetailInfoByID(adj);
+            Assert.Equal(10, read.LineID);
+            read.Qty = -2;
+            bll.UpdateAdJustMentDetail(read);
+            Assert.Equal(-2m, bll.GetAdJustMentDetailInfoByID(adj).Qty);
+            Assert.Equal("10", bll.DeleteAdJustMentDetail(adj, new List<string> { "10" }));
+            Assert.Equal(20, Assert.Single(new AdjustmentBLL(TestData.Pub()).GetAdJustMentInfoByID(adj).AdjustmentDetail).LineID);
+        }
+
+        [Fact]
         public void MovementIsAllocatedConfirmedAndClosed()
         {
             string to;
