@@ -457,6 +457,33 @@ namespace WMS6.Tests
             boms.DeleteDetail(new List<string> { owner }, new List<string> { sku }, new List<string> { "" });
             Assert.Null(boms.GetDetailInfoByID(owner, sku, null));
         }
+
+        [Fact]
+        public void BomComponentLinesAreAddedFoundUpdatedAndDeleted()
+        {
+            string[] setup = SkuSetup();
+            string owner = setup[0], sku = TestData.NewID("SKU"), part = TestData.NewID("SKU"), part2 = TestData.NewID("SKU");
+            foreach (string id in new[] { sku, part, part2 })
+            {
+                new SkuBLL(TestData.Pub()).InsertDetail(NewSku(setup, id));
+            }
+            new BomBLL(TestData.Pub()).InsertDetail(new BomInfo { OwnerID = owner, SkuID = sku, IsActive = "Y", CreatedBy = "tester",
+                BomDetailInfo = new List<BomDetailInfo> { new BomDetailInfo { OwnerID = owner, SkuID = sku, ComponentSkuID = part, Qty = 4 } } });
+            BomDetailBLL bll = new BomDetailBLL(TestData.Pub());
+            Func<string, BomDetailInfo> line = c => new BomDetailInfo { OwnerID = owner, SkuID = sku, ComponentSkuID = c, Qty = 2 };
+            Assert.Equal(part2, bll.InsertDetail(line(part2)));
+            Assert.StartsWith("F2270_006", Assert.ThrowsAny<Exception>(() => bll.InsertDetail(line(part2))).Message);
+            Assert.StartsWith("F2270_005", Assert.ThrowsAny<Exception>(() => bll.InsertDetail(line("NO_SKU"))).Message);
+
+            Assert.Equal(2, bll.GetDetailInfoListByID(owner, sku).Count);
+            Assert.Single(bll.GetDetaiInfolByQueryEntity(new BomDetailQueryEntity { OwnerID = Eq(owner), SkuID = Eq(sku), ComponentSkuID = Eq(part2), IsGetAll = true }).Tables[0].Rows);
+            BomDetailInfo changed = line(part2);
+            changed.Qty = 6;
+            Assert.Equal(owner + " , " + sku + " , " + part2, bll.UpdateDetail(changed));
+            Assert.Equal(6m, ((List<BomDetailInfo>)bll.GetDetailInfoByID(owner, sku, null)).Find(d => d.ComponentSkuID == part2).Qty);
+            Assert.Equal(owner + " , " + sku + " , " + part2, bll.DeleteDetail(new List<string> { owner }, new List<string> { sku }, new List<string> { part2 }));
+            Assert.Equal(part, ((BomDetailInfo)Assert.Single(bll.GetDetailInfoListByID(owner, sku))).ComponentSkuID);
+        }
         #endregion
         #region 公共方法
         [Fact]
