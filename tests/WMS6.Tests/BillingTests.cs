@@ -281,6 +281,29 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void RateLinesAreAddedFoundUpdatedAndDeletedAndNeedAKnownBillingEntity()
+        {
+            string rateID = Rate("per pallet");
+            RateDetailBLL bll = new RateDetailBLL(TestData.Pub());
+            RateDetailInfo line = new RateDetailInfo { RateID = rateID, LineID = 20, RateType = "OutBound", ChargeMode = "Fixed", ChargeUnit = "Quantity", FixedRate = 0.8m, IsActive = "Y", CreatedBy = "tester" };
+            Assert.Equal(rateID, bll.InsertDetail(line));
+            Assert.Equal(2, bll.GetDetailInfoListByID(rateID, null).Count);
+            Assert.Equal(2, bll.GetDetaiInfolByQueryEntity(new RateQueryEntity { RateID = "= '" + rateID + "'", IsGetAll = true }).Tables[0].Rows.Count);
+            RateDetailInfo read = (RateDetailInfo)bll.GetDetailInfoByID(rateID, "20", null);
+            Assert.Equal(0.8m, read.FixedRate);
+            read.FixedRate = 1.2m;
+            Assert.Equal(rateID, bll.UpdateDetail(read));
+            Assert.Equal(1.2m, ((RateDetailInfo)bll.GetDetailInfoByID(rateID, "20", null)).FixedRate);
+
+            read.BillingEntity = "NO_ENTITY";
+            Assert.StartsWith("F2150_003", Assert.ThrowsAny<Exception>(() => bll.UpdateDetail(read)).Message);
+            read.LineID = 30;
+            Assert.StartsWith("F2150_003", Assert.ThrowsAny<Exception>(() => bll.InsertDetail(read)).Message);
+            Assert.Equal("20", bll.DeleteDetail(new List<string> { rateID }, new List<string> { "20" }, null));
+            Assert.Equal(10, ((RateDetailInfo)Assert.Single(bll.GetDetailInfoListByID(rateID, null))).LineID);
+        }
+
+        [Fact]
         public void TariffAndRateRulesRefuseUnknownAndDuplicateIDs()
         {
             string rateID = Rate("x");
