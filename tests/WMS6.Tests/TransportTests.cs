@@ -192,11 +192,14 @@ namespace WMS6.Tests
         }
 
         [Fact]
-        public void TrackingRowsGetNumbersAndAreUpdatedAndDeleted()
+        public void TrackingRowsGetNumbersAndAreQueriedUpdatedAndDeleted()
         {
             TrackingDetailBLL bll = new TrackingDetailBLL(TestData.Pub());
-            string id = bll.Insert(new TrackingDetailInfo { DeliveryOrderID = "DO1", CreatedBy = "tester" });
+            string id = bll.Insert(new TrackingDetailInfo { DeliveryOrderID = "DO1", CreatedBy = "tester" }), bol = TestData.NewID("BL");
             Assert.Equal(10, id.Length);
+            TestData.Exec("UPDATE wh1.TRACKING_DETAIL SET BOL_ID = '" + bol + "' WHERE TRACKING_ID = '" + id + "'");
+            Assert.Equal(id, Assert.Single(bll.GetInfoByQueryEntity(new TrackingDetailQueryEntity { BolID = "= '" + bol + "'", IsGetAll = true }).Tables[0].Rows.Cast())["TRACKING_ID"]);
+            Assert.Contains(id, bll.GetAllInfo().Tables[0].Rows.Cast().ConvertAll(r => r["TRACKING_ID"]));
             TrackingDetailInfo read = bll.GetInfoByID(id);
             read.DeliveryOrderID = "DO2";
             Assert.Equal(id, bll.Update(read));
@@ -272,6 +275,37 @@ namespace WMS6.Tests
             Assert.Equal(id + "/C1;", bll.DeleteVanningContainer(id, new List<string> { "C1" }));
             Assert.Equal(id + ";", bll.DeleteVanning(new List<string> { id }));
             Assert.Null(bll.GetVanningByID(id));
+        }
+
+        [Fact]
+        public void VanningListsThePicksOfAnOrderAndTheLinesAndPicksOfAWave()
+        {
+            string wave = TestData.NewID("WV"), a = TestData.NewID("SOA"), b = TestData.NewID("SOB"), carton = TestData.NewID("CT");
+            TestData.Exec("INSERT INTO wh1.CARTON (CARTON_ID, CARTON_TYPE) VALUES ('" + carton + "', '" + carton + "')");
+            new WaveBLL(TestData.Pub()).InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
+            foreach (string order in new[] { a, b })
+            {
+                TestData.Exec(string.Format("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS) VALUES ('{0}', 'O1', 'Standard', 'Picked');"
+                    + "INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY) VALUES ('{0}', 1, 'O1', 'SKU1', 'Picked', {1});"
+                    + "INSERT INTO wh1.PICK_DETAIL (PICK_DETAIL_ID, ORDER_ID, ORDER_LINE_ID, OWNER_ID, SKU_ID, QTY, STATUS) VALUES ('P{0}', '{0}', 1, 'O1', 'SKU1', {1}, 'Picked')", order, order == a ? 4 : 6));
+                Assert.Equal(order, new WaveDetailBLL(TestData.Pub()).InsertWaveDetail(new WaveDetailInfo { WaveID = wave, OrderID = order, ProcessStatus = "Picked", CreatedBy = "tester" }));
+            }
+            VanningBLL bll = new VanningBLL(TestData.Pub());
+            Func<string, string, string, List<VanningDetailInfo>> packed = (orderID, orderType, vanningType) =>
+            {
+                string id = bll.InsertVanning(new VanningInfo { OrderID = orderID, OrderType = orderType, VanningType = vanningType, Status = "New", IsActive = "Y" });
+                bll.InsertVanningDetail(new List<VanningDetailInfo> { new VanningDetailInfo { VanningID = id, ContainerID = "C1", ContainerType = carton, OrderID = a, OrderLineID = "1", PickDetailID = "P" + a, Qty = 3, IsActive = "Y" } });
+                List<VanningDetailInfo> lines = bll.GetVanningDetailByID(id, "C1");
+                Assert.Equal(carton, lines[lines.Count - 1].ContainerType);
+                return lines.GetRange(0, lines.Count - 1);
+            };
+            // Each line: what there is to pack, what the vanning packed, what container C1 holds.
+            Converter<VanningDetailInfo, string> line = d => d.OrderID + "|" + (d.PickDetailID ?? d.OrderLineID) + "|" + d.TotalQty + "|" + d.Amount + "|" + d.Qty;
+            string picked = a + "|P" + a + "|4.00000|3.00000|3.00000", other = "|6.00000|0|0";
+            Assert.Equal(new[] { picked }, packed(a, "ORDER", "ByPickDetail").ConvertAll(line).ToArray());
+            Assert.Equal(new[] { picked, b + "|P" + b + other }, packed(wave, "WAVE", "ByPickDetail").ConvertAll(line).ToArray());
+            Assert.Equal(new[] { a + "|1|4.00000|3.00000|3.00000", b + "|1" + other }, packed(wave, "WAVE", "ByOrderDetail").ConvertAll(line).ToArray());
+            Assert.Equal("此订单不存在!", Assert.ThrowsAny<Exception>(() => bll.InsertVanning(new VanningInfo { OrderID = TestData.NewID("NO"), OrderType = "ORDER" })).Message);
         }
 
         [Fact]
