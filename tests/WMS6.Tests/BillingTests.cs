@@ -159,6 +159,29 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void OrdersAndMovementsAreCredencedPerBillingObjectAndClosedUnlessStillPicked()
+        {
+            RateDetailInfo perPiece = Line(10, "OutBound", "Quantity", 10, 3), perLine = Line(20, "OutBound", "FixedRate", 1, 30), perPallet = Line(30, "Movement", "BillingPallet", 1, 7);
+            perPiece.BillingObject = perPallet.BillingObject = "Owner";
+            perLine.BillingObject = "Customer";
+            string[] s = PricedSku("Fixed", RateOf(perPiece, perLine, perPallet));
+            string shipped = TestData.NewID("SO"), picked = TestData.NewID("SO");
+            foreach (string order in new[] { shipped, picked })
+                TestData.Exec(string.Format("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, CONSIGNEE_ID, TYPE, STATUS) VALUES ('{0}', '{1}', 'C1', 'Standard', 'Shipped');"
+                    + "INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY, SHIPPED_QTY, PICKED_QTY) VALUES ('{0}', 1, '{1}', '{2}', 'Shipped', 12, {3})", order, s[0], s[1], order == shipped ? "12, 0" : "10, 2"));
+            string movement = new MovementBLL(TestData.Pub()).Insert(new MovementInfo { OwnerID = s[0], CreatedBy = "tester", ManPowerResourceInfo = new ManPowerResourceInfo { OrderType = "MV", CreatedBy = "tester" } });
+            new MovementDetailBLL(TestData.Pub()).InsertMovementDetail(new MovementDetailInfo { MovementID = movement, LineID = 10, OwnerID = s[0], SkuID = s[1], PackID = s[3], FromLoc = s[2], ToLoc = s[2], Qty = 100, UomID = "EA", Status = "New", CreatedBy = "tester" });
+
+            BillingOrderBLL bll = new BillingOrderBLL(TestData.Pub());
+            Assert.Equal(picked + ": 行号: 1 已有拣货数量!;", bll.GenerateBillingCredence(new List<string> { shipped, picked, movement }, new List<string> { "OutBound", "OutBound", "Movement" }));
+            // Shipped 12 at 3 per 10 = 3.60 to the owner, 30 for the line to the customer; 100 moved at 50 to the pallet: 2 pallets at 7 = 14.
+            DataTable credences = TestData.Sql("SELECT DOC_ID, CREDENCE_TYPE, BILLING_OBJECT_ID, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE DOC_ID IN ('" + shipped + "', '" + picked + "', '" + movement + "') ORDER BY BILLING_AMOUNT");
+            Assert.Equal(new object[] { shipped, "OutBound", s[0], 3.6m, movement, "Movement", s[0], 14m, shipped, "OutBound", "C1", 30m }, credences.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
+            Assert.Equal("Closed|Closed|Shipped|Closed", string.Join("|", TestData.Sql("SELECT STATUS FROM wh1.ORDERS WHERE ORDER_ID = '" + shipped + "' UNION ALL SELECT STATUS FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + shipped
+                + "' UNION ALL SELECT STATUS FROM wh1.ORDERS WHERE ORDER_ID = '" + picked + "' UNION ALL SELECT STATUS FROM wh1.MOVEMENT WHERE MOVEMENT_ID = '" + movement + "'").Rows.Cast().ConvertAll(r => r[0])));
+        }
+
+        [Fact]
         public void AccessorialChargesAreEnteredOnDocumentsAndCredenced()
         {
             string[] s = PricedSku("Fixed", RateOf(Line(10, "InBound", "Quantity", 1, 1)));
