@@ -166,7 +166,7 @@ namespace WMS6.BLL
                 conn.Close();
             }
 
-            return "";
+            return id;
         }
 
         /// <summary>

@@ -158,7 +158,7 @@ namespace WMS6.Tests
             AdjustmentDetailInfo read = bll.GetAdJustMentDetailInfoByID(adj);
             Assert.Equal(10, read.LineID);
             read.Qty = -2;
-            bll.UpdateAdJustMentDetail(read);
+            Assert.Equal(adj, bll.UpdateAdJustMentDetail(read));
             Assert.Equal(-2m, bll.GetAdJustMentDetailInfoByID(adj).Qty);
             Assert.Equal("10", bll.DeleteAdJustMentDetail(adj, new List<string> { "10" }));
             Assert.Equal(20, Assert.Single(new AdjustmentBLL(TestData.Pub()).GetAdJustMentInfoByID(adj).AdjustmentDetail).LineID);
