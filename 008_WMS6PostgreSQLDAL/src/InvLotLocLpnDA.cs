@@ -123,8 +123,8 @@ namespace WMS6.PostgreSQLDAL
                 case "ExpectedQty": set = "EXPECTED_QTY = @EXPECTED_QTY"; break;
                 case "PendingMoveIn": set = "PENDING_MOVE_IN = @PENDING_MOVE_IN"; break;
                 case "ArchiveQty": set = "ARCHIVE_QTY = @ARCHIVE_QTY, ARCHIVE_DATE = LOCALTIMESTAMP"; break;
-                case "AllocatedQty":
-                case "FromLocAllocatedQty": set = "ALLOCATED_QTY = ALLOCATED_QTY + @ALLOCATED_QTY"; break;
+                case "AllocatedQty": set = "ALLOCATED_QTY = ALLOCATED_QTY + @ALLOCATED_QTY"; break;
+                case "FromLocAllocatedQty": set = "ALLOCATED_QTY = ALLOCATED_QTY - @ALLOCATED_QTY"; break;
                 case "PickedQty": set = "ALLOCATED_QTY = ALLOCATED_QTY - @PICKED_QTY, PICKED_QTY = PICKED_QTY + @PICKED_QTY"; break;
                 case "ToLocPickedQty":
                 case "PickedQtyOnly": set = "PICKED_QTY = PICKED_QTY + @PICKED_QTY"; break;

@@ -93,8 +93,8 @@ namespace WMS6.PostgreSQLDAL
                 case "Qty": set = "QTY = @QTY"; break;
                 case "ExpectedQty": set = "EXPECTED_QTY = @EXPECTED_QTY"; break;
                 case "ReplenishmentQty": set = "REPLENISHMENT_QTY = @REPLENISHMENT_QTY"; break;
-                case "AllocatedQty":
-                case "FromLocAllocatedQty": set = "ALLOCATED_QTY = ALLOCATED_QTY + @ALLOCATED_QTY"; break;
+                case "AllocatedQty": set = "ALLOCATED_QTY = ALLOCATED_QTY + @ALLOCATED_QTY"; break;
+                case "FromLocAllocatedQty": set = "ALLOCATED_QTY = ALLOCATED_QTY - @ALLOCATED_QTY"; break;
                 case "PickedQty": set = "ALLOCATED_QTY = ALLOCATED_QTY - @PICKED_QTY, PICKED_QTY = PICKED_QTY + @PICKED_QTY"; break;
                 case "ToLocPickedQty":
                 case "PickedQtyOnly": set = "PICKED_QTY = PICKED_QTY + @PICKED_QTY"; break;

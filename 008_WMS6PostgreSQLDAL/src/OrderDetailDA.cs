@@ -338,8 +338,9 @@ namespace WMS6.PostgreSQLDAL
         }
 
         /// <summary>
-        /// Sets the status and moves the quantity by the update type: Status and PreAllocatedQty add it
-        /// to the pre-allocated quantity, AllocatedQty moves it from pre-allocated to allocated,
+        /// Sets the status and moves the quantity by the update type: Status sets the status only (the
+        /// pre-allocation revert has cleared the quantity), PreAllocatedQty adds it to the pre-allocated
+        /// quantity, AllocatedQty moves it from pre-allocated to allocated,
         /// AllocatedQtyOnly adds it to allocated (RevertAllocatedQty takes it off), PickedQty moves it
         /// from allocated to picked, ShippedQty from picked to shipped, UnShippedQtyToPicked back
         /// from shipped to picked and UnShippedQty takes it off shipped.
@@ -349,7 +350,7 @@ namespace WMS6.PostgreSQLDAL
             string set;
             switch (updateType)
             {
-                case "Status":
+                case "Status": set = "PREALLOCATED_QTY = PREALLOCATED_QTY"; break;
                 case "PreAllocatedQty": set = "PREALLOCATED_QTY = COALESCE(PREALLOCATED_QTY, 0) + @QTY"; break;
                 case "AllocatedQty": set = "ALLOCATED_QTY = COALESCE(ALLOCATED_QTY, 0) + @QTY, PREALLOCATED_QTY = GREATEST(COALESCE(PREALLOCATED_QTY, 0) - @QTY, 0)"; break;
                 case "AllocatedQtyOnly": set = "ALLOCATED_QTY = COALESCE(ALLOCATED_QTY, 0) + @QTY"; break;

@@ -123,6 +123,97 @@ namespace WMS6.Tests
             Assert.Equal("Shipped", new OrdersBLL(TestData.Pub()).GetOrdersInfoByID(order).Status);
         }
 
+        private static string Pre(string order)
+        {
+            DataRow r = TestData.Sql("SELECT STATUS, PREALLOCATED_QTY FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "' AND LINE_ID = 1").Rows[0];
+            return r["STATUS"] + " " + Convert.ToDecimal(r["PREALLOCATED_QTY"]).ToString("0") + " "
+                + TestData.Sql("SELECT COUNT(*) FROM wh1.PREALLOCATE_PICK_DETAIL WHERE ORDER_ID = '" + order + "'").Rows[0][0];
+        }
+
+        private static List<string> Picks(string order)
+        {
+            List<string> picks = new List<string>();
+            foreach (DataRow r in TestData.Sql("SELECT PICK_DETAIL_ID FROM wh1.PICK_DETAIL WHERE ORDER_ID = '" + order + "' ORDER BY PICK_DETAIL_ID").Rows)
+            {
+                picks.Add(r[0].ToString());
+            }
+            return picks;
+        }
+
+        [Fact]
+        public void OrderIsPreallocatedAndRevertedByLineAndWhole()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 6);
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            Assert.Equal("F7100_0111,F7100_012", bll.BatchPreAllocate(order, new List<string> { "1" }, "tester"));
+            Assert.Equal("Pre-Allocated 6 1", Pre(order));
+            Assert.Equal("1,", bll.RevertPreAllocate(order, new List<string> { "1" }, "tester"));
+            Assert.Equal("New 0 0", Pre(order));
+            bll.AutoPreAllocate(order, "tester");
+            Assert.Equal("Pre-Allocated 6 1", Pre(order));
+            Assert.Equal("1,", bll.AutoRevertPreAllocate(order, "tester"));
+            Assert.Equal("New 0 0", Pre(order));
+            Assert.Equal("10/0/0", Stock(md, md[1]));
+        }
+
+        [Fact]
+        public void OrderIsBatchAllocatedRevertedAndManuallyAllocated()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 6);
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            Assert.Equal("F7100_0111,F7100_021", bll.BatchAllocate(order, new List<string> { "1" }, "tester"));
+            Assert.Equal("Allocated 6/0/0", Line(order));
+            bll.RevertAllocate(Picks(order), "tester");
+            Assert.Equal("New 0/0/0", Line(order));
+            Assert.Equal("10/0/0", Stock(md, md[1]));
+            Assert.Empty(Picks(order));
+
+            DataRow inv = TestData.Sql("SELECT LOT, LPN_ID FROM wh1.INV_LOT_LOC_LPN WHERE SKU_ID = '" + md[4] + "' AND LOC = '" + md[1] + "'").Rows[0];
+            string pick = bll.ManualAllocate(new List<PickDetailInfo> { new PickDetailInfo { OrderID = order, OrderLineID = 1, OwnerID = md[0], SkuID = md[4], Lot = inv["LOT"].ToString(), Loc = md[1],
+                LpnID = inv["LPN_ID"].ToString(), PackID = md[3], UomID = "EA", Qty = 4, UpdatedBy = "tester", CreatedBy = "tester" } });
+            Assert.Equal(Assert.Single(Picks(order)), pick);
+            Assert.Equal("PartAllocated 4/0/0", Line(order));
+            Assert.Equal("10/4/0", Stock(md, md[1]));
+            bll.AutoRevertAllocate(order, "tester");
+            Assert.Equal("New 0/0/0", Line(order));
+            Assert.Equal("10/0/0", Stock(md, md[1]));
+        }
+
+        [Fact]
+        public void PicksAreReleasedPickedRevertedShippedCancelledAndTheOrderClosed()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 6);
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            bll.AutoAllocate(order, "tester");
+            List<string> picks = Picks(order);
+            Assert.NotEmpty(bll.ReleasePickTasks(picks, "tester"));
+            Assert.Equal("Released", TestData.Sql("SELECT STATUS FROM wh1.PICK_DETAIL WHERE PICK_DETAIL_ID = '" + picks[0] + "'").Rows[0][0]);
+            Assert.Single(TestData.Sql("SELECT 1 FROM wh1.TASK_DETAIL WHERE PICK_DETAIL_ID = '" + picks[0] + "' AND TASK_TYPE = 'PK'").Rows);
+
+            bll.ConfirmPicked(picks, null, "tester");
+            Assert.Equal("Picked 0/6/0", Line(order));
+            Assert.Equal(picks[0], bll.RevertPicked(picks, "tester"));
+            Assert.Equal("Allocated 6/0/0", Line(order));
+            Assert.Equal("10/6/0", Stock(md, md[1]));
+
+            bll.ConfirmPicked(picks, null, "tester");
+            Assert.Equal("1", bll.ShippedByOrderLineID(order, DateTime.Now.ToString("yyyy-MM-dd"), new List<string> { "1" }, "tester"));
+            Assert.Equal("Shipped 0/0/6", Line(order));
+            Assert.Equal(picks[0] + ";", bll.CancelShipping(picks));
+            Assert.Equal("New 0/0/0", Line(order));
+            Assert.Equal("10/0/0", Stock(md, md[1]));
+            Assert.Equal("0/0/0", Stock(md, md[2]));
+
+            Assert.Equal(order + " ;", bll.ClosedByOrderID(new List<string> { order }));
+            Assert.Equal("Closed", new OrdersBLL(TestData.Pub()).GetOrdersInfoByID(order).Status);
+        }
+
         private static SalesOrderDetailInfo SalesLine(string[] md, int line, decimal qty)
         {
             return new SalesOrderDetailInfo { LineID = line, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OriginalQty = qty, Status = "New", CreatedBy = "tester" };
