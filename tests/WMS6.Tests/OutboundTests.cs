@@ -214,6 +214,57 @@ namespace WMS6.Tests
             Assert.Equal("Closed", new OrdersBLL(TestData.Pub()).GetOrdersInfoByID(order).Status);
         }
 
+        [Fact]
+        public void OrderLinesAreMaintainedImportedExchangedAndCopiedFromAReceipt()
+        {
+            string[] md = MasterData();
+            string order = InsertOrder(md, 6);
+            OrderDetailBLL bll = new OrderDetailBLL(TestData.Pub());
+            OrderDetailInfo line = new OrderDetailInfo { OrderID = order, LineID = 20, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OriginalQty = 3, Status = "New", CreatedBy = "tester" };
+            Assert.Equal("20", bll.InsertOrderDetail(line));
+            Assert.StartsWith("F7100_006: " + order, Assert.ThrowsAny<Exception>(() => bll.InsertOrderDetail(line)).Message);
+            line = bll.GetOrderDetailByID(order, "20");
+            line.OriginalQty = 5;
+            Assert.Equal("20", bll.UpdateOrderDetail(line));
+            Assert.Equal(5m, bll.GetOrderDetailByID(order, "20").OriginalQty);
+            Assert.Equal("Y|N", bll.CheckSkuIDExist(order, md[4]) + "|" + bll.CheckSkuIDExist(order, "NONE"));
+            Assert.Equal("New", bll.GetOrderDetailStatus(order, 20, "wh1."));
+            Assert.Equal(2, bll.GetOrderDetailInfoByPagerQueryEntity(new OrderDetailQueryEntity { OrderID = order, SkuID = "= '" + md[4] + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows.Count);
+            Assert.Equal(3m, bll.ExchangeUom(new PackInfo { PackUom1 = "EA", PackUom3 = "CS", CaseCnt = 12 }, "CS", 36, "R"));
+
+            Assert.Equal(order + " , 20", bll.DeleteDetail(new List<string> { order }, new List<string> { "20" }));
+            Assert.Null(bll.GetOrderDetailByID(order, "20"));
+
+            bll.ShippingOrderDetailImportByData(new[] { new[] { "ORDERID", "OWNERID", "SKU", "QTY" }, new[] { order, md[0], md[4], "7" } });
+            DataRow imported = TestData.Sql("SELECT LINE_ID, ORIGINAL_QTY, PACK_ID, UOM_ID FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "' AND LINE_ID <> 1").Rows[0];
+            Assert.Equal("11 7 " + md[3] + " EA", imported["LINE_ID"] + " " + Convert.ToDecimal(imported["ORIGINAL_QTY"]).ToString("0") + " " + imported["PACK_ID"] + " " + imported["UOM_ID"]);
+
+            string receipt = Receive(md, 4);
+            Assert.Equal(receipt + ", 行号1;", bll.InserOrderDetailByReceipt(order, new List<string> { receipt }, new List<string> { "1" }));
+            Assert.Equal(4m, bll.GetOrderDetailByID(order, "21").OriginalQty);
+        }
+
+        [Fact]
+        public void AnOwnerTransferCoversWhatAnOrderLineCouldNotPreallocate()
+        {
+            string[] md = MasterData();
+            string[] other = (string[])md.Clone();
+            other[0] = TestData.NewID("O");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = other[0], Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + other[0] + "')");
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = other[0], SkuID = md[4], Descr = "Bolt", PutawayLoc = md[1], CalculatePutawayLocation = "NONE", PackID = md[3], IsActive = "Y", CreatedBy = "tester",
+                LotTemplateID = TestData.Sql("SELECT LOT_TEMPLATE_ID FROM wh1.SKU WHERE SKU_ID = '" + md[4] + "'").Rows[0][0].ToString() });
+            Receive(md, 2);
+            Receive(other, 10);
+            string order = InsertOrder(md, 6);
+            new OutboundMgtBLL(TestData.Pub()).BatchPreAllocate(order, new List<string> { "1" }, "tester");
+            Assert.Equal("PartPre-Allocated 2 1", Pre(order));
+
+            string transfer = new OrderDetailBLL(TestData.Pub()).CreateOwnerTransferbyOrderIdLineID(order, new List<string> { "1" });
+            DataRow row = TestData.Sql("SELECT T.FROM_OWNER_ID, T.TO_OWNER_ID, D.TO_QTY, D.TO_SKU_ID FROM wh1.TRANSFER T JOIN wh1.TRANSFER_DETAIL D ON D.TRANSFER_ID = T.TRANSFER_ID WHERE T.TRANSFER_ID = '" + transfer.TrimEnd(';') + "'").Rows[0];
+            Assert.Equal(other[0] + " " + md[0] + " 4 " + md[4], row["FROM_OWNER_ID"] + " " + row["TO_OWNER_ID"] + " " + Convert.ToDecimal(row["TO_QTY"]).ToString("0") + " " + row["TO_SKU_ID"]);
+        }
+
         private static SalesOrderDetailInfo SalesLine(string[] md, int line, decimal qty)
         {
             return new SalesOrderDetailInfo { LineID = line, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OriginalQty = qty, Status = "New", CreatedBy = "tester" };
