@@ -265,6 +265,27 @@ namespace WMS6.Tests
             Assert.Equal(other[0] + " " + md[0] + " 4 " + md[4], row["FROM_OWNER_ID"] + " " + row["TO_OWNER_ID"] + " " + Convert.ToDecimal(row["TO_QTY"]).ToString("0") + " " + row["TO_SKU_ID"]);
         }
 
+        [Fact]
+        public void OrdersAreAddedToAWaveUpdatedAndTakenOff()
+        {
+            string[] md = MasterData();
+            string first = InsertOrder(md, 2), second = InsertOrder(md, 3), wave = TestData.NewID("W");
+            new WaveBLL(TestData.Pub()).InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
+            WaveDetailBLL bll = new WaveDetailBLL(TestData.Pub());
+            Func<string, string> batch = o => TestData.Sql("SELECT BATCH_FLAG FROM wh1.ORDERS WHERE ORDER_ID = '" + o + "'").Rows[0][0].ToString();
+            Assert.Equal(first, bll.InsertWaveDetail(new WaveDetailInfo { WaveID = wave, OrderID = first, ProcessStatus = "New", CreatedBy = "tester" }));
+            Assert.Equal("", bll.InsertWaveDetail(new WaveDetailInfo { WaveID = wave, OrderID = first, ProcessStatus = "New", CreatedBy = "tester" }));
+            Assert.Equal(wave, bll.SaveWavebyOrderSelection(new WaveDetailInfo { WaveID = wave, CreatedBy = "tester" }, new List<string> { first, second }, new List<string> { "New", "New" }));
+            Assert.Equal("Y|Y", batch(first) + "|" + batch(second));
+            Assert.Equal(wave + " , " + second, bll.UpdateWaveDetail(new WaveDetailInfo { WaveID = wave, OrderID = second, ProcessStatus = "Picked", UpdatedBy = "tester" }));
+            DataTable all = bll.GetAllWaveDetailInfo().Tables[0];
+            Assert.Equal("New|Picked", string.Join("|", Array.ConvertAll(all.Select("WAVE_ID = '" + wave + "'", "ORDER_ID"), r => r["PROCESS_STATUS"].ToString())));
+
+            bll.DeleteWave(wave, new List<string> { first });
+            Assert.Equal("N|Y", batch(first) + "|" + batch(second));
+            Assert.Equal(second, Assert.Single(new RFOutboundBLL(TestData.Pub()).GetWaveDetailListByID(wave)).OrderID);
+        }
+
         private static SalesOrderDetailInfo SalesLine(string[] md, int line, decimal qty)
         {
             return new SalesOrderDetailInfo { LineID = line, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OriginalQty = qty, Status = "New", CreatedBy = "tester" };
