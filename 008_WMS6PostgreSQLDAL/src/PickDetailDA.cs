@@ -74,9 +74,12 @@ namespace WMS6.PostgreSQLDAL
             return First(List(null, null, whLoginID, strWhere));
         }
 
+        /// <summary>
+        /// Every pick of the LPN, shipped ones too: the RF's LPN shipping refuses an LPN whose picks are all shipped.
+        /// </summary>
         public List<string> GetPickDetailIDByLpn(string lpnID, string whLoginID)
         {
-            return IDs(whLoginID, " WHERE PD.LPN_ID = @ID AND PD.STATUS <> 'Shipped'", DAHelper.Param("ID", lpnID));
+            return IDs(whLoginID, " WHERE PD.LPN_ID = @ID", DAHelper.Param("ID", lpnID));
         }
 
         public List<string> GetPickDetailIDByOrderID(string orderID, string status, string whLoginID)

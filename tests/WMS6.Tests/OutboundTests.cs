@@ -286,6 +286,96 @@ namespace WMS6.Tests
             Assert.Equal(second, Assert.Single(new RFOutboundBLL(TestData.Pub()).GetWaveDetailListByID(wave)).OrderID);
         }
 
+        /// <summary>
+        /// The RF screens pick to the location PickTo; made once.
+        /// </summary>
+        private static void PickTo()
+        {
+            if (TestData.Sql("SELECT 1 FROM wh1.LOCATION WHERE LOC = 'PickTo'").Rows.Count == 0)
+            {
+                string zone = TestData.NewID("Z");
+                new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+                new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = "PickTo", ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            }
+        }
+
+        private static string Lpn(string[] md)
+        {
+            return TestData.Sql("SELECT LPN_ID FROM wh1.INV_LOT_LOC_LPN WHERE SKU_ID = '" + md[4] + "' AND LOC = '" + md[1] + "'").Rows[0][0].ToString();
+        }
+
+        [Fact]
+        public void AnLpnIsPickedWholeAndShippedOnTheRF()
+        {
+            PickTo();
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 10), lpn = Lpn(md);
+            RFOutboundBLL bll = new RFOutboundBLL(TestData.Pub());
+            Assert.Contains("SKU is not exist", Assert.ThrowsAny<Exception>(() => bll.GeneratePickingByLpn(InsertOrder(MasterData(), 1), lpn)).Message);
+            string picked = bll.GeneratePickingByLpn(order, lpn);
+            Assert.Equal(Assert.Single(Picks(order)), picked);
+            Assert.Equal("Picked 0/10/0", Line(order));
+            Assert.Equal("0/0/0|10/0/10", Stock(md, md[1]) + "|" + Stock(md, "PickTo"));
+            Assert.Equal("PickTo", Assert.Single(bll.GetPickDetailListInfoByLpn(lpn)).ToLoc);
+
+            Assert.Equal("0", bll.ShippedByLpnID(lpn));
+            Assert.Equal("Shipped 0/0/10", Line(order));
+            Assert.Equal("0/0/0", Stock(md, "PickTo"));
+            Assert.Contains("LPN is already Shipped", Assert.ThrowsAny<Exception>(() => bll.ShippedByLpnID(lpn)).Message);
+            Assert.Contains("Inventory is not exist", Assert.ThrowsAny<Exception>(() => bll.GeneratePickingByLpn(order, lpn)).Message);
+        }
+
+        [Fact]
+        public void AllocatedPicksAreFoundByLocationPickedAndShippedOnTheRF()
+        {
+            PickTo();
+            string[] md = MasterData();
+            Receive(md, 10);
+            string byLoc = InsertOrder(md, 6), bySerial = InsertOrder(md, 4), lpn = Lpn(md);
+            OutboundMgtBLL mgt = new OutboundMgtBLL(TestData.Pub());
+            mgt.AutoAllocate(byLoc, "tester");
+            mgt.AutoAllocate(bySerial, "tester");
+            RFOutboundBLL bll = new RFOutboundBLL(TestData.Pub());
+            RFPickDetailInfo next = bll.GetPickDetailInfoOrderByLoc(new List<string> { byLoc }, new RFPickDetailInfo { Loc = md[1], SkuID = md[4] });
+            Assert.Equal(6m, next.Qty);
+            Assert.Equal("1", bll.UpdatePickSeqNoByLoc(new List<string> { byLoc }, md[1]));
+            RFPickDetailInfo found = Assert.Single(bll.GetPickDetailListInfoByOrderIDAndLpn(new List<string> { byLoc }, lpn, md[1], "Y"));
+            Assert.Equal(next.PickDetailID + "|N", found.PickDetailID + "|" + found.PickMethod);
+            found.Qty = 6;
+            Assert.Equal(found.PickDetailID, bll.GeneratePickingByPickDetails(new List<RFPickDetailInfo> { found }));
+            Assert.Equal("Picked 0/6/0", Line(byLoc));
+
+            Assert.Equal(Picks(bySerial)[0], bll.GeneratePickingByPickDetail(new RFPickDetailInfo { OrderID = bySerial, Loc = md[1], SkuID = md[4], LotAttr05 = "", LotExternalLot = "" }));
+            Assert.Equal("Picked 0/4/0", Line(bySerial));
+            Assert.Equal("0/0/0|10/0/10", Stock(md, md[1]) + "|" + Stock(md, md[2]));
+
+            Assert.Equal(byLoc + "," + bySerial, bll.ShippedByOrderID(new List<string> { byLoc, bySerial }));
+            Assert.Equal("Shipped 0/0/6|Shipped 0/0/4", Line(byLoc) + "|" + Line(bySerial));
+            Assert.Equal("0/0/0", Stock(md, md[2]));
+        }
+
+        [Fact]
+        public void AWaveIsPickedByLpnAndShippedOnTheRF()
+        {
+            PickTo();
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 10), lpn = Lpn(md), wave = TestData.NewID("W");
+            new WaveBLL(TestData.Pub()).InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
+            new WaveDetailBLL(TestData.Pub()).SaveWavebyOrderSelection(new WaveDetailInfo { WaveID = wave, CreatedBy = "tester" }, new List<string> { order }, new List<string> { "New" });
+            RFOutboundBLL bll = new RFOutboundBLL(TestData.Pub());
+            string picked = bll.BatchPickingByWave(wave, lpn);
+            Assert.Equal(Assert.Single(Picks(order)) + ",", picked);
+            Assert.Equal("Picked 0/10/0", Line(order));
+            Assert.Equal("Picked", new WaveBLL(TestData.Pub()).GetWaveByID(wave).Status);
+
+            bll.BatchShippingByWave(wave);
+            Assert.Equal("Shipped 0/0/10", Line(order));
+            Assert.Equal("0/0/0", Stock(md, "PickTo"));
+            Assert.Equal("Shipped", new WaveBLL(TestData.Pub()).GetWaveByID(wave).Status);
+        }
+
         private static SalesOrderDetailInfo SalesLine(string[] md, int line, decimal qty)
         {
             return new SalesOrderDetailInfo { LineID = line, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OriginalQty = qty, Status = "New", CreatedBy = "tester" };
