@@ -423,6 +423,43 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void TJAndTTSalesOrdersAreMaintainedAndConvertedFromStock()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string rule = TestData.NewID("RR");
+            new RotationRuleBLL(TestData.Pub()).Insert(new RotationRuleInfo { RotationRuleID = rule, IsActive = "Y", CreatedBy = "tester", RotationRuleDetailInfo = new List<RotationRuleDetailInfo> {
+                new RotationRuleDetailInfo { RotationRuleID = rule, LineID = 1, LotAttributes = "RECEIPT_DATE", Rotation = "ASC", IsActive = "Y" } } });
+            TestData.Exec("UPDATE wh1.SKU SET ROTATION_RULE_ID = '" + rule + "' WHERE SKU_ID = '" + md[4] + "'");
+            SalesOrderBLL bll = new SalesOrderBLL(TestData.Pub());
+            Func<SalesOrderInfo> order = () => new SalesOrderInfo { OwnerID = md[0], Type = "Normal", Status = "New", IsActive = "Y", CreatedBy = "tester", UpdatedBy = "tester",
+                SalesOrderDetailInfos = new List<SalesOrderDetailInfo> { SalesLine(md, 1, 4) } };
+            Func<string, string> shipped = id => string.Join("|", Array.ConvertAll(TestData.Sql("SELECT O.OWNER_ID || ' ' || O.TYPE || ' ' || OD.ORIGINAL_QTY::INT FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL OD ON OD.ORDER_ID = O.ORDER_ID WHERE O.REFERENCE_NUM = '" + id + "'").Select(), r => r[0].ToString()));
+
+            string tj = bll.TJInsertSalesOrderInfo(order());
+            SalesOrderInfo read = bll.GetSalesOrderInfoByID(tj);
+            Assert.Equal("EA", Assert.Single(read.SalesOrderDetailInfos).UomID);
+            read.SalesOrderDetailInfos[0].OriginalQty = 5;
+            read.UpdatedBy = "tester";
+            Assert.Equal(tj, bll.TJUpdateOnLineSO(read));
+            Assert.Equal(5m, bll.GetSalesOrderInfoByID(tj).SalesOrderDetailInfos[0].OriginalQty);
+            Assert.EndsWith("提交成功", bll.TJConvertSalesOrder2ShippingOrder(new List<string> { tj }));
+            Assert.Equal(md[0] + " Online 5", shipped(tj));
+            Assert.Equal("Scheduled", bll.GetSalesOrderInfoByID(tj).Status);
+
+            SalesOrderInfo ttOrder = order();
+            ttOrder.SalesOrderDetailInfos[0].Udf1 = "ok";
+            string tt = bll.TTInsertSalesOrderInfo(ttOrder);
+            read = bll.GetSalesOrderInfoByID(tt);
+            read.Remark = "TT";
+            read.UpdatedBy = "tester";
+            Assert.Equal(tt, bll.TTUpdateOnLineSO(read));
+            Assert.EndsWith("提交成功", bll.TTConvertSalesOrder2ShippingOrder(new List<string> { tt }));
+            Assert.Equal(md[0] + " Online 4", shipped(tt));
+            Assert.Equal("OK", TestData.Sql("SELECT OD.LOT_ATTR09 FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL OD ON OD.ORDER_ID = O.ORDER_ID WHERE O.REFERENCE_NUM = '" + tt + "'").Rows[0][0]);
+        }
+
+        [Fact]
         public void CrossDockOrderIsAllocatedFromItsReceiptAndShipped()
         {
             string[] md = MasterData();
