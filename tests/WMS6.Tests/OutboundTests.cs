@@ -460,6 +460,39 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void SalesOrdersAreImportedFromASheetAndUpdatedOnline()
+        {
+            string[] md = MasterData();
+            DataSet ds = new DataSet();
+            DataTable sheet = ds.Tables.Add();
+            foreach (string c in new[] { "Owner", "Consignee", "Sku", "Qty", "Remark" })
+            {
+                sheet.Columns.Add(c);
+            }
+            sheet.Rows.Add(md[0], "", md[4], "4", "first");
+            sheet.Rows.Add(md[0], "", md[4], "2", "second");
+            if (TestData.Sql("SELECT 1 FROM wh1.UOM WHERE UOM_ID = 'EA'").Rows.Count == 0)
+            {
+                new UomBLL(TestData.Pub()).Insert(new UomInfo { UomID = "EA", UomDescr = "Each", CreatedBy = "tester" });
+            }
+            SalesOrderBLL bll = new SalesOrderBLL(TestData.Pub());
+            SalesOrderInfo preview = bll.GetImportByDataSet(ds);
+            Assert.Equal("10:4|20:2", string.Join("|", preview.SalesOrderDetailInfos.ConvertAll(l => l.LineID + ":" + l.OriginalQty.ToString("0"))));
+            Assert.Equal("", preview.OrderID);
+
+            string id = bll.ImportByDataSet(ds);
+            SalesOrderInfo read = bll.GetSalesOrderInfoByID(id);
+            Assert.Equal("first|second", string.Join("|", read.SalesOrderDetailInfos.ConvertAll(l => l.Remark)));
+            read.SalesOrderDetailInfos[1].OriginalQty = 3;
+            read.UpdatedBy = "tester";
+            Assert.Equal(id, bll.UpdateOnLineSO(read));
+            Assert.Equal(3m, bll.GetSalesOrderInfoByID(id).SalesOrderDetailInfos[1].OriginalQty);
+
+            sheet.Rows[1][2] = "NONE";
+            Assert.StartsWith("Error:", bll.ImportByDataSet(ds));
+        }
+
+        [Fact]
         public void CrossDockOrderIsAllocatedFromItsReceiptAndShipped()
         {
             string[] md = MasterData();
