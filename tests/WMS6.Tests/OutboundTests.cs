@@ -478,7 +478,7 @@ namespace WMS6.Tests
             SalesOrderBLL bll = new SalesOrderBLL(TestData.Pub());
             SalesOrderInfo preview = bll.GetImportByDataSet(ds);
             Assert.Equal("10:4|20:2", string.Join("|", preview.SalesOrderDetailInfos.ConvertAll(l => l.LineID + ":" + l.OriginalQty.ToString("0"))));
-            Assert.Equal("", preview.OrderID);
+            Assert.Null(bll.GetSalesOrderInfoByID(preview.OrderID));
 
             string id = bll.ImportByDataSet(ds);
             SalesOrderInfo read = bll.GetSalesOrderInfoByID(id);
