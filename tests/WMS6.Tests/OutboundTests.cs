@@ -376,6 +376,34 @@ namespace WMS6.Tests
             Assert.Equal("Shipped", new WaveBLL(TestData.Pub()).GetWaveByID(wave).Status);
         }
 
+        [Fact]
+        public void OrderIsAllocatedDirectlyAndAKitLineIsExploded()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string rule = TestData.NewID("RR");
+            new RotationRuleBLL(TestData.Pub()).Insert(new RotationRuleInfo { RotationRuleID = rule, IsActive = "Y", CreatedBy = "tester", RotationRuleDetailInfo = new List<RotationRuleDetailInfo> {
+                new RotationRuleDetailInfo { RotationRuleID = rule, LineID = 1, LotAttributes = "RECEIPT_DATE", Rotation = "ASC", IsActive = "Y" } } });
+            TestData.Exec("UPDATE wh1.SKU SET ROTATION_RULE_ID = '" + rule + "' WHERE SKU_ID = '" + md[4] + "'");
+            string order = InsertOrder(md, 6);
+            TestData.Exec("UPDATE wh1.ORDER_DETAIL SET SKU_ROTATION = '" + rule + "' WHERE ORDER_ID = '" + order + "'");
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            Assert.Equal("1", bll.DirectAllocation(order, new List<string> { "1" }));
+            Assert.Equal("Allocated 10/0/0", Line(order));
+            Assert.Equal("10/10/0", Stock(md, md[1]));
+
+            string kit = TestData.NewID("KIT");
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = md[0], SkuID = kit, Descr = "Kit", PutawayLoc = md[1], CalculatePutawayLocation = "NONE", PackID = md[3], IsActive = "Y", CreatedBy = "tester",
+                LotTemplateID = TestData.Sql("SELECT LOT_TEMPLATE_ID FROM wh1.SKU WHERE SKU_ID = '" + md[4] + "'").Rows[0][0].ToString() });
+            new BomBLL(TestData.Pub()).InsertDetail(new BomInfo { OwnerID = md[0], SkuID = kit, IsActive = "Y", CreatedBy = "tester",
+                BomDetailInfo = new List<BomDetailInfo> { new BomDetailInfo { OwnerID = md[0], SkuID = kit, ComponentSkuID = md[4], Qty = 3 } } });
+            new OrderDetailBLL(TestData.Pub()).InsertOrderDetail(new OrderDetailInfo { OrderID = order, LineID = 2, OwnerID = md[0], SkuID = kit, PackID = md[3], UomID = "EA", OriginalQty = 2, Status = "New", CreatedBy = "tester" });
+            Assert.Equal("", bll.ExecuteExploding(new List<string> { order }, new List<string> { "2" }));
+            DataRow exploded = TestData.Sql("SELECT LINE_ID, SKU_ID, ORIGINAL_QTY FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "' AND LINE_ID <> 1").Rows[0];
+            Assert.Equal("12 " + md[4] + " 6", exploded["LINE_ID"] + " " + exploded["SKU_ID"] + " " + Convert.ToDecimal(exploded["ORIGINAL_QTY"]).ToString("0"));
+            Assert.Equal(md[4] + ";", bll.ExecuteExploding(new List<string> { order }, new List<string> { "1" }));
+        }
+
         private static SalesOrderDetailInfo SalesLine(string[] md, int line, decimal qty)
         {
             return new SalesOrderDetailInfo { LineID = line, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OriginalQty = qty, Status = "New", CreatedBy = "tester" };
