@@ -404,6 +404,30 @@ namespace WMS6.Tests
             Assert.Equal(md[4] + ";", bll.ExecuteExploding(new List<string> { order }, new List<string> { "1" }));
         }
 
+        [Fact]
+        public void AllocationWithoutStockOrLinesAndClosingAnAllocatedOrderAreRefused()
+        {
+            string[] md = MasterData();
+            string order = InsertOrder(md, 6);
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            Assert.Equal(" //F7100_0111F7100_017,", bll.BatchPreAllocate(order, new List<string> { "1" }, "tester"));
+            Assert.Equal(" //F7100_0111F7100_023", bll.AutoAllocate(order, "tester"));
+            Assert.Equal("New 0/0/0", Line(order));
+            Assert.StartsWith("F7100_010", Assert.ThrowsAny<Exception>(() => bll.BatchAllocate(order, new List<string>(), "tester")).Message);
+
+            Receive(md, 10);
+            DataRow inv = TestData.Sql("SELECT LOT, LPN_ID FROM wh1.INV_LOT_LOC_LPN WHERE SKU_ID = '" + md[4] + "' AND LOC = '" + md[1] + "'").Rows[0];
+            Assert.Equal("", bll.ManualAllocate(new List<PickDetailInfo> { new PickDetailInfo { OrderID = order, OrderLineID = 1, OwnerID = md[0], SkuID = md[4], Lot = inv["LOT"].ToString(), Loc = md[1],
+                LpnID = inv["LPN_ID"].ToString(), PackID = md[3], UomID = "EA", Qty = 11, UpdatedBy = "tester" } }));
+            Assert.Equal("10/0/0", Stock(md, md[1]));
+
+            bll.AutoAllocate(order, "tester");
+            Assert.Contains("已有分配数量", Assert.ThrowsAny<Exception>(() => bll.ClosedByOrderID(new List<string> { order })).Message);
+            Assert.Equal("Allocated", new OrdersBLL(TestData.Pub()).GetOrdersInfoByID(order).Status);
+            Assert.Equal("", bll.RevertPicked(Picks(order), "tester"));
+            Assert.Equal("Allocated 6/0/0", Line(order));
+        }
+
         private static SalesOrderDetailInfo SalesLine(string[] md, int line, decimal qty)
         {
             return new SalesOrderDetailInfo { LineID = line, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OriginalQty = qty, Status = "New", CreatedBy = "tester" };
