@@ -277,6 +277,11 @@ namespace WMS6.Tests
             Assert.Equal("", bll.InsertWaveDetail(new WaveDetailInfo { WaveID = wave, OrderID = first, ProcessStatus = "New", CreatedBy = "tester" }));
             Assert.Equal(wave, bll.SaveWavebyOrderSelection(new WaveDetailInfo { WaveID = wave, CreatedBy = "tester" }, new List<string> { first, second }, new List<string> { "New", "New" }));
             Assert.Equal("Y|Y", batch(first) + "|" + batch(second));
+            Receive(md, 10);
+            OutboundMgtBLL mgt = new OutboundMgtBLL(TestData.Pub());
+            mgt.AutoAllocate(second, "tester");
+            Assert.Equal(second, mgt.WaveReleasePickTasks(new List<string> { wave }, "picker"));
+            Assert.Equal("picker", TestData.Sql("SELECT USER_ID FROM wh1.TASK_DETAIL WHERE ORDER_ID = '" + second + "' AND TASK_TYPE = 'PK'").Rows[0][0]);
             Assert.Equal(wave + " , " + second, bll.UpdateWaveDetail(new WaveDetailInfo { WaveID = wave, OrderID = second, ProcessStatus = "Picked", UpdatedBy = "tester" }));
             DataTable all = bll.GetAllWaveDetailInfo().Tables[0];
             Assert.Equal("New|Picked", string.Join("|", Array.ConvertAll(all.Select("WAVE_ID = '" + wave + "'", "ORDER_ID"), r => r["PROCESS_STATUS"].ToString())));
