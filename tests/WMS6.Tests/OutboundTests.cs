@@ -123,6 +123,316 @@ namespace WMS6.Tests
             Assert.Equal("Shipped", new OrdersBLL(TestData.Pub()).GetOrdersInfoByID(order).Status);
         }
 
+        private static string Pre(string order)
+        {
+            DataRow r = TestData.Sql("SELECT STATUS, PREALLOCATED_QTY FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "' AND LINE_ID = 1").Rows[0];
+            return r["STATUS"] + " " + Convert.ToDecimal(r["PREALLOCATED_QTY"]).ToString("0") + " "
+                + TestData.Sql("SELECT COUNT(*) FROM wh1.PREALLOCATE_PICK_DETAIL WHERE ORDER_ID = '" + order + "'").Rows[0][0];
+        }
+
+        private static List<string> Picks(string order)
+        {
+            List<string> picks = new List<string>();
+            foreach (DataRow r in TestData.Sql("SELECT PICK_DETAIL_ID FROM wh1.PICK_DETAIL WHERE ORDER_ID = '" + order + "' ORDER BY PICK_DETAIL_ID").Rows)
+            {
+                picks.Add(r[0].ToString());
+            }
+            return picks;
+        }
+
+        [Fact]
+        public void OrderIsPreallocatedAndRevertedByLineAndWhole()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 6);
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            Assert.Equal("F7100_0111,F7100_012", bll.BatchPreAllocate(order, new List<string> { "1" }, "tester"));
+            Assert.Equal("Pre-Allocated 6 1", Pre(order));
+            Assert.Equal("1,", bll.RevertPreAllocate(order, new List<string> { "1" }, "tester"));
+            Assert.Equal("New 0 0", Pre(order));
+            bll.AutoPreAllocate(order, "tester");
+            Assert.Equal("Pre-Allocated 6 1", Pre(order));
+            Assert.Equal("1,", bll.AutoRevertPreAllocate(order, "tester"));
+            Assert.Equal("New 0 0", Pre(order));
+            Assert.Equal("10/0/0", Stock(md, md[1]));
+        }
+
+        [Fact]
+        public void OrderIsBatchAllocatedRevertedAndManuallyAllocated()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 6);
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            Assert.Equal("F7100_0111,F7100_021", bll.BatchAllocate(order, new List<string> { "1" }, "tester"));
+            Assert.Equal("Allocated 6/0/0", Line(order));
+            bll.RevertAllocate(Picks(order), "tester");
+            Assert.Equal("New 0/0/0", Line(order));
+            Assert.Equal("10/0/0", Stock(md, md[1]));
+            Assert.Empty(Picks(order));
+
+            DataRow inv = TestData.Sql("SELECT LOT, LPN_ID FROM wh1.INV_LOT_LOC_LPN WHERE SKU_ID = '" + md[4] + "' AND LOC = '" + md[1] + "'").Rows[0];
+            string pick = bll.ManualAllocate(new List<PickDetailInfo> { new PickDetailInfo { OrderID = order, OrderLineID = 1, OwnerID = md[0], SkuID = md[4], Lot = inv["LOT"].ToString(), Loc = md[1],
+                LpnID = inv["LPN_ID"].ToString(), PackID = md[3], UomID = "EA", Qty = 4, UpdatedBy = "tester", CreatedBy = "tester" } });
+            Assert.Equal(Assert.Single(Picks(order)), pick);
+            Assert.Equal("PartAllocated 4/0/0", Line(order));
+            Assert.Equal("10/4/0", Stock(md, md[1]));
+            bll.AutoRevertAllocate(order, "tester");
+            Assert.Equal("New 0/0/0", Line(order));
+            Assert.Equal("10/0/0", Stock(md, md[1]));
+        }
+
+        [Fact]
+        public void PicksAreReleasedPickedRevertedShippedCancelledAndTheOrderClosed()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 6);
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            bll.AutoAllocate(order, "tester");
+            List<string> picks = Picks(order);
+            Assert.NotEmpty(bll.ReleasePickTasks(picks, "tester"));
+            Assert.Equal("Released", TestData.Sql("SELECT STATUS FROM wh1.PICK_DETAIL WHERE PICK_DETAIL_ID = '" + picks[0] + "'").Rows[0][0]);
+            Assert.Single(TestData.Sql("SELECT 1 FROM wh1.TASK_DETAIL WHERE PICK_DETAIL_ID = '" + picks[0] + "' AND TASK_TYPE = 'PK'").Rows);
+
+            bll.ConfirmPicked(picks, null, "tester");
+            Assert.Equal("Picked 0/6/0", Line(order));
+            Assert.Equal(picks[0], bll.RevertPicked(picks, "tester"));
+            Assert.Equal("Allocated 6/0/0", Line(order));
+            Assert.Equal("10/6/0", Stock(md, md[1]));
+
+            bll.ConfirmPicked(picks, null, "tester");
+            Assert.Equal("1", bll.ShippedByOrderLineID(order, DateTime.Now.ToString("yyyy-MM-dd"), new List<string> { "1" }, "tester"));
+            Assert.Equal("Shipped 0/0/6", Line(order));
+            Assert.Equal(picks[0] + ";", bll.CancelShipping(picks));
+            Assert.Equal("New 0/0/0", Line(order));
+            Assert.Equal("10/0/0", Stock(md, md[1]));
+            Assert.Equal("0/0/0", Stock(md, md[2]));
+
+            Assert.Equal(order + " ;", bll.ClosedByOrderID(new List<string> { order }));
+            Assert.Equal("Closed", new OrdersBLL(TestData.Pub()).GetOrdersInfoByID(order).Status);
+        }
+
+        [Fact]
+        public void OrderLinesAreMaintainedImportedExchangedAndCopiedFromAReceipt()
+        {
+            string[] md = MasterData();
+            string order = InsertOrder(md, 6);
+            OrderDetailBLL bll = new OrderDetailBLL(TestData.Pub());
+            OrderDetailInfo line = new OrderDetailInfo { OrderID = order, LineID = 20, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OriginalQty = 3, Status = "New", CreatedBy = "tester" };
+            Assert.Equal("20", bll.InsertOrderDetail(line));
+            Assert.StartsWith("F7100_006: " + order, Assert.ThrowsAny<Exception>(() => bll.InsertOrderDetail(line)).Message);
+            line = bll.GetOrderDetailByID(order, "20");
+            line.OriginalQty = 5;
+            Assert.Equal("20", bll.UpdateOrderDetail(line));
+            Assert.Equal(5m, bll.GetOrderDetailByID(order, "20").OriginalQty);
+            Assert.Equal("Y|N", bll.CheckSkuIDExist(order, md[4]) + "|" + bll.CheckSkuIDExist(order, "NONE"));
+            Assert.Equal("New", bll.GetOrderDetailStatus(order, 20, "wh1."));
+            Assert.Equal(2, bll.GetOrderDetailInfoByPagerQueryEntity(new OrderDetailQueryEntity { OrderID = order, SkuID = "= '" + md[4] + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows.Count);
+            Assert.Equal(3m, bll.ExchangeUom(new PackInfo { PackUom1 = "EA", PackUom3 = "CS", CaseCnt = 12 }, "CS", 36, "R"));
+
+            Assert.Equal(order + " , 20", bll.DeleteDetail(new List<string> { order }, new List<string> { "20" }));
+            Assert.Null(bll.GetOrderDetailByID(order, "20"));
+
+            bll.ShippingOrderDetailImportByData(new[] { new[] { "ORDERID", "OWNERID", "SKU", "QTY" }, new[] { order, md[0], md[4], "7" } });
+            DataRow imported = TestData.Sql("SELECT LINE_ID, ORIGINAL_QTY, PACK_ID, UOM_ID FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "' AND LINE_ID <> 1").Rows[0];
+            Assert.Equal("11 7 " + md[3] + " EA", imported["LINE_ID"] + " " + Convert.ToDecimal(imported["ORIGINAL_QTY"]).ToString("0") + " " + imported["PACK_ID"] + " " + imported["UOM_ID"]);
+
+            string receipt = Receive(md, 4);
+            Assert.Equal(receipt + ", 行号1;", bll.InserOrderDetailByReceipt(order, new List<string> { receipt }, new List<string> { "1" }));
+            Assert.Equal(4m, bll.GetOrderDetailByID(order, "21").OriginalQty);
+        }
+
+        [Fact]
+        public void AnOwnerTransferCoversWhatAnOrderLineCouldNotPreallocate()
+        {
+            string[] md = MasterData();
+            string[] other = (string[])md.Clone();
+            other[0] = TestData.NewID("O");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = other[0], Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + other[0] + "')");
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = other[0], SkuID = md[4], Descr = "Bolt", PutawayLoc = md[1], CalculatePutawayLocation = "NONE", PackID = md[3], IsActive = "Y", CreatedBy = "tester",
+                LotTemplateID = TestData.Sql("SELECT LOT_TEMPLATE_ID FROM wh1.SKU WHERE SKU_ID = '" + md[4] + "'").Rows[0][0].ToString() });
+            Receive(md, 2);
+            Receive(other, 10);
+            string order = InsertOrder(md, 6);
+            new OutboundMgtBLL(TestData.Pub()).BatchPreAllocate(order, new List<string> { "1" }, "tester");
+            Assert.Equal("PartPre-Allocated 2 1", Pre(order));
+
+            string transfer = new OrderDetailBLL(TestData.Pub()).CreateOwnerTransferbyOrderIdLineID(order, new List<string> { "1" });
+            DataRow row = TestData.Sql("SELECT T.FROM_OWNER_ID, T.TO_OWNER_ID, D.TO_QTY, D.TO_SKU_ID FROM wh1.TRANSFER T JOIN wh1.TRANSFER_DETAIL D ON D.TRANSFER_ID = T.TRANSFER_ID WHERE T.TRANSFER_ID = '" + transfer.TrimEnd(';') + "'").Rows[0];
+            Assert.Equal(other[0] + " " + md[0] + " 4 " + md[4], row["FROM_OWNER_ID"] + " " + row["TO_OWNER_ID"] + " " + Convert.ToDecimal(row["TO_QTY"]).ToString("0") + " " + row["TO_SKU_ID"]);
+        }
+
+        [Fact]
+        public void OrdersAreAddedToAWaveUpdatedAndTakenOff()
+        {
+            string[] md = MasterData();
+            string first = InsertOrder(md, 2), second = InsertOrder(md, 3), wave = TestData.NewID("W");
+            new WaveBLL(TestData.Pub()).InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
+            WaveDetailBLL bll = new WaveDetailBLL(TestData.Pub());
+            Func<string, string> batch = o => TestData.Sql("SELECT BATCH_FLAG FROM wh1.ORDERS WHERE ORDER_ID = '" + o + "'").Rows[0][0].ToString();
+            Assert.Equal(first, bll.InsertWaveDetail(new WaveDetailInfo { WaveID = wave, OrderID = first, ProcessStatus = "New", CreatedBy = "tester" }));
+            Assert.Equal("", bll.InsertWaveDetail(new WaveDetailInfo { WaveID = wave, OrderID = first, ProcessStatus = "New", CreatedBy = "tester" }));
+            Assert.Equal(wave, bll.SaveWavebyOrderSelection(new WaveDetailInfo { WaveID = wave, CreatedBy = "tester" }, new List<string> { first, second }, new List<string> { "New", "New" }));
+            Assert.Equal("Y|Y", batch(first) + "|" + batch(second));
+            Receive(md, 10);
+            OutboundMgtBLL mgt = new OutboundMgtBLL(TestData.Pub());
+            mgt.AutoAllocate(second, "tester");
+            Assert.Equal(second, mgt.WaveReleasePickTasks(new List<string> { wave }, "picker"));
+            Assert.Equal("picker", TestData.Sql("SELECT USER_ID FROM wh1.TASK_DETAIL WHERE ORDER_ID = '" + second + "' AND TASK_TYPE = 'PK'").Rows[0][0]);
+            Assert.Equal(wave + " , " + second, bll.UpdateWaveDetail(new WaveDetailInfo { WaveID = wave, OrderID = second, ProcessStatus = "Picked", UpdatedBy = "tester" }));
+            DataTable all = bll.GetAllWaveDetailInfo().Tables[0];
+            Assert.Equal("New|Picked", string.Join("|", Array.ConvertAll(all.Select("WAVE_ID = '" + wave + "'", "ORDER_ID"), r => r["PROCESS_STATUS"].ToString())));
+
+            bll.DeleteWave(wave, new List<string> { first });
+            Assert.Equal("N|Y", batch(first) + "|" + batch(second));
+            Assert.Equal(second, Assert.Single(new RFOutboundBLL(TestData.Pub()).GetWaveDetailListByID(wave)).OrderID);
+        }
+
+        /// <summary>
+        /// The RF screens pick to the location PickTo; made once.
+        /// </summary>
+        private static void PickTo()
+        {
+            if (TestData.Sql("SELECT 1 FROM wh1.LOCATION WHERE LOC = 'PickTo'").Rows.Count == 0)
+            {
+                string zone = TestData.NewID("Z");
+                new ZoneBLL(TestData.Pub()).Insert(new ZoneInfo { ZoneID = zone, CreatedBy = "tester" });
+                new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = "PickTo", ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            }
+        }
+
+        private static string Lpn(string[] md)
+        {
+            return TestData.Sql("SELECT LPN_ID FROM wh1.INV_LOT_LOC_LPN WHERE SKU_ID = '" + md[4] + "' AND LOC = '" + md[1] + "'").Rows[0][0].ToString();
+        }
+
+        [Fact]
+        public void AnLpnIsPickedWholeAndShippedOnTheRF()
+        {
+            PickTo();
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 10), lpn = Lpn(md);
+            RFOutboundBLL bll = new RFOutboundBLL(TestData.Pub());
+            Assert.Contains("SKU is not exist", Assert.ThrowsAny<Exception>(() => bll.GeneratePickingByLpn(InsertOrder(MasterData(), 1), lpn)).Message);
+            string picked = bll.GeneratePickingByLpn(order, lpn);
+            Assert.Equal(Assert.Single(Picks(order)), picked);
+            Assert.Equal("Picked 0/10/0", Line(order));
+            Assert.Equal("0/0/0|10/0/10", Stock(md, md[1]) + "|" + Stock(md, "PickTo"));
+            Assert.Equal("PickTo", Assert.Single(bll.GetPickDetailListInfoByLpn(lpn)).ToLoc);
+
+            Assert.Equal("0", bll.ShippedByLpnID(lpn));
+            Assert.Equal("Shipped 0/0/10", Line(order));
+            Assert.Equal("0/0/0", Stock(md, "PickTo"));
+            Assert.Contains("LPN is already Shipped", Assert.ThrowsAny<Exception>(() => bll.ShippedByLpnID(lpn)).Message);
+            Assert.Contains("Inventory is not exist", Assert.ThrowsAny<Exception>(() => bll.GeneratePickingByLpn(order, lpn)).Message);
+        }
+
+        [Fact]
+        public void AllocatedPicksAreFoundByLocationPickedAndShippedOnTheRF()
+        {
+            PickTo();
+            string[] md = MasterData();
+            Receive(md, 10);
+            string byLoc = InsertOrder(md, 6), bySerial = InsertOrder(md, 4), lpn = Lpn(md);
+            OutboundMgtBLL mgt = new OutboundMgtBLL(TestData.Pub());
+            mgt.AutoAllocate(byLoc, "tester");
+            mgt.AutoAllocate(bySerial, "tester");
+            RFOutboundBLL bll = new RFOutboundBLL(TestData.Pub());
+            RFPickDetailInfo next = bll.GetPickDetailInfoOrderByLoc(new List<string> { byLoc }, new RFPickDetailInfo { Loc = md[1], SkuID = md[4] });
+            Assert.Equal(6m, next.Qty);
+            Assert.Equal("1", bll.UpdatePickSeqNoByLoc(new List<string> { byLoc }, md[1]));
+            RFPickDetailInfo found = Assert.Single(bll.GetPickDetailListInfoByOrderIDAndLpn(new List<string> { byLoc }, lpn, md[1], "Y"));
+            Assert.Equal(next.PickDetailID + "|N", found.PickDetailID + "|" + found.PickMethod);
+            found.Qty = 6;
+            Assert.Equal(found.PickDetailID, bll.GeneratePickingByPickDetails(new List<RFPickDetailInfo> { found }));
+            Assert.Equal("Picked 0/6/0", Line(byLoc));
+
+            Assert.Equal(Picks(bySerial)[0], bll.GeneratePickingByPickDetail(new RFPickDetailInfo { OrderID = bySerial, Loc = md[1], SkuID = md[4], LotAttr05 = "", LotExternalLot = "" }));
+            Assert.Equal("Picked 0/4/0", Line(bySerial));
+            Assert.Equal("0/0/0|10/0/10", Stock(md, md[1]) + "|" + Stock(md, md[2]));
+
+            Assert.Equal(byLoc + "," + bySerial, bll.ShippedByOrderID(new List<string> { byLoc, bySerial }));
+            Assert.Equal("Shipped 0/0/6|Shipped 0/0/4", Line(byLoc) + "|" + Line(bySerial));
+            Assert.Equal("0/0/0", Stock(md, md[2]));
+        }
+
+        [Fact]
+        public void AWaveIsPickedByLpnAndShippedOnTheRF()
+        {
+            PickTo();
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 10), lpn = Lpn(md), wave = TestData.NewID("W");
+            new WaveBLL(TestData.Pub()).InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
+            new WaveDetailBLL(TestData.Pub()).SaveWavebyOrderSelection(new WaveDetailInfo { WaveID = wave, CreatedBy = "tester" }, new List<string> { order }, new List<string> { "New" });
+            RFOutboundBLL bll = new RFOutboundBLL(TestData.Pub());
+            string picked = bll.BatchPickingByWave(wave, lpn);
+            Assert.Equal(Assert.Single(Picks(order)) + ",", picked);
+            Assert.Equal("Picked 0/10/0", Line(order));
+            Assert.Equal("Picked", new WaveBLL(TestData.Pub()).GetWaveByID(wave).Status);
+
+            bll.BatchShippingByWave(wave);
+            Assert.Equal("Shipped 0/0/10", Line(order));
+            Assert.Equal("0/0/0", Stock(md, "PickTo"));
+            Assert.Equal("Shipped", new WaveBLL(TestData.Pub()).GetWaveByID(wave).Status);
+        }
+
+        [Fact]
+        public void OrderIsAllocatedDirectlyAndAKitLineIsExploded()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string rule = TestData.NewID("RR");
+            new RotationRuleBLL(TestData.Pub()).Insert(new RotationRuleInfo { RotationRuleID = rule, IsActive = "Y", CreatedBy = "tester", RotationRuleDetailInfo = new List<RotationRuleDetailInfo> {
+                new RotationRuleDetailInfo { RotationRuleID = rule, LineID = 1, LotAttributes = "RECEIPT_DATE", Rotation = "ASC", IsActive = "Y" } } });
+            TestData.Exec("UPDATE wh1.SKU SET ROTATION_RULE_ID = '" + rule + "' WHERE SKU_ID = '" + md[4] + "'");
+            string order = InsertOrder(md, 6);
+            TestData.Exec("UPDATE wh1.ORDER_DETAIL SET SKU_ROTATION = '" + rule + "' WHERE ORDER_ID = '" + order + "'");
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            Assert.Equal("1", bll.DirectAllocation(order, new List<string> { "1" }));
+            Assert.Equal("Allocated 10/0/0", Line(order));
+            Assert.Equal("10/10/0", Stock(md, md[1]));
+
+            string kit = TestData.NewID("KIT");
+            new SkuBLL(TestData.Pub()).InsertDetail(new SkuInfo { OwnerID = md[0], SkuID = kit, Descr = "Kit", PutawayLoc = md[1], CalculatePutawayLocation = "NONE", PackID = md[3], IsActive = "Y", CreatedBy = "tester",
+                LotTemplateID = TestData.Sql("SELECT LOT_TEMPLATE_ID FROM wh1.SKU WHERE SKU_ID = '" + md[4] + "'").Rows[0][0].ToString() });
+            new BomBLL(TestData.Pub()).InsertDetail(new BomInfo { OwnerID = md[0], SkuID = kit, IsActive = "Y", CreatedBy = "tester",
+                BomDetailInfo = new List<BomDetailInfo> { new BomDetailInfo { OwnerID = md[0], SkuID = kit, ComponentSkuID = md[4], Qty = 3 } } });
+            new OrderDetailBLL(TestData.Pub()).InsertOrderDetail(new OrderDetailInfo { OrderID = order, LineID = 2, OwnerID = md[0], SkuID = kit, PackID = md[3], UomID = "EA", OriginalQty = 2, Status = "New", CreatedBy = "tester" });
+            Assert.Equal("", bll.ExecuteExploding(new List<string> { order }, new List<string> { "2" }));
+            DataRow exploded = TestData.Sql("SELECT LINE_ID, SKU_ID, ORIGINAL_QTY FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "' AND LINE_ID <> 1").Rows[0];
+            Assert.Equal("12 " + md[4] + " 6", exploded["LINE_ID"] + " " + exploded["SKU_ID"] + " " + Convert.ToDecimal(exploded["ORIGINAL_QTY"]).ToString("0"));
+            Assert.Equal(md[4] + ";", bll.ExecuteExploding(new List<string> { order }, new List<string> { "1" }));
+        }
+
+        [Fact]
+        public void AllocationWithoutStockOrLinesAndClosingAnAllocatedOrderAreRefused()
+        {
+            string[] md = MasterData();
+            string order = InsertOrder(md, 6);
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            Assert.Equal(" //F7100_0111F7100_017,", bll.BatchPreAllocate(order, new List<string> { "1" }, "tester"));
+            Assert.Equal(" //F7100_0111F7100_023", bll.AutoAllocate(order, "tester"));
+            Assert.Equal("New 0/0/0", Line(order));
+            Assert.StartsWith("F7100_010", Assert.ThrowsAny<Exception>(() => bll.BatchAllocate(order, new List<string>(), "tester")).Message);
+
+            Receive(md, 10);
+            DataRow inv = TestData.Sql("SELECT LOT, LPN_ID FROM wh1.INV_LOT_LOC_LPN WHERE SKU_ID = '" + md[4] + "' AND LOC = '" + md[1] + "'").Rows[0];
+            Assert.Equal("", bll.ManualAllocate(new List<PickDetailInfo> { new PickDetailInfo { OrderID = order, OrderLineID = 1, OwnerID = md[0], SkuID = md[4], Lot = inv["LOT"].ToString(), Loc = md[1],
+                LpnID = inv["LPN_ID"].ToString(), PackID = md[3], UomID = "EA", Qty = 11, UpdatedBy = "tester" } }));
+            Assert.Equal("10/0/0", Stock(md, md[1]));
+
+            bll.AutoAllocate(order, "tester");
+            Assert.Contains("已有分配数量", Assert.ThrowsAny<Exception>(() => bll.ClosedByOrderID(new List<string> { order })).Message);
+            Assert.Equal("Allocated", new OrdersBLL(TestData.Pub()).GetOrdersInfoByID(order).Status);
+            Assert.Equal("", bll.RevertPicked(Picks(order), "tester"));
+            Assert.Equal("Allocated 6/0/0", Line(order));
+        }
+
         private static SalesOrderDetailInfo SalesLine(string[] md, int line, decimal qty)
         {
             return new SalesOrderDetailInfo { LineID = line, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OriginalQty = qty, Status = "New", CreatedBy = "tester" };
@@ -167,6 +477,76 @@ namespace WMS6.Tests
 
             bll.DeleteSalesOrderInfo(new List<string> { id });
             Assert.Null(bll.GetSalesOrderInfoByID(id));
+        }
+
+        [Fact]
+        public void TJAndTTSalesOrdersAreMaintainedAndConvertedFromStock()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string rule = TestData.NewID("RR");
+            new RotationRuleBLL(TestData.Pub()).Insert(new RotationRuleInfo { RotationRuleID = rule, IsActive = "Y", CreatedBy = "tester", RotationRuleDetailInfo = new List<RotationRuleDetailInfo> {
+                new RotationRuleDetailInfo { RotationRuleID = rule, LineID = 1, LotAttributes = "RECEIPT_DATE", Rotation = "ASC", IsActive = "Y" } } });
+            TestData.Exec("UPDATE wh1.SKU SET ROTATION_RULE_ID = '" + rule + "' WHERE SKU_ID = '" + md[4] + "'");
+            SalesOrderBLL bll = new SalesOrderBLL(TestData.Pub());
+            Func<SalesOrderInfo> order = () => new SalesOrderInfo { OwnerID = md[0], Type = "Normal", Status = "New", IsActive = "Y", CreatedBy = "tester", UpdatedBy = "tester",
+                SalesOrderDetailInfos = new List<SalesOrderDetailInfo> { SalesLine(md, 1, 4) } };
+            Func<string, string> shipped = id => string.Join("|", Array.ConvertAll(TestData.Sql("SELECT O.OWNER_ID || ' ' || O.TYPE || ' ' || OD.ORIGINAL_QTY::INT FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL OD ON OD.ORDER_ID = O.ORDER_ID WHERE O.REFERENCE_NUM = '" + id + "'").Select(), r => r[0].ToString()));
+
+            string tj = bll.TJInsertSalesOrderInfo(order());
+            SalesOrderInfo read = bll.GetSalesOrderInfoByID(tj);
+            Assert.Equal("EA", Assert.Single(read.SalesOrderDetailInfos).UomID);
+            read.SalesOrderDetailInfos[0].OriginalQty = 5;
+            read.UpdatedBy = "tester";
+            Assert.Equal(tj, bll.TJUpdateOnLineSO(read));
+            Assert.Equal(5m, bll.GetSalesOrderInfoByID(tj).SalesOrderDetailInfos[0].OriginalQty);
+            Assert.EndsWith("提交成功", bll.TJConvertSalesOrder2ShippingOrder(new List<string> { tj }));
+            Assert.Equal(md[0] + " Online 5", shipped(tj));
+            Assert.Equal("Scheduled", bll.GetSalesOrderInfoByID(tj).Status);
+
+            SalesOrderInfo ttOrder = order();
+            ttOrder.SalesOrderDetailInfos[0].Udf1 = "ok";
+            string tt = bll.TTInsertSalesOrderInfo(ttOrder);
+            read = bll.GetSalesOrderInfoByID(tt);
+            read.Remark = "TT";
+            read.UpdatedBy = "tester";
+            Assert.Equal(tt, bll.TTUpdateOnLineSO(read));
+            Assert.EndsWith("提交成功", bll.TTConvertSalesOrder2ShippingOrder(new List<string> { tt }));
+            Assert.Equal(md[0] + " Online 4", shipped(tt));
+            Assert.Equal("OK", TestData.Sql("SELECT OD.LOT_ATTR09 FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL OD ON OD.ORDER_ID = O.ORDER_ID WHERE O.REFERENCE_NUM = '" + tt + "'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void SalesOrdersAreImportedFromASheetAndUpdatedOnline()
+        {
+            string[] md = MasterData();
+            DataSet ds = new DataSet();
+            DataTable sheet = ds.Tables.Add();
+            foreach (string c in new[] { "Owner", "Consignee", "Sku", "Qty", "Remark" })
+            {
+                sheet.Columns.Add(c);
+            }
+            sheet.Rows.Add(md[0], "", md[4], "4", "first");
+            sheet.Rows.Add(md[0], "", md[4], "2", "second");
+            if (TestData.Sql("SELECT 1 FROM wh1.UOM WHERE UOM_ID = 'EA'").Rows.Count == 0)
+            {
+                new UomBLL(TestData.Pub()).Insert(new UomInfo { UomID = "EA", UomDescr = "Each", CreatedBy = "tester" });
+            }
+            SalesOrderBLL bll = new SalesOrderBLL(TestData.Pub());
+            SalesOrderInfo preview = bll.GetImportByDataSet(ds);
+            Assert.Equal("10:4|20:2", string.Join("|", preview.SalesOrderDetailInfos.ConvertAll(l => l.LineID + ":" + l.OriginalQty.ToString("0"))));
+            Assert.Null(bll.GetSalesOrderInfoByID(preview.OrderID));
+
+            string id = bll.ImportByDataSet(ds);
+            SalesOrderInfo read = bll.GetSalesOrderInfoByID(id);
+            Assert.Equal("first|second", string.Join("|", read.SalesOrderDetailInfos.ConvertAll(l => l.Remark)));
+            read.SalesOrderDetailInfos[1].OriginalQty = 3;
+            read.UpdatedBy = "tester";
+            Assert.Equal(id, bll.UpdateOnLineSO(read));
+            Assert.Equal(3m, bll.GetSalesOrderInfoByID(id).SalesOrderDetailInfos[1].OriginalQty);
+
+            sheet.Rows[1][2] = "NONE";
+            Assert.StartsWith("Error:", bll.ImportByDataSet(ds));
         }
 
         [Fact]
