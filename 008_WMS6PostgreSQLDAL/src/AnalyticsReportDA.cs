@@ -155,7 +155,7 @@ namespace WMS6.PostgreSQLDAL
         /// <summary>Goods sent back to vendors: the shipped picks of orders of type Return.</summary>
         private static readonly string SQL_VENDOR_RETURN = "SELECT O.ORDER_ID, O.EXTERN_ORDER_ID, O.ORDER_DATE, O.CONSIGNEE_ID, O.C_COMPANY, PD.OWNER_ID, PD.SKU_ID, S.DESCR, S.SKU_CLASS_ID, PD.LOT, PD.QTY, " + LOTS
             + " FROM {0}PICK_DETAIL PD JOIN {0}ORDERS O ON O.ORDER_ID = PD.ORDER_ID LEFT JOIN {0}SKU S ON S.OWNER_ID = PD.OWNER_ID AND S.SKU_ID = PD.SKU_ID"
-            + " LEFT JOIN {0}LOT_ATTRIBUTE LA ON LA.LOT = PD.LOT WHERE O.TYPE = 'Return'{2}";
+            + " LEFT JOIN {0}LOT_ATTRIBUTE LA ON LA.LOT = PD.LOT WHERE O.TYPE = 'Return' AND PD.STATUS = 'Shipped'{2}";
 
         /// <summary>What to buy: SKUs at or under their reorder point, with their stock.</summary>
         private const string SQL_PURCHASE_PLAN = "SELECT * FROM (SELECT S.OWNER_ID, S.SKU_ID, S.DESCR, S.SKU_CLASS_ID, S.REORDER_POINT, S.REORDER_QTY, S.MIN_QTY, S.MAX_QTY, COALESCE(I.QTY, 0) AS QTY, "
@@ -208,13 +208,13 @@ namespace WMS6.PostgreSQLDAL
         private const string SQL_EXPORT_DECLARATIONS = "SELECT EDS.DECLARATIONS_ID, EDS.COMPANY_DECLARATIONGS_ID, EDS.OWNER_ID, EDS.OWNER_ORDER_ID, EDS.VERIFICATION_FORM_ID, EDS.DECLARATIONS_DATE, EDS.STATUS, EDS.ORDER_ID, EDS.CREATED_BY, "
             + "EDD.LINE_ID, EDD.SKU_ID, EDD.SKU_DESCR, EDD.ITEM_NO_ID, EDD.QTY, EDD.SHIPPED_QTY, EDD.UNIT_PRICE FROM {0}EXPORT_DECLARATIONS EDS JOIN {0}EXPORT_DECLARATIONS_DETAIL EDD ON EDD.DECLARATIONS_ID = EDS.DECLARATIONS_ID{1}";
 
-        /// <summary>Each import declaration line and the export declarations of the same SKU; quantities as text, as the BLL blanks repeated ones.</summary>
+        /// <summary>Each import declaration line and the export declarations of the same SKU and item no; quantities as text, as the BLL blanks repeated ones.</summary>
         private const string SQL_DECLARATIONS_IN_OUT = "SELECT A.IN_DECLARATIONS_ID, A.COMPANY_DECLARATIONGS_ID, CAST(A.IN_DECLARATIONS_DATE AS VARCHAR) AS IN_DECLARATIONS_DATE, A.OWNER_ID, A.SKU_ID, A.SKU_DESCR, A.ITEM_NO_ID, "
-            + "A.ITEM_NO_DESCR AS ITEM_DESCR, A.UOM_ID AS UOM_DESCR, CAST(A.IN_QTY AS VARCHAR) AS IN_QTY, ED.DECLARATIONS_ID AS OUT_DECLARATIONS_ID, ED.DECLARATIONS_DATE AS OUT_DECLARATIONS_DATE, EDD.QTY AS OUT_QTY, "
-            + "CAST(A.IN_QTY - COALESCE(SUM(EDD.QTY) OVER (PARTITION BY A.IN_DECLARATIONS_ID, A.SKU_ID), 0) AS VARCHAR) AS RemainingQty"
+            + "A.ITEM_NO_DESCR AS ITEM_DESCR, A.UOM_ID AS UOM_DESCR, CAST(TRIM_SCALE(A.IN_QTY) AS VARCHAR) AS IN_QTY, ED.DECLARATIONS_ID AS OUT_DECLARATIONS_ID, ED.DECLARATIONS_DATE AS OUT_DECLARATIONS_DATE, EDD.QTY AS OUT_QTY, "
+            + "CAST(TRIM_SCALE(A.IN_QTY - COALESCE(SUM(EDD.QTY) OVER (PARTITION BY A.IN_DECLARATIONS_ID, A.SKU_ID), 0)) AS VARCHAR) AS RemainingQty"
             + " FROM (SELECT IDS.DECLARATIONS_ID AS IN_DECLARATIONS_ID, IDS.COMPANY_DECLARATIONGS_ID, IDS.DECLARATIONS_DATE AS IN_DECLARATIONS_DATE, IDD.OWNER_ID, IDD.SKU_ID, IDD.SKU_DESCR, IDD.ITEM_NO_ID, IDD.ITEM_NO_DESCR, IDD.UOM_ID, IDD.QTY AS IN_QTY"
             + " FROM {0}IMPORT_DECLARATIONS IDS JOIN {0}IMPORT_DECLARATIONS_DETAIL IDD ON IDD.DECLARATIONS_ID = IDS.DECLARATIONS_ID) A"
-            + " LEFT JOIN {0}EXPORT_DECLARATIONS_DETAIL EDD ON EDD.OWNER_ID = A.OWNER_ID AND EDD.SKU_ID = A.SKU_ID LEFT JOIN {0}EXPORT_DECLARATIONS ED ON ED.DECLARATIONS_ID = EDD.DECLARATIONS_ID{1}";
+            + " LEFT JOIN {0}EXPORT_DECLARATIONS_DETAIL EDD ON EDD.OWNER_ID = A.OWNER_ID AND EDD.SKU_ID = A.SKU_ID AND EDD.ITEM_NO_ID = A.ITEM_NO_ID LEFT JOIN {0}EXPORT_DECLARATIONS ED ON ED.DECLARATIONS_ID = EDD.DECLARATIONS_ID{1}";
 
         /// <summary>Import declarations that reach the given age in days and still hold goods.</summary>
         private const string SQL_DECLARATION_EARLY_WARNING = "SELECT A.OWNER_ID, A.SKU_ID, A.ITEM_NO_ID, A.DECLARATIONS_ID, IDS.DECLARATIONS_DATE, CURRENT_DATE - CAST(IDS.DECLARATIONS_DATE AS DATE) AS DAYS, A.IN_QTY, A.OUT_QTY"
@@ -305,9 +305,13 @@ namespace WMS6.PostgreSQLDAL
             return ReportQuery.Run(SQL_CUSTOMER_RETURN, conList, customerReturnDetailRptQueryEntity, whLoginID, "RECEIPT_ID, RECEIPT_LINE_ID");
         }
 
+        /// <summary>
+        /// The BLL asks for lines of STATUS 'NEW' (SQL Server compares text without case): the line status is compared so here.
+        /// </summary>
         public DataSet GetOnTheWayOrderRptDataSet(List<string> conList, OnTheWayOrderRptQueryEntity onTheWayOrderRptQueryEntity, PubParasInfo pubParasInfo, string whLoginID)
         {
-            return ReportQuery.Run(SQL_ON_THE_WAY, conList, onTheWayOrderRptQueryEntity, whLoginID, "A.PO_ID, B.LINE_ID");
+            List<string> cons = conList.ConvertAll(c => Regex.Replace(c, @"\bB\.STATUS\s*=\s*'([^']*)'", m => "UPPER(B.STATUS) = '" + m.Groups[1].Value.ToUpperInvariant() + "'"));
+            return ReportQuery.Run(SQL_ON_THE_WAY, cons, onTheWayOrderRptQueryEntity, whLoginID, "A.PO_ID, B.LINE_ID");
         }
 
         public DataSet GetPurchasePlanRptDataSet(List<string> conList, PurchasePlanRptQueryEntity purchasePlanRptQueryEntity, PubParasInfo pubParasInfo, string whLoginID)

@@ -84,7 +84,7 @@ namespace WMS6.Tests
             string owner = TestData.NewID("OW"), lot = owner + "L1";
             TestData.Exec("INSERT INTO wh1.SKU (OWNER_ID, SKU_ID, DESCR, SKU_CLASS_ID, MIN_QTY, REORDER_POINT, REORDER_QTY) VALUES ('" + owner + "', 'S1', 'Soap', 'C1', 20, 8, 50)");
             TestData.Exec("INSERT INTO wh1.LOT_ATTRIBUTE (LOT, OWNER_ID, SKU_ID, VENDOR_ID, LOT_ATTR01, RECEIPT_DATE, EXPIRY_DATE) VALUES ('" + lot + "', '" + owner + "', 'S1', 'V1', 'SN1', '2024-05-01', CURRENT_DATE + 20)");
-            TestData.Exec("INSERT INTO wh1.INV_LOT_LOC_LPN (LOT, LOC, LPN_ID, OWNER_ID, SKU_ID, QTY, ALLOCATED_QTY, PICKED_QTY) VALUES ('" + lot + "', 'LOC1', 'LPN1', '" + owner + "', 'S1', 7, 0, 0)");
+            TestData.Exec("INSERT INTO wh1.INV_LOT_LOC_LPN (LOT, LOC, LPN_ID, OWNER_ID, SKU_ID, QTY, ALLOCATED_QTY, PICKED_QTY) VALUES ('" + lot + "', 'LOC1', '" + owner + "P', '" + owner + "', 'S1', 7, 0, 0)");
             TestData.Exec("INSERT INTO wh1.INV_TRANS (TRANS_ID, TRANS_TYPE, TRANS_DATE, DOC_ID, DOC_LINE_ID, OWNER_ID, SKU_ID, LOT, LOT_ATTR01, TO_LOC, QTY) VALUES "
                 + "('" + owner + "T1', 'IN', '2024-05-01', '" + owner + "R', 1, '" + owner + "', 'S1', '" + lot + "', 'SN1', 'LOC1', 10), "
                 + "('" + owner + "T2', 'MV', '2024-05-02', '" + owner + "M', 1, '" + owner + "', 'S1', '" + lot + "', 'SN1', 'LOC1', 10), "
@@ -152,6 +152,103 @@ namespace WMS6.Tests
             query.INSERT_DAILY_DATA = false;
             Assert.Empty(reports.GetInvLocVeldeZaRptDataSet(query).Tables[0].Rows);
         }
+
+        [Fact]
+        public void LocationIdleAndCountReports()
+        {
+            string owner = Stock(), zone = owner + "Z";
+            TestData.Exec("INSERT INTO wh1.LOCATION (LOC, ZONE_ID, LOC_USAGE, STATUS) VALUES ('" + owner + "A', '" + zone + "', 'Pick', 'OK'), ('" + owner + "B', '" + zone + "', 'Pick', 'OK')");
+            TestData.Exec("INSERT INTO wh1.INV_LOT_LOC_LPN (LOT, LOC, LPN_ID, OWNER_ID, SKU_ID, QTY) VALUES ('" + owner + "L1', '" + owner + "A', '" + owner + "Q', '" + owner + "', 'S1', 5)");
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+            Assert.Equal(owner + "B", Single(reports.GetEmptyLocationRptInfo(new EmptyLocationRptQueryEntity { ZONE_ID = "= '" + zone + "'", LOC_USAGE = "= 'Pick'", IsGetAll = true }))["LOC"]);
+            DataTable locs = reports.GetLocationRptInfo(new LocationRptQueryEntity { ZONE_ID = "= '" + zone + "'", STATUS = "= 'OK'", IsGetAll = true }).Tables[0];
+            Assert.Equal(new object[] { 5m, 0m }, new[] { locs.Rows[0]["QTY"], locs.Rows[1]["QTY"] });
+
+            int days = (DateTime.Today - new DateTime(2024, 5, 3)).Days;
+            IdleInventoryRptQueryEntiry idle = new IdleInventoryRptQueryEntiry { OWNER_ID = "= '" + owner + "'", VENDOR_ID = "= 'V1'", MIN_DAYS = days, IsGetAll = true };
+            DataTable idles = reports.GetIdleInventoryRptDataSet(idle).Tables[0];
+            Assert.Equal(new object[] { 2, days }, new object[] { idles.Rows.Count, idles.Rows[0]["IDLE_DAYS"] });
+            idle.MIN_DAYS = days + 1;
+            Assert.Empty(reports.GetIdleInventoryRptDataSet(idle).Tables[0].Rows);
+
+            TestData.Exec("INSERT INTO wh1.PHYSICAL_TAG (PHYSICAL_REQUEST_ID, TAG_NO, LOC, OWNER_ID, SKU_ID, SYS_QTY, COUNT_QTY) VALUES ('" + owner + "PR', 1, '" + owner + "A', '" + owner + "', 'S1', 5, 4)");
+            PhysicalCountDiffRptQueryEntity count = new PhysicalCountDiffRptQueryEntity { OwnerID = "= '" + owner + "'", StartLoc = ">= '" + owner + "A'", EndLoc = "<= '" + owner + "A'", IsGetAll = true };
+            Assert.Equal(-1m, Single(reports.GetPhysicalCountReportDataSet(count))["DIFF_QTY"]);
+            TestData.Exec("INSERT INTO wh1.CYCLE_COUNT_TAG (RELEASE_ID, TAG_NO, LOC, OWNER_ID, SKU_ID, SYS_QTY) VALUES ('" + owner + "CC', '1', '" + owner + "A', '" + owner + "', 'S1', 5)");
+            DataRow tag = Single(new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" }).GetPrintCycleCountByReleaseID(owner + "CC"));
+            Assert.Equal(new object[] { "Soap", zone, 5m }, new[] { tag["DESCR"], tag["ZONE_ID"], tag["SYS_QTY"] });
+        }
+
+        [Fact]
+        public void OwnerTransferAndAdjustmentReports()
+        {
+            string owner = Stock(), to = owner + "T";
+            TestData.Exec("INSERT INTO wh1.SKU (OWNER_ID, SKU_ID, DESCR) VALUES ('" + to + "', 'S2', 'Soap B')");
+            TestData.Exec("INSERT INTO wh1.TRANSFER_DETAIL (TRANSFER_ID, LINE_ID, FROM_OWNER_ID, FROM_SKU_ID, FROM_QTY, TO_OWNER_ID, TO_SKU_ID, TO_QTY, TRANSFER_DATE) VALUES ('" + owner + "TR', 1, '" + owner + "', 'S1', 2, '" + to + "', 'S2', 2, '2024-05-04')");
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+            DataRow moved = Single(reports.GetOwnerTransferRptDataSet(new OwnerTransferRptQueryEntity { FromOwnerID = "= '" + owner + "'", FromDescr = "= 'Soap'", ToDescr = "= 'Soap B'", IsGetAll = true }));
+            Assert.Equal(new object[] { to, 2m }, new[] { moved["TO_OWNER_ID"], moved["TO_QTY"] });
+
+            TestData.Exec("INSERT INTO wh1.ADJUSTMENT (ADJUSTMENT_ID, OWNER_ID, ADJUSTMENT_DATE, REMARK) VALUES ('" + owner + "AJ', '" + owner + "', '2024-05-05', 'Broken')");
+            TestData.Exec("INSERT INTO wh1.ADJUSTMENT_DETAIL (ADJUSTMENT_ID, LINE_ID, ADJUSTMENT_DATE, OWNER_ID, SKU_ID, LOC, LOT, QTY, REASON_CODE) VALUES ('" + owner + "AJ', 1, '2024-05-05', '" + owner + "', 'S1', 'LOC1', '" + owner + "L1', -2, 'DMG')");
+            InvAdjustmentRptQueryEntity adjusted = new InvAdjustmentRptQueryEntity { OWNER_ID = "= '" + owner + "'", DESCR = "= 'Soap'", REASON_CODE = "= 'DMG'", LOT_ATTR01 = "= 'SN1'", IsGetAll = true };
+            Assert.Equal(-2m, Single(reports.GetAdjustMentRptDataSet(adjusted))["QTY"]);
+            DataRow printed = Single(new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" }).GetPrintInventoryAdjustment(owner + "AJ"));
+            Assert.Equal(new object[] { "Broken", "Soap", -2m }, new[] { printed["REMARK"], printed["DESCR"], printed["QTY"] });
+        }
+
+        [Fact]
+        public void ReturnTransferAndOnTheWayReports()
+        {
+            string owner = Stock(), order = Shipped(owner);
+            TestData.Exec("INSERT INTO wh1.RECEIPT (RECEIPT_ID, OWNER_ID, VENDOR_ID, VENDOR_NAME, RECEIPT_TYPE, RECEIPT_DATE, STATUS) VALUES ('" + owner + "CR', '" + owner + "', 'CU1', 'Shop', 'Return', '2024-05-06', 'Closed')");
+            TestData.Exec("INSERT INTO wh1.RECEIPT_DETAIL (RECEIPT_ID, RECEIPT_LINE_ID, OWNER_ID, SKU_ID, EXPECTED_QTY, RECEIVED_QTY, RETURN_REASON) VALUES ('" + owner + "CR', 1, '" + owner + "', 'S1', 2, 2, 'Late')");
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+            DataRow back = Single(reports.GetCustomerReturnDetailRptDataSet(new CustomerReturnDetailRptQueryEntity { OWNER_ID = "= '" + owner + "'", CUSTOMER_ID = "= 'CU1'", StartDateTime = "2024-05-06", IsGetAll = true }));
+            Assert.Equal(new object[] { 2m, "Late" }, new[] { back["RECEIVED_QTY"], back["RETURN_REASON"] });
+
+            TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, CONSIGNEE_ID, C_COMPANY, TYPE, STATUS, ORDER_DATE) VALUES ('" + owner + "VR', '" + owner + "', 'V1', 'Maker', 'Return', 'Shipped', '2024-05-07')");
+            TestData.Exec("INSERT INTO wh1.PICK_DETAIL (PICK_DETAIL_ID, ORDER_ID, ORDER_LINE_ID, OWNER_ID, SKU_ID, LOT, LOC, QTY, STATUS) VALUES ('" + owner + "VP', '" + owner + "VR', 1, '" + owner + "', 'S1', '" + owner + "L1', 'LOC1', 1, 'Shipped'), ('" + owner + "VQ', '" + owner + "VR', 1, '" + owner + "', 'S1', '" + owner + "L1', 'LOC1', 4, 'Picked')");
+            Assert.Equal(1m, Single(reports.GetVendorReturnDetailRptDataSet(new VendorReturnDetailRptQueryEntity { OWNER_ID = "= '" + owner + "'", VENDOR_ID = "= 'V1'", LOT_ATTR01 = "= 'SN1'", IsGetAll = true }))["QTY"]);
+
+            TestData.Exec("INSERT INTO wh1.INTRANSIT (INTRANSIT_ID, SRC_WH_DB_ID, DEST_WH_DB_ID, OWNER_ID, ORDER_ID, STATUS) VALUES ('" + owner + "IT', 1, 2, '" + owner + "', '" + order + "', 'Shipped')");
+            TestData.Exec("INSERT INTO wh1.INTRANSIT_DETAIL (INTRANSIT_ID, LINE_ID, ORDER_LINE_ID, OWNER_ID, SKU_ID, QTY, SHIPPED_QTY, RECEIVED_QTY) VALUES ('" + owner + "IT', 1, 1, '" + owner + "', 'S1', 3, 3, 0)");
+            DataRow moved = Single(reports.GetWarehouseTransferRptDateSet(new WarehouseTransferRptQueryEntity { IntransitID = "= '" + owner + "IT'", DestWhDbID = "= 2", LOT_ATTR01 = "= 'SN1'", IsGetAll = true }));
+            Assert.Equal(new object[] { 3m, "Soap" }, new[] { moved["SHIPPED_QTY"], moved["DESCR"] });
+
+            TestData.Exec("INSERT INTO wh1.PURCHASE_ORDER (PO_ID, OWNER_ID, VENDOR_ID, PO_DATE, STATUS) VALUES ('" + owner + "PO', '" + owner + "', 'V1', '2024-05-08', 'InReceiving')");
+            TestData.Exec("INSERT INTO wh1.PURCHASE_ORDER_DETAIL (PO_ID, LINE_ID, OWNER_ID, SKU_ID, ORDERED_QTY, RECEIVED_QTY, STATUS) VALUES "
+                + "('" + owner + "PO', 1, '" + owner + "', 'S1', 10, 4, 'InReceiving'), ('" + owner + "PO', 2, '" + owner + "', 'S1', 5, 0, 'New'), ('" + owner + "PO', 3, '" + owner + "', 'S1', 5, 5, 'Closed')");
+            DataTable due = reports.GetOnTheWayOrderRptDataSet(new OnTheWayOrderRptQueryEntity { PO_ID = "= '" + owner + "PO'", VENDOR_ID = "= 'V1'", IsGetAll = true }).Tables[0];
+            Assert.Equal(new object[] { 6m, 5m }, new object[] { due.Rows[0]["ON_THE_WAY_QTY"], due.Rows[due.Rows.Count - 1]["ON_THE_WAY_QTY"] });
+            Assert.Equal(2, due.Rows.Count);
+            DataTable po = new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" }).GetPrintPurchaseOrderInfo(owner + "PO").Tables[0];
+            Assert.Equal(new object[] { 3, "Soap", 10m }, new[] { po.Rows.Count, po.Rows[0]["DESCR"], po.Rows[0]["ORDERED_QTY"] });
+        }
+
+        [Fact]
+        public void DeclarationReportsSetExportsAgainstImports()
+        {
+            string owner = TestData.NewID("DC"), item = owner + "N";
+            TestData.Exec("INSERT INTO wh1.IMPORT_DECLARATIONS (DECLARATIONS_ID, COMPANY_DECLARATIONGS_ID, OWNER_ID, RECEIPT_ID, STATUS, DECLARATIONS_DATE) VALUES ('" + owner + "I', 'C1', '" + owner + "', '" + owner + "R', 'New', CURRENT_DATE - 40)");
+            TestData.Exec("INSERT INTO wh1.IMPORT_DECLARATIONS_DETAIL (DECLARATIONS_ID, LINE_ID, OWNER_ID, SKU_ID, SKU_DESCR, ITEM_NO_ID, ITEM_NO_DESCR, UOM_ID, QTY, RECEIVED_QTY) VALUES ('" + owner + "I', 1, '" + owner + "', 'S1', 'Soap', '" + item + "', 'Soaps', 'EA', 10, 10)");
+            TestData.Exec("INSERT INTO wh1.EXPORT_DECLARATIONS (DECLARATIONS_ID, OWNER_ID, STATUS, DECLARATIONS_DATE) VALUES ('" + owner + "E1', '" + owner + "', 'New', CURRENT_DATE - 20), ('" + owner + "E2', '" + owner + "', 'New', CURRENT_DATE - 10)");
+            TestData.Exec("INSERT INTO wh1.EXPORT_DECLARATIONS_DETAIL (DECLARATIONS_ID, LINE_ID, OWNER_ID, SKU_ID, ITEM_NO_ID, QTY) VALUES ('" + owner + "E1', 1, '" + owner + "', 'S1', '" + item + "', 3), ('" + owner + "E2', 1, '" + owner + "', 'S1', '" + item + "', 2)");
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+            Assert.Equal(10m, Single(reports.GetImportDeclarationsRptDateSet(new ImportDeclarationsRptQueryEntity { OwnerID = "= '" + owner + "'", CompanyDeclarationgsID = "= 'C1'", IsGetAll = true }))["QTY"]);
+            Assert.Equal(2, reports.GetExportDeclarationsRptDateSet(new ExportDeclarationsRptQueryEntity { OwnerID = "= '" + owner + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows.Count);
+            DataTable inOut = reports.GetDeclarationsInOutDetailRptDataSet(new DeclarationsInOutDetailRptQueryEntity { OwnerID = "= '" + owner + "'", SkuID = "= 'S1'", IsGetAll = true }).Tables[0];
+            Assert.Equal(new object[] { "", 3m, "", "10", "5" }, new[] { inOut.Rows[0]["IN_QTY"], inOut.Rows[0]["OUT_QTY"], inOut.Rows[1]["IN_DECLARATIONS_ID"], inOut.Rows[1]["IN_QTY"], inOut.Rows[1]["RemainingQty"] });
+
+            DataRow balance = Single(reports.GetDeclarationsBlanaceRptDataSet(new DeclarationsBlanaceRptQueryEntity { OwnerID = "= '" + owner + "'", IsGetAll = true }));
+            Assert.Equal(new object[] { 10m, 5m, 5m }, new[] { balance["IN_QTY"], balance["OUT_QTY"], balance["BALANCE_QTY"] });
+            Assert.Equal(5m, Single(reports.GetDeclarationsItemNoBlanaceRptDataSet(new DeclarationsItemNoBlanaceRptQueryEntity { ItemNoID = "= '" + item + "'", IsGetAll = true }))["BALANCE_QTY"]);
+            DeclarationEarlyWarningRptQueryEntity warn = new DeclarationEarlyWarningRptQueryEntity { OwnerID = owner, Days = 30, IsGetAll = true };
+            Assert.Equal(40, Single(reports.GetDeclarationEarlyWarningRptDataSet(warn))["DAYS"]);
+            warn.Days = 41;
+            Assert.Empty(reports.GetDeclarationEarlyWarningRptDataSet(warn).Tables[0].Rows);
+            Assert.Equal("Soaps", Single(new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" }).GetPrintImportReceipt(owner + "R"))["ITEM_NO_DESCR"]);
+        }
         #endregion
 
         #region Shipments and printed documents
@@ -201,10 +298,23 @@ namespace WMS6.Tests
             Assert.Equal(3m, Single(print.GetPrintBatchPickAdviceReportByOrders(order))["QTY"]);
             Assert.Equal(3m, Single(print.GetPrintCommoditySignoff(order))["SHIPPED_QTY"]);
             Assert.Empty(print.GetPringShippingOrderByShippingID(order, new List<string> { "NONE" }).Tables[0].Rows);
+            Assert.Equal("LOC1", Single(print.GetPrintOutboundListInfo(order))["LOC"]);
+            Assert.Equal(5m, Single(print.GetPrintBatchOutboundListReport("", "'" + order + "'"))["ORIGINAL_QTY"]);
+            TestData.Exec("INSERT INTO wh1.BOM_DETAIL (OWNER_ID, SKU_ID, SEQ_NO, COMPONENT_SKU_ID, QTY) VALUES ('" + owner + "', 'S1', 1, 'S1C', 2)");
+            Assert.Equal(10m, Single(print.GetPrintKittingWorkReportInfo(order))["REQUIRED_QTY"]);
+            TestData.Exec("INSERT INTO wh1.LOAD_PICK_DETAIL (LOAD_ID, LINE_ID, PICK_DETAIL_ID) VALUES ('" + order + "L', 1, '" + order + "P')");
+            Assert.Equal(new object[] { "Shop", 3m }, new[] { Single(print.GetPrintLoading(order + "L"))["C_COMPANY"], Single(print.GetPrintLoading(order + "L"))["QTY"] });
+            TestData.Exec("INSERT INTO wh1.SALES_ORDER (ORDER_ID, OWNER_ID, C_COMPANY) VALUES ('" + order + "', '" + owner + "', 'Shop')");
+            TestData.Exec("INSERT INTO wh1.SALES_ORDER_DETAIL (ORDER_ID, LINE_ID, SKU_ID, SKU_DESCR, ORIGINAL_QTY, UNIT_PRICE, EXTENDED_PRICE) VALUES ('" + order + "', 1, 'S1', 'Soap', 5, 2, 10)");
+            Assert.Equal(10m, Convert.ToDecimal(Single(print.GetPrintSalesOrderInfo(order))["EXTENDED_PRICE"]));
 
-            string xml = new PrintReport4AXBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" }).GetPrintShippingOrderList(order);
+            PrintReport4AXBLL ax = new PrintReport4AXBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" });
+            string xml = ax.GetPrintShippingOrderList(order);
             Assert.Contains("ORDER_ID=\"" + order + "\"", xml);
             Assert.Contains("SHIPPED_QTY=\"3", xml);
+            Assert.Matches("LINE_COUNT=\"1\".*SHIPPED_QTY=\"3", ax.GetPrintHandoverNote(order));
+            TestData.Exec("INSERT INTO wh1.OWNER (OWNER_ID, COMPANY, CITY) VALUES ('" + owner + "', 'Maker', 'Lyon')");
+            Assert.Contains("SENDER=\"Maker\"", ax.GetPrintExpressDelivery(order));
         }
 
         [Fact]
@@ -235,10 +345,39 @@ namespace WMS6.Tests
             PrintReportBLL print = new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" });
             Assert.Equal(2, print.GetPrintReceiptInfo(receipt).Tables[0].Rows.Count);
             Assert.Equal("LOC1", Single(print.GetPrintReceiptHistoryInfo(receipt))["TO_LOC"]);
+            DataTable lines = reports.GetReceiptRptInfo(new ReceiptRptQueryEntity { RECEIPT_ID = "= '" + receipt + "'", VENDOR_ID = "= 'V1'", Descr = "= 'Soap'", StartDateTime = "2024-05-01", IsGetAll = true }).Tables[0];
+            Assert.Equal(new object[] { 10m, 0m }, new[] { lines.Rows[0]["RECEIVED_QTY"], lines.Rows[1]["RECEIVED_QTY"] });
+            TestData.Exec("UPDATE wh1.RECEIPT_DETAIL SET QC_REQUIRED = 'Y' WHERE RECEIPT_ID = '" + receipt + "' AND RECEIPT_LINE_ID = 2");
+            Assert.Equal(4m, Single(print.GetPrintQCReportInfo(receipt))["EXPECTED_QTY"]);
+            TestData.Exec("INSERT INTO wh1.TASK_DETAIL (TASK_DETAIL_ID, TASK_TYPE, DOC_ID, DOC_LINE_ID, OWNER_ID, SKU_ID, FROM_LOC, TO_LOC, QTY, STATUS) VALUES "
+                + "('" + receipt + "T1', 'PA', '" + receipt + "', 1, '" + owner + "', 'S1', 'STAGE', 'LOC1', 10, 'Completed'), ('" + receipt + "T2', 'PA', '" + receipt + "', 2, '" + owner + "', 'S1', 'STAGE', 'LOC2', 4, 'New')");
+            Assert.Equal("LOC1", Single(print.GetPrintPutAwayReportInfo(receipt, new List<string> { receipt + "T1" }))["TO_LOC"]);
+            Assert.Equal(2, print.GetPrintPutAwayReportInfo(receipt, new List<string>()).Tables[0].Rows.Count);
+            Assert.Equal(new object[] { 7m, "SN1" }, new[] { Single(print.GetPrintLpnLabelInfo(owner + "P"))["QTY"], Single(print.GetPrintLpnLabelInfo("'" + owner + "P'"))["LOT_ATTR01"] });
         }
         #endregion
 
         #region Billing and customer reports
+        [Fact]
+        public void WorkClassAndDeliveryReports()
+        {
+            string id = TestData.NewID("WC"), today = DateTime.Today.ToString("yyyy-MM-dd");
+            TestData.Exec("INSERT INTO wh1.WORK_CLASS (WORK_CLASS_ID, DESCR) VALUES ('" + id + "', 'Night')");
+            TestData.Exec("INSERT INTO wh1.MAN_POWER_RESOURCE (ORDER_ID, ORDER_TYPE, STORE_MAN, FORKLIFT_DRIVER, WORK_TYPE, WORK_CLASS, IS_HOLIDAY, CREATED_DATE) VALUES ('" + id + "', 'Receipt', 'E1', 'E2', 'Load', '" + id + "', 'N', LOCALTIMESTAMP)");
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+            DataRow work = Single(reports.GetWorkClassRptDataSet(new WorkClassRptQueryEntity { WORK_CLASS_ID = "= '" + id + "'", DOC_TYPE = "= 'Receipt'", StartDateTime = today, EndDateTime = today, IsGetAll = true }));
+            Assert.Equal(new object[] { "Night", "E2" }, new[] { work["WORK_CLASS_DESCR"], work["FORKLIFT_DRIVER"] });
+
+            TestData.Exec("INSERT INTO wh1.DELIVERY_ORDER (DELIVERY_ORDER_ID, EXTERN_ORDER_ID2, OWNER_ID, CUSTOMER_ID, STATUS, CREATED_DATE) VALUES ('" + id + "', '" + id + "X', 'OW1', 'CU1', 'New', LOCALTIMESTAMP)");
+            TestData.Exec("INSERT INTO wh1.DELIVERY_ORDER_DETAIL (DELIVERY_ORDER_ID, LINE_ID, SKU_ID, ORIGINAL_QTY, LOADING_QTY, ACCEPT_QTY, REJECTED_QTY) VALUES ('" + id + "', 1, 'S1', 5, 5, 4, 1)");
+            TestData.Exec("INSERT INTO wh1.BOL (BOL_ID, PAID, CREATED_DATE) VALUES ('" + id + "B', 'N', LOCALTIMESTAMP)");
+            TestData.Exec("INSERT INTO wh1.BOL_DETAIL (BOL_ID, LINE_ID, OWNER_ID, CARRIER, STATUS, SKU_ID, QTY, DELIVERY_ID) VALUES ('" + id + "B', 1, 'OW1', 'CA1', 'New', 'S1', 5, '" + id + "')");
+            DataRow delivered = Single(reports.GetDeliveryOrderRptDataSet(new DeliveryOrderRptQueryEntity { DeliveryOrderID = "= '" + id + "'", CustomerID = "= 'CU1'", BeginDate = today, EndDate = today, IsGetAll = true }));
+            Assert.Equal(new object[] { 4m, 1m }, new[] { delivered["ACCEPT_QTY"], delivered["REJECTED_QTY"] });
+            DataRow loaded = Single(reports.GetLoadingRptDataSet(new LoadingRptQueryEntity { ExternOrderId2 = "= '" + id + "X'", CarrierID = "= 'CA1'", BeginDate = today, IsGetAll = true }));
+            Assert.Equal(new object[] { id + "B", 5m, "CU1" }, new[] { loaded["BOL_ID"], loaded["QTY"], loaded["CUSTOMER_ID"] });
+        }
+
         [Fact]
         public void BillingProfitIsWhatIsDueFromLessWhatIsDueTo()
         {
