@@ -1604,7 +1604,7 @@ namespace WMS6.BLL
                         conn.Close();
                     }
                 }
-                return strResult; 
+                return result; 
         }
         #endregion
         #endregion

@@ -235,7 +235,7 @@ namespace WMS6.Tests
             Assert.Equal(order + " , 20", bll.DeleteDetail(new List<string> { order }, new List<string> { "20" }));
             Assert.Null(bll.GetOrderDetailByID(order, "20"));
 
-            bll.ShippingOrderDetailImportByData(new[] { new[] { "ORDERID", "OWNERID", "SKU", "QTY" }, new[] { order, md[0], md[4], "7" } });
+            Assert.Equal("11;", bll.ShippingOrderDetailImportByData(new[] { new[] { "ORDERID", "OWNERID", "SKU", "QTY" }, new[] { order, md[0], md[4], "7" } }));
             DataRow imported = TestData.Sql("SELECT LINE_ID, ORIGINAL_QTY, PACK_ID, UOM_ID FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "' AND LINE_ID <> 1").Rows[0];
             Assert.Equal("11 7 " + md[3] + " EA", imported["LINE_ID"] + " " + Convert.ToDecimal(imported["ORIGINAL_QTY"]).ToString("0") + " " + imported["PACK_ID"] + " " + imported["UOM_ID"]);
 
