@@ -90,7 +90,8 @@ namespace WMS6.PostgreSQLDAL
 
         public DataSet GetIntransitByQueryList(List<string> conditionList, IntransitQueryEntity query, List<string> dataBaseID)
         {
-            return DAHelper.Query(DAHelper.Page(string.Format(SQL_SELECT, dataBaseID[0]) + DAHelper.Where(conditionList), query, "IT.INTRANSIT_ID DESC"));
+            string sql = string.Format("SELECT temp.* FROM (" + SQL_SELECT + ") temp", dataBaseID[0]) + DAHelper.Where(conditionList);
+            return DAHelper.Query(DAHelper.Page(sql, query, "temp.INTRANSIT_ID DESC"));
         }
 
         public void InsertIntransit(DataBase dataBase, DbTransaction tran, IntransitInfo intransitInfo, List<string> dataBaseID)

@@ -190,7 +190,7 @@ namespace WMS6.PostgreSQLDAL
             where = where ?? string.Empty;
             if (Names(where, "OD"))
             {
-                sql += string.Format(" LEFT JOIN {0}ORDER_DETAIL OD ON OD.ORDER_ID = PD.ORDER_ID AND OD.LINE_ID = PD.ORDER_LINE_ID", whLoginID);
+                sql += string.Format(" LEFT JOIN (SELECT D.*, O.REFERENCE_NUM FROM {0}ORDER_DETAIL D JOIN {0}ORDERS O ON O.ORDER_ID = D.ORDER_ID) OD ON OD.ORDER_ID = PD.ORDER_ID AND OD.LINE_ID = PD.ORDER_LINE_ID", whLoginID);
             }
             if (Names(where, "LA"))
             {
