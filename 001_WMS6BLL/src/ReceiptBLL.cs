@@ -236,7 +236,7 @@ namespace WMS6.BLL
             }
             if (!string.IsNullOrEmpty(receiptQuery.ReceiptDate))
             {
-                queryString.Add(receiptQuery.ExpectedReceiptDate.Replace("@ReceiptDate@", "R.RECEIPT_DATE"));
+                queryString.Add(receiptQuery.ReceiptDate.Replace("@ReceiptDate@", "R.RECEIPT_DATE"));
             }
             DataSet ds = receiptDA.GetOutReceiptByQueryList(queryString, receiptQuery, dataBaseID[0],pubParasInfo);
             return ds;

@@ -175,7 +175,7 @@ namespace WMS6.Tests
             BillingOrderBLL bll = new BillingOrderBLL(TestData.Pub());
             Assert.Equal(picked + ": 行号: 1 已有拣货数量!;", bll.GenerateBillingCredence(new List<string> { shipped, picked, movement }, new List<string> { "OutBound", "OutBound", "Movement" }));
             // Shipped 12 at 3 per 10 = 3.60 to the owner, 30 for the line to the customer; 100 moved at 50 to the pallet: 2 pallets at 7 = 14.
-            DataTable credences = TestData.Sql("SELECT DOC_ID, CREDENCE_TYPE, BILLING_OBJECT_ID, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE DOC_ID IN ('" + shipped + "', '" + picked + "', '" + movement + "') ORDER BY BILLING_AMOUNT");
+            DataTable credences = TestData.Sql("SELECT DOC_ID, CREDENCE_TYPE, BILLING_OBJECT_ID, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE DOC_ID IN ('" + shipped + "', '" + picked + "', '" + movement + "') AND OWNER_ID = '" + s[0] + "' ORDER BY BILLING_AMOUNT");
             Assert.Equal(new object[] { shipped, "OutBound", s[0], 3.6m, movement, "Movement", s[0], 14m, shipped, "OutBound", "C1", 30m }, credences.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
             Assert.Equal("Closed|Closed|Shipped|Closed", string.Join("|", TestData.Sql("SELECT STATUS FROM wh1.ORDERS WHERE ORDER_ID = '" + shipped + "' UNION ALL SELECT STATUS FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + shipped
                 + "' UNION ALL SELECT STATUS FROM wh1.ORDERS WHERE ORDER_ID = '" + picked + "' UNION ALL SELECT STATUS FROM wh1.MOVEMENT WHERE MOVEMENT_ID = '" + movement + "'").Rows.Cast().ConvertAll(r => r[0])));

@@ -146,6 +146,8 @@ namespace WMS6.Tests
             Assert.Equal(10m, Stock(md[1]));
             Assert.Equal(10m, new LpnBLL(TestData.Pub()).GetInfoByID(lpn).Qty);
             Assert.Single(receipt.ReceiptHistoryInfos);
+            DataSet outReceipts = receiptBLL.GetOutReceiptByQueryList(new ReceiptQueryEntity { ReceiptID = "= '" + receiptID + "'", ReceiptDate = "COALESCE(@ReceiptDate@, LOCALTIMESTAMP) > '2000-01-01'", IsGetAll = true });
+            Assert.Equal(receiptID, outReceipts.Tables[outReceipts.Tables.Count - 1].Rows[0]["RECEIPT_ID"]);
 
             detailBLL.AutoPutAway(receiptID, new List<string> { "1" });
             receipt = receiptBLL.GetReceiptInfoByID4Exec(receiptID);
