@@ -99,15 +99,17 @@ namespace WMS6.PostgreSQLDAL
         public static DataSet Union(string sql, List<string> conditions, BaseQuery query, List<string> prefixes, string sort, params DbParameter[] ps)
         {
             List<string> parts = new List<string>();
-            foreach (string prefix in prefixes)
+            List<DbParameter> all = new List<DbParameter>(ps);
+            for (int i = 0; i < prefixes.Count; i++)
             {
-                parts.Add("SELECT '" + prefix.TrimEnd('.').Replace("'", "''") + "' AS WH_ID, W.* FROM (" + Format(sql, conditions, prefix) + ") W");
+                parts.Add("SELECT CAST(@WH_ID" + i + " AS VARCHAR) AS WH_ID, W.* FROM (" + Format(sql, conditions, prefixes[i]) + ") W");
+                all.Add(DAHelper.Param("WH_ID" + i, prefixes[i].TrimEnd('.')));
             }
             if (parts.Count == 0)
             {
                 parts.Add("SELECT '' AS WH_ID, W.* FROM (" + Format(sql, conditions, ConstUtils.CONST_GLOBAL_TABLE) + ") W WHERE 1 = 0");
             }
-            return DAHelper.Query(DAHelper.Page("SELECT * FROM (" + string.Join(" UNION ALL ", parts) + ") U", query, sort), ps);
+            return DAHelper.Query(DAHelper.Page("SELECT * FROM (" + string.Join(" UNION ALL ", parts) + ") U", query, sort), all.ToArray());
         }
     }
 }
