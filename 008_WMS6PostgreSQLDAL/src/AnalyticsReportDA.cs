@@ -305,13 +305,9 @@ namespace WMS6.PostgreSQLDAL
             return ReportQuery.Run(SQL_CUSTOMER_RETURN, conList, customerReturnDetailRptQueryEntity, whLoginID, "RECEIPT_ID, RECEIPT_LINE_ID");
         }
 
-        /// <summary>
-        /// The BLL asks for lines of STATUS 'NEW' (SQL Server compares text without case): the line status is compared so here.
-        /// </summary>
         public DataSet GetOnTheWayOrderRptDataSet(List<string> conList, OnTheWayOrderRptQueryEntity onTheWayOrderRptQueryEntity, PubParasInfo pubParasInfo, string whLoginID)
         {
-            List<string> cons = conList.ConvertAll(c => Regex.Replace(c, @"\bB\.STATUS\s*=\s*'([^']*)'", m => "UPPER(B.STATUS) = '" + m.Groups[1].Value.ToUpperInvariant() + "'"));
-            return ReportQuery.Run(SQL_ON_THE_WAY, cons, onTheWayOrderRptQueryEntity, whLoginID, "A.PO_ID, B.LINE_ID");
+            return ReportQuery.Run(SQL_ON_THE_WAY, conList, onTheWayOrderRptQueryEntity, whLoginID, "A.PO_ID, B.LINE_ID");
         }
 
         public DataSet GetPurchasePlanRptDataSet(List<string> conList, PurchasePlanRptQueryEntity purchasePlanRptQueryEntity, PubParasInfo pubParasInfo, string whLoginID)

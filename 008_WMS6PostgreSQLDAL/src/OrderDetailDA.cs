@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using System.Text.RegularExpressions;
 using WMS6.DataEntity;
 using WMS6.DBUtility;
 using WMS6.IDAL;
@@ -23,16 +22,10 @@ namespace WMS6.PostgreSQLDAL
         private const string SQL_TOTALS = "SELECT COALESCE(SUM(ORIGINAL_QTY), 0), COALESCE(SUM(PREALLOCATED_QTY), 0), COALESCE(SUM(ALLOCATED_QTY), 0), COALESCE(SUM(PICKED_QTY), 0), COALESCE(SUM(SHIPPED_QTY), 0),"
             + " COALESCE(SUM(EXTENDED_PRICE), 0), COALESCE(SUM(CUBE), 0), COALESCE(SUM(NET_WGT), 0), COALESCE(SUM(GROSS_WGT), 0) FROM {0}ORDER_DETAIL WHERE ORDER_ID = @ORDER_ID";
         /// <summary>
-        /// The columns of ORDERS with STATUS upper-cased: WaveTemplateBLL's fragment O.STATUS ='NEW' counts on SQL Server's
-        /// case-insensitive comparison, and orders are stored 'New'.
-        /// </summary>
-        private const string SQL_ORDERS_COLUMNS = "SELECT STRING_AGG(CASE COLUMN_NAME WHEN 'status' THEN 'UPPER(STATUS) AS STATUS' ELSE COLUMN_NAME END, ', ' ORDER BY ORDINAL_POSITION)"
-            + " FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA = @SCHEMA AND TABLE_NAME = 'orders'";
-        /// <summary>
         /// The order's columns that stand in for an empty one of its line in a wave template's list: WaveTemplateBLL groups the lines by them.
         /// </summary>
         private static readonly string[] WAVE_ORDER_COLUMNS = { "CONSIGNEE_ID", "CARRIER_ID", "TRANSPORTATION_MODE" };
-        private const string SQL_WAVE_TEMPLATE = "SELECT * FROM (SELECT OD.*, O.CONSIGNEE_ID AS O_CONSIGNEE_ID, O.CARRIER_ID AS O_CARRIER_ID, O.TRANSPORTATION_MODE AS O_TRANSPORTATION_MODE, DENSE_RANK() OVER (ORDER BY O.PRIORITY, O.ORDER_ID) AS ORDER_RANK FROM {0}ORDER_DETAIL OD JOIN (SELECT {2} FROM {0}ORDERS) O ON O.ORDER_ID = OD.ORDER_ID"
+        private const string SQL_WAVE_TEMPLATE = "SELECT * FROM (SELECT OD.*, O.CONSIGNEE_ID AS O_CONSIGNEE_ID, O.CARRIER_ID AS O_CARRIER_ID, O.TRANSPORTATION_MODE AS O_TRANSPORTATION_MODE, DENSE_RANK() OVER (ORDER BY O.PRIORITY, O.ORDER_ID) AS ORDER_RANK FROM {0}ORDER_DETAIL OD JOIN {0}ORDERS O ON O.ORDER_ID = OD.ORDER_ID"
             + " LEFT JOIN {0}SKU SKU ON SKU.OWNER_ID = OD.OWNER_ID AND SKU.SKU_ID = OD.SKU_ID"
             + " JOIN (SELECT ORDER_ID, COUNT(*) AS TOTALCOUNT FROM {0}ORDER_DETAIL GROUP BY ORDER_ID) ORDERCOUNT ON ORDERCOUNT.ORDER_ID = OD.ORDER_ID"
             + " JOIN (SELECT ORDER_ID, COUNT(DISTINCT SKU_ID) AS TOTALSKUCOUNT, SUM(ORIGINAL_QTY) AS TOTALQTY, SUM(GROSS_WGT) AS TOTALWGT, SUM(CUBE) AS TOTALCUBE FROM {0}ORDER_DETAIL GROUP BY ORDER_ID) ORDERSKUCOUNT ON ORDERSKUCOUNT.ORDER_ID = OD.ORDER_ID"
@@ -126,8 +119,7 @@ namespace WMS6.PostgreSQLDAL
         {
             int max;
             int.TryParse(maxOrders, out max);
-            string columns = (string)DAHelper.Scalar(null, null, SQL_ORDERS_COLUMNS, DAHelper.Param("SCHEMA", whLoginID.TrimEnd('.').ToLowerInvariant()));
-            string sql = string.Format(SQL_WAVE_TEMPLATE, whLoginID, DAHelper.Where(waveWhereStr), columns);
+            string sql = string.Format(SQL_WAVE_TEMPLATE, whLoginID, DAHelper.Where(waveWhereStr));
             DataSet ds = DAHelper.Query(sql, DAHelper.Param("MAX_ORDERS", max));
             foreach (DataRow row in ds.Tables[0].Rows)
             {
@@ -147,7 +139,7 @@ namespace WMS6.PostgreSQLDAL
         /// </summary>
         public List<OrderDetailInfo> GetOrderDetailListByOrderID(string orderID, string sqlString, string whLoginID, PubParasInfo pubParasInfo)
         {
-            return List(null, null, whLoginID, " WHERE OD.ORDER_ID = @ORDER_ID " + StatusAnyCase(sqlString) + " ORDER BY OD.LINE_ID", DAHelper.Param("ORDER_ID", orderID));
+            return List(null, null, whLoginID, " WHERE OD.ORDER_ID = @ORDER_ID " + sqlString + " ORDER BY OD.LINE_ID", DAHelper.Param("ORDER_ID", orderID));
         }
 
         public List<OrderDetailInfo> GetOrderDetailListByOrderID(DataBase dataBase, DbTransaction tran, string orderID, string whLoginID, PubParasInfo pubParasInfo)
@@ -390,16 +382,6 @@ namespace WMS6.PostgreSQLDAL
             List<DbParameter> all = new List<DbParameter>(ps);
             all.AddRange(Key(orderID, lineID));
             DAHelper.Execute(dataBase, tran, string.Format("UPDATE {0}ORDER_DETAIL SET ", whLoginID) + assignments + ", UPDATED_DATE = LOCALTIMESTAMP" + SQL_LINE, all.ToArray());
-        }
-
-        /// <summary>
-        /// The callers' status tests spell the statuses in capitals ('NEW', 'SHIPPED'), which SQL Server's
-        /// collation matches against 'New': here both sides of each OD.STATUS test are compared in capitals.
-        /// </summary>
-        private static string StatusAnyCase(string sqlString)
-        {
-            return string.IsNullOrEmpty(sqlString) ? sqlString : Regex.Replace(sqlString, @"OD\.STATUS\s*(IN\s*\([^)]*\)|<>\s*'[^']*'|=\s*'[^']*')",
-                m => "UPPER(OD.STATUS) " + m.Groups[1].Value.ToUpperInvariant(), RegexOptions.IgnoreCase);
         }
 
         private static List<OrderDetailInfo> List(DataBase dataBase, DbTransaction tran, string whLoginID, string where, params DbParameter[] ps)

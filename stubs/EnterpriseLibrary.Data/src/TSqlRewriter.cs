@@ -7,7 +7,8 @@ using System.Text.RegularExpressions;
 namespace Microsoft.Practices.EnterpriseLibrary.Data
 {
     /// <summary>
-    /// Rewrites SELECT TOP n, [NAME], DATEDIFF(DAY, ...), CONVERT(VARCHAR(n), x, style) and the alias DO.
+    /// Rewrites SELECT TOP n, [NAME], DATEDIFF(DAY, ...), CONVERT(VARCHAR(n), x, style) and the alias DO.,
+    /// and compares STATUS without case where a test spells it in capitals.
     /// </summary>
     internal static class TSqlRewriter
     {
@@ -20,12 +21,20 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         /// </summary>
         private static readonly Regex reservedAlias = new Regex(@"(?<![\w.""])(DO)\.(?=[\w*])");
 
+        /// <summary>
+        /// SQL Server compares text without case (the tables' collation is Chinese_PRC_CI_AS), and the
+        /// given SQL tests statuses in capitals ('NEW', 'SHIPPED') that are stored as 'New', 'Shipped':
+        /// a condition on STATUS whose literals hold no small letter compares UPPER(STATUS).
+        /// </summary>
+        private static readonly Regex statusTest = new Regex(@"(?<=(?:\bWHERE|\bAND|\bOR|\bON|\()\s*)((?:\w+\.)?STATUS)(\s*(?:=|<>|!=)\s*'[^'a-z]*'|\s+(?:NOT\s+)?IN\s*\(\s*'[^'a-z]*'(?:\s*,\s*'[^'a-z]*')*\s*\))");
+
         public static string Rewrite(string sql)
         {
             if (string.IsNullOrEmpty(sql))
             {
                 return sql;
             }
+            sql = statusTest.Replace(sql, "UPPER($1)$2");
             StringBuilder sb = new StringBuilder(sql.Length);
             StringBuilder code = new StringBuilder();
             int i = 0;
