@@ -492,5 +492,102 @@ namespace WMS6.Tests
             Assert.Equal(1m, blind.ReceivedQty);
             Assert.Equal(4m, Stock(md[1]));
         }
+
+        [Fact]
+        public void RfScreenReceivesASerialNumberOnlyOnce()
+        {
+            string[] md = MasterData();
+            string id = NewReceipt(md, 4, ""), serial = TestData.NewID("SN");
+            RFReceiptDetailBLL rf = new RFReceiptDetailBLL(TestData.Pub());
+            RFReceiptDetailInfo scan = new RFReceiptDetailInfo { ReceiptID = id, OwnerID = md[0], SkuID = md[4], ReceivedQty = 1, ToLoc = md[1], ToLpnID = TestData.NewID("LPN"), LotAttr05 = serial };
+            Assert.True(rf.ExecReceivingByAsnLpnForYT(scan));
+            Assert.Equal(1m, new ReceiptDetailBLL(TestData.Pub()).GetReceiptDetailInfoByID(id, "10").ReceivedQty);
+            Assert.Contains(serial, Assert.ThrowsAny<Exception>(() => rf.ExecReceivingByAsnLpnForYT(scan)).Message);
+            Assert.Equal(1m, Stock(md[1]));
+        }
+
+        [Fact]
+        public void RfScreenFindsTheSkuByItsWholeOrCutBarcode()
+        {
+            string[] md = MasterData();
+            TestData.Exec("UPDATE wh1.SKU SET B_UDF1 = '123456' WHERE SKU_ID = '" + md[4] + "'");
+            RFReceiptDetailBLL rf = new RFReceiptDetailBLL(TestData.Pub());
+            SkuInfo whole = rf.GetSkuInfoByDecompositionBarcode(md[0], "123456");
+            Assert.Equal(md[4], whole.SkuID);
+            Assert.Equal("Y", whole.SkuStyle);
+            Assert.Equal("N", rf.GetSkuInfoByDecompositionBarcode(md[0], "12345678901").SkuStyle);
+            Assert.Equal(md[4], rf.GetSkuInfoByDecompositionBarcode(md[0], "X123456Y").SkuID);
+            Assert.Contains("6位", Assert.ThrowsAny<Exception>(() => rf.GetSkuInfoByDecompositionBarcode(md[0], "123")).Message);
+            Assert.Contains("未找到", Assert.ThrowsAny<Exception>(() => rf.GetSkuInfoByDecompositionBarcode(md[0], "654321 A")).Message);
+        }
+
+        [Fact]
+        public void ReceiptWithLinesIsUpdatedAndDeletedWithItsLpns()
+        {
+            string[] md = MasterData();
+            string id = NewReceipt(md, 4, ""), ext = TestData.NewID("EXT");
+            new ReceiptDetailBLL(TestData.Pub()).InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = id, ReceiptLineID = 20, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA",
+                ExpectedQty = 1, Status = "New", IsPalletized = "N", ReceiptLot = EmptyLot(), CreatedBy = "tester" });
+            new LpnBLL(TestData.Pub()).InsertLpn(new LpnInfo { LpnID = TestData.NewID("L"), DocID = id, DocType = "IN", Status = "OK", CreatedBy = "tester" });
+            ReceiptBLL bll = new ReceiptBLL(TestData.Pub());
+            ReceiptInfo receipt = bll.GetReceiptInfoByID4Exec(id);
+            receipt.ExternalReceiptID = ext;
+            receipt.Remark = "dock 3";
+            Assert.Equal(id, bll.UpdateReceipt(receipt));
+            Assert.Equal("Y", bll.CheckExternalIDExist(ext));
+            Assert.Equal("dock 3", bll.GetReceiptInfoByID4Exec(id).Remark);
+            receipt.VendorID = "NONE";
+            Assert.StartsWith("F4200_006: NONE", Assert.ThrowsAny<Exception>(() => bll.UpdateReceipt(receipt)).Message);
+
+            Assert.Equal(id, bll.DeleteReceipt(new List<string> { id }));
+            Assert.Equal("N", bll.CheckExternalIDExist(ext));
+            Assert.Empty(TestData.Sql("SELECT 1 FROM wh1.RECEIPT_DETAIL WHERE RECEIPT_ID = '" + id + "' UNION ALL SELECT 1 FROM wh1.LPN WHERE DOC_ID = '" + id + "'").Rows);
+        }
+
+        [Fact]
+        public void ReceiptLineIsUpdatedAndDeleted()
+        {
+            string[] md = MasterData();
+            string id = NewReceipt(md, 4, "");
+            ReceiptDetailBLL bll = new ReceiptDetailBLL(TestData.Pub());
+            ReceiptDetailInfo line = bll.GetReceiptDetailInfoByID(id, "10");
+            line.ExpectedQty = 7;
+            line.Remark = "recount";
+            Assert.Equal(id + " , 10", bll.UpdateReceiptDetail(line));
+            ReceiptDetailInfo read = bll.GetReceiptDetailInfoByID(id, "10");
+            Assert.Equal(7m, read.ExpectedQty);
+            Assert.Equal("recount", read.Remark);
+            line.VendorID = "NONE";
+            Assert.StartsWith("F4200_006: NONE", Assert.ThrowsAny<Exception>(() => bll.UpdateReceiptDetail(line)).Message);
+
+            Assert.StartsWith("F4200_012", Assert.ThrowsAny<Exception>(() => bll.DeleteReceiptDetail(new List<string> { id }, new List<string>())).Message);
+            Assert.Equal(id + " , 10 ;", bll.DeleteReceiptDetail(new List<string> { id }, new List<string> { "10" }));
+            Assert.Null(bll.GetReceiptDetailInfoByID(id, "10"));
+        }
+
+        [Fact]
+        public void PutawayRuleSendsStockToAnEmptyLocationOfItsZoneElseWhereTheSkuIsStocked()
+        {
+            string[] md = MasterData();
+            string rule = TestData.NewID("PA"), zone = TestData.Sql("SELECT ZONE_ID FROM wh1.LOCATION WHERE LOC = '" + md[2] + "'").Rows[0][0].ToString();
+            new PutawayRuleBLL(TestData.Pub()).Insert(new PutawayRuleInfo { PutawayRuleID = rule, IsActive = "Y", CreatedBy = "tester", PutawayRuleDetailInfo = new List<PutawayRuleDetailInfo> {
+                new PutawayRuleDetailInfo { PutawayRuleID = rule, LineID = 1, PaStrategy = "30", Zone = zone, IsActive = "Y", CreatedBy = "tester" },
+                new PutawayRuleDetailInfo { PutawayRuleID = rule, LineID = 2, PaStrategy = "10", IsActive = "Y", CreatedBy = "tester" } } });
+            TestData.Exec("UPDATE wh1.SKU SET PUTAWAY_RULE_ID = '" + rule + "' WHERE SKU_ID = '" + md[4] + "'");
+            ReceiptDetailBLL bll = new ReceiptDetailBLL(TestData.Pub());
+            foreach (decimal qty in new[] { 2m, 3m })
+            {
+                string id = NewReceipt(md, qty, "");
+                Receive(bll.GetReceiptDetailInfoByID(id, "10"), qty, md[1], "");
+                bll.AutoPutAway(id, new List<string> { "10" });
+                PutawayDetailInfo task = Assert.Single(new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id).PutawayDetailInfos);
+                Assert.Equal(md[2], task.SuggestLoc);
+                task.FinalLoc = task.SuggestLoc;
+                task.UpdatedBy = "tester";
+                bll.ConfirmPutAway(new List<PutawayDetailInfo> { task });
+            }
+            Assert.Equal(5m, Stock(md[2]));
+            Assert.Equal(0m, Stock(md[1]));
+        }
     }
 }
