@@ -655,5 +655,146 @@ namespace WMS6.Tests
             Assert.Single(found.Tables[0].Rows);
             Assert.Equal(pick, found.Tables[0].Rows[0]["PICK_DETAIL_ID"]);
         }
+
+        /// <summary>
+        /// The SKU received (10), an order of 6 for it allocated and picked to the dock; returns the order.
+        /// </summary>
+        private static string PickedOrder(string[] md)
+        {
+            Receive(md, 10);
+            string order = InsertOrder(md, 6);
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            bll.AutoAllocate(order, "tester");
+            bll.ConfirmPicked(Picks(order), null, "tester");
+            return order;
+        }
+
+        [Fact]
+        public void PicksAreRevertedToTheOrderAndAShipmentIsReversedToPickingWhenTheSettingSaysSo()
+        {
+            string[] md = MasterData();
+            string order = PickedOrder(md);
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            List<string> picks = Picks(order);
+            Assert.Equal(picks[0], bll.RevertPickedAllocated(picks));
+            Assert.Equal("New 0/0/0", Line(order));
+            Assert.Equal("10/0/0|0/0/0", Stock(md, md[1]) + "|" + Stock(md, md[2]));
+            Assert.Empty(Picks(order));
+
+            bll.AutoAllocate(order, "tester");
+            picks = Picks(order);
+            bll.ConfirmPicked(picks, null, "tester");
+            bll.ShippedByOrderID(new List<string> { order }, "", "tester");
+            TestData.Exec("INSERT INTO wh1.SYS_SETTING (SYS_SETTING_ID, VALUE, VALUE_DEFAULT) VALUES ('ShipmentReversalToPU', 'Y', 'N')");
+            try
+            {
+                Assert.Equal(picks[0] + ";", bll.CancelShipping(picks));
+            }
+            finally
+            {
+                TestData.Exec("DELETE FROM wh1.SYS_SETTING WHERE SYS_SETTING_ID = 'ShipmentReversalToPU'");
+            }
+            Assert.Equal("Picked 0/6/0", Line(order));
+            Assert.Equal("4/0/0|6/0/6", Stock(md, md[1]) + "|" + Stock(md, md[2]));
+            Assert.Equal("Picked", TestData.Sql("SELECT STATUS FROM wh1.PICK_DETAIL WHERE PICK_DETAIL_ID = '" + picks[0] + "'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void AWavesOrdersAreAllocatedRevertedAndReleasedAsABatch()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 6), wave = TestData.NewID("W");
+            new WaveBLL(TestData.Pub()).InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
+            new WaveDetailBLL(TestData.Pub()).SaveWavebyOrderSelection(new WaveDetailInfo { WaveID = wave, CreatedBy = "tester" }, new List<string> { order }, new List<string> { "New" });
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            Assert.Equal(order, bll.BatchOrderActions(wave, "PreAllocation", "tester"));
+            Assert.Equal("Pre-Allocated 6 1", Pre(order));
+            Assert.Equal(order, bll.BatchOrderActions(wave, "RevertPreAllocation", "tester"));
+            Assert.Equal("New 0 0", Pre(order));
+            Assert.Equal(order, bll.BatchOrderActions(wave, "Allocation", "tester"));
+            Assert.Equal("Allocated 6/0/0|10/6/0", Line(order) + "|" + Stock(md, md[1]));
+            Assert.Equal(order, bll.BatchOrderActions(wave, "RevertAllocation", "tester"));
+            Assert.Equal("New 0/0/0|10/0/0", Line(order) + "|" + Stock(md, md[1]));
+            bll.BatchOrderActions(wave, "Allocation", "tester");
+            Assert.Equal(order, bll.BatchOrderActions(wave, "ReleaseTasks", "tester"));
+            Assert.Equal("Released", TestData.Sql("SELECT STATUS FROM wh1.PICK_DETAIL WHERE ORDER_ID = '" + order + "'").Rows[0][0]);
+            Assert.Equal("", bll.BatchOrderActions(wave, "RevertAllocation", "tester"));
+            Assert.Equal("Allocated 6/0/0", Line(order));
+        }
+
+        [Fact]
+        public void OrdersAndWaveLinesAreAllocatedRevertedAndReleasedByTheirActions()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string first = InsertOrder(md, 6), second = InsertOrder(md, 3), wave = TestData.NewID("W");
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            string both = first + "," + second;
+            Assert.Equal(both, bll.BatchOrdersActions(both, "PreAllocation", "tester"));
+            Assert.Equal("Pre-Allocated 6 1|Pre-Allocated 3 1", Pre(first) + "|" + Pre(second));
+            Assert.Equal(both, bll.BatchOrdersActions(both, "RevertPreAllocation", "tester"));
+            Assert.Equal(both, bll.BatchOrdersActions(both, "Allocation", "tester"));
+            Assert.Equal("Allocated 6/0/0|Allocated 3/0/0|10/9/0", Line(first) + "|" + Line(second) + "|" + Stock(md, md[1]));
+            Assert.Equal(first, bll.BatchOrdersActions(first, "ReleaseTasks", "tester"));
+            Assert.Equal(second, bll.BatchOrdersActions(both, "RevertAllocation", "tester"));
+            Assert.Equal("Allocated 6/0/0|New 0/0/0|10/6/0", Line(first) + "|" + Line(second) + "|" + Stock(md, md[1]));
+
+            new WaveBLL(TestData.Pub()).InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
+            new WaveDetailBLL(TestData.Pub()).SaveWavebyOrderSelection(new WaveDetailInfo { WaveID = wave, CreatedBy = "tester" }, new List<string> { second }, new List<string> { "New" });
+            List<string> orders = new List<string> { second }, lines = new List<string> { "1" };
+            Assert.Equal("F7100_0111,F7100_021", bll.waveOrderActions(wave, orders, lines, "Allocation", "tester"));
+            Assert.Equal("Allocated 3/0/0|10/9/0", Line(second) + "|" + Stock(md, md[1]));
+            Assert.Equal("Allocated", new WaveBLL(TestData.Pub()).GetWaveByID(wave).Status);
+            Assert.Equal(second + ",", bll.waveOrderActions(wave, orders, lines, "RevertAllocation", "tester"));
+            Assert.Equal("New 0/0/0|10/6/0", Line(second) + "|" + Stock(md, md[1]));
+            bll.waveOrderActions(wave, orders, lines, "PreAllocation", "tester");
+            Assert.Equal("Pre-Allocated 3 1", Pre(second));
+            Assert.Equal("1,", bll.waveOrderActions(wave, orders, lines, "RevertPreAllocation", "tester"));
+            bll.waveOrderActions(wave, orders, lines, "Allocation", "tester");
+            Assert.Equal(second + ",", bll.waveOrderActions(wave, orders, lines, "ReleaseTasks", "tester"));
+            Assert.Equal("Released", TestData.Sql("SELECT STATUS FROM wh1.PICK_DETAIL WHERE ORDER_ID = '" + second + "'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void PickedGoodsAreLoadedAndTheLoadShippedOnTheRF()
+        {
+            string[] md = MasterData();
+            string order = PickedOrder(md), lpn = Lpn(md);
+            LoadBLL loads = new LoadBLL(TestData.Pub());
+            string load = loads.InsertLoadInfo(new LoadHeaderInfo { Status = "New" });
+            loads.InsertLoadDetailInfo(order, load, "10");
+            RFOutboundBLL bll = new RFOutboundBLL(TestData.Pub());
+            RFPickDetailInfo pick = Assert.Single(bll.GetLoadDetailListInfoByOrderIDAndLpn(order, lpn, md[2], "Y"));
+            Assert.Equal("6|N", pick.Qty.ToString("0") + "|" + pick.PickMethod);
+            Assert.Equal(pick.PickDetailID, Assert.Single(bll.GetPickDetailListInfoByIDS(new List<string> { order }, "N")).PickDetailID);
+            pick.LoadQty = 6;
+            Assert.Equal("1", bll.SaveLoadDetailByPickDetails(load, new List<RFPickDetailInfo> { pick }));
+            Assert.Equal("Loaded|6", loads.GetLoadByID(load).Status + "|" + Convert.ToDecimal(TestData.Sql("SELECT LOAD_QTY FROM wh1.PICK_DETAIL WHERE PICK_DETAIL_ID = '" + pick.PickDetailID + "'").Rows[0][0]).ToString("0"));
+            Assert.Equal(pick.PickDetailID, TestData.Sql("SELECT PICK_DETAIL_ID FROM wh1.LOAD_PICK_DETAIL WHERE LOAD_ID = '" + load + "'").Rows[0][0]);
+            Assert.Empty(bll.GetPickDetailListInfoByIDS(new List<string> { order }, "N"));
+            Assert.Equal("Picked 0/6/0|6/0/6", Line(order) + "|" + Stock(md, md[2]));
+
+            Assert.Equal(order, bll.ShippedByLoadID(load));
+            Assert.Equal("Shipped 0/0/6|0/0/0", Line(order) + "|" + Stock(md, md[2]));
+            Assert.Equal("Shipped", loads.GetLoadByID(load).Status);
+        }
+
+        [Fact]
+        public void PickedGoodsArePackedIntoAContainerOnTheRF()
+        {
+            string[] md = MasterData();
+            string order = PickedOrder(md);
+            RFOutboundBLL bll = new RFOutboundBLL(TestData.Pub());
+            List<RFPickDetailInfo> picks = bll.GetPickDetailListInfoByPack(new List<string> { order });
+            Assert.Equal(6m, Assert.Single(picks).Qty);
+            picks[0].PickMethod = "N";
+            picks[0].Qty = 4;
+            Assert.Equal("01", bll.GenerateVanningDetailByPickDetails(order, "ORDER", "", picks));
+            DataTable packed = TestData.Sql("SELECT D.CONTAINER_ID, D.PICK_DETAIL_ID, D.QTY FROM wh1.VANNING_DETAIL D JOIN wh1.VANNING V ON V.VANNING_ID = D.VANNING_ID WHERE V.ORDER_ID = '" + order + "' ORDER BY D.VANNIND_LINE_ID");
+            Assert.Equal("01||0,01|" + picks[0].PickDetailID + "|4", string.Join(",", Array.ConvertAll(packed.Select(), r => r[0] + "|" + r[1] + "|" + Convert.ToDecimal(r[2]).ToString("0"))));
+            Assert.Contains("容器已经存在", Assert.ThrowsAny<Exception>(() => bll.GenerateVanningDetailByPickDetails(order, "ORDER", "01", picks)).Message);
+            Assert.Equal("Picked 0/6/0|6/0/6", Line(order) + "|" + Stock(md, md[2]));
+        }
     }
 }
