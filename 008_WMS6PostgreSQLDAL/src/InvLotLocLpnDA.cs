@@ -148,11 +148,11 @@ namespace WMS6.PostgreSQLDAL
         }
 
         /// <summary>
-        /// Adds the quantity to the row.
+        /// Sets the row's quantity (the LPN split empties the source row with 0).
         /// </summary>
         public int UpdateInvLotLocLpnQty(DataBase dataBase, DbTransaction tran, int qty, string loc, string lot, string lpnID, string userID, string whLoginID)
         {
-            string sql = string.Format("UPDATE {0}INV_LOT_LOC_LPN SET QTY = QTY + @QTY, UPDATED_BY = @UPDATED_BY, UPDATED_DATE = LOCALTIMESTAMP" + SQL_KEY, whLoginID);
+            string sql = string.Format("UPDATE {0}INV_LOT_LOC_LPN SET QTY = @QTY, UPDATED_BY = @UPDATED_BY, UPDATED_DATE = LOCALTIMESTAMP" + SQL_KEY, whLoginID);
             List<DbParameter> ps = new List<DbParameter>(Key(lot, loc, lpnID)) { DAHelper.Param("QTY", qty), DAHelper.Param("UPDATED_BY", userID) };
             return DAHelper.Execute(dataBase, tran, sql, ps.ToArray());
         }

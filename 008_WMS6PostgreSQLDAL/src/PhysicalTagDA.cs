@@ -59,7 +59,7 @@ namespace WMS6.PostgreSQLDAL
         /// </summary>
         public int GetPhysicalRequestStatus(DataBase dataBase, DbTransaction tran, string physicalRequestID, string status, string whLoginID)
         {
-            string sql = string.Format("SELECT COUNT(*) FROM {0}PHYSICAL_TAG WHERE PHYSICAL_REQUEST_ID = @PHYSICAL_REQUEST_ID AND STATUS IS DISTINCT FROM @STATUS", whLoginID);
+            string sql = string.Format("SELECT COUNT(*) FROM {0}PHYSICAL_TAG WHERE PHYSICAL_REQUEST_ID = @PHYSICAL_REQUEST_ID AND UPPER(STATUS) IS DISTINCT FROM UPPER(@STATUS)", whLoginID);
             return System.Convert.ToInt32(DAHelper.Scalar(dataBase, tran, sql, DAHelper.Param("PHYSICAL_REQUEST_ID", physicalRequestID), DAHelper.Param("STATUS", status)));
         }
 

@@ -138,6 +138,11 @@ namespace WMS6.Tests
             AdjustmentInfo read = bll.GetAdJustMentInfoByID(adj);
             Assert.Equal("DMG", Assert.Single(read.AdjustmentDetail).ReasonCode);
             Assert.Single(bll.GetAdJustMentInfoByQueryEntity(new AdjustmentQueryEntity { AdjustmentID = "= '" + adj + "'", ReasonCode = "= 'DMG'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetAllAdJustMentInfo().Tables[0].Select("ADJUSTMENT_ID = '" + adj + "'"));
+            read.Remark = "counted";
+            read.UpdatedBy = "tester";
+            Assert.Equal(adj, bll.UpdateAdJustMent(read));
+            Assert.Equal("counted", bll.GetAdJustMentInfoByID(adj).Remark);
             Assert.Equal(adj, bll.DeleteAdJustMent(new List<string> { adj }));
             Assert.Equal(-1m, Qty("SELECT COUNT(*) - 1 FROM wh1.ADJUSTMENT_DETAIL WHERE ADJUSTMENT_ID = '" + adj + "'"));
         }
@@ -175,6 +180,15 @@ namespace WMS6.Tests
                 FromLoc = s.Loc, FromLpnID = s.Lpn, ToLoc = to, ToLpnID = s.Lpn, Qty = 8, UomID = "EA", Status = "New", CreatedBy = "tester" }));
             Assert.Single(bll.GetInfoByID(id).MovementDetailInfos);
             Assert.Single(bll.GetInfoByQueryEntity(new MovementQueryEntity { MovementID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetMovementAllInfo().Tables[0].Select("MOVEMENT_ID = '" + id + "'"));
+            MovementDetailBLL details = new MovementDetailBLL(TestData.Pub());
+            MovementDetailInfo detail = details.GetAllMovementDetailByID(id, "10");
+            Assert.Equal(8m, detail.Qty);
+            detail.Remark = "urgent";
+            detail.UpdatedBy = "tester";
+            Assert.Equal(id + " , 10", details.UpdateMovementDetail(detail));
+            Assert.Equal("urgent", details.GetAllMovementDetailByID(id, "10").Remark);
+            Assert.Single(details.GetAllMovementDetailInfo().Tables[0].Select("MOVEMENT_ID = '" + id + "'"));
 
             Assert.Equal(id, bll.AllocateMovement(id));
             Assert.Equal(8m, Qty("SELECT PICKED_QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
@@ -218,6 +232,18 @@ namespace WMS6.Tests
             Assert.Equal(2m, Qty("SELECT COUNT(*) FROM wh1.INV_TRANS WHERE DOC_ID = '" + id + "' AND OWNER_ID = '" + s.Owner + "'"));
             Assert.Equal("Confirmed", bll.GetTransferInfoByID(id).TransferDetailInfos[0].Status);
             Assert.Single(bll.GetInvTransferInfoByQueryEntity(new TransferQueryEntity { TransferID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+
+            TransferDetailBLL details = new TransferDetailBLL(TestData.Pub());
+            Assert.Equal("2", details.InsertTransferDetailInfo(new TransferDetailInfo { TransferID = id, LineID = 2, FromOwnerID = s.Owner, FromSkuID = s.Sku, FromLot = s.Lot,
+                FromLoc = s.Loc, FromLpnID = s.Lpn, FromQty = 5, ToOwnerID = s.Owner, ToSkuID = s.Sku, ToLoc = to, ToLpnID = s.Lpn, ToQty = 5, Status = "New", TransferLotInfo = lot, CreatedBy = "tester" }));
+            TransferDetailInfo second = details.GetTransferDetailInfoByID(id, "2");
+            second.ToQty = second.FromQty = 4;
+            second.TransferLotInfo = lot;
+            second.UpdatedBy = "tester";
+            Assert.Equal(id + " , 2", details.UpdateTransferDatail(second));
+            Assert.Equal(4m, details.GetTransferDetailInfoByID(id, "2").ToQty);
+            Assert.Equal(id + " , 2 ;", details.DeleteTransferDetail(new List<string> { id }, new List<string> { "2" }));
+            Assert.Null(details.GetTransferDetailInfoByID(id, "2"));
         }
 
         [Fact]
@@ -244,6 +270,21 @@ namespace WMS6.Tests
             Assert.Equal(6m, Qty("SELECT QTY FROM wh1.INV_LOT_LOC_LPN WHERE OWNER_ID = '" + owner + "' AND LOC = '" + s.Loc + "'"));
             Assert.Equal(6m, Qty("SELECT QTY FROM wh1.INV_SKU_LOC WHERE OWNER_ID = '" + owner + "' AND LOC = '" + s.Loc + "'"));
             Assert.Equal("Confirmed", bll.GetOwnerTransferInfoByID(id).OwnerTransferDetailInfos[0].Status);
+
+            OwnerTransferDetailBLL details = new OwnerTransferDetailBLL(TestData.Pub());
+            Assert.Equal("2", details.InsertOwnerTransferDetailInfo(new OwnerTransferDetailInfo { TransferID = id, LineID = 2, FromOwnerID = s.Owner, FromSkuID = s.Sku,
+                FromLoc = s.Loc, FromQty = 3, ToOwnerID = owner, ToSkuID = sku, ToQty = 3, Status = "New", TransferLotInfo = new ReceiptLotInfo(), CreatedBy = "tester" }));
+            OwnerTransferDetailInfo second = details.GetOwnerTransferDetailInfoByID(id, "2");
+            Assert.Equal(3m, second.FromQty);
+            second.ToQty = second.FromQty = 2;
+            second.UpdatedBy = "tester";
+            Assert.Equal(id + " , 2", details.UpdateOwnerTransferDatail(second));
+            Assert.Equal(2m, details.GetOwnerTransferDetailInfoByID(id, "2").ToQty);
+            Assert.Equal(id + " , 2 ;", details.DeleteOwnerTransferDetail(new List<string> { id }, new List<string> { "2" }));
+            Assert.Null(details.GetOwnerTransferDetailInfoByID(id, "2"));
+            Assert.Single(bll.GetInvOwnerTransferInfoByQueryEntity(new OwnerTransferQueryEntity { TransferID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Equal(id, bll.DeleteOwnerTransferInfo(new List<string> { id }));
+            Assert.Null(bll.GetOwnerTransferInfoByID(id));
         }
 
         [Fact]
@@ -265,6 +306,17 @@ namespace WMS6.Tests
             Assert.Equal(5m, SkuLocQty(s, face));
             Assert.Equal("20.00000|0.00000", TestData.Sql("SELECT QTY || '|' || ALLOCATED_QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'").Rows[0][0]);
             Assert.Equal("Completed", TestData.Sql("SELECT STATUS FROM wh1.TASK_DETAIL WHERE TASK_TYPE = 'RP' AND DOC_ID = '" + task.DocID + "'").Rows[0][0]);
+            Assert.Single(bll.GetAllReplenishment().Tables[0].Select("REPLENISHMENT_ID = '" + task.DocID + "'"));
+
+            string manual = bll.InsertReplenishment(new ReplenishmentInfo { ReplenishmentID = TestData.NewID("RP"), OwnerID = s.Owner, SkuID = s.Sku, Lot = s.Lot, FromLoc = s.Loc, LpnID = s.Lpn, ToLoc = face, ToLpnID = s.Lpn, Qty = 2, UomID = "EA", Priority = "5", CreatedBy = "tester" });
+            Assert.Equal(2, bll.GetReplenishmentByQueryList(new ReplenishmentQueryEntity { OwnerID = "= '" + s.Owner + "'", ToLoc = "= '" + face + "'", IsGetAll = true }).Tables[0].Rows.Count);
+            ReplenishmentInfo added = bll.GetReplenishmentByID(manual);
+            added.Qty = 3;
+            added.UpdatedBy = "tester";
+            Assert.Equal(manual, bll.UpdateReplenishment(added));
+            Assert.Equal(3m, bll.GetReplenishmentByID(manual).Qty);
+            Assert.Equal(manual, bll.DeleteReplenishment(new List<string> { manual }));
+            Assert.Null(bll.GetReplenishmentByID(manual));
         }
 
         [Fact]
@@ -281,6 +333,8 @@ namespace WMS6.Tests
             Assert.Equal("OK|0.00000", TestData.Sql("SELECT STATUS || '|' || ONHOLD_QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'").Rows[0][0]);
             Assert.Equal("OK", TestData.Sql("SELECT STATUS FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "'").Rows[0][0]);
             Assert.Equal("tester", TestData.Sql("SELECT RELEASED_BY FROM wh1.INV_HOLD WHERE INV_HOLD_ID = '" + id + "'").Rows[0][0]);
+            InvHoldInfo hold = bll.GetInvHoldInfoByID(id);
+            Assert.Equal(new[] { s.Lot, "N" }, new[] { hold.Lot, hold.IsHold });
 
             Exception unknown = Assert.ThrowsAny<Exception>(() => bll.ExecuteInvHold(new InvHoldInfo { HoldType = "LotLocLpn", IsHold = "Y", Lot = TestData.NewID("NOLOT"), UpdatedBy = "tester" }));
             Assert.StartsWith("F5250_005", unknown.Message);
@@ -312,6 +366,7 @@ namespace WMS6.Tests
             string request = requests.InsertCycleCountRequest(new CycleCountRequestInfo { OwnerIdStart = s.Owner, OwnerIdEnd = s.Owner, Status = "New", CreatedBy = "tester", UpdatedBy = "tester" });
             try
             {
+                Assert.Single(requests.GetAllCycleCountRequest().Tables[0].Select("REQUEST_ID = '" + request + "'"));
                 Assert.Contains(";", new CycleCountCriteriaBLL(TestData.Pub()).CycleCountRelease(new CycleCountCriteriaInfo { RequestOnly = "Y", ShowQty = "N" }));
             }
             finally
@@ -335,6 +390,36 @@ namespace WMS6.Tests
             Assert.Equal(19m, SkuLocQty(s, s.Loc));
             Assert.Equal(-1m, Qty("SELECT SUM(QTY) FROM wh1.INV_TRANS WHERE LOT = '" + s.Lot + "'"));
             Assert.Equal("Counted", new CycleCountReleaseBLL(TestData.Pub()).GetCycleCountReleaseInfoByID(release).Status);
+
+            tag = tags.GetCycleCountTagByID(release, row[1].ToString());
+            tag.CountQty = 18;
+            tag.AdjQty = -1;
+            Assert.Equal(string.Empty, tags.UpdateTagQtyByReleaseIDAndTagNo(tag));
+            Assert.Equal(18m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(18m, tags.GetCycleCountTagByID(release, row[1].ToString()).CountQty);
+            Assert.Equal(row[1] + ";", tags.DeleteCycleCountTag(release, new List<string> { row[1].ToString() }));
+            Assert.Null(tags.GetCycleCountTagByID(release, row[1].ToString()));
+        }
+
+        [Fact]
+        public void CycleCountReleasesAndCriteriaAreKept()
+        {
+            CycleCountReleaseBLL bll = new CycleCountReleaseBLL(TestData.Pub());
+            string id = bll.InsertCycleCountRelease(new CycleCountReleaseInfo { Status = "New", ReleaseDate = DateTime.Now, CreatedBy = "tester", UpdatedBy = "tester" });
+            Assert.Single(bll.GetAllCycleCountRelease().Tables[0].Select("RELEASE_ID = '" + id + "'"));
+            CycleCountReleaseInfo read = bll.GetCycleCountReleaseInfoByID(id);
+            read.Status = "InCounting";
+            read.UpdatedBy = "tester";
+            Assert.Equal(id, bll.UpdateCycleCountRelease(read));
+            Assert.Equal("InCounting", bll.GetCycleCountReleaseInfoByID(id).Status);
+            Assert.Equal(id, bll.DeleteCycleCountRelease(new List<string> { id }));
+            Assert.Null(bll.GetCycleCountReleaseInfoByID(id));
+
+            CycleCountCriteriaBLL criteria = new CycleCountCriteriaBLL(TestData.Pub());
+            decimal less = new Random().Next(100000, 999999);
+            string criteriaID = criteria.SetCycleCountCriteria(new CycleCountCriteriaInfo { QtyLessThan = less, RequestOnly = "N", ShowQty = "Y" });
+            Assert.Equal(less, Qty("SELECT QTY_LESS_THAN FROM wh1.CYCLE_COUNT_CRITERIA WHERE CC_CRITERIA_ID = '" + criteriaID + "'"));
+            Assert.Equal(criteriaID, criteria.SetCycleCountCriteria(new CycleCountCriteriaInfo { QtyLessThan = less, RequestOnly = "N", ShowQty = "Y" }));
         }
 
         [Fact]
@@ -347,6 +432,9 @@ namespace WMS6.Tests
             PhysicalTagInfo tag = Assert.Single(bll.GetPhysicalRequestInfoByID(id).PhysicalTagInfos);
             Assert.Equal(20m, tag.SysQty);
             Assert.Single(bll.GetPhysicalRequestDAByQueryEntity(new PhysicalRequestQueryEntity { PhysicalRequestID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetAllPhysicalRequest().Tables[0].Select("PHYSICAL_REQUEST_ID = '" + id + "'"));
+            Assert.Single(new PhysicalTagBLL(TestData.Pub()).GetAllPhysicalTag().Tables[0].Select("PHYSICAL_REQUEST_ID = '" + id + "'"));
+            Assert.Single(new PhysicalTagBLL(TestData.Pub()).GetPhysicalTagByQueryEntity(new PhysicalTagQueryEntity { PhysicalRequestID = "= '" + id + "'", OwnerID = "= '" + s.Owner + "'", IsGetAll = true }).Tables[0].Rows);
 
             Assert.Equal(string.Empty, bll.InvHoldForPC(id, "HOLD"));
             Assert.Equal("HOLD", TestData.Sql("SELECT STATUS FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "'").Rows[0][0]);
@@ -362,6 +450,9 @@ namespace WMS6.Tests
             tag.Status = "Recounted";
             tags.UpdatePhysicalTagList(new List<PhysicalTagInfo> { tag }, "ReCount");
             Assert.Equal(-3m, tags.GetPhysicalTagInfoByID(id, 1).AdjQty);
+            // The review filters STATUS by AreaIdEnd's condition (a first-commit slip): one condition that holds for both.
+            Assert.Single(bll.GetPPCReviewByQueryEntity(new PhysicalRequestQueryEntity { PhysicalRequestID = "= '" + id + "'", AreaIdEnd = "IS DISTINCT FROM '-'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Equal(18m, Assert.Single(bll.GetPCReviewInfoByID(id).PhysicalTagInfos).CountQty);
 
             Assert.Equal(string.Empty, bll.AdjustInventoryQtyForPc(id));
             Assert.Equal(17m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
@@ -369,6 +460,34 @@ namespace WMS6.Tests
             Assert.Equal(17m, SkuLocQty(s, s.Loc));
             Assert.Equal(-3m, Qty("SELECT SUM(QTY) FROM wh1.INV_TRANS WHERE LOT = '" + s.Lot + "'"));
             Assert.Equal("Closed", bll.GetPhysicalRequestInfoByID(id).Status);
+        }
+
+        [Fact]
+        public void PhysicalTagsAreAddedCountedAndDeletedWithTheirRequest()
+        {
+            string owner = TestData.NewID("O");
+            PhysicalRequestBLL bll = new PhysicalRequestBLL(TestData.Pub());
+            string id = bll.InsertPhysicalRequest(new PhysicalRequestInfo { OwnerIdStart = owner, OwnerIdEnd = owner, OnlyNonEmptyLoc = "Y", Status = "New", CreatedBy = "tester" });
+            PhysicalRequestInfo request = bll.GetPhysicalRequestInfoByID(id);
+            request.SkuIdStart = "A";
+            request.UpdatedBy = "tester";
+            Assert.Equal(id, bll.UpdatePhysicalRequest(request));
+            Assert.Equal("A", bll.GetPhysicalRequestInfoByID(id).SkuIdStart);
+
+            PhysicalTagBLL tags = new PhysicalTagBLL(TestData.Pub());
+            Assert.Equal(id, tags.InsertPhysicalTag(new PhysicalTagInfo { PhysicalRequestID = id, TagNo = 1, OwnerID = owner, SkuID = "S1", Loc = "L1", Lot = "LT1", LpnID = "P1", SysQty = 4, Status = "New", CreatedBy = "tester" }));
+            Assert.Equal(new List<string> { "1" }, tags.GetPhysicalTagNoListByID(id));
+            PhysicalTagInfo tag = tags.GetPhysicalTagInfoByID(id, 1);
+            tag.CountQty = 3;
+            tag.Status = "Counted";
+            tag.UpdatedBy = "tester";
+            Assert.Equal("1", tags.UpdatePhysicalTag(tag));
+            Assert.Equal(3m, tags.GetPhysicalTagInfoByID(id, 1).CountQty);
+            Assert.Equal("Counted", bll.GetPhysicalRequestInfoByID(id).Status);
+            Assert.Equal(id, tags.DeletePhysicalTag(new List<string> { id }, new List<string> { "1" }));
+            Assert.Empty(tags.GetPhysicalTagNoListByID(id));
+            Assert.Equal(id, bll.DeletePhysicalRequest(new List<string> { id }));
+            Assert.Null(bll.GetPhysicalRequestInfoByID(id));
         }
 
         [Fact]
@@ -385,6 +504,7 @@ namespace WMS6.Tests
             Assert.Equal(id, bll.UpdateTaskDetail(read));
             Assert.Equal("1", bll.GetTaskDetailByID(id).Priority);
             Assert.Equal(2, bll.GetTaskDetailByQueryList(new TaskDetailQueryEntity { DocID = "= '" + doc + "'", TaskType = "= 'MV'", IsGetAll = true }).Tables[0].Rows.Count);
+            Assert.Equal(2, bll.GetAllTaskDetail().Tables[0].Select("DOC_ID = '" + doc + "'").Length);
             Assert.Equal(id, bll.DeleteTaskDetail(new List<string> { id }));
             Assert.Null(bll.GetTaskDetailByID(id));
             Assert.StartsWith("F6050_001", Assert.ThrowsAny<Exception>(() => bll.DeleteTaskDetail(new List<string> { done })).Message);
@@ -402,6 +522,24 @@ namespace WMS6.Tests
             Assert.Equal(user, lines.InsertTaskManagerUserDetail(new TaskManagerUserDetailInfo { UserID = user, LineID = 1, AreaID = area, CreatedBy = "tester" }));
             Assert.Equal(area, Assert.Single(bll.GetTaskManagerUserByID(user).TaskManagerUserDetailInfos).AreaID);
             Assert.Single(bll.GetTaskManagerUserByQueryList(new TaskManagerUserQueryEntity { UserID = "= '" + user + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetAllTaskManagerUser().Tables[0].Select("USER_ID = '" + user + "'"));
+            string profile = TestData.NewID("EP");
+            new EquipmentProfileBLL(TestData.Pub()).Insert(new EquipmentProfileInfo { EquipmentProfileID = profile, Descr = "Forklift", IsActive = "Y", CreatedBy = "tester" });
+            TaskManagerUserInfo manager = bll.GetTaskManagerUserByID(user);
+            manager.EquipmentProfileID = profile;
+            manager.UpdatedBy = "tester";
+            Assert.Equal(user, bll.UpdateTaskManagerUser(manager));
+            Assert.Equal(profile, bll.GetTaskManagerUserByID(user).EquipmentProfileID);
+            manager.EquipmentProfileID = TestData.NewID("NO");
+            Assert.StartsWith("F6040_005", Assert.ThrowsAny<Exception>(() => bll.UpdateTaskManagerUser(manager)).Message);
+            string area2 = TestData.NewID("AR");
+            new AreaBLL(TestData.Pub()).Insert(new AreaInfo { AreaID = area2, CreatedBy = "tester" });
+            TaskManagerUserDetailInfo detail = lines.GetTaskManagerUserDetailByID(user, "1");
+            Assert.Equal(area, detail.AreaID);
+            detail.AreaID = area2;
+            detail.UpdatedBy = "tester";
+            Assert.Equal(user, lines.UpdateTaskManagerUserDetail(detail));
+            Assert.Equal(area2, lines.GetTaskManagerUserDetailByID(user, "1").AreaID);
 
             Assert.StartsWith("F6040_003", Assert.ThrowsAny<Exception>(() => lines.InsertTaskManagerUserDetail(new TaskManagerUserDetailInfo { UserID = user, LineID = 2, AreaID = TestData.NewID("NO"), CreatedBy = "tester" })).Message);
             Assert.StartsWith("F6040_002", Assert.ThrowsAny<Exception>(() => bll.InsertTaskManagerUser(new TaskManagerUserInfo { UserID = user, CreatedBy = "tester" })).Message);
@@ -419,7 +557,7 @@ namespace WMS6.Tests
             TestData.Exec("INSERT INTO wh1.LPN (LPN_ID, QTY, STATUS) VALUES ('" + s.Lpn + "', 9, 'OK')");
             InvHoldBLL bll = new InvHoldBLL(TestData.Pub());
             Func<string> stock = () => TestData.Sql("SELECT ILLL.STATUS || '|' || IL.ONHOLD_QTY FROM wh1.INV_LOT_LOC_LPN ILLL JOIN wh1.INV_LOT IL ON IL.LOT = ILLL.LOT WHERE ILLL.LOT = '" + s.Lot + "'").Rows[0][0].ToString();
-            foreach (InvHoldInfo hold in new[] { new InvHoldInfo { HoldType = "LotLocLpn", Loc = s.Loc }, new InvHoldInfo { HoldType = "LotLocLpn", LpnID = s.Lpn }, new InvHoldInfo { HoldType = "Sku", OwnerID = s.Owner, SkuID = s.Sku } })
+            foreach (InvHoldInfo hold in new[] { new InvHoldInfo { HoldType = "LotLocLpn", Loc = s.Loc }, new InvHoldInfo { HoldType = "LotLocLpn", LpnID = s.Lpn }, new InvHoldInfo { HoldType = "Sku", OwnerID = s.Owner, SkuID = s.Sku }, new InvHoldInfo { HoldType = "Owner", OwnerID = s.Owner } })
             {
                 hold.IsHold = "Y";
                 hold.HoldBy = hold.UpdatedBy = "tester";
@@ -455,6 +593,41 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void LpnIsFoundWithItsStockAndSplitIntoNewLpns()
+        {
+            string to;
+            Stock s = NewMasterStock(9, out to);
+            LpnBLL lpns = new LpnBLL(TestData.Pub());
+            Assert.Equal(s.Lpn, lpns.InsertLpn(new LpnInfo { LpnID = s.Lpn, Qty = 9, Status = "OK", DocType = "IN", DocID = "R1", IsActive = "Y", CreatedBy = "tester" }));
+            Assert.Single(lpns.GetLpnByQueryEntity(new LpnQueryEntity { LpnID = "= '" + s.Lpn + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(lpns.GeLpnAllInfo().Tables[0].Select("LPN_ID = '" + s.Lpn + "'"));
+
+            InventoryMgtBLL bll = new InventoryMgtBLL(TestData.Pub());
+            InventoryInfo inv = bll.GetInventoryInfoByLpnID(s.Lpn);
+            Assert.Equal(new object[] { s.Loc, 9m, "N" }, new object[] { inv.Loc, inv.Qty, inv.IsLpnPick });
+            string a = TestData.NewID("P"), b = TestData.NewID("P");
+            Assert.Equal(string.Empty, bll.LpnSplit(new List<LpnInfo> { new LpnInfo { LpnID = a, Qty = 4, Status = "OK", CreatedBy = "tester", UpdatedBy = "tester" },
+                new LpnInfo { LpnID = b, Qty = 5, Status = "OK", CreatedBy = "tester", UpdatedBy = "tester" } }, inv, s.Lpn, "VeldeZa"));
+            Assert.Equal(new[] { 0m, 4m, 5m }, new[] { LotLocLpnQty(s.Lot, s.Loc, s.Lpn), LotLocLpnQty(s.Lot, s.Loc, a), LotLocLpnQty(s.Lot, s.Loc, b) });
+            Assert.Equal("N", lpns.GetInfoByID(s.Lpn).IsActive);
+            Assert.Equal(5m, lpns.GetInfoByID(b).Qty);
+            Assert.StartsWith("未找到与拆分类型", bll.LpnSplit(new List<LpnInfo>(), inv, s.Lpn, "Other"));
+            Assert.Equal("未找到匹配的数据进行拆分！", new LPNGenerate().VeldeZaLpnSplit(new List<LpnInfo>(), null, s.Lpn, TestData.Pub(), TestData.Prefix));
+            Assert.Equal("00042", new LPNGenerate().ValueConvert("42", 5));
+            Assert.Equal("123456", new LPNGenerate().ValueConvert("123456", 5));
+        }
+
+        [Fact]
+        public void LpnsAreImportedByDataOnceOnly()
+        {
+            LpnBLL bll = new LpnBLL(TestData.Pub());
+            string a = TestData.NewID("P"), b = TestData.NewID("P");
+            Assert.Equal(string.Empty, bll.LPNImportByData(new[] { new[] { "LPN" }, new[] { a }, new[] { b } }));
+            Assert.Equal(new[] { "OK", "IN", "Y" }, new[] { bll.GetInfoByID(b).Status, bll.GetInfoByID(b).DocType, bll.GetInfoByID(b).IsActive });
+            Assert.Contains(a + "(3)", Assert.ThrowsAny<Exception>(() => bll.LPNImportByData(new[] { new[] { "LPN" }, new[] { TestData.NewID("P") }, new[] { a } })).Message);
+        }
+
+        [Fact]
         public void LotAttributesAreFoundByTheirColumns()
         {
             Stock s = NewStock(1);
@@ -478,6 +651,7 @@ namespace WMS6.Tests
             bll.InsertInvPallet(new List<InvPalletInfo> { line(s.Sku) });
             InvPalletInfo read = Assert.Single(bll.GetInvPalletByIDAndType(receipt, "ASN"));
             Assert.Equal(new[] { 10m, 2m }, new[] { read.LineID, read.Pallet });
+            Assert.Single(bll.GetAllInvPallet().Tables[0].Select("DOC_ID = '" + receipt + "'"));
             Assert.StartsWith("F4200_024", Assert.ThrowsAny<Exception>(() => bll.InsertInvPallet(new List<InvPalletInfo> { line(TestData.NewID("NO")) })).Message);
         }
 
@@ -490,6 +664,7 @@ namespace WMS6.Tests
             DataTable rows = bll.GetInfoByInvTransQueryEntity(new InvTransQueryEntity { Lot = "= '" + lot + "'", IsGetAll = true }).Tables[0];
             Assert.Equal(trans, Assert.Single(rows.Rows.Cast())["TRANS_ID"]);
             Assert.Equal(3m, bll.GetInfoByID(trans).Qty);
+            Assert.Single(bll.GetAllInvTransInfo().Tables[0].Select("TRANS_ID = '" + trans + "'"));
         }
     }
 }
