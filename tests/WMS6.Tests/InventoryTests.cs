@@ -210,6 +210,61 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void MovementLinesAreImportedFromTheFreeStockAndDeleted()
+        {
+            string to;
+            Stock s = NewMasterStock(20, out to);
+            string id = new MovementBLL(TestData.Pub()).Insert(new MovementInfo { OwnerID = s.Owner, CreatedBy = "tester", ManPowerResourceInfo = new ManPowerResourceInfo { OrderType = "MV", CreatedBy = "tester" } });
+            MovementDetailBLL bll = new MovementDetailBLL(TestData.Pub());
+            string[] header = { "ORDERID", "OWNERID", "SKU", "LOC", "LOT", "LPN", "QTY", "TOLOC" };
+            Assert.Equal(string.Empty, bll.MovementDetailImportByData(new[] { header, new[] { id, s.Owner, s.Sku, s.Loc, s.Lot, s.Lpn, "7", to } }));
+            MovementDetailInfo line = bll.GetAllMovementDetailByID(id, "10");
+            Assert.Equal(new object[] { 7m, s.Lot, s.Lpn, to, "New" }, new object[] { line.Qty, line.Lot, line.ToLpnID, line.ToLoc, line.Status });
+            string unknown = TestData.NewID("NO");
+            Assert.Contains(unknown, Assert.ThrowsAny<Exception>(() => bll.MovementDetailImportByData(new[] { header, new[] { id, s.Owner, s.Sku, unknown, s.Lot, s.Lpn, "7", to } })).Message);
+            Assert.Equal("10", bll.DeleteMovement(id, new List<string> { "10" }));
+            Assert.Null(bll.GetAllMovementDetailByID(id, "10"));
+        }
+
+        [Fact]
+        public void TransferIsInsertedWithItsLinesInOneCall()
+        {
+            string to;
+            Stock s = NewMasterStock(20, out to);
+            TransferBLL bll = new TransferBLL(TestData.Pub());
+            Func<int, TransferDetailInfo> line = n => new TransferDetailInfo { LineID = n, FromOwnerID = s.Owner, FromSkuID = s.Sku, FromLot = s.Lot, FromLoc = s.Loc, FromLpnID = s.Lpn, FromQty = n,
+                ToOwnerID = s.Owner, ToSkuID = s.Sku, ToLoc = to, ToLpnID = s.Lpn, ToQty = n, Status = "New", TransferLotInfo = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "C3", ReceiptDate = DateTime.Today }, CreatedBy = "tester" };
+            string id = bll.BatchInsertInvTransfer(new TransferInfo { FromOwnerID = s.Owner, ToOwnerID = s.Owner, TransferDate = DateTime.Now, CreatedBy = "tester", TransferDetailInfos = new List<TransferDetailInfo> { line(1), line(2) } });
+            TransferInfo read = bll.GetTransferInfoByID(id);
+            Assert.Equal(new[] { 1m, 2m }, read.TransferDetailInfos.ConvertAll(d => d.ToQty));
+            Assert.Equal("C3", TestData.Sql("SELECT LOT_ATTR01 FROM wh1.LOT_ATTRIBUTE WHERE LOT = '" + read.TransferDetailInfos[0].ToLot + "'").Rows[0][0]);
+            string unknown = TestData.NewID("NO");
+            Assert.StartsWith("F5300_001", Assert.ThrowsAny<Exception>(() => bll.BatchInsertInvTransfer(new TransferInfo { FromOwnerID = unknown, ToOwnerID = s.Owner, TransferDate = DateTime.Now, CreatedBy = "tester", TransferDetailInfos = new List<TransferDetailInfo>() })).Message);
+        }
+
+        [Fact]
+        public void TransferLinesAreImportedFromUnsplitStockToTheNewLotAttribute()
+        {
+            string to;
+            Stock s = NewMasterStock(20, out to);
+            TestData.Exec("UPDATE wh1.LOT_ATTRIBUTE SET LOT_ATTR08 = '未拆' WHERE LOT = '" + s.Lot + "'");
+            string id = new TransferBLL(TestData.Pub()).InsertTransferInfo(new TransferInfo { FromOwnerID = s.Owner, ToOwnerID = s.Owner, TransferDate = DateTime.Now, CreatedBy = "tester" });
+            DataTable t = new DataTable();
+            foreach (string c in new[] { "FROM_OWNER_ID", "FROM_SKU_ID", "FROM_LOC", "FROM_QTY", "TO_LOT_ATTR08", "TO_LOC" })
+                t.Columns.Add(c);
+            t.Rows.Add(s.Owner, s.Sku, s.Loc, "6", "已拆", to);
+            DataSet ds = new DataSet();
+            ds.Tables.Add(t);
+            InventoryMgtBLL bll = new InventoryMgtBLL(TestData.Pub());
+            Assert.Equal(id, bll.ImportTransferByDataSet(ds, "ST", id));
+            TransferDetailInfo line = new TransferDetailBLL(TestData.Pub()).GetTransferDetailInfoByID(id, "10");
+            Assert.Equal(new object[] { s.Lot, 6m, to, "New" }, new object[] { line.FromLot, line.ToQty, line.ToLoc, line.Status });
+            Assert.Equal("已拆|A1", TestData.Sql("SELECT LOT_ATTR08 || '|' || LOT_ATTR01 FROM wh1.LOT_ATTRIBUTE WHERE LOT = '" + line.ToLot + "'").Rows[0][0]);
+            Assert.Contains(id, Assert.ThrowsAny<Exception>(() => bll.ImportTransferByDataSet(ds, "ST", id)).Message);
+            Assert.Equal("T1", bll.ImportTransferByDataSet(ds, "XX", "T1"));
+        }
+
+        [Fact]
         public void TransferMovesStockToANewLotAndLocation()
         {
             string to;
