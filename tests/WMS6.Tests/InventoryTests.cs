@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using WMS6.BLL;
 using WMS6.DataEntity;
+using WMS6.DBUtility;
 using WMS6.QueryEntity;
 using Xunit;
 
@@ -454,6 +455,34 @@ namespace WMS6.Tests
             Assert.Equal(18m, tags.GetCycleCountTagByID(release, row[1].ToString()).CountQty);
             Assert.Equal(row[1] + ";", tags.DeleteCycleCountTag(release, new List<string> { row[1].ToString() }));
             Assert.Null(tags.GetCycleCountTagByID(release, row[1].ToString()));
+        }
+
+        [Fact]
+        public void CycleCountPostsOnlyWithinTheClassVariance()
+        {
+            string to, cls = TestData.NewID("C");
+            Stock s = NewMasterStock(20, out to);
+            new CycleCountClassBLL(TestData.Pub()).Insert(new CycleCountClassInfo { ClassID = cls, PosQtyVariance = 10, CreatedBy = "tester" });
+            CycleCountTagBLL bll = new CycleCountTagBLL(TestData.Pub());
+            DataBase db = new DataBase();
+            System.Data.Common.DbConnection conn = db.connection;
+            conn.Open();
+            try
+            {
+                System.Data.Common.DbTransaction tran = conn.BeginTransaction();
+                Func<decimal, string> post = adj => bll.UpdateSysQtyForCycleCount(db, tran, s.Owner, s.Sku, 20 + adj, 20, adj, s.Lot, s.Loc, s.Lpn, TestData.Prefix);
+                Assert.Equal("NotPosted", post(1));
+                TestData.Exec("UPDATE wh1.SKU SET ABC = '" + cls + "' WHERE SKU_ID = '" + s.Sku + "'");
+                Assert.Equal("OutOfVariance", post(-3));
+                Assert.Equal("Posted", post(2));
+                tran.Commit();
+            }
+            finally
+            {
+                conn.Close();
+            }
+            Assert.Equal(22m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(22m, Qty("SELECT QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
         }
 
         [Fact]
