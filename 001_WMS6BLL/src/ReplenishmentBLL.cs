@@ -192,7 +192,7 @@ namespace WMS6.BLL
             {
                 if (string.IsNullOrEmpty(replenishmentInfo.ReplenishmentID))
                 {
-                    replenishmentInfo.ReplenishmentID = commonMethod.GenNextNumStr(db, transaction, "ACCESSORIAL", dbName);
+                    replenishmentInfo.ReplenishmentID = commonMethod.GenNextNumStr(db, transaction, "REPLENISHMENT", dbName);
                 }
                 replenishmentInfo.UpdatedBy = replenishmentInfo.CreatedBy;
                 replenishmentInfo.CreatedDate = DateTime.Now;

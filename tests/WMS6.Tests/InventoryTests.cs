@@ -364,7 +364,7 @@ namespace WMS6.Tests
             Assert.Equal("Completed", TestData.Sql("SELECT STATUS FROM wh1.TASK_DETAIL WHERE TASK_TYPE = 'RP' AND DOC_ID = '" + task.DocID + "'").Rows[0][0]);
             Assert.Single(bll.GetAllReplenishment().Tables[0].Select("REPLENISHMENT_ID = '" + task.DocID + "'"));
 
-            string manual = bll.InsertReplenishment(new ReplenishmentInfo { ReplenishmentID = TestData.NewID("RP"), OwnerID = s.Owner, SkuID = s.Sku, Lot = s.Lot, FromLoc = s.Loc, LpnID = s.Lpn, ToLoc = face, ToLpnID = s.Lpn, Qty = 2, UomID = "EA", Priority = "5", CreatedBy = "tester" });
+            string manual = bll.InsertReplenishment(new ReplenishmentInfo { OwnerID = s.Owner, SkuID = s.Sku, Lot = s.Lot, FromLoc = s.Loc, LpnID = s.Lpn, ToLoc = face, ToLpnID = s.Lpn, Qty = 2, UomID = "EA", Priority = "5", CreatedBy = "tester" });
             Assert.Equal(2, bll.GetReplenishmentByQueryList(new ReplenishmentQueryEntity { OwnerID = "= '" + s.Owner + "'", ToLoc = "= '" + face + "'", IsGetAll = true }).Tables[0].Rows.Count);
             ReplenishmentInfo added = bll.GetReplenishmentByID(manual);
             added.Qty = 3;
