@@ -76,6 +76,36 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void ShippedOrdersBecomeDeliveryOrdersAndPodAndQuantitiesSetTheirStatus()
+        {
+            string order = TestData.NewID("SO");
+            TestData.Exec(string.Format("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS) VALUES ('{0}', 'O1', 'Standard', 'Shipped');"
+                + "INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY, SHIPPED_QTY) VALUES ('{0}', 1, 'O1', 'SKU1', 'Shipped', 5, 4)", order));
+            DeliveryOrderBLL bll = new DeliveryOrderBLL(TestData.Pub());
+            DeliveryOrderDetailInfo planned = Assert.Single(bll.GetDeliveryOrderInfoByOrderIDDocType(order, "ORDER").DeliveryOrderDetailInfos);
+            Assert.Equal(new object[] { order, "1", "SKU1", 4m }, new object[] { planned.ExternOrderID, planned.ExternOrderLineID, planned.SkuID, planned.OriginalQty });
+
+            string id = bll.ImportFormShippingOrder(order, "");
+            DeliveryOrderInfo read = bll.GetInfoByID(id);
+            Assert.Equal(new object[] { order, "O1", "New" }, new object[] { read.ExternOrderID, read.OwnerID, read.Status });
+            DeliveryOrderDetailInfo line = Assert.Single(read.DeliveryOrderDetailInfos);
+            Assert.Equal(new object[] { 10, "SKU1", 5m }, new object[] { line.LineID, line.SkuID, line.OriginalQty });
+
+            read.Status = "POD";
+            line.Status = "POD";
+            line.AcceptQty = 5;
+            Assert.Equal(id, bll.PODDeliveryOrderStatus(read));
+            Assert.Equal("POD", Status("DELIVERY_ORDER", "DELIVERY_ORDER_ID", id));
+            Assert.Equal(5m, new DeliveryOrderDetailBLL(TestData.Pub()).GetDetailInfoByID(id, "10", null).AcceptQty);
+            // The first commit leaves GetDeliveryOrderStatus as an empty body that returns "".
+            Assert.Equal("", bll.GetDeliveryOrderStatus(read.DeliveryOrderDetailInfos));
+
+            DeliveryOrderDetailBLL detailBLL = new DeliveryOrderDetailBLL(TestData.Pub());
+            Func<string, decimal, decimal, string> status = (was, loaded, lost) => detailBLL.GetDeliveryOrderDetailStatus(new DeliveryOrderDetailInfo { Status = was, OriginalQty = 5, LoadingQty = loaded, LoseQty = lost });
+            Assert.Equal(new[] { "New", "PartLoaded", "Loaded", "InTransit", "New" }, new[] { status("New", 0, 0), status("New", 2, 0), status("New", 5, 0), status("Dispatched", 5, 0), status("New", 5, 1) });
+        }
+
+        [Fact]
         public void DispatchLoadsTheOrderAndBillsOfLadingShipItAndPodSignsItOff()
         {
             string[] cdv = NewCarrierDriverAndVehicle();
@@ -94,6 +124,12 @@ namespace WMS6.Tests
             BolInfo bol = new BolBLL(TestData.Pub()).GetInfoByID(bolID);
             Assert.Equal(cdv[2], bol.TransportEquipmentID);
             Assert.Equal(5m, bol.Qty);
+            bol.Remark = "fragile";
+            Assert.Equal(bolID, new BolBLL(TestData.Pub()).UpdateBol(bol));
+            Assert.Equal("fragile", new BolBLL(TestData.Pub()).GetInfoByID(bolID).Remark);
+            // The first commit leaves InsertBol and DeleteBol as empty bodies that return "".
+            Assert.Equal("", new BolBLL(TestData.Pub()).InsertBol(bol) + new BolBLL(TestData.Pub()).DeleteBol(new List<string> { bolID }));
+            Assert.NotNull(new BolBLL(TestData.Pub()).GetInfoByID(bolID));
 
             BolDetailBLL bolDetailBLL = new BolDetailBLL(TestData.Pub());
             Assert.Equal(dispatchID, bolDetailBLL.UpdateBolDetailList(bolDetailBLL.GetBolDetailInfoListByID(bolID)));
@@ -161,6 +197,18 @@ namespace WMS6.Tests
             Assert.Single(bll.GetInfoByQueryEntity(new BolDetailQueryEntity { BolID = "= '" + id + "'", Qty = "= 6", IsGetAll = true }).Tables[0].Rows);
             Assert.Equal(id, bll.Delete(new List<string> { id }, new List<string> { "10" }));
             Assert.Null(bll.GetInfoByID(id, "10"));
+
+            // Planning for a vehicle, then regrouping by the vehicle used: the old bill of lading goes, a new one takes the order.
+            string[] cdv = NewCarrierDriverAndVehicle();
+            string order = NewDeliveryOrder(4);
+            BolDetailInfo planned = Assert.Single(bll.GetBolDetailInfoByDeliveryOrderIDsAndEquipmentTypeID(new List<string> { order }, cdv[2], null));
+            Assert.Equal(new object[] { order, cdv[2], "TRUCK", cdv[0], "Indoors" }, new object[] { planned.DeliveryID, planned.PlanEquipment, planned.PlanEquipmentType, planned.Carrier, planned.TransportMode });
+            Assert.Equal(id, bll.Insert(new BolDetailInfo { BolID = id, LineID = 20, DeliveryID = order, Status = "New", CreatedBy = "tester" }));
+            planned.BolID = id;
+            planned.ActualEquipment = cdv[2];
+            Assert.Equal("", bll.InsertBolDetailList(new List<BolDetailInfo> { planned }));
+            Assert.Null(bll.GetInfoByID(id, "20"));
+            Assert.Equal(new object[] { order, cdv[2], "New" }, new object[] { bll.GetInfoByID(planned.BolID, "10").DeliveryID, bll.GetInfoByID(planned.BolID, "10").ActualEquipment, bll.GetInfoByID(planned.BolID, "10").Status });
         }
 
         [Fact]
@@ -240,6 +288,7 @@ namespace WMS6.Tests
             Assert.Equal(id, bll.InsertLoadInfo(load));
             Assert.Equal("此装车单号已存在!", Assert.ThrowsAny<Exception>(() => bll.InsertLoadInfo(new LoadHeaderInfo { LoadID = id })).Message);
             Assert.Single(bll.GetLoadByQueryEntity(new LoadHeaderQueryEntity { LoadID = "= '" + id + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Contains(id, bll.GetAllLoad().Tables[0].Rows.Cast().ConvertAll(r => r["LOAD_ID"]));
 
             load.Status = "Loaded";
             Assert.Equal(id, bll.UpdateLoadInfo(load));
@@ -270,6 +319,10 @@ namespace WMS6.Tests
             packed.Qty = 5;
             Assert.Equal("C1", bll.UpdateVanningDetail(new List<VanningDetailInfo> { packed }));
             Assert.Equal(5m, Assert.Single(bll.GetVanningByID(id).VanningDetailInfos).Qty);
+            VanningInfo vanning = bll.GetVanningByID(id);
+            vanning.Remark = "two boxes";
+            Assert.Equal(id, bll.UpdateVanning(vanning));
+            Assert.Equal("two boxes", bll.GetVanningByID(id).Remark);
             Assert.Single(bll.GetVanningInfoByQueryEntity(new VanningQueryEntity { OrderID = "= '" + order + "'", IsGetAll = true }).Tables[0].Rows);
 
             Assert.Equal(id + "/C1;", bll.DeleteVanningContainer(id, new List<string> { "C1" }));
