@@ -280,6 +280,9 @@ namespace WMS6.Tests
             Assert.True(bll.InsertEdiLogs(new List<EdiLogInfo> { new EdiLogInfo { WhID = wh, LogDate = when, IsSuccess = "N", UserID = "EDI", LogDescr = "order 1" }, new EdiLogInfo { WhID = wh, UserID = "EDI", LogDescr = "order 2" } }));
             DataTable rows = bll.GetEdiLogByQueryList(new EdiLogQueryEntity { WhID = wh, IsGetAll = true }).Tables[0];
             Assert.Equal(2, rows.Rows.Count);
+            Assert.True(bll.InsertEdiLog(new EdiLogInfo { WhID = wh, UserID = "EDI", IsSuccess = "Y", LogDescr = "order 3" }));
+            Assert.Equal("order 3", Assert.Single(bll.GetEdiLogByWhere(new List<string> { " WH_ID = '" + wh + "'", " LOG_DESCR = 'order 3'" }, new EdiLogQueryEntity { IsGetAll = true }).Tables[0].Rows.Cast())["LOG_DESCR"]);
+            Assert.Equal(3, bll.GetAllEdiLog().Tables[0].Rows.Cast().FindAll(r => wh.Equals(r["WH_ID"])).Count);
 
             Assert.True(bll.UpdateMessageCommand(new EdiLogInfo { WhID = wh, LogDate = when, UserID = "EDI", IsSuccess = "Y", LogDescr = "order 1 again" }));
             string id = TestData.Sql("SELECT ROW_ID FROM sysadm.EDI_LOG WHERE WH_ID = '" + wh + "' AND LOG_DATE = '2024-05-01 08:30:00'").Rows[0][0].ToString();
@@ -333,6 +336,9 @@ namespace WMS6.Tests
 
             string empty = TestData.NewID("ID");
             bll.InsertDeclarationsInfo(new ImportDeclarationsInfo { DeclarationsID = empty, DeclarationsType = "NCR" });
+            Assert.Contains(empty, bll.GetAllDeclarationsInfo().Tables[0].Rows.Cast().ConvertAll(r => r["DECLARATIONS_ID"]));
+            Assert.Equal(empty, bll.UpdateDeclarationsInfo(new ImportDeclarationsInfo { DeclarationsID = empty, DeclarationsType = "NCR", OwnerID = "OWN2" }));
+            Assert.Equal("OWN2", bll.GetDeclarationsInfoByID(empty).OwnerID);
             Assert.Equal(empty, bll.DeleteDeclarationsInfo(new List<string> { empty }));
             Assert.Null(bll.GetDeclarationsInfoByID(empty));
         }
@@ -352,6 +358,28 @@ namespace WMS6.Tests
             Assert.Equal(new[] { "SKU1", "SKU2" }, bll.GetDeclarationsInfoByID(id).exportDeclarationsDetailInfos.ConvertAll(d => d.SkuID).ToArray());
             Assert.Equal(id, bll.UpdateDeclarationsStatus(id, "Declared", null, TestData.Pub()));
             Assert.Equal("Declared", TestData.Sql("SELECT STATUS FROM wh1.EXPORT_DECLARATIONS WHERE DECLARATIONS_ID = '" + id + "'").Rows[0][0]);
+            Assert.Contains(id, bll.GetAllDeclarationsInfo().Tables[0].Rows.Cast().ConvertAll(r => r["DECLARATIONS_ID"]));
+            Assert.Equal(id, bll.UpdateDeclarationsInfo(new ExportDeclarationsInfo { DeclarationsID = id, DeclarationsType = "NCR", OwnerID = "OWN2", OrderID = "SO2" }));
+            Assert.Equal("SO2", bll.GetDeclarationsInfoByID(id).OrderID);
+        }
+
+        [Fact]
+        public void ShippedOrdersAndReceivedReceiptsOfferTheirUndeclaredLinesOnlyOnce()
+        {
+            string order = TestData.NewID("SO"), receipt = TestData.NewID("RC");
+            TestData.Exec(string.Format("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS, DECLARATIONS_TYPE, EXTERN_ORDER_ID) VALUES ('{0}', 'OWN', 'Standard', 'Shipped', 'NCR', 'EXT{0}');"
+                + "INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY, SHIPPED_QTY, DECLARATION_QTY) VALUES ('{0}', 1, 'OWN', 'SKU1', 'Shipped', 5, 5, 2), ('{0}', 2, 'OWN', 'SKU2', 'Shipped', 1, 1, 1);"
+                + "INSERT INTO wh1.RECEIPT (RECEIPT_ID, OWNER_ID, STATUS, DECLARATIONS_TYPE, IS_DECLARTION, EXTERNAL_RECEIPT_ID) VALUES ('{1}', 'OWN', 'ReceivedComplete', 'NCR', 'N', 'EXT{1}');"
+                + "INSERT INTO wh1.RECEIPT_DETAIL (RECEIPT_ID, RECEIPT_LINE_ID, OWNER_ID, SKU_ID, STATUS, RECEIVED_QTY, DECLARATION_QTY) VALUES ('{1}', 1, 'OWN', 'SKU1', 'ReceivedComplete', 4, 0)", order, receipt));
+            ExportDeclarationsInfo export = new ExportDeclarationsBLL(TestData.Pub()).OrderIDChanged(order, "NCR", "OWN", TestData.Pub());
+            ExportDeclarationsDetailInfo line = Assert.Single(export.exportDeclarationsDetailInfos);
+            Assert.Equal(new object[] { "EXT" + order, "SKU1", 5m, 3m, 0m }, new object[] { export.DeclarationsID, line.SkuID, line.ShippedQty, line.DifferencesQty, line.Qty });
+            Assert.Equal("出库单:" + order + "与货主不匹配,请重新输入!", Assert.ThrowsAny<Exception>(() => new ExportDeclarationsBLL(TestData.Pub()).OrderIDChanged(order, "NCR", "OTHER", TestData.Pub())).Message);
+
+            ImportDeclarationsInfo import = new ImportDeclarationsBLL(TestData.Pub()).ReceiptIDChanged(receipt, "NCR", "OWN", TestData.Pub());
+            Assert.Equal(new object[] { "EXT" + receipt, "SKU1" }, new object[] { import.DeclarationsID, Assert.Single(import.ImportDeclarationsDetailInfos).SkuID });
+            TestData.Exec("UPDATE wh1.RECEIPT SET IS_DECLARTION = 'Y' WHERE RECEIPT_ID = '" + receipt + "'");
+            Assert.Equal("入库单:" + receipt + "无法重复报关,请重新输入!", Assert.ThrowsAny<Exception>(() => new ImportDeclarationsBLL(TestData.Pub()).ReceiptIDChanged(receipt, "NCR", "OWN", TestData.Pub())).Message);
         }
     }
 }
