@@ -91,12 +91,14 @@ namespace WMS6.PostgreSQLDAL
         }
 
         /// <summary>
-        /// Orders by the BLL's fragments; WD (the order's waves) is joined for the wave condition.
+        /// Orders by the BLL's fragments; WD (the order's waves) is joined for the wave condition; fragments that end in their own ORDER BY (the RF screens) keep it.
         /// </summary>
         public DataSet GetOrdersByQueryList(List<string> lstWhere, OrdersQueryEntity queryBase, string whLoginID, PubParasInfo pubParasInfo)
         {
             string sql = string.Format("SELECT DISTINCT O.* FROM {0}ORDERS O LEFT JOIN (SELECT DISTINCT WAVE_ID, ORDER_ID FROM {0}WAVE_DETAIL) WD ON WD.ORDER_ID = O.ORDER_ID", whLoginID);
-            return DAHelper.Query(DAHelper.Page(sql + DAHelper.Where(lstWhere), queryBase, "O.ORDER_ID DESC"));
+            string where = DAHelper.Where(lstWhere);
+            bool ownSort = where.ToUpperInvariant().Contains("ORDER BY");
+            return DAHelper.Query(DAHelper.Page(sql + where, ownSort ? null : queryBase, ownSort ? null : "O.ORDER_ID DESC"));
         }
 
         public OrdersInfo GetShippingReviewByOrderID(string orderID, string whLoginID, PubParasInfo pubParasInfo)

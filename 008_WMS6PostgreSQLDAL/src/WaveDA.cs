@@ -71,9 +71,14 @@ namespace WMS6.PostgreSQLDAL
             return GetWaveByQueryList(conditionList, waveQuery, whLoginID);
         }
 
+        /// <summary>
+        /// Waves by the BLL's fragments; fragments that end in their own ORDER BY (the RF screens) keep it.
+        /// </summary>
         public DataSet GetWaveByQueryList(List<string> lstWhere, WaveQueryEntity queryBase, string whLoginID)
         {
-            return DAHelper.Query(DAHelper.Page(string.Format(SQL_SELECT, whLoginID) + DAHelper.Where(lstWhere), queryBase, "W.WAVE_ID DESC"));
+            string where = DAHelper.Where(lstWhere);
+            bool ownSort = where.ToUpperInvariant().Contains("ORDER BY");
+            return DAHelper.Query(DAHelper.Page(string.Format(SQL_SELECT, whLoginID) + where, ownSort ? null : queryBase, ownSort ? null : "W.WAVE_ID DESC"));
         }
 
         public int InsertWave(DataBase dataBase, DbTransaction tran, WaveInfo waveInfo, string whLoginID)
