@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using WMS6.BLL;
 using WMS6.DataEntity;
 using WMS6.QueryEntity;
@@ -195,6 +196,9 @@ namespace WMS6.Tests
             Assert.Equal(-2m, Single(reports.GetAdjustMentRptDataSet(adjusted))["QTY"]);
             DataRow printed = Single(new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" }).GetPrintInventoryAdjustment(owner + "AJ"));
             Assert.Equal(new object[] { "Broken", "Soap", -2m }, new[] { printed["REMARK"], printed["DESCR"], printed["QTY"] });
+            TestData.Exec("INSERT INTO wh1.MOVEMENT (MOVEMENT_ID, STATUS) VALUES ('" + owner + "MV', 'New'); INSERT INTO wh1.MOVEMENT_DETAIL (MOVEMENT_ID, LINE_ID, OWNER_ID, SKU_ID, FROM_LOC, TO_LOC, QTY) VALUES ('" + owner + "MV', 1, '" + owner + "', 'S1', 'LOC1', 'LOC2', 2)");
+            DataRow movement = Single(new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" }).GetPrintOrderMovementInfo(owner + "MV"));
+            Assert.Equal(new object[] { "LOC2", 2m, "Soap" }, new[] { movement["TO_LOC"], movement["QTY"], movement["DESCR"] });
         }
 
         [Fact]
@@ -308,6 +312,22 @@ namespace WMS6.Tests
             TestData.Exec("INSERT INTO wh1.SALES_ORDER_DETAIL (ORDER_ID, LINE_ID, SKU_ID, SKU_DESCR, ORIGINAL_QTY, UNIT_PRICE, EXTENDED_PRICE) VALUES ('" + order + "', 1, 'S1', 'Soap', 5, 2, 10)");
             Assert.Equal(10m, Convert.ToDecimal(Single(print.GetPrintSalesOrderInfo(order))["EXTENDED_PRICE"]));
 
+            Assert.Equal(3m, Single(print.GetPrintPickReportInfo(order))["QTY"]);
+            Assert.Equal("LOC1", Single(print.GetPrintBatchPickListReportInfo("'" + order + "'"))["LOC"]);
+            Assert.Equal(3m, Single(print.GetPrintMergePickListReportInfo(null, null, order + "P"))["QTY"]);
+            Assert.Equal(5m, Single(print.GetPrintCarNoticeSet(order))["QTY"]);
+            TestData.Exec("INSERT INTO wh1.TASK_DETAIL (TASK_DETAIL_ID, TASK_TYPE, ORDER_ID, OWNER_ID, SKU_ID, FROM_LOC, TO_LOC, QTY, STATUS) VALUES ('" + order + "T', 'PK', '" + order + "', '" + owner + "', 'S1', 'LOC1', 'DOCK', 3, 'New')");
+            Assert.Equal(new object[] { "LOC1", "Soap" }, new[] { Single(print.GetPrintPickWorkReportInfo(order))["FROM_LOC"], Single(print.GetPrintPickWorkReportInfo(order))["DESCR"] });
+            TestData.Exec("INSERT INTO wh1.SHIPMENT_CONTAINER (CONTAINER_ID, ORDER_ID, ORDER_LINE_ID, OWNER_ID, SKU_ID, CONTAINER_TYPE, QTY) VALUES ('" + order + "B', '" + order + "', 1, '" + owner + "', 'S1', 'Small', 3)");
+            Assert.Equal(new object[] { "Shop", 3m }, new[] { Single(print.GetEncasingNote(order))["C_COMPANY"], Single(print.GetEncasingNote(order))["QTY"] });
+            Assert.Equal("Soap", Single(print.GetEncasingDetailNote(order, order + "B"))["DESCR"]);
+            string wave = order + "W";
+            TestData.Exec("INSERT INTO wh1.WAVE (WAVE_ID, DESCR, STATUS) VALUES ('" + wave + "', 'Morning', 'Shipped'); INSERT INTO wh1.WAVE_DETAIL (WAVE_ID, ORDER_ID, ORDER_LINE_ID) VALUES ('" + wave + "', '" + order + "', 1)");
+            Assert.Equal(3m, Single(print.GetPrintBatchPickAdviceReport(wave))["QTY"]);
+            Assert.Equal(new object[] { order, 3m }, new[] { Single(print.GetPrintPickDivideReport(wave, ""))["ORDER_ID"], Single(print.GetPrintPickDivideReport(wave, ""))["QTY"] });
+            Assert.Equal(5m, Single(print.GetPrintBatchShippingOrderReport(wave, ""))["ORIGINAL_QTY"]);
+            Assert.Equal(new object[] { "Morning", 3m }, new[] { Single(print.GetPrintWaveShipmentReport(wave))["WAVE_DESCR"], Single(print.GetPrintWaveShipmentReport(wave))["SHIPPED_QTY"] });
+
             PrintReport4AXBLL ax = new PrintReport4AXBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" });
             string xml = ax.GetPrintShippingOrderList(order);
             Assert.Contains("ORDER_ID=\"" + order + "\"", xml);
@@ -353,6 +373,8 @@ namespace WMS6.Tests
                 + "('" + receipt + "T1', 'PA', '" + receipt + "', 1, '" + owner + "', 'S1', 'STAGE', 'LOC1', 10, 'Completed'), ('" + receipt + "T2', 'PA', '" + receipt + "', 2, '" + owner + "', 'S1', 'STAGE', 'LOC2', 4, 'New')");
             Assert.Equal("LOC1", Single(print.GetPrintPutAwayReportInfo(receipt, new List<string> { receipt + "T1" }))["TO_LOC"]);
             Assert.Equal(2, print.GetPrintPutAwayReportInfo(receipt, new List<string>()).Tables[0].Rows.Count);
+            DataTable allocation = print.GetPrintAllocation(receipt).Tables[0];
+            Assert.Equal(new object[] { "LOC1", "Soap", "LOC2" }, new[] { allocation.Rows[0]["TO_LOC"], allocation.Rows[0]["DESCR"], allocation.Rows[1]["TO_LOC"] });
             Assert.Equal(new object[] { 7m, "SN1" }, new[] { Single(print.GetPrintLpnLabelInfo(owner + "P"))["QTY"], Single(print.GetPrintLpnLabelInfo("'" + owner + "P'"))["LOT_ATTR01"] });
         }
         #endregion
@@ -389,6 +411,7 @@ namespace WMS6.Tests
             PrintReportBLL print = new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" });
             Assert.Equal(100m, Single(print.GetPrintReceivableBillByOrderID(doc))["BILLING_AMOUNT"]);
             Assert.Equal(40m, Single(print.GetPrintPaymentBillByOrderID(doc))["BILLING_AMOUNT"]);
+            Assert.Equal(new[] { 100m, 40m, 100m, 40m }, new[] { print.GetPrintReceivableBillByReceiptID(doc), print.GetPrintPaymentBillByReceiptID(doc), print.GetPrintReceivableBillByMovementID(doc), print.GetPrintPaymentBillByMovementID(doc) }.Select(d => (decimal)Single(d)["BILLING_AMOUNT"]).ToArray());
         }
 
         [Fact]
