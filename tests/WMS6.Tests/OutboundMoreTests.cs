@@ -60,8 +60,23 @@ namespace WMS6.Tests
             Assert.Equal(picked, Assert.Single(bll.GetLoadDetailListByID(load)).OrderID);
             TestData.Exec("UPDATE wh1.LOAD_HEADER SET STATUS = 'Shipped' WHERE LOAD_ID = '" + load + "'");
             Assert.Equal(0, Rows(bll.GetLoadOrdersShippingInfo(load)));
+        }
 
-            Assert.Equal("", bll.GetRotationRuleByPickInfo(TestData.NewID("NOLPN"), null, picked));
+        [Fact]
+        public void ScanningAnLpnOfALaterLotThanTheRotationRuleWantsGivesAWarning()
+        {
+            string owner = TestData.NewID("O"), rule = owner + "RR", order = owner + "SO";
+            TestData.Exec(string.Format("INSERT INTO wh1.ROTATION_RULE (ROTATION_RULE_ID) VALUES ('{1}');"
+                + "INSERT INTO wh1.ROTATION_RULE_DETAIL (ROTATION_RULE_ID, LINE_ID, LOT_ATTRIBUTES, ROTATION, IS_ACTIVE) VALUES ('{1}', 1, 'RECEIPT_DATE', 'ASC', 'Y');"
+                + "INSERT INTO wh1.LOT_ATTRIBUTE (LOT, OWNER_ID, SKU_ID, LOT_ATTR01, LOT_ATTR09, RECEIPT_DATE) VALUES ('{0}A', '{0}', 'S1', '', '', '2024-01-01'), ('{0}B', '{0}', 'S1', '', '', '2024-02-01');"
+                + "INSERT INTO wh1.INV_LOT_LOC_LPN (LOT, LOC, LPN_ID, OWNER_ID, SKU_ID, QTY, ALLOCATED_QTY, PICKED_QTY, EXPECTED_QTY, PICKINPROCESS_QTY, PENDING_MOVE_IN, ARCHIVE_QTY) VALUES "
+                + "('{0}A', 'LOC1', '{0}LA', '{0}', 'S1', 5, 0, 0, 0, 0, 0, 0), ('{0}B', 'LOC1', '{0}LB', '{0}', 'S1', 5, 0, 0, 0, 0, 0, 0);"
+                + "INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS) VALUES ('{2}', '{0}', 'Standard', 'New');"
+                + "INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY, PICKED_QTY, SKU_ROTATION, LOT_ATTR01, LOT_ATTR09) VALUES ('{2}', 1, '{0}', 'S1', 'New', 3, 0, '{1}', '', '')", owner, rule, order));
+            RFOutboundBLL bll = new RFOutboundBLL(TestData.Pub());
+            Assert.Equal("", bll.GetRotationRuleByPickInfo(owner + "LA", null, order));
+            Assert.Contains("Lot", bll.GetRotationRuleByPickInfo(owner + "LB", null, order));
+            Assert.Equal("", bll.GetRotationRuleByPickInfo(TestData.NewID("NOLPN"), null, order));
         }
 
         [Fact]
