@@ -120,7 +120,17 @@ namespace WMS6.Tests
             Assert.Equal(order, bll.ShippedByOrderID(new List<string> { order }, DateTime.Now.ToString("yyyy-MM-dd"), "tester"));
             Assert.Equal("Shipped 0/0/6", Line(order));
             Assert.Equal("0/0/0", Stock(md, md[2]));
-            Assert.Equal("Shipped", new OrdersBLL(TestData.Pub()).GetOrdersInfoByID(order).Status);
+            OrdersBLL orders = new OrdersBLL(TestData.Pub());
+            Assert.Equal("Shipped", orders.GetOrdersInfoByID(order).Status);
+            Assert.Equal(6m, Assert.Single(orders.GetOrdersInfoAndDetailListByID(order, "").OrderDetailInfos).ShippedQty);
+
+            string carrier = TestData.NewID("CA");
+            TestData.Exec("INSERT INTO wh1.VENDOR (VENDOR_ID) VALUES ('" + carrier + "')");
+            Func<string> tracked = () => string.Join("|", TestData.Sql("SELECT O.STATUS, O.OPERATOR, OD.STATUS FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL OD ON OD.ORDER_ID = O.ORDER_ID WHERE O.ORDER_ID = '" + order + "'").Rows[0].ItemArray);
+            Assert.Equal("", orders.OrderTrackingImportByData(new[] { new[] { "订单号*", "投递状态*", "操作时间*", "操作人*", "承运商代码*" }, new[] { order, "客户拒收", "", "courier", carrier } }));
+            Assert.Equal("Rejected|courier|Rejected", tracked());
+            Assert.Equal(order + "/", orders.UpdateOrderStatusByOrderID(new List<string> { order }, "Delivery", "driver", DateTime.Now, "", "", null, null));
+            Assert.Equal("Delivery|driver|Delivery", tracked());
         }
 
         private static string Pre(string order)
@@ -608,9 +618,40 @@ namespace WMS6.Tests
             Assert.Equal(id, bll.UpdateWave(wave));
             DataSet found = bll.GetWaveByQueryList(new WaveQueryEntity { WaveID = "= '" + id + "'", Descr = "LIKE 'Even%'", IsGetAll = true });
             Assert.Single(found.Tables[0].Rows);
+            Assert.Single(bll.GetAllWaveInfo().Tables[0].Select("WAVE_ID = '" + id + "'"));
+            Assert.Equal("70|Picked", bll.WaveStatusConvert("Picked") + "|" + bll.GetWaveStatus(new List<WaveDetailInfo> { new WaveDetailInfo { ProcessStatus = "Picked" } }));
 
             bll.DeleteWave(new List<string> { id });
             Assert.Null(bll.GetWaveByID(id));
+        }
+
+        [Fact]
+        public void AWaveIsPickedReviewedShippedAndClosedAsABatch()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 6), wave = TestData.NewID("W");
+            WaveBLL bll = new WaveBLL(TestData.Pub());
+            bll.InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
+            new WaveDetailBLL(TestData.Pub()).SaveWavebyOrderSelection(new WaveDetailInfo { WaveID = wave, CreatedBy = "tester" }, new List<string> { order }, new List<string> { "New" });
+            Assert.Equal("'" + order + "'", bll.GetOrderIDsByWaveID(wave, TestData.Pub()));
+            new OutboundMgtBLL(TestData.Pub()).AutoAllocate(order, "tester");
+            Assert.Equal("Allocated|Allocated", bll.UpdateWaveStatusByOrderID(order) + "|" + bll.GetWaveByID(wave).Status);
+
+            bll.BatchConfirmPicked(wave);
+            Assert.Equal("Picked 0/6/0", Line(order));
+            Assert.Equal("Picked", bll.UpdateWaveStatusByWaveID(wave));
+            Assert.Equal(6m, Assert.Single(bll.GetBatchOrdersInfoAndDetailListByID(wave, "")).PickedQty);
+            OrdersBLL orders = new OrdersBLL(TestData.Pub());
+            List<OrdersInfo> review = orders.GetShippingReviewByOrderID(wave, "Wave");
+            Assert.Equal(order, Assert.Single(review).OrderID);
+            Assert.Equal(order + ";", orders.ConfirmShippingReviewByOrderID(review));
+            Assert.Equal("Reviewed", orders.GetOrdersInfoByID(order).Status);
+
+            bll.BatchShipping(wave);
+            Assert.Equal("Shipped 0/0/6", Line(order));
+            Assert.Equal(wave + ",", bll.BatchClosed(new List<string> { wave }));
+            Assert.Equal("Closed|Closed", bll.GetWaveByID(wave).Status + "|" + orders.GetOrdersInfoByID(order).Status);
         }
 
         [Fact]
@@ -640,6 +681,19 @@ namespace WMS6.Tests
             bll.UpdateOrdersIsCancel(id, "Y");
             DataRow row = TestData.Sql("SELECT PACKING_TYPE, IS_CANCEL FROM wh1.ORDERS WHERE ORDER_ID = '" + id + "'").Rows[0];
             Assert.Equal("BOX|Y", row["PACKING_TYPE"] + "|" + row["IS_CANCEL"]);
+
+            OrdersInfo read = bll.GetOrdersInfoByQueryEntity(new OrderDetailQueryEntity { OrderID = id });
+            Assert.Equal("5|1", read.TotalOriginalQTY.ToString("0") + "|" + read.OrderDetailInfos.Count);
+            Assert.Equal("New|Picked", bll.GetOrderStatus(id, "wh1.", TestData.Pub()) + "|" + bll.GetOrderStatus(new List<OrderDetailInfo> { new OrderDetailInfo { Status = "Picked" } }));
+            weight.TotalGrossWgt = 9;
+            Assert.Equal(id, bll.UpdateOrdersByShippingWeight(weight));
+            Assert.Equal(9m, TestData.Sql("SELECT TOTAL_GROSS_WGT FROM wh1.ORDERS WHERE ORDER_ID = '" + id + "'").Rows[0][0]);
+            read.Remark = "fragile";
+            read.UpdatedBy = "tester";
+            Assert.Equal(id, bll.UpdateOrdres(read));
+            Assert.Equal("fragile", TestData.Sql("SELECT REMARK FROM wh1.ORDERS WHERE ORDER_ID = '" + id + "'").Rows[0][0]);
+            Assert.Equal(id, bll.DeleteOrders(new List<string> { id }));
+            Assert.Empty(TestData.Sql("SELECT 1 FROM wh1.ORDERS WHERE ORDER_ID = '" + id + "' UNION ALL SELECT 1 FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + id + "'").Rows);
         }
 
         [Fact]
@@ -697,6 +751,38 @@ namespace WMS6.Tests
             Assert.Equal("Picked 0/6/0", Line(order));
             Assert.Equal("4/0/0|6/0/6", Stock(md, md[1]) + "|" + Stock(md, md[2]));
             Assert.Equal("Picked", TestData.Sql("SELECT STATUS FROM wh1.PICK_DETAIL WHERE PICK_DETAIL_ID = '" + picks[0] + "'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void ShipDatesAreMovedAndShipmentsCancelledToPickingByLineByOrderAndToNew()
+        {
+            string[] md = MasterData();
+            string order = PickedOrder(md);
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            List<string> picks = Picks(order), one = new List<string> { "1" };
+            Func<string> dates = () => string.Join("|", Array.ConvertAll(TestData.Sql("SELECT TO_CHAR(O.ACTUAL_SHIP_DATE, 'MM-DD'), TO_CHAR(OD.ACTUAL_SHIP_DATE, 'MM-DD') FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL OD ON OD.ORDER_ID = O.ORDER_ID WHERE O.ORDER_ID = '" + order + "'").Rows[0].ItemArray, v => v.ToString()));
+            Func<List<string>> ship = () => { bll.AutoAllocate(order, "tester"); bll.ConfirmPicked(Picks(order), null, "tester"); return Picks(order); };
+            Assert.NotEmpty(bll.ConfirmShipped(picks, "", "tester"));
+            Assert.Equal("Shipped 0/0/6", Line(order));
+            Assert.Equal(order, bll.UpateActualShipDateByOrderID(order, "2026-01-02"));
+            Assert.Equal("01-02|01-02", dates());
+            Assert.Equal("1", bll.UpateActualShipDateByOrderID(order, one, "2026-01-03"));
+            Assert.Equal("01-03|01-03", dates());
+            Assert.Equal(picks[0] + ",", bll.UpateActualShipDateByPickDetailID(picks, new List<string> { order }, one, "2026-01-04"));
+            Assert.Equal("01-04|01-04", dates());
+
+            Assert.Equal(picks[0] + ";", bll.CancelShippingToPicking(picks));
+            Assert.Equal("Picked 0/6/0|6/0/6", Line(order) + "|" + Stock(md, md[2]));
+            bll.ConfirmShipped(picks, "", "tester");
+            Assert.Equal(picks[0] + ";", bll.CancelShippingByOrderIDOrderLineID(order, one));
+            Assert.Equal("New 0/0/0|10/0/0", Line(order) + "|" + Stock(md, md[1]));
+            bll.ConfirmShipped(ship(), "", "tester");
+            Assert.Equal("", bll.CancelShippingByOrderID(new List<string> { order }));
+            Assert.Equal("New 0/0/0|10/0/0", Line(order) + "|" + Stock(md, md[1]));
+            picks = ship();
+            bll.ConfirmShipped(picks, "", "tester");
+            Assert.Equal(picks[0] + ";", bll.CancelShippingToOrderNew(picks));
+            Assert.Equal("New 0/0/0|10/0/0", Line(order) + "|" + Stock(md, md[1]));
         }
 
         [Fact]
