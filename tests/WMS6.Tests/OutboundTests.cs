@@ -183,6 +183,9 @@ namespace WMS6.Tests
             Assert.Empty(Picks(order));
 
             DataRow inv = TestData.Sql("SELECT LOT, LPN_ID FROM wh1.INV_LOT_LOC_LPN WHERE SKU_ID = '" + md[4] + "' AND LOC = '" + md[1] + "'").Rows[0];
+            Assert.Equal(inv["LOT"] + " 4", string.Join(",", bll.CheckLocationQty4Allocation(new ManualAllocateParams { OwnerID = md[0], SkuID = md[4], Loc = md[1], PackID = md[3], UomID = "EA", Qty = 4 }).ConvertAll(i => i.Lot + " " + i.Qty.ToString("0"))));
+            Assert.True(bll.CheckLocationAndQty(null, null, inv["LOT"].ToString(), md[1], inv["LPN_ID"].ToString(), 10));
+            Assert.StartsWith("F7100_007: " + md[1], Assert.ThrowsAny<Exception>(() => bll.CheckLocationAndQty(null, null, inv["LOT"].ToString(), md[1], inv["LPN_ID"].ToString(), 11)).Message);
             string pick = bll.ManualAllocate(new List<PickDetailInfo> { new PickDetailInfo { OrderID = order, OrderLineID = 1, OwnerID = md[0], SkuID = md[4], Lot = inv["LOT"].ToString(), Loc = md[1],
                 LpnID = inv["LPN_ID"].ToString(), PackID = md[3], UomID = "EA", Qty = 4, UpdatedBy = "tester", CreatedBy = "tester" } });
             Assert.Equal(Assert.Single(Picks(order)), pick);
@@ -191,6 +194,8 @@ namespace WMS6.Tests
             bll.AutoRevertAllocate(order, "tester");
             Assert.Equal("New 0/0/0", Line(order));
             Assert.Equal("10/0/0", Stock(md, md[1]));
+            Assert.Equal(order + ":F7100_0111,F7100_021", bll.BatchAutoAllocate(new List<string> { order }, "tester"));
+            Assert.Equal("Allocated 6/0/0", Line(order));
         }
 
         [Fact]
@@ -601,6 +606,12 @@ namespace WMS6.Tests
 
             Assert.Equal(box, bll.UpdateShipmentContainer(new List<ShipmentContainerInfo> { packed(3) }));
             Assert.Equal(3m, Assert.Single(bll.GetShipmentContainerByOrderID(order)).Qty);
+            OutboundMgtBLL mgt = new OutboundMgtBLL(TestData.Pub());
+            Func<object> parent = () => TestData.Sql("SELECT PARENT_CONTAINER_ID FROM wh1.SHIPMENT_CONTAINER WHERE CONTAINER_ID = '" + box + "'").Rows[0][0];
+            Assert.Equal("容器" + box + "嵌套成功！", mgt.EncaseNesting(box, "PALLET"));
+            Assert.Equal("PALLET", parent());
+            Assert.Equal("容器" + box + "清除成功！", mgt.EncaseNesting(box, ""));
+            Assert.Equal("", parent().ToString());
             Assert.Equal(box, bll.UpdateShipmentContainer(new List<ShipmentContainerInfo> { packed(0) }));
             Assert.Empty(bll.GetShipmentContainerByOrderID(order));
         }
@@ -783,6 +794,28 @@ namespace WMS6.Tests
             bll.ConfirmShipped(picks, "", "tester");
             Assert.Equal(picks[0] + ";", bll.CancelShippingToOrderNew(picks));
             Assert.Equal("New 0/0/0|10/0/0", Line(order) + "|" + Stock(md, md[1]));
+        }
+
+        [Fact]
+        public void APickedOrderGetsItsCarrierAndLineUdfsAndIsWeighedOutBackToAllocated()
+        {
+            string[] md = MasterData();
+            string order = PickedOrder(md), city = TestData.NewID("CITY"), carrier = TestData.NewID("CA");
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            string pick = Assert.Single(Picks(order));
+            Assert.Equal(pick, Assert.Single(bll.GetUnPrintShippingPickDetailIDByOrderID(order)));
+
+            TestData.Exec("UPDATE wh1.ORDERS SET C_PROV = 'P', C_CITY = '" + city + "', C_COUNTIES = 'C' WHERE ORDER_ID = '" + order + "'");
+            TestData.Exec("INSERT INTO wh1.DISTRIBUTION_RANGE (PROVINCE, CITY, ALTERNATE_CARRIER_ID) VALUES ('P', '" + city + "', '" + carrier + "')");
+            Assert.Equal(order + ",", bll.ShippingCarriersAssigned(new List<string> { order }));
+            Assert.Equal(carrier, TestData.Sql("SELECT CARRIER_ID FROM wh1.ORDERS WHERE ORDER_ID = '" + order + "'").Rows[0][0]);
+
+            Assert.Equal("1,", bll.UpdateShippUDFByOrderID(new List<OrderDetailInfo> { new OrderDetailInfo { OrderID = order, LineID = 1, Udf1 = "gift", Udf10 = "wrap" } }));
+            Assert.Equal("gift|wrap", string.Join("|", TestData.Sql("SELECT UDF1, UDF10 FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "'").Rows[0].ItemArray));
+
+            Assert.Equal(pick + ",", bll.ShippingWeightCancelOrder(new List<string> { order }));
+            Assert.Equal("Allocated 6/0/0|10/6/0|0/0/0", Line(order) + "|" + Stock(md, md[1]) + "|" + Stock(md, md[2]));
+            Assert.Equal("New", TestData.Sql("SELECT STATUS FROM wh1.PICK_DETAIL WHERE PICK_DETAIL_ID = '" + pick + "'").Rows[0][0]);
         }
 
         [Fact]
