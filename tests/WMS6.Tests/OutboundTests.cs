@@ -285,7 +285,10 @@ namespace WMS6.Tests
         {
             string[] md = MasterData();
             string first = InsertOrder(md, 2), second = InsertOrder(md, 3), wave = TestData.NewID("W");
-            new WaveBLL(TestData.Pub()).InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
+            WaveBLL waves = new WaveBLL(TestData.Pub());
+            waves.InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
+            DataSet selected = waves.GetOrdersByOrderSelection(new OrderSelectionInfo { OrderIdStart = first, OrderIdEnd = second, OwnerIdStart = md[0], OwnerIdEnd = md[0], OrderStatusStart = "New" });
+            Assert.Equal(first + "|" + second, string.Join("|", Array.ConvertAll(selected.Tables[0].Select(), r => r["ORDER_ID"].ToString())));
             WaveDetailBLL bll = new WaveDetailBLL(TestData.Pub());
             Func<string, string> batch = o => TestData.Sql("SELECT BATCH_FLAG FROM wh1.ORDERS WHERE ORDER_ID = '" + o + "'").Rows[0][0].ToString();
             Assert.Equal(first, bll.InsertWaveDetail(new WaveDetailInfo { WaveID = wave, OrderID = first, ProcessStatus = "New", CreatedBy = "tester" }));
@@ -666,6 +669,18 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void AReleasedCountRequestGivesACountTaskPerTag()
+        {
+            string request = TestData.NewID("PC");
+            TestData.Exec("INSERT INTO wh1.PHYSICAL_REQUEST (PHYSICAL_REQUEST_ID, STATUS) VALUES ('" + request + "', 'New')");
+            TestData.Exec("INSERT INTO wh1.PHYSICAL_TAG (PHYSICAL_REQUEST_ID, TAG_NO, OWNER_ID, SKU_ID, LOT, LOC, LPN_ID, SYS_QTY, STATUS) VALUES ('" + request + "', 1, 'O1', 'SKU1', 'L1', 'A01', 'LP1', 5, 'New')");
+            string task = new OutboundMgtBLL(TestData.Pub()).ReleasePcTasks(new List<string> { request }, "tester", "CReleased");
+            DataRow row = TestData.Sql("SELECT T.TASK_DETAIL_ID, T.TASK_TYPE, T.FROM_LOC, T.QTY::INT, T.DOC_LINE_ID, R.STATUS, G.STATUS FROM wh1.TASK_DETAIL T, wh1.PHYSICAL_REQUEST R, wh1.PHYSICAL_TAG G"
+                + " WHERE T.DOC_ID = R.PHYSICAL_REQUEST_ID AND G.PHYSICAL_REQUEST_ID = R.PHYSICAL_REQUEST_ID AND R.PHYSICAL_REQUEST_ID = '" + request + "'").Rows[0];
+            Assert.Equal(task + "|PC|A01|5|1|CReleased|CReleased", string.Join("|", row.ItemArray));
+        }
+
+        [Fact]
         public void DuplicateWaveIsRefused()
         {
             WaveBLL bll = new WaveBLL(TestData.Pub());
@@ -695,7 +710,7 @@ namespace WMS6.Tests
 
             OrdersInfo read = bll.GetOrdersInfoByQueryEntity(new OrderDetailQueryEntity { OrderID = id });
             Assert.Equal("5|1", read.TotalOriginalQTY.ToString("0") + "|" + read.OrderDetailInfos.Count);
-            Assert.Equal("New|Picked", bll.GetOrderStatus(id, "wh1.", TestData.Pub()) + "|" + bll.GetOrderStatus(new List<OrderDetailInfo> { new OrderDetailInfo { Status = "Picked" } }));
+            Assert.Equal("New|New|Picked", bll.GetOrderStatus(id, "wh1.", TestData.Pub()) + "|" + bll.GetOrderStatus(null, null, id, "wh1.", TestData.Pub()) + "|" + bll.GetOrderStatus(new List<OrderDetailInfo> { new OrderDetailInfo { Status = "Picked" } }));
             weight.TotalGrossWgt = 9;
             Assert.Equal(id, bll.UpdateOrdersByShippingWeight(weight));
             Assert.Equal(9m, TestData.Sql("SELECT TOTAL_GROSS_WGT FROM wh1.ORDERS WHERE ORDER_ID = '" + id + "'").Rows[0][0]);
