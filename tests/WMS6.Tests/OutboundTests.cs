@@ -120,7 +120,17 @@ namespace WMS6.Tests
             Assert.Equal(order, bll.ShippedByOrderID(new List<string> { order }, DateTime.Now.ToString("yyyy-MM-dd"), "tester"));
             Assert.Equal("Shipped 0/0/6", Line(order));
             Assert.Equal("0/0/0", Stock(md, md[2]));
-            Assert.Equal("Shipped", new OrdersBLL(TestData.Pub()).GetOrdersInfoByID(order).Status);
+            OrdersBLL orders = new OrdersBLL(TestData.Pub());
+            Assert.Equal("Shipped", orders.GetOrdersInfoByID(order).Status);
+            Assert.Equal(6m, Assert.Single(orders.GetOrdersInfoAndDetailListByID(order, "").OrderDetailInfos).ShippedQty);
+
+            string carrier = TestData.NewID("CA");
+            TestData.Exec("INSERT INTO wh1.VENDOR (VENDOR_ID) VALUES ('" + carrier + "')");
+            Func<string> tracked = () => string.Join("|", TestData.Sql("SELECT O.STATUS, O.OPERATOR, OD.STATUS FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL OD ON OD.ORDER_ID = O.ORDER_ID WHERE O.ORDER_ID = '" + order + "'").Rows[0].ItemArray);
+            Assert.Equal("", orders.OrderTrackingImportByData(new[] { new[] { "订单号*", "投递状态*", "操作时间*", "操作人*", "承运商代码*" }, new[] { order, "客户拒收", "", "courier", carrier } }));
+            Assert.Equal("Rejected|courier|Rejected", tracked());
+            Assert.Equal(order + "/", orders.UpdateOrderStatusByOrderID(new List<string> { order }, "Delivery", "driver", DateTime.Now, "", "", null, null));
+            Assert.Equal("Delivery|driver|Delivery", tracked());
         }
 
         private static string Pre(string order)
@@ -173,6 +183,9 @@ namespace WMS6.Tests
             Assert.Empty(Picks(order));
 
             DataRow inv = TestData.Sql("SELECT LOT, LPN_ID FROM wh1.INV_LOT_LOC_LPN WHERE SKU_ID = '" + md[4] + "' AND LOC = '" + md[1] + "'").Rows[0];
+            Assert.Equal(inv["LOT"] + " 4", string.Join(",", bll.CheckLocationQty4Allocation(new ManualAllocateParams { OwnerID = md[0], SkuID = md[4], Loc = md[1], PackID = md[3], UomID = "EA", Qty = 4 }).ConvertAll(i => i.Lot + " " + i.Qty.ToString("0"))));
+            Assert.True(bll.CheckLocationAndQty(null, null, inv["LOT"].ToString(), md[1], inv["LPN_ID"].ToString(), 10));
+            Assert.StartsWith("F7100_007: " + md[1], Assert.ThrowsAny<Exception>(() => bll.CheckLocationAndQty(null, null, inv["LOT"].ToString(), md[1], inv["LPN_ID"].ToString(), 11)).Message);
             string pick = bll.ManualAllocate(new List<PickDetailInfo> { new PickDetailInfo { OrderID = order, OrderLineID = 1, OwnerID = md[0], SkuID = md[4], Lot = inv["LOT"].ToString(), Loc = md[1],
                 LpnID = inv["LPN_ID"].ToString(), PackID = md[3], UomID = "EA", Qty = 4, UpdatedBy = "tester", CreatedBy = "tester" } });
             Assert.Equal(Assert.Single(Picks(order)), pick);
@@ -181,6 +194,8 @@ namespace WMS6.Tests
             bll.AutoRevertAllocate(order, "tester");
             Assert.Equal("New 0/0/0", Line(order));
             Assert.Equal("10/0/0", Stock(md, md[1]));
+            Assert.Equal(order + ":F7100_0111,F7100_021", bll.BatchAutoAllocate(new List<string> { order }, "tester"));
+            Assert.Equal("Allocated 6/0/0", Line(order));
         }
 
         [Fact]
@@ -270,7 +285,10 @@ namespace WMS6.Tests
         {
             string[] md = MasterData();
             string first = InsertOrder(md, 2), second = InsertOrder(md, 3), wave = TestData.NewID("W");
-            new WaveBLL(TestData.Pub()).InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
+            WaveBLL waves = new WaveBLL(TestData.Pub());
+            waves.InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
+            DataSet selected = waves.GetOrdersByOrderSelection(new OrderSelectionInfo { OrderIdStart = first, OrderIdEnd = second, OwnerIdStart = md[0], OwnerIdEnd = md[0], OrderStatusStart = "New" });
+            Assert.Equal(first + "|" + second, string.Join("|", Array.ConvertAll(selected.Tables[0].Select(), r => r["ORDER_ID"].ToString())));
             WaveDetailBLL bll = new WaveDetailBLL(TestData.Pub());
             Func<string, string> batch = o => TestData.Sql("SELECT BATCH_FLAG FROM wh1.ORDERS WHERE ORDER_ID = '" + o + "'").Rows[0][0].ToString();
             Assert.Equal(first, bll.InsertWaveDetail(new WaveDetailInfo { WaveID = wave, OrderID = first, ProcessStatus = "New", CreatedBy = "tester" }));
@@ -591,6 +609,12 @@ namespace WMS6.Tests
 
             Assert.Equal(box, bll.UpdateShipmentContainer(new List<ShipmentContainerInfo> { packed(3) }));
             Assert.Equal(3m, Assert.Single(bll.GetShipmentContainerByOrderID(order)).Qty);
+            OutboundMgtBLL mgt = new OutboundMgtBLL(TestData.Pub());
+            Func<object> parent = () => TestData.Sql("SELECT PARENT_CONTAINER_ID FROM wh1.SHIPMENT_CONTAINER WHERE CONTAINER_ID = '" + box + "'").Rows[0][0];
+            Assert.Equal("容器" + box + "嵌套成功！", mgt.EncaseNesting(box, "PALLET"));
+            Assert.Equal("PALLET", parent());
+            Assert.Equal("容器" + box + "清除成功！", mgt.EncaseNesting(box, ""));
+            Assert.Equal("", parent().ToString());
             Assert.Equal(box, bll.UpdateShipmentContainer(new List<ShipmentContainerInfo> { packed(0) }));
             Assert.Empty(bll.GetShipmentContainerByOrderID(order));
         }
@@ -608,9 +632,52 @@ namespace WMS6.Tests
             Assert.Equal(id, bll.UpdateWave(wave));
             DataSet found = bll.GetWaveByQueryList(new WaveQueryEntity { WaveID = "= '" + id + "'", Descr = "LIKE 'Even%'", IsGetAll = true });
             Assert.Single(found.Tables[0].Rows);
+            Assert.Single(bll.GetAllWaveInfo().Tables[0].Select("WAVE_ID = '" + id + "'"));
+            Assert.Equal("70|Picked", bll.WaveStatusConvert("Picked") + "|" + bll.GetWaveStatus(new List<WaveDetailInfo> { new WaveDetailInfo { ProcessStatus = "Picked" } }));
 
             bll.DeleteWave(new List<string> { id });
             Assert.Null(bll.GetWaveByID(id));
+        }
+
+        [Fact]
+        public void AWaveIsPickedReviewedShippedAndClosedAsABatch()
+        {
+            string[] md = MasterData();
+            Receive(md, 10);
+            string order = InsertOrder(md, 6), wave = TestData.NewID("W");
+            WaveBLL bll = new WaveBLL(TestData.Pub());
+            bll.InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
+            new WaveDetailBLL(TestData.Pub()).SaveWavebyOrderSelection(new WaveDetailInfo { WaveID = wave, CreatedBy = "tester" }, new List<string> { order }, new List<string> { "New" });
+            Assert.Equal("'" + order + "'", bll.GetOrderIDsByWaveID(wave, TestData.Pub()));
+            new OutboundMgtBLL(TestData.Pub()).AutoAllocate(order, "tester");
+            Assert.Equal("Allocated|Allocated", bll.UpdateWaveStatusByOrderID(order) + "|" + bll.GetWaveByID(wave).Status);
+
+            bll.BatchConfirmPicked(wave);
+            Assert.Equal("Picked 0/6/0", Line(order));
+            Assert.Equal("Picked", bll.UpdateWaveStatusByWaveID(wave));
+            Assert.Equal(6m, Assert.Single(bll.GetBatchOrdersInfoAndDetailListByID(wave, "")).PickedQty);
+            OrdersBLL orders = new OrdersBLL(TestData.Pub());
+            List<OrdersInfo> review = orders.GetShippingReviewByOrderID(wave, "Wave");
+            Assert.Equal(order, Assert.Single(review).OrderID);
+            Assert.Equal(order + ";", orders.ConfirmShippingReviewByOrderID(review));
+            Assert.Equal("Reviewed", orders.GetOrdersInfoByID(order).Status);
+
+            bll.BatchShipping(wave);
+            Assert.Equal("Shipped 0/0/6", Line(order));
+            Assert.Equal(wave + ",", bll.BatchClosed(new List<string> { wave }));
+            Assert.Equal("Closed|Closed", bll.GetWaveByID(wave).Status + "|" + orders.GetOrdersInfoByID(order).Status);
+        }
+
+        [Fact]
+        public void AReleasedCountRequestGivesACountTaskPerTag()
+        {
+            string request = TestData.NewID("PC");
+            TestData.Exec("INSERT INTO wh1.PHYSICAL_REQUEST (PHYSICAL_REQUEST_ID, STATUS) VALUES ('" + request + "', 'New')");
+            TestData.Exec("INSERT INTO wh1.PHYSICAL_TAG (PHYSICAL_REQUEST_ID, TAG_NO, OWNER_ID, SKU_ID, LOT, LOC, LPN_ID, SYS_QTY, STATUS) VALUES ('" + request + "', 1, 'O1', 'SKU1', 'L1', 'A01', 'LP1', 5, 'New')");
+            string task = new OutboundMgtBLL(TestData.Pub()).ReleasePcTasks(new List<string> { request }, "tester", "CReleased");
+            DataRow row = TestData.Sql("SELECT T.TASK_DETAIL_ID, T.TASK_TYPE, T.FROM_LOC, T.QTY::INT, T.DOC_LINE_ID, R.STATUS, G.STATUS FROM wh1.TASK_DETAIL T, wh1.PHYSICAL_REQUEST R, wh1.PHYSICAL_TAG G"
+                + " WHERE T.DOC_ID = R.PHYSICAL_REQUEST_ID AND G.PHYSICAL_REQUEST_ID = R.PHYSICAL_REQUEST_ID AND R.PHYSICAL_REQUEST_ID = '" + request + "'").Rows[0];
+            Assert.Equal(task + "|PC|A01|5|1|CReleased|CReleased", string.Join("|", row.ItemArray));
         }
 
         [Fact]
@@ -640,6 +707,19 @@ namespace WMS6.Tests
             bll.UpdateOrdersIsCancel(id, "Y");
             DataRow row = TestData.Sql("SELECT PACKING_TYPE, IS_CANCEL FROM wh1.ORDERS WHERE ORDER_ID = '" + id + "'").Rows[0];
             Assert.Equal("BOX|Y", row["PACKING_TYPE"] + "|" + row["IS_CANCEL"]);
+
+            OrdersInfo read = bll.GetOrdersInfoByQueryEntity(new OrderDetailQueryEntity { OrderID = id });
+            Assert.Equal("5|1", read.TotalOriginalQTY.ToString("0") + "|" + read.OrderDetailInfos.Count);
+            Assert.Equal("New|New|Picked", bll.GetOrderStatus(id, "wh1.", TestData.Pub()) + "|" + bll.GetOrderStatus(null, null, id, "wh1.", TestData.Pub()) + "|" + bll.GetOrderStatus(new List<OrderDetailInfo> { new OrderDetailInfo { Status = "Picked" } }));
+            weight.TotalGrossWgt = 9;
+            Assert.Equal(id, bll.UpdateOrdersByShippingWeight(weight));
+            Assert.Equal(9m, TestData.Sql("SELECT TOTAL_GROSS_WGT FROM wh1.ORDERS WHERE ORDER_ID = '" + id + "'").Rows[0][0]);
+            read.Remark = "fragile";
+            read.UpdatedBy = "tester";
+            Assert.Equal(id, bll.UpdateOrdres(read));
+            Assert.Equal("fragile", TestData.Sql("SELECT REMARK FROM wh1.ORDERS WHERE ORDER_ID = '" + id + "'").Rows[0][0]);
+            Assert.Equal(id, bll.DeleteOrders(new List<string> { id }));
+            Assert.Empty(TestData.Sql("SELECT 1 FROM wh1.ORDERS WHERE ORDER_ID = '" + id + "' UNION ALL SELECT 1 FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + id + "'").Rows);
         }
 
         [Fact]
@@ -697,6 +777,60 @@ namespace WMS6.Tests
             Assert.Equal("Picked 0/6/0", Line(order));
             Assert.Equal("4/0/0|6/0/6", Stock(md, md[1]) + "|" + Stock(md, md[2]));
             Assert.Equal("Picked", TestData.Sql("SELECT STATUS FROM wh1.PICK_DETAIL WHERE PICK_DETAIL_ID = '" + picks[0] + "'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void ShipDatesAreMovedAndShipmentsCancelledToPickingByLineByOrderAndToNew()
+        {
+            string[] md = MasterData();
+            string order = PickedOrder(md);
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            List<string> picks = Picks(order), one = new List<string> { "1" };
+            Func<string> dates = () => string.Join("|", Array.ConvertAll(TestData.Sql("SELECT TO_CHAR(O.ACTUAL_SHIP_DATE, 'MM-DD'), TO_CHAR(OD.ACTUAL_SHIP_DATE, 'MM-DD') FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL OD ON OD.ORDER_ID = O.ORDER_ID WHERE O.ORDER_ID = '" + order + "'").Rows[0].ItemArray, v => v.ToString()));
+            Func<List<string>> ship = () => { bll.AutoAllocate(order, "tester"); bll.ConfirmPicked(Picks(order), null, "tester"); return Picks(order); };
+            Assert.NotEmpty(bll.ConfirmShipped(picks, "", "tester"));
+            Assert.Equal("Shipped 0/0/6", Line(order));
+            Assert.Equal(order, bll.UpateActualShipDateByOrderID(order, "2026-01-02"));
+            Assert.Equal("01-02|01-02", dates());
+            Assert.Equal("1", bll.UpateActualShipDateByOrderID(order, one, "2026-01-03"));
+            Assert.Equal("01-03|01-03", dates());
+            Assert.Equal(picks[0] + ",", bll.UpateActualShipDateByPickDetailID(picks, new List<string> { order }, one, "2026-01-04"));
+            Assert.Equal("01-04|01-04", dates());
+
+            Assert.Equal(picks[0] + ";", bll.CancelShippingToPicking(picks));
+            Assert.Equal("Picked 0/6/0|6/0/6", Line(order) + "|" + Stock(md, md[2]));
+            bll.ConfirmShipped(picks, "", "tester");
+            Assert.Equal(picks[0] + ";", bll.CancelShippingByOrderIDOrderLineID(order, one));
+            Assert.Equal("New 0/0/0|10/0/0", Line(order) + "|" + Stock(md, md[1]));
+            bll.ConfirmShipped(ship(), "", "tester");
+            Assert.Equal("", bll.CancelShippingByOrderID(new List<string> { order }));
+            Assert.Equal("New 0/0/0|10/0/0", Line(order) + "|" + Stock(md, md[1]));
+            picks = ship();
+            bll.ConfirmShipped(picks, "", "tester");
+            Assert.Equal(picks[0] + ";", bll.CancelShippingToOrderNew(picks));
+            Assert.Equal("New 0/0/0|10/0/0", Line(order) + "|" + Stock(md, md[1]));
+        }
+
+        [Fact]
+        public void APickedOrderGetsItsCarrierAndLineUdfsAndIsWeighedOutBackToAllocated()
+        {
+            string[] md = MasterData();
+            string order = PickedOrder(md), city = TestData.NewID("CITY"), carrier = TestData.NewID("CA");
+            OutboundMgtBLL bll = new OutboundMgtBLL(TestData.Pub());
+            string pick = Assert.Single(Picks(order));
+            Assert.Equal(pick, Assert.Single(bll.GetUnPrintShippingPickDetailIDByOrderID(order)));
+
+            TestData.Exec("UPDATE wh1.ORDERS SET C_PROV = 'P', C_CITY = '" + city + "', C_COUNTIES = 'C' WHERE ORDER_ID = '" + order + "'");
+            TestData.Exec("INSERT INTO wh1.DISTRIBUTION_RANGE (PROVINCE, CITY, ALTERNATE_CARRIER_ID) VALUES ('P', '" + city + "', '" + carrier + "')");
+            Assert.Equal(order + ",", bll.ShippingCarriersAssigned(new List<string> { order }));
+            Assert.Equal(carrier, TestData.Sql("SELECT CARRIER_ID FROM wh1.ORDERS WHERE ORDER_ID = '" + order + "'").Rows[0][0]);
+
+            Assert.Equal("1,", bll.UpdateShippUDFByOrderID(new List<OrderDetailInfo> { new OrderDetailInfo { OrderID = order, LineID = 1, Udf1 = "gift", Udf10 = "wrap" } }));
+            Assert.Equal("gift|wrap", string.Join("|", TestData.Sql("SELECT UDF1, UDF10 FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "'").Rows[0].ItemArray));
+
+            Assert.Equal(pick + ",", bll.ShippingWeightCancelOrder(new List<string> { order }));
+            Assert.Equal("Allocated 6/0/0|10/6/0|0/0/0", Line(order) + "|" + Stock(md, md[1]) + "|" + Stock(md, md[2]));
+            Assert.Equal("New", TestData.Sql("SELECT STATUS FROM wh1.PICK_DETAIL WHERE PICK_DETAIL_ID = '" + pick + "'").Rows[0][0]);
         }
 
         [Fact]
