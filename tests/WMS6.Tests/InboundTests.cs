@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using WMS6.BLL;
 using WMS6.DataEntity;
 using WMS6.QueryEntity;
@@ -33,12 +34,17 @@ namespace WMS6.Tests
             Assert.Equal("InTransit", bll.GetIntransitInfoStatus(read));
             DataSet found = bll.GetIntransitInfoByQueryEntity(new IntransitQueryEntity { IntransitID = "= '" + id + "'", OwnerID = "LIKE 'O%'", IsGetAll = true });
             Assert.Single(found.Tables[0].Rows);
+            Assert.Contains(bll.GetAllIntransit().Tables[0].Rows.Cast<DataRow>(), r => id.Equals(r["INTRANSIT_ID"]));
 
             read.Remark = "by truck";
             Assert.Equal(id, bll.UpdateIntransitInfo(read));
             Assert.Equal("by truck", bll.GetIntransitInfoByID(id, TestData.WH).Remark);
 
             IntransitDetailBLL detailBLL = new IntransitDetailBLL(TestData.Pub());
+            Assert.Equal("3", detailBLL.InsertIntransitDetail(new IntransitDetailInfo { IntransitID = id, LineID = 3, OrderLineID = 3, OwnerID = "O1", SkuID = "S2", PackID = "STD", UomID = "EA", Qty = 2, Status = "New", CreatedBy = "tester" }));
+            Assert.Equal("S2", ((DataRow)Assert.Single(detailBLL.GetIntransitDetailInfoByQueryEntity(new IntransitDetailQueryEntity { IntransitID = "= '" + id + "'", LineID = "= 3", IsGetAll = true }).Tables[0].Rows))["SKU_ID"]);
+            Assert.Equal(3, detailBLL.GetAllIntransitDetail().Tables[0].Select("INTRANSIT_ID = '" + id + "'").Length);
+            detailBLL.DeleteIntransitDetail(new List<string> { id }, new List<string> { "3" });
             IntransitDetailInfo line = detailBLL.GetIntransitDetailInfoByID(id, "2");
             line.ReceivedQty = 5;
             detailBLL.UpdateIntransitDetail(line);
@@ -148,11 +154,20 @@ namespace WMS6.Tests
             Assert.Single(receipt.ReceiptHistoryInfos);
             DataSet outReceipts = receiptBLL.GetOutReceiptByQueryList(new ReceiptQueryEntity { ReceiptID = "= '" + receiptID + "'", ReceiptDate = "COALESCE(@ReceiptDate@, LOCALTIMESTAMP) > '2000-01-01'", IsGetAll = true });
             Assert.Equal(receiptID, outReceipts.Tables[outReceipts.Tables.Count - 1].Rows[0]["RECEIPT_ID"]);
+            Assert.Single(receiptBLL.GetReceiptInfoByQueryEntity(new ReceiptQueryEntity { ReceiptID = "= '" + receiptID + "'", IsGetAll = true }).Tables[0].Rows);
+            DataTable lines = receiptBLL.GetReceiptInfoByID(receiptID, new ReceiptDetailQueryEntity { ReceiptID = receiptID, IsGetAll = true }).DataSetReceiptDetails.Tables[2];
+            Assert.Equal(10m, Convert.ToDecimal(((DataRow)Assert.Single(lines.Rows))["RECEIVED_QTY"]));
+            Assert.Contains(detailBLL.GetAllReceiptDetail().Tables[0].Rows.Cast<DataRow>(), r => receiptID.Equals(r["RECEIPT_ID"]));
+            ReceiptDetailQueryEntity byReceipt = new ReceiptDetailQueryEntity { ReceiptID = "= '" + receiptID + "'", IsGetAll = true };
+            Assert.Equal(md[4], ((DataRow)Assert.Single(detailBLL.GetReceiptDetailInfoByQueryEntity(byReceipt).Tables[0].Rows))["SKU_ID"]);
+            Assert.Equal(md[4], ((DataRow)Assert.Single(detailBLL.GetReceiptInquiryInfoByQueryEntity(byReceipt).Tables[0].Rows))["SKU_ID"]);
 
             detailBLL.AutoPutAway(receiptID, new List<string> { "1" });
             receipt = receiptBLL.GetReceiptInfoByID4Exec(receiptID);
             PutawayDetailInfo task = Assert.Single(receipt.PutawayDetailInfos);
             Assert.Equal("Pending", task.Status);
+            DataTable tasks = detailBLL.GetPutAwayDetailByPagerQueryEntity(new PutawayDetailQueryEntity { IsGetAll = true }).Tables[2];
+            Assert.Contains(tasks.Rows.Cast<DataRow>(), r => task.TaskDetailID.Equals(r["TASK_DETAIL_ID"]));
             task.FinalLoc = md[2];
             task.UpdatedBy = "tester";
             detailBLL.ConfirmPutAway(new List<PutawayDetailInfo> { task });
@@ -175,6 +190,8 @@ namespace WMS6.Tests
             PurchaseOrderInfo read = bll.GetPurchaseOrderInfoByID(id);
             Assert.Equal(5m, Assert.Single(read.PurchaseOrderDetailInfos).OrderedQty);
             Assert.Single(bll.GetPurchaseOrderInfoByQueryEntity(new PurchaseOrderQueryEntity { PoID = "= '" + id + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Contains(bll.GetAllInfoPurchaseOrder().Tables[0].Rows.Cast<DataRow>(), r => id.Equals(r["PO_ID"]));
+            Assert.Single(new PurchaseOrderDetailBLL(TestData.Pub()).GetAllpurchaseOrderDetailInfo().Tables[0].Select("PO_ID = '" + id + "'"));
             read.Remark = "urgent";
             bll.UpdatePurchaseOrder(read);
             Assert.Equal("urgent", bll.GetPurchaseOrderInfoByID(id).Remark);
@@ -189,6 +206,22 @@ namespace WMS6.Tests
             bll.DeletePurchaseOrder(new List<string> { id });
             Assert.Null(bll.GetPurchaseOrderInfoByID(id));
             Assert.Empty(detailBLL.GetDetailInfoListByID(id));
+        }
+
+        [Fact]
+        public void OnLinePurchaseOrderIsNumberedAndItsLinesAreReplacedOnUpdate()
+        {
+            string[] md = MasterData();
+            PurchaseOrderBLL bll = new PurchaseOrderBLL(TestData.Pub());
+            Func<decimal, PurchaseOrderDetailInfo> line = qty => new PurchaseOrderDetailInfo { LineID = 1, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OrderedQty = qty };
+            string id = bll.InserOnLinePurchaseOrder(new PurchaseOrderInfo { OwnerID = md[0], PoType = "Normal", Status = "New", CreatedBy = "tester", PurchaseOrderDetailInfos = new List<PurchaseOrderDetailInfo> { line(4) } });
+            PurchaseOrderInfo read = bll.GetPurchaseOrderInfoByID(id);
+            Assert.Equal("New", Assert.Single(read.PurchaseOrderDetailInfos).Status);
+
+            read.PurchaseOrderDetailInfos = new List<PurchaseOrderDetailInfo> { line(6), line(7) };
+            Assert.Equal(id, bll.UpdateOnLinePurchaseOrder(read));
+            Assert.Equal(new[] { 10, 20 }, bll.GetPurchaseOrderInfoByID(id).PurchaseOrderDetailInfos.ConvertAll(d => d.LineID).ToArray());
+            Assert.StartsWith("F3100_001", Assert.ThrowsAny<Exception>(() => bll.InserOnLinePurchaseOrder(new PurchaseOrderInfo { OwnerID = "NO_OWNER", CreatedBy = "tester" })).Message);
         }
 
         [Fact]
