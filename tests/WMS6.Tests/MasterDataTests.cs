@@ -268,6 +268,33 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void WebServiceInsertsAndUpdatesCustomersVendorsAndSkusOfTheThreeOwners()
+        {
+            string cu = TestData.NewID("CU"), v = TestData.NewID("V"), sku = TestData.NewID("SKU"), alt = TestData.NewID("ALT");
+            CustomerBLL customers = new CustomerBLL(TestData.Pub());
+            Assert.Equal("OK", customers.InsertCustomerByWebService(new List<CustomerInfo> { new CustomerInfo { CustomerID = cu, Company = "Shop", CreatedBy = "ws" } }));
+            Assert.StartsWith("F2120_001", customers.InsertCustomerByWebService(new List<CustomerInfo> { new CustomerInfo { CustomerID = cu, CreatedBy = "ws" } }));
+            Assert.Equal("OK", customers.UpdateCustomerByWebService(new List<CustomerInfo> { new CustomerInfo { CustomerID = cu, Company = "Mall" } }));
+            Assert.Equal("Mall", ((CustomerInfo)customers.GetInfoByID(cu)).Company);
+            Assert.Equal("未找到匹配数据源", customers.UpdateCustomerByWebService(new List<CustomerInfo> { new CustomerInfo { CustomerID = "NO_CU" } }));
+
+            VendorBLL vendors = new VendorBLL(TestData.Pub());
+            Assert.Equal("OK", vendors.InsertVendorByWebService(new List<VendorInfo> { new VendorInfo { VendorID = v, Company = "Mill", CreatedBy = "ws" } }));
+            Assert.Equal("OK", vendors.UpdateVendorByWebService(new List<VendorInfo> { new VendorInfo { VendorID = v, Udf1 = "u1" } }));
+            Assert.Equal("u1", ((VendorInfo)vendors.GetInfoByID(v)).Udf1);
+
+            string[] setup = SkuSetup();
+            SkuBLL skus = new SkuBLL(TestData.Pub());
+            SkuInfo info = NewSku(setup, sku);
+            info.Udf10 = alt;
+            Assert.Equal("OK", skus.InsertSkuByWebService(new List<SkuInfo> { info }));
+            Assert.Equal(3, TestData.Sql("SELECT OWNER_ID FROM wh1.SKU WHERE SKU_ID = '" + sku + "' AND OWNER_ID IN ('1000', '3000', '9000')").Rows.Count);
+            Assert.Equal(3, TestData.Sql("SELECT 1 FROM wh1.ALTERNATE_SKU WHERE SKU_ID = '" + sku + "' AND ALT_SKU_ID = '" + alt + "'").Rows.Count);
+            Assert.Equal("OK", skus.UpdateSkuWebService(new List<SkuInfo> { new SkuInfo { OwnerID = "3000", SkuID = sku, Descr = "Nut" } }));
+            Assert.Equal("Nut", ((SkuInfo)skus.GetDetailInfoByID("3000", sku, null)).Descr);
+        }
+
+        [Fact]
         public void UserPermissionsListThePartnersOfTheGlobalSettingsWithAndWithoutTheRight()
         {
             PubParasInfo global = TestData.Pub();
