@@ -200,6 +200,13 @@ namespace WMS6.Tests
             detailBLL.purchaseOrderDetailPriceChanges(id, "1", 2.5f, 12.5f);
             Assert.Equal(12.5, detailBLL.GetDetailInfoByID(id, "1").TotalPrice);
 
+            string[][] rows = { new[] { "ORDERID", "SKU", "QTY", "OWNERID" }, new[] { id, md[4], "3", md[0] } };
+            Assert.Equal("", detailBLL.purchaseOrderDetailImportByData(rows));
+            PurchaseOrderDetailInfo imported = detailBLL.GetDetailInfoListByID(id)[1];
+            Assert.Equal(new object[] { 11, 3m, "EA" }, new object[] { imported.LineID, imported.OrderedQty, imported.UomID });
+            rows[1][1] = "NO_SKU";
+            Assert.Contains("NO_SKU", Assert.ThrowsAny<Exception>(() => detailBLL.purchaseOrderDetailImportByData(rows)).Message);
+
             bll.ClosePurchaseOrder(new List<string> { id });
             Assert.Equal("Closed", bll.GetPurchaseOrderInfoByID(id).Status);
             Assert.Equal("Closed", detailBLL.GetDetailInfoByID(id, "1").Status);

@@ -132,6 +132,42 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void LocationsOwnersAndAlternatesAreImportedAndUpdatedOnlyWhenAsked()
+        {
+            string[] setup = SkuSetup();
+            string loc = TestData.NewID("L"), owner = TestData.NewID("O"), sku = TestData.NewID("SKU"), alt = TestData.NewID("ALT");
+            LocationBLL locations = new LocationBLL(TestData.Pub());
+            string zone = (string)TestData.Sql("SELECT ZONE_ID FROM wh1.LOCATION WHERE LOC = '" + setup[1] + "'").Rows[0][0];
+            string[] locHeader = { "货位代码", "储区", "托盘数量" };
+            Assert.Equal("", locations.LocImportByData(new[] { locHeader, new[] { loc, zone, "2" } }, "N"));
+            Assert.Equal(2, ((LocationInfo)locations.GetInfoByID(loc)).StackLimit);
+            Assert.Equal(loc + "C005<br/>", locations.LocImportByData(new[] { locHeader, new[] { loc, zone, "4" } }, "N"));
+            Assert.Equal(loc + "C004<br/>", locations.LocImportByData(new[] { locHeader, new[] { loc, zone, "4" } }, "Y"));
+            Assert.Equal(4, ((LocationInfo)locations.GetInfoByID(loc)).StackLimit);
+            Assert.Equal("X" + loc + "C003<br/>", locations.LocImportByData(new[] { locHeader, new[] { "X" + loc, "NO_ZONE", "1" } }, "N"));
+
+            TradePartnerBLL owners = new TradePartnerBLL(TestData.Pub());
+            string[][] ownerRows = { new[] { "货主代码", "货主名称" }, new[] { owner, "ACME" } };
+            Assert.Equal("", owners.OwnerImportByData(ownerRows, "Y"));
+            Assert.Equal(owner + "C008<br/>", owners.OwnerImportByData(ownerRows, "Y"));
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
+            Assert.Equal(owner + "C005<br/>", owners.OwnerImportByData(ownerRows, "N"));
+            ownerRows[1][1] = "ACME Ltd";
+            Assert.Equal(owner + "C004<br/>", owners.OwnerImportByData(ownerRows, "Y"));
+            Assert.Equal("ACME Ltd", ((TradePartnerInfo)owners.GetInfoByID(owner)).Company);
+
+            new SkuBLL(TestData.Pub()).InsertDetail(NewSku(setup, sku));
+            AlternateSkuBLL alternates = new AlternateSkuBLL(TestData.Pub());
+            string[] altHeader = { "货主代码", "货品代码", "别名", "包装" };
+            Assert.Equal("", alternates.AlternateSkuImportByData(new[] { altHeader, new[] { setup[0], sku, alt, setup[2] } }, "N"));
+            Assert.Equal(alt, ((AlternateSkuInfo)Assert.Single(alternates.GetDetailInfoListByID(setup[0], sku))).AltSkuID);
+            Assert.Equal(sku + "(数据已经存在,导入失败);<br/>", alternates.AlternateSkuImportByData(new[] { altHeader, new[] { setup[0], sku, alt, setup[2] } }, "N"));
+            Assert.Equal(sku + "(数据已经更新);<br/>", alternates.AlternateSkuImportByData(new[] { altHeader, new[] { setup[0], sku, alt, setup[2] } }, "Y"));
+            Assert.Equal(sku + "(数据包装 NO_PACK 不存在);<br/>", alternates.AlternateSkuImportByData(new[] { altHeader, new[] { setup[0], sku, "X" + alt, "NO_PACK" } }, "N"));
+            Assert.Equal(sku + "(数据的货主 NO_OWNER 不存在);<br/>", alternates.AlternateSkuImportByData(new[] { altHeader, new[] { "NO_OWNER", sku, alt, setup[2] } }, "N"));
+        }
+
+        [Fact]
         public void LocationOfUnknownZoneAndZoneOfUnknownInboundLocationAreRefused()
         {
             string id = TestData.NewID("L");
