@@ -282,6 +282,12 @@ namespace WMS6.Tests
             receipt = new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id);
             Assert.Equal("N", receipt.IsPalletized);
             Assert.Empty(TestData.Sql("SELECT 1 FROM wh1.RECEIPT_DETAIL_LPN WHERE RECEIPT_ID = '" + id + "'").Rows);
+
+            bll.ExecutePalletizing(id);
+            Assert.Equal(id + "F4200_017", bll.RevertPalletizing(id));
+            Assert.Equal("N", new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id).IsPalletized);
+            Assert.Empty(TestData.Sql("SELECT 1 FROM wh1.RECEIPT_DETAIL_LPN WHERE RECEIPT_ID = '" + id + "'").Rows);
+            Assert.Equal("NO_RF4200_016", bll.RevertPalletizing("NO_R"));
         }
 
         [Fact]

@@ -469,6 +469,7 @@ namespace WMS6.Tests
             DataSet found = bll.GetDetaiInfolByQueryEntity(new SkuQueryEntity { OwnerID = Eq(owner), SkuID = Eq(sku), IsActive = "= 'Y'", IsGetAll = true });
             Assert.Equal("Bolt", found.Tables[0].Rows[0]["DESCR"]);
             Assert.Equal(sku, new CommonMethodBLL(TestData.Pub()).GetSkuByBarcode("BC" + sku).SkuID);
+            Assert.Equal(sku, Assert.Single(new CommonMethodBLL(TestData.Pub()).GetSkuInfosByOwnerIDAndBarCode(owner, "BC" + sku)).SkuID);
             Assert.Equal(alt, ((AlternateSkuInfo)new AlternateSkuBLL(TestData.Pub()).GetDetailInfoListByID(owner, sku)[0]).AltSkuID);
 
             bll.UpdateIsActive(new List<string> { owner }, new List<string> { sku }, "N");
@@ -570,6 +571,18 @@ namespace WMS6.Tests
             Assert.Contains(bll.GetLotTemplate4Select(), t => t.LotTemplateID == lot && t.Description == "Dated");
             Assert.Contains(bll.GetCycleCountRule4Select(), r => r.CC_ADJ_RULE_ID == rule && r.DESCR == "gain");
             Assert.Contains(bll.GetWareHouseName4Select(), w => w.DbLoginID == "wh1" && w.WhDbDesc == "Warehouse 1");
+            Assert.Contains(bll.GetBaseInfoForDDLSource("PACK"), c => c.SysCodeValue == pack);
+            Assert.Contains(bll.GetSysCode4DDL(), c => c.SysCodeValue == type && c.SysCodeText == "Colours");
+            new ReceiptValidationBLL(TestData.Pub()).Insert(new ReceiptValidationInfo { ReceiptValidationID = rule, IsActive = "Y", CreatedBy = "tester" });
+            Assert.Contains(bll.GetReceiptValidation4Select(), r => r.ReceiptValidationID == rule);
+            Assert.Contains(bll.GetRules4Select("RECEIPT_VALIDATION"), r => r.RuleID == rule);
+            string carton = new CartonBLL(TestData.Pub()).Insert(new CartonInfo { CreatedBy = "tester" });
+            TestData.Exec("UPDATE wh1.CARTON SET CARTON_GROUP = '" + rule + "' WHERE CARTON_ID = '" + carton + "'");
+            Assert.Contains(bll.GetCartonGroup4Select(), g => g.CartonGroup == rule);
+            Assert.Contains(bll.GetPreferenceValueByID("DIGITS_NO"), v => v.PreferenceValue == "2");
+            Assert.Contains(bll.GetFieldNameByTableName("UOM"), f => f.FieldName == "UOM_DESCR");
+            Assert.Equal(cs, bll.SqlQuery("SELECT UOM_ID FROM wh1.UOM WHERE UOM_DESCR = 'Case' AND UOM_ID = '" + cs + "'", new UomQueryEntity { IsGetAll = true }).Tables[0].Rows[0][0]);
+            Assert.Contains("Scan", bll.SqlAnalyse("SELECT * FROM wh1.UOM"));
         }
 
         [Fact]
@@ -580,6 +593,13 @@ namespace WMS6.Tests
             CommonMethodBLL bll = new CommonMethodBLL(TestData.Pub());
             TestData.Exec("UPDATE wh1.INV_LOT_LOC_LPN SET ALLOCATED_QTY = 3 WHERE SKU_ID = '" + sku + "'");
             Assert.Equal(7m, bll.GetAvailableQty(owner, sku));
+            DataRow aged = bll.GetInvSkuQtyByOwnerID(owner).Tables[0].Rows[0];
+            Assert.Equal(sku, aged["SKU_ID"]);
+            Assert.Equal(10m, Convert.ToDecimal(aged["QTY"]));
+            Assert.Equal(setup[1], Assert.Single(bll.GetAllVisualLocationInfo(new VisualLocationQueryEntity { Loc = setup[1], SkuID = sku, OwnerID = owner })).Loc);
+            PubParasInfo global = TestData.Pub();
+            global.CurrentWH = "GLOBAL";
+            Assert.Contains(new CommonMethodBLL(global).GetAuthorizedOwnerByUserID("tester"), o => o.OwnerID == owner);
             Assert.Equal(setup[3], bll.GetAttributeInfoBySkuID(sku, owner).LotTemplateID);
             Assert.Equal(owner, bll.GetSkuInfoByUserOwner(sku, "tester").OwnerID);
             Assert.Null(bll.GetSkuInfoByUserOwner(sku, "nobody"));
@@ -627,6 +647,9 @@ namespace WMS6.Tests
             bll.InsertDetail(new LotAttributeCodeInfo { GroupID = group, CodeID = "A", Descr = "Grade A", IsActive = "Y", CreatedBy = "tester" });
             bll.InsertDetail(new LotAttributeCodeInfo { GroupID = group, CodeID = "B", Descr = "Grade B", IsActive = "Y", CreatedBy = "tester" });
             Assert.Equal(2, bll.GetDetailInfoListByID(group, null).Count);
+            CommonMethodBLL common = new CommonMethodBLL(TestData.Pub());
+            Assert.Equal(new[] { "A", "B" }, common.GetLotAttributCodeByGroupID(group).ConvertAll(c => c.CodeID).ToArray());
+            Assert.Contains(group, common.GetLotAttributeCode4LotTemplate());
             Assert.Equal("Grade B", ((LotAttributeCodeInfo)bll.GetDetailInfoByID(group, "B", null)).Descr);
             Assert.StartsWith("F2610_001: " + group + ", A", Assert.ThrowsAny<Exception>(() => bll.InsertDetail(new LotAttributeCodeInfo { GroupID = group, CodeID = "A" })).Message);
             bll.DeleteDetail(new List<string> { group }, new List<string> { "A" }, new List<string> { "" });
