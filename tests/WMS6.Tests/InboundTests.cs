@@ -297,10 +297,13 @@ namespace WMS6.Tests
             string id = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = md[0], Status = "New", CreatedBy = "tester" });
             LPNGenParams ps = new LPNGenParams { DocID = id, DocType = "IN", Count = 2 };
             string[] first = new LPNGenerate().VeldeZaLpnGenerate(ps, TestData.Pub(), TestData.Prefix).Split(new[] { "<br/>" }, StringSplitOptions.RemoveEmptyEntries);
-            string[] next = new LPNGenerate().VeldeZaLpnGenerate(ps, TestData.Pub(), TestData.Prefix).Split(new[] { "<br/>" }, StringSplitOptions.RemoveEmptyEntries);
+            ps.GenerateType = "VeldeZa";
+            string[] next = new CommonMethodBLL(TestData.Pub()).LpnGenerateByGenerateType(ps).Split(new[] { "<br/>" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(2, first.Length);
             Assert.Equal(first[0].Substring(0, 9) + "00030000", next[0]);
             Assert.Equal(4, TestData.Sql("SELECT 1 FROM wh1.LPN WHERE DOC_ID = '" + id + "' AND DOC_TYPE = 'IN'").Rows.Count);
+            ps.GenerateType = "OTHER";
+            Assert.Equal("未找到与生成类型匹配的lpn生成方法,请核对！", new CommonMethodBLL(TestData.Pub()).LpnGenerateByGenerateType(ps));
         }
     
         /// <summary>

@@ -129,6 +129,14 @@ namespace WMS6.Tests
             string id = TestData.NewID("L");
             Crud(new LocationBLL(TestData.Pub()), new LocationInfo { Loc = id, ZoneID = zone, IsActive = "Y", CreatedBy = "tester" }, id,
                 q => new LocationQueryEntity { Loc = Eq(q), ZoneID = Eq(zone), IsGetAll = true }, l => l.LocLevel = 3, l => l.LocLevel);
+
+            string n = new Random().Next(100000, 899999).ToString(), n1 = (int.Parse(n) + 1).ToString();
+            CreatedLocationinfo range = new CreatedLocationinfo { LocationLength = 2, SeperatorChar = "-", Field1BeginStr = n, Field1EndStr = n1, Field1Type = "NUM", Field1Length = 6,
+                Field2BeginStr = "1", Field2EndStr = "2", Field2Type = "NUM", Field2Length = 2 };
+            CommonMethodBLL common = new CommonMethodBLL(TestData.Pub());
+            Assert.Equal("", common.CreatedLocation(range, new LocationInfo { ZoneID = zone, IsActive = "Y", Status = "OK", CreatedBy = "tester" }));
+            Assert.Equal(new[] { n + "-01", n + "-02", n1 + "-01", n1 + "-02" }, TestData.Sql("SELECT LOC FROM wh1.LOCATION WHERE ZONE_ID = '" + zone + "' ORDER BY LOC").Rows.Cast().ConvertAll(r => (string)r[0]).ToArray());
+            Assert.StartsWith("F2330_001: " + n + "-01", Assert.ThrowsAny<Exception>(() => common.CreatedLocation(range, new LocationInfo { ZoneID = zone, CreatedBy = "tester" })).Message);
         }
 
         [Fact]
@@ -145,6 +153,9 @@ namespace WMS6.Tests
             Assert.Equal(loc + "C004<br/>", locations.LocImportByData(new[] { locHeader, new[] { loc, zone, "4" } }, "Y"));
             Assert.Equal(4, ((LocationInfo)locations.GetInfoByID(loc)).StackLimit);
             Assert.Equal("X" + loc + "C003<br/>", locations.LocImportByData(new[] { locHeader, new[] { "X" + loc, "NO_ZONE", "1" } }, "N"));
+            CommonMethodBLL common = new CommonMethodBLL(TestData.Pub());
+            Assert.Equal(loc + "C005<br/>", common.ImportByData(new[] { locHeader, new[] { loc, zone, "4" } }, "Location", "N", TestData.Pub()));
+            Assert.Equal("未找到合适的数据导入地址!", common.ImportByData(new[] { locHeader }, "NOTHING", "N", TestData.Pub()));
 
             TradePartnerBLL owners = new TradePartnerBLL(TestData.Pub());
             string[][] ownerRows = { new[] { "货主代码", "货主名称" }, new[] { owner, "ACME" } };
@@ -583,6 +594,35 @@ namespace WMS6.Tests
             Assert.Contains(bll.GetFieldNameByTableName("UOM"), f => f.FieldName == "UOM_DESCR");
             Assert.Equal(cs, bll.SqlQuery("SELECT UOM_ID FROM wh1.UOM WHERE UOM_DESCR = 'Case' AND UOM_ID = '" + cs + "'", new UomQueryEntity { IsGetAll = true }).Tables[0].Rows[0][0]);
             Assert.Contains("Scan", bll.SqlAnalyse("SELECT * FROM wh1.UOM"));
+        }
+
+        [Fact]
+        public void ContractsAreAuditedPrintsReleasedPicksTracedAndGridviewsAndSettingsRead()
+        {
+            CommonMethodBLL bll = new CommonMethodBLL(TestData.Pub());
+            string owner = TestData.NewID("O");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            string contract = new ContractBLL(TestData.Pub()).Insert(new ContractInfo { OwnerID = owner, CreatedBy = "tester" });
+            Assert.Equal(contract, bll.AuditContractByContractID(new List<string> { contract, "NO_CONTRACT" }, "Y"));
+            Assert.Single(new ContractBLL(TestData.Pub()).GetInfoByQueryEntity(new ContractQueryEntity { ContractID = Eq(contract), IsAudit = "= 'Y'", IsGetAll = true }).Tables[0].Rows);
+
+            string doc = TestData.NewID("D");
+            List<PrintControlInfo> prints = new List<PrintControlInfo> { new PrintControlInfo { PrintType = "PICK", DocID = doc, DocLineID = doc } };
+            bll.SavePrintControl(prints);
+            Assert.Equal(doc, bll.ReleasePrintControl(prints));
+            Assert.Equal("N", TestData.Sql("SELECT IS_PRINTED FROM wh1.PRINT_CONTROL WHERE DOC_LINE_ID = '" + doc + "'").Rows[0][0]);
+            Assert.Equal("", bll.ReleasePrintControl(prints));
+
+            TestData.Exec("INSERT INTO wh1.PICK_DETAIL (PICK_DETAIL_ID, ORDER_ID, ORDER_LINE_ID) VALUES ('" + doc + "', 'SO" + doc + "', 3)");
+            Assert.Equal(new List<string> { "SO" + doc + "/3" }, bll.GetOrderIDLineIDByPickDetailID(new List<string> { doc, "NO_PICK" }));
+
+            TestData.Exec("INSERT INTO wh1.INIT_GRIDVIEW (FUNCTION_ID, GIRDVIEW_ID, COLUMN_NAME) VALUES ('" + doc + "', 'GV1', 'SKU_ID')");
+            Assert.Equal("SKU_ID", Assert.Single(bll.GetShowGridviewInfo(doc, "GV1").Tables[0].Rows.Cast())["COLUMN_NAME"]);
+            bll.InsertCustGridviewInfos(new List<CustGridviewInfo> { new CustGridviewInfo { FunctionID = doc, GirdviewID = "GV1" } });
+            Assert.Equal("tester", Assert.Single(bll.GetShowGridviewInfo(doc, "GV1").Tables[0].Rows.Cast())["USER_ID"]);
+
+            TestData.Exec("INSERT INTO sysadm.APP_SETTING (APP_SETTING_ID, VALUE) VALUES ('" + doc + "', 'on')");
+            Assert.Contains(bll.GetAllAppSettingInfo(), a => a.AppSettingID == doc && a.Value == "on");
         }
 
         [Fact]
