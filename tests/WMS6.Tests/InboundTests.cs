@@ -232,6 +232,28 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void SkuThatPutsAwayAtReceivingIsSplitIntoCasesAndEachesWithPendingTasks()
+        {
+            string[] md = MasterData();
+            PutawayToSkuLocation(md);
+            TestData.Exec("UPDATE wh1.PACK SET IS_IN_LABEL_UOM3 = 'Y', CASE_CNT = 4, IS_IN_LABEL_UOM1 = 'Y' WHERE PACK_ID = '" + md[3] + "'");
+            TestData.Exec("UPDATE wh1.SKU SET CALCULATE_PUTAWAY_LOCATION = 'RECEIVING' WHERE SKU_ID = '" + md[4] + "'");
+            string id = NewReceipt(md, 10, "");
+            ReceiptDetailBLL detailBLL = new ReceiptDetailBLL(TestData.Pub());
+            ReceiptDetailInfo line = detailBLL.GetReceiptDetailInfoByID(id, "10");
+            line.ReceivedQty = 10;
+            line.ToLoc = md[1];
+            line.ToLpnID = "";
+            line.ReceivedDate = DateTime.Now;
+            line.UpdatedBy = "tester";
+            Assert.Equal("10", detailBLL.ExecuteReceiving(line));
+            List<PutawayDetailInfo> tasks = new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id).PutawayDetailInfos;
+            Assert.Equal(new[] { 4m, 4m, 1m, 1m }, tasks.ConvertAll(t => t.Qty).ToArray());
+            Assert.All(tasks, t => Assert.Equal("Pending/" + md[2], t.Status + "/" + t.SuggestLoc));
+            Assert.Equal(4, tasks.ConvertAll(t => t.LpnID).Distinct().Count());
+        }
+
+        [Fact]
         public void ReceiptRefusesDuplicateIDsAndReceivingACompletedLine()
         {
             string[] md = MasterData();
