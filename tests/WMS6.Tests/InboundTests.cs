@@ -254,6 +254,32 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void LocationForOneSkuRefusesReceivingASecondSku()
+        {
+            string[] md = MasterData();
+            TestData.Exec("UPDATE wh1.LOCATION SET IS_MULTI_SKU = 'N' WHERE LOC = '" + md[1] + "'");
+            SkuInfo other = (SkuInfo)new SkuBLL(TestData.Pub()).GetDetailInfoByID(md[0], md[4], null);
+            string[] md2 = (string[])md.Clone();
+            md2[4] = other.SkuID = TestData.NewID("SKU");
+            other.CreatedBy = "tester";
+            new SkuBLL(TestData.Pub()).InsertDetail(other);
+            ReceiptDetailBLL detailBLL = new ReceiptDetailBLL(TestData.Pub());
+            Func<string[], string> receive = m =>
+            {
+                string id = NewReceipt(m, 2, TestData.NewID("LPN"));
+                ReceiptDetailInfo line = detailBLL.GetReceiptDetailInfoByID(id, "10");
+                line.ReceivedQty = 2;
+                line.ReceivedDate = DateTime.Now;
+                line.UpdatedBy = "tester";
+                return detailBLL.ExecuteReceiving(line);
+            };
+            Assert.Equal("10", receive(md));
+            Assert.StartsWith("F4200_001", Assert.ThrowsAny<Exception>(() => receive(md2)).Message);
+            Assert.Equal("10", receive(md));
+            Assert.Equal(4m, Stock(md[1]));
+        }
+
+        [Fact]
         public void ReceiptRefusesDuplicateIDsAndReceivingACompletedLine()
         {
             string[] md = MasterData();
