@@ -686,5 +686,23 @@ namespace WMS6.Tests
             Assert.Equal(5m, Stock(md[2]));
             Assert.Equal(0m, Stock(md[1]));
         }
+
+        [Fact]
+        public void PutawayRuleSkipsEmptyLocationsOutsideItsLocationFilter()
+        {
+            string[] md = MasterData();
+            string rule = TestData.NewID("PA"), filter = TestData.NewID("FL"), high = TestData.NewID("HI"), zone = TestData.Sql("SELECT ZONE_ID FROM wh1.LOCATION WHERE LOC = '" + md[2] + "'").Rows[0][0].ToString();
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = high, ZoneID = zone, LocLevel = 2, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            new FilterConfigDetailBLL(TestData.Pub()).InsertDetail(new FilterConfigHeaderInfo { CreatedBy = "tester",
+                FilterConfigDetailInfos = new FilterConfigDetailInfo { RecordType = "LocSel", FilterName = filter, FilterStatement = "L.LOC_LEVEL = 2" } });
+            new PutawayRuleBLL(TestData.Pub()).Insert(new PutawayRuleInfo { PutawayRuleID = rule, IsActive = "Y", CreatedBy = "tester", PutawayRuleDetailInfo = new List<PutawayRuleDetailInfo> {
+                new PutawayRuleDetailInfo { PutawayRuleID = rule, LineID = 1, PaStrategy = "30", Zone = zone, LocSelection = filter, IsActive = "Y", CreatedBy = "tester" } } });
+            TestData.Exec("UPDATE wh1.SKU SET PUTAWAY_RULE_ID = '" + rule + "' WHERE SKU_ID = '" + md[4] + "'");
+            ReceiptDetailBLL bll = new ReceiptDetailBLL(TestData.Pub());
+            string id = NewReceipt(md, 2, "");
+            Receive(bll.GetReceiptDetailInfoByID(id, "10"), 2, md[1], "");
+            bll.AutoPutAway(id, new List<string> { "10" });
+            Assert.Equal(high, Assert.Single(new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id).PutawayDetailInfos).SuggestLoc);
+        }
     }
 }
