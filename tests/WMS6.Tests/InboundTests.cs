@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using WMS6.BLL;
 using WMS6.DataEntity;
 using WMS6.QueryEntity;
@@ -33,12 +34,17 @@ namespace WMS6.Tests
             Assert.Equal("InTransit", bll.GetIntransitInfoStatus(read));
             DataSet found = bll.GetIntransitInfoByQueryEntity(new IntransitQueryEntity { IntransitID = "= '" + id + "'", OwnerID = "LIKE 'O%'", IsGetAll = true });
             Assert.Single(found.Tables[0].Rows);
+            Assert.Contains(bll.GetAllIntransit().Tables[0].Rows.Cast<DataRow>(), r => id.Equals(r["INTRANSIT_ID"]));
 
             read.Remark = "by truck";
             Assert.Equal(id, bll.UpdateIntransitInfo(read));
             Assert.Equal("by truck", bll.GetIntransitInfoByID(id, TestData.WH).Remark);
 
             IntransitDetailBLL detailBLL = new IntransitDetailBLL(TestData.Pub());
+            Assert.Equal("3", detailBLL.InsertIntransitDetail(new IntransitDetailInfo { IntransitID = id, LineID = 3, OrderLineID = 3, OwnerID = "O1", SkuID = "S2", PackID = "STD", UomID = "EA", Qty = 2, Status = "New", CreatedBy = "tester" }));
+            Assert.Equal("S2", ((DataRow)Assert.Single(detailBLL.GetIntransitDetailInfoByQueryEntity(new IntransitDetailQueryEntity { IntransitID = "= '" + id + "'", LineID = "= 3", IsGetAll = true }).Tables[0].Rows))["SKU_ID"]);
+            Assert.Equal(3, detailBLL.GetAllIntransitDetail().Tables[0].Select("INTRANSIT_ID = '" + id + "'").Length);
+            detailBLL.DeleteIntransitDetail(new List<string> { id }, new List<string> { "3" });
             IntransitDetailInfo line = detailBLL.GetIntransitDetailInfoByID(id, "2");
             line.ReceivedQty = 5;
             detailBLL.UpdateIntransitDetail(line);
@@ -148,11 +154,20 @@ namespace WMS6.Tests
             Assert.Single(receipt.ReceiptHistoryInfos);
             DataSet outReceipts = receiptBLL.GetOutReceiptByQueryList(new ReceiptQueryEntity { ReceiptID = "= '" + receiptID + "'", ReceiptDate = "COALESCE(@ReceiptDate@, LOCALTIMESTAMP) > '2000-01-01'", IsGetAll = true });
             Assert.Equal(receiptID, outReceipts.Tables[outReceipts.Tables.Count - 1].Rows[0]["RECEIPT_ID"]);
+            Assert.Single(receiptBLL.GetReceiptInfoByQueryEntity(new ReceiptQueryEntity { ReceiptID = "= '" + receiptID + "'", IsGetAll = true }).Tables[0].Rows);
+            DataTable lines = receiptBLL.GetReceiptInfoByID(receiptID, new ReceiptDetailQueryEntity { ReceiptID = receiptID, IsGetAll = true }).DataSetReceiptDetails.Tables[2];
+            Assert.Equal(10m, Convert.ToDecimal(((DataRow)Assert.Single(lines.Rows))["RECEIVED_QTY"]));
+            Assert.Contains(detailBLL.GetAllReceiptDetail().Tables[0].Rows.Cast<DataRow>(), r => receiptID.Equals(r["RECEIPT_ID"]));
+            ReceiptDetailQueryEntity byReceipt = new ReceiptDetailQueryEntity { ReceiptID = "= '" + receiptID + "'", IsGetAll = true };
+            Assert.Equal(md[4], ((DataRow)Assert.Single(detailBLL.GetReceiptDetailInfoByQueryEntity(byReceipt).Tables[0].Rows))["SKU_ID"]);
+            Assert.Equal(md[4], ((DataRow)Assert.Single(detailBLL.GetReceiptInquiryInfoByQueryEntity(byReceipt).Tables[0].Rows))["SKU_ID"]);
 
             detailBLL.AutoPutAway(receiptID, new List<string> { "1" });
             receipt = receiptBLL.GetReceiptInfoByID4Exec(receiptID);
             PutawayDetailInfo task = Assert.Single(receipt.PutawayDetailInfos);
             Assert.Equal("Pending", task.Status);
+            DataTable tasks = detailBLL.GetPutAwayDetailByPagerQueryEntity(new PutawayDetailQueryEntity { IsGetAll = true }).Tables[2];
+            Assert.Contains(tasks.Rows.Cast<DataRow>(), r => task.TaskDetailID.Equals(r["TASK_DETAIL_ID"]));
             task.FinalLoc = md[2];
             task.UpdatedBy = "tester";
             detailBLL.ConfirmPutAway(new List<PutawayDetailInfo> { task });
@@ -175,6 +190,8 @@ namespace WMS6.Tests
             PurchaseOrderInfo read = bll.GetPurchaseOrderInfoByID(id);
             Assert.Equal(5m, Assert.Single(read.PurchaseOrderDetailInfos).OrderedQty);
             Assert.Single(bll.GetPurchaseOrderInfoByQueryEntity(new PurchaseOrderQueryEntity { PoID = "= '" + id + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Contains(bll.GetAllInfoPurchaseOrder().Tables[0].Rows.Cast<DataRow>(), r => id.Equals(r["PO_ID"]));
+            Assert.Single(new PurchaseOrderDetailBLL(TestData.Pub()).GetAllpurchaseOrderDetailInfo().Tables[0].Select("PO_ID = '" + id + "'"));
             read.Remark = "urgent";
             bll.UpdatePurchaseOrder(read);
             Assert.Equal("urgent", bll.GetPurchaseOrderInfoByID(id).Remark);
@@ -183,12 +200,83 @@ namespace WMS6.Tests
             detailBLL.purchaseOrderDetailPriceChanges(id, "1", 2.5f, 12.5f);
             Assert.Equal(12.5, detailBLL.GetDetailInfoByID(id, "1").TotalPrice);
 
+            string[][] rows = { new[] { "ORDERID", "SKU", "QTY", "OWNERID" }, new[] { id, md[4], "3", md[0] } };
+            Assert.Equal("", detailBLL.purchaseOrderDetailImportByData(rows));
+            PurchaseOrderDetailInfo imported = detailBLL.GetDetailInfoListByID(id)[1];
+            Assert.Equal(new object[] { 11, 3m, "EA" }, new object[] { imported.LineID, imported.OrderedQty, imported.UomID });
+            rows[1][1] = "NO_SKU";
+            Assert.Contains("NO_SKU", Assert.ThrowsAny<Exception>(() => detailBLL.purchaseOrderDetailImportByData(rows)).Message);
+
             bll.ClosePurchaseOrder(new List<string> { id });
             Assert.Equal("Closed", bll.GetPurchaseOrderInfoByID(id).Status);
             Assert.Equal("Closed", detailBLL.GetDetailInfoByID(id, "1").Status);
             bll.DeletePurchaseOrder(new List<string> { id });
             Assert.Null(bll.GetPurchaseOrderInfoByID(id));
             Assert.Empty(detailBLL.GetDetailInfoListByID(id));
+        }
+
+        [Fact]
+        public void OnLinePurchaseOrderIsNumberedAndItsLinesAreReplacedOnUpdate()
+        {
+            string[] md = MasterData();
+            PurchaseOrderBLL bll = new PurchaseOrderBLL(TestData.Pub());
+            Func<decimal, PurchaseOrderDetailInfo> line = qty => new PurchaseOrderDetailInfo { LineID = 1, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OrderedQty = qty };
+            string id = bll.InserOnLinePurchaseOrder(new PurchaseOrderInfo { OwnerID = md[0], PoType = "Normal", Status = "New", CreatedBy = "tester", PurchaseOrderDetailInfos = new List<PurchaseOrderDetailInfo> { line(4) } });
+            PurchaseOrderInfo read = bll.GetPurchaseOrderInfoByID(id);
+            Assert.Equal("New", Assert.Single(read.PurchaseOrderDetailInfos).Status);
+
+            read.PurchaseOrderDetailInfos = new List<PurchaseOrderDetailInfo> { line(6), line(7) };
+            Assert.Equal(id, bll.UpdateOnLinePurchaseOrder(read));
+            Assert.Equal(new[] { 10, 20 }, bll.GetPurchaseOrderInfoByID(id).PurchaseOrderDetailInfos.ConvertAll(d => d.LineID).ToArray());
+            Assert.StartsWith("F3100_001", Assert.ThrowsAny<Exception>(() => bll.InserOnLinePurchaseOrder(new PurchaseOrderInfo { OwnerID = "NO_OWNER", CreatedBy = "tester" })).Message);
+        }
+
+        [Fact]
+        public void SkuThatPutsAwayAtReceivingIsSplitIntoCasesAndEachesWithPendingTasks()
+        {
+            string[] md = MasterData();
+            PutawayToSkuLocation(md);
+            TestData.Exec("UPDATE wh1.PACK SET IS_IN_LABEL_UOM3 = 'Y', CASE_CNT = 4, IS_IN_LABEL_UOM1 = 'Y' WHERE PACK_ID = '" + md[3] + "'");
+            TestData.Exec("UPDATE wh1.SKU SET CALCULATE_PUTAWAY_LOCATION = 'RECEIVING' WHERE SKU_ID = '" + md[4] + "'");
+            string id = NewReceipt(md, 10, "");
+            ReceiptDetailBLL detailBLL = new ReceiptDetailBLL(TestData.Pub());
+            ReceiptDetailInfo line = detailBLL.GetReceiptDetailInfoByID(id, "10");
+            line.ReceivedQty = 10;
+            line.ToLoc = md[1];
+            line.ToLpnID = "";
+            line.ReceivedDate = DateTime.Now;
+            line.UpdatedBy = "tester";
+            Assert.Equal("10", detailBLL.ExecuteReceiving(line));
+            List<PutawayDetailInfo> tasks = new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id).PutawayDetailInfos;
+            Assert.Equal(new[] { 4m, 4m, 1m, 1m }, tasks.ConvertAll(t => t.Qty).ToArray());
+            Assert.All(tasks, t => Assert.Equal("Pending/" + md[2], t.Status + "/" + t.SuggestLoc));
+            Assert.Equal(4, tasks.ConvertAll(t => t.LpnID).Distinct().Count());
+        }
+
+        [Fact]
+        public void LocationForOneSkuRefusesReceivingASecondSku()
+        {
+            string[] md = MasterData();
+            TestData.Exec("UPDATE wh1.LOCATION SET IS_MULTI_SKU = 'N' WHERE LOC = '" + md[1] + "'");
+            SkuInfo other = (SkuInfo)new SkuBLL(TestData.Pub()).GetDetailInfoByID(md[0], md[4], null);
+            string[] md2 = (string[])md.Clone();
+            md2[4] = other.SkuID = TestData.NewID("SKU");
+            other.CreatedBy = "tester";
+            new SkuBLL(TestData.Pub()).InsertDetail(other);
+            ReceiptDetailBLL detailBLL = new ReceiptDetailBLL(TestData.Pub());
+            Func<string[], string> receive = m =>
+            {
+                string id = NewReceipt(m, 2, TestData.NewID("LPN"));
+                ReceiptDetailInfo line = detailBLL.GetReceiptDetailInfoByID(id, "10");
+                line.ReceivedQty = 2;
+                line.ReceivedDate = DateTime.Now;
+                line.UpdatedBy = "tester";
+                return detailBLL.ExecuteReceiving(line);
+            };
+            Assert.Equal("10", receive(md));
+            Assert.StartsWith("F4200_001", Assert.ThrowsAny<Exception>(() => receive(md2)).Message);
+            Assert.Equal("10", receive(md));
+            Assert.Equal(4m, Stock(md[1]));
         }
 
         [Fact]
@@ -242,6 +330,12 @@ namespace WMS6.Tests
             receipt = new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id);
             Assert.Equal("N", receipt.IsPalletized);
             Assert.Empty(TestData.Sql("SELECT 1 FROM wh1.RECEIPT_DETAIL_LPN WHERE RECEIPT_ID = '" + id + "'").Rows);
+
+            bll.ExecutePalletizing(id);
+            Assert.Equal(id + "F4200_017", bll.RevertPalletizing(id));
+            Assert.Equal("N", new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id).IsPalletized);
+            Assert.Empty(TestData.Sql("SELECT 1 FROM wh1.RECEIPT_DETAIL_LPN WHERE RECEIPT_ID = '" + id + "'").Rows);
+            Assert.Equal("NO_RF4200_016", bll.RevertPalletizing("NO_R"));
         }
 
         [Fact]
@@ -251,10 +345,13 @@ namespace WMS6.Tests
             string id = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = md[0], Status = "New", CreatedBy = "tester" });
             LPNGenParams ps = new LPNGenParams { DocID = id, DocType = "IN", Count = 2 };
             string[] first = new LPNGenerate().VeldeZaLpnGenerate(ps, TestData.Pub(), TestData.Prefix).Split(new[] { "<br/>" }, StringSplitOptions.RemoveEmptyEntries);
-            string[] next = new LPNGenerate().VeldeZaLpnGenerate(ps, TestData.Pub(), TestData.Prefix).Split(new[] { "<br/>" }, StringSplitOptions.RemoveEmptyEntries);
+            ps.GenerateType = "VeldeZa";
+            string[] next = new CommonMethodBLL(TestData.Pub()).LpnGenerateByGenerateType(ps).Split(new[] { "<br/>" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(2, first.Length);
             Assert.Equal(first[0].Substring(0, 9) + "00030000", next[0]);
             Assert.Equal(4, TestData.Sql("SELECT 1 FROM wh1.LPN WHERE DOC_ID = '" + id + "' AND DOC_TYPE = 'IN'").Rows.Count);
+            ps.GenerateType = "OTHER";
+            Assert.Equal("未找到与生成类型匹配的lpn生成方法,请核对！", new CommonMethodBLL(TestData.Pub()).LpnGenerateByGenerateType(ps));
         }
     
         /// <summary>
@@ -588,6 +685,24 @@ namespace WMS6.Tests
             }
             Assert.Equal(5m, Stock(md[2]));
             Assert.Equal(0m, Stock(md[1]));
+        }
+
+        [Fact]
+        public void PutawayRuleSkipsEmptyLocationsOutsideItsLocationFilter()
+        {
+            string[] md = MasterData();
+            string rule = TestData.NewID("PA"), filter = TestData.NewID("FL"), high = TestData.NewID("HI"), zone = TestData.Sql("SELECT ZONE_ID FROM wh1.LOCATION WHERE LOC = '" + md[2] + "'").Rows[0][0].ToString();
+            new LocationBLL(TestData.Pub()).Insert(new LocationInfo { Loc = high, ZoneID = zone, LocLevel = 2, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            new FilterConfigDetailBLL(TestData.Pub()).InsertDetail(new FilterConfigHeaderInfo { CreatedBy = "tester",
+                FilterConfigDetailInfos = new FilterConfigDetailInfo { RecordType = "LocSel", FilterName = filter, FilterStatement = "L.LOC_LEVEL = 2" } });
+            new PutawayRuleBLL(TestData.Pub()).Insert(new PutawayRuleInfo { PutawayRuleID = rule, IsActive = "Y", CreatedBy = "tester", PutawayRuleDetailInfo = new List<PutawayRuleDetailInfo> {
+                new PutawayRuleDetailInfo { PutawayRuleID = rule, LineID = 1, PaStrategy = "30", Zone = zone, LocSelection = filter, IsActive = "Y", CreatedBy = "tester" } } });
+            TestData.Exec("UPDATE wh1.SKU SET PUTAWAY_RULE_ID = '" + rule + "' WHERE SKU_ID = '" + md[4] + "'");
+            ReceiptDetailBLL bll = new ReceiptDetailBLL(TestData.Pub());
+            string id = NewReceipt(md, 2, "");
+            Receive(bll.GetReceiptDetailInfoByID(id, "10"), 2, md[1], "");
+            bll.AutoPutAway(id, new List<string> { "10" });
+            Assert.Equal(high, Assert.Single(new ReceiptBLL(TestData.Pub()).GetReceiptInfoByID4Exec(id).PutawayDetailInfos).SuggestLoc);
         }
     }
 }

@@ -129,6 +129,53 @@ namespace WMS6.Tests
             string id = TestData.NewID("L");
             Crud(new LocationBLL(TestData.Pub()), new LocationInfo { Loc = id, ZoneID = zone, IsActive = "Y", CreatedBy = "tester" }, id,
                 q => new LocationQueryEntity { Loc = Eq(q), ZoneID = Eq(zone), IsGetAll = true }, l => l.LocLevel = 3, l => l.LocLevel);
+
+            string n = new Random().Next(100000, 899999).ToString(), n1 = (int.Parse(n) + 1).ToString();
+            CreatedLocationinfo range = new CreatedLocationinfo { LocationLength = 2, SeperatorChar = "-", Field1BeginStr = n, Field1EndStr = n1, Field1Type = "NUM", Field1Length = 6,
+                Field2BeginStr = "1", Field2EndStr = "2", Field2Type = "NUM", Field2Length = 2 };
+            CommonMethodBLL common = new CommonMethodBLL(TestData.Pub());
+            Assert.Equal("", common.CreatedLocation(range, new LocationInfo { ZoneID = zone, IsActive = "Y", Status = "OK", CreatedBy = "tester" }));
+            Assert.Equal(new[] { n + "-01", n + "-02", n1 + "-01", n1 + "-02" }, TestData.Sql("SELECT LOC FROM wh1.LOCATION WHERE ZONE_ID = '" + zone + "' ORDER BY LOC").Rows.Cast().ConvertAll(r => (string)r[0]).ToArray());
+            Assert.StartsWith("F2330_001: " + n + "-01", Assert.ThrowsAny<Exception>(() => common.CreatedLocation(range, new LocationInfo { ZoneID = zone, CreatedBy = "tester" })).Message);
+        }
+
+        [Fact]
+        public void LocationsOwnersAndAlternatesAreImportedAndUpdatedOnlyWhenAsked()
+        {
+            string[] setup = SkuSetup();
+            string loc = TestData.NewID("L"), owner = TestData.NewID("O"), sku = TestData.NewID("SKU"), alt = TestData.NewID("ALT");
+            LocationBLL locations = new LocationBLL(TestData.Pub());
+            string zone = (string)TestData.Sql("SELECT ZONE_ID FROM wh1.LOCATION WHERE LOC = '" + setup[1] + "'").Rows[0][0];
+            string[] locHeader = { "货位代码", "储区", "托盘数量" };
+            Assert.Equal("", locations.LocImportByData(new[] { locHeader, new[] { loc, zone, "2" } }, "N"));
+            Assert.Equal(2, ((LocationInfo)locations.GetInfoByID(loc)).StackLimit);
+            Assert.Equal(loc + "C005<br/>", locations.LocImportByData(new[] { locHeader, new[] { loc, zone, "4" } }, "N"));
+            Assert.Equal(loc + "C004<br/>", locations.LocImportByData(new[] { locHeader, new[] { loc, zone, "4" } }, "Y"));
+            Assert.Equal(4, ((LocationInfo)locations.GetInfoByID(loc)).StackLimit);
+            Assert.Equal("X" + loc + "C003<br/>", locations.LocImportByData(new[] { locHeader, new[] { "X" + loc, "NO_ZONE", "1" } }, "N"));
+            CommonMethodBLL common = new CommonMethodBLL(TestData.Pub());
+            Assert.Equal(loc + "C005<br/>", common.ImportByData(new[] { locHeader, new[] { loc, zone, "4" } }, "Location", "N", TestData.Pub()));
+            Assert.Equal("未找到合适的数据导入地址!", common.ImportByData(new[] { locHeader }, "NOTHING", "N", TestData.Pub()));
+
+            TradePartnerBLL owners = new TradePartnerBLL(TestData.Pub());
+            string[][] ownerRows = { new[] { "货主代码", "货主名称" }, new[] { owner, "ACME" } };
+            Assert.Equal("", owners.OwnerImportByData(ownerRows, "Y"));
+            Assert.Equal(owner + "C008<br/>", owners.OwnerImportByData(ownerRows, "Y"));
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
+            Assert.Equal(owner + "C005<br/>", owners.OwnerImportByData(ownerRows, "N"));
+            ownerRows[1][1] = "ACME Ltd";
+            Assert.Equal(owner + "C004<br/>", owners.OwnerImportByData(ownerRows, "Y"));
+            Assert.Equal("ACME Ltd", ((TradePartnerInfo)owners.GetInfoByID(owner)).Company);
+
+            new SkuBLL(TestData.Pub()).InsertDetail(NewSku(setup, sku));
+            AlternateSkuBLL alternates = new AlternateSkuBLL(TestData.Pub());
+            string[] altHeader = { "货主代码", "货品代码", "别名", "包装" };
+            Assert.Equal("", alternates.AlternateSkuImportByData(new[] { altHeader, new[] { setup[0], sku, alt, setup[2] } }, "N"));
+            Assert.Equal(alt, ((AlternateSkuInfo)Assert.Single(alternates.GetDetailInfoListByID(setup[0], sku))).AltSkuID);
+            Assert.Equal(sku + "(数据已经存在,导入失败);<br/>", alternates.AlternateSkuImportByData(new[] { altHeader, new[] { setup[0], sku, alt, setup[2] } }, "N"));
+            Assert.Equal(sku + "(数据已经更新);<br/>", alternates.AlternateSkuImportByData(new[] { altHeader, new[] { setup[0], sku, alt, setup[2] } }, "Y"));
+            Assert.Equal(sku + "(数据包装 NO_PACK 不存在);<br/>", alternates.AlternateSkuImportByData(new[] { altHeader, new[] { setup[0], sku, "X" + alt, "NO_PACK" } }, "N"));
+            Assert.Equal(sku + "(数据的货主 NO_OWNER 不存在);<br/>", alternates.AlternateSkuImportByData(new[] { altHeader, new[] { "NO_OWNER", sku, alt, setup[2] } }, "N"));
         }
 
         [Fact]
@@ -265,6 +312,33 @@ namespace WMS6.Tests
             ImportNeedsTheRight("VENDOR", "VENDOR", "供应商代码", "供应商名称", id => new VendorBLL(pub).Insert(new VendorInfo { VendorID = id, CreatedBy = "tester" }), r => new VendorBLL(pub).VendorImportByData(r, "Y"), "（数据已经更新）;");
             ImportNeedsTheRight("CARRIER", "CARRIER", "承运商代码", "承运商名称", id => new CarrierBLL(pub).Insert(new CarrierInfo { CarrierID = id, CreatedBy = "tester" }), r => new CarrierBLL(pub).CarrierImportByData(r, "Y"), "C004");
             ImportNeedsTheRight("BILLING_ENTITY", "BILLING_ENTITY", "计费实体代码", "计费实体名称", id => new BillingEntityBLL(pub).Insert(new BillingEntityInfo { BillingEntityID = id, CreatedBy = "tester" }), r => new BillingEntityBLL(pub).BillingImportByData(r, "Y"), "C004");
+        }
+
+        [Fact]
+        public void WebServiceInsertsAndUpdatesCustomersVendorsAndSkusOfTheThreeOwners()
+        {
+            string cu = TestData.NewID("CU"), v = TestData.NewID("V"), sku = TestData.NewID("SKU"), alt = TestData.NewID("ALT");
+            CustomerBLL customers = new CustomerBLL(TestData.Pub());
+            Assert.Equal("OK", customers.InsertCustomerByWebService(new List<CustomerInfo> { new CustomerInfo { CustomerID = cu, Company = "Shop", CreatedBy = "ws" } }));
+            Assert.StartsWith("F2120_001", customers.InsertCustomerByWebService(new List<CustomerInfo> { new CustomerInfo { CustomerID = cu, CreatedBy = "ws" } }));
+            Assert.Equal("OK", customers.UpdateCustomerByWebService(new List<CustomerInfo> { new CustomerInfo { CustomerID = cu, Company = "Mall" } }));
+            Assert.Equal("Mall", ((CustomerInfo)customers.GetInfoByID(cu)).Company);
+            Assert.Equal("未找到匹配数据源", customers.UpdateCustomerByWebService(new List<CustomerInfo> { new CustomerInfo { CustomerID = "NO_CU" } }));
+
+            VendorBLL vendors = new VendorBLL(TestData.Pub());
+            Assert.Equal("OK", vendors.InsertVendorByWebService(new List<VendorInfo> { new VendorInfo { VendorID = v, Company = "Mill", CreatedBy = "ws" } }));
+            Assert.Equal("OK", vendors.UpdateVendorByWebService(new List<VendorInfo> { new VendorInfo { VendorID = v, Udf1 = "u1" } }));
+            Assert.Equal("u1", ((VendorInfo)vendors.GetInfoByID(v)).Udf1);
+
+            string[] setup = SkuSetup();
+            SkuBLL skus = new SkuBLL(TestData.Pub());
+            SkuInfo info = NewSku(setup, sku);
+            info.Udf10 = alt;
+            Assert.Equal("OK", skus.InsertSkuByWebService(new List<SkuInfo> { info }));
+            Assert.Equal(3, TestData.Sql("SELECT OWNER_ID FROM wh1.SKU WHERE SKU_ID = '" + sku + "' AND OWNER_ID IN ('1000', '3000', '9000')").Rows.Count);
+            Assert.Equal(3, TestData.Sql("SELECT 1 FROM wh1.ALTERNATE_SKU WHERE SKU_ID = '" + sku + "' AND ALT_SKU_ID = '" + alt + "'").Rows.Count);
+            Assert.Equal("OK", skus.UpdateSkuWebService(new List<SkuInfo> { new SkuInfo { OwnerID = "3000", SkuID = sku, Descr = "Nut" } }));
+            Assert.Equal("Nut", ((SkuInfo)skus.GetDetailInfoByID("3000", sku, null)).Descr);
         }
 
         [Fact]
@@ -406,6 +480,7 @@ namespace WMS6.Tests
             DataSet found = bll.GetDetaiInfolByQueryEntity(new SkuQueryEntity { OwnerID = Eq(owner), SkuID = Eq(sku), IsActive = "= 'Y'", IsGetAll = true });
             Assert.Equal("Bolt", found.Tables[0].Rows[0]["DESCR"]);
             Assert.Equal(sku, new CommonMethodBLL(TestData.Pub()).GetSkuByBarcode("BC" + sku).SkuID);
+            Assert.Equal(sku, Assert.Single(new CommonMethodBLL(TestData.Pub()).GetSkuInfosByOwnerIDAndBarCode(owner, "BC" + sku)).SkuID);
             Assert.Equal(alt, ((AlternateSkuInfo)new AlternateSkuBLL(TestData.Pub()).GetDetailInfoListByID(owner, sku)[0]).AltSkuID);
 
             bll.UpdateIsActive(new List<string> { owner }, new List<string> { sku }, "N");
@@ -507,6 +582,47 @@ namespace WMS6.Tests
             Assert.Contains(bll.GetLotTemplate4Select(), t => t.LotTemplateID == lot && t.Description == "Dated");
             Assert.Contains(bll.GetCycleCountRule4Select(), r => r.CC_ADJ_RULE_ID == rule && r.DESCR == "gain");
             Assert.Contains(bll.GetWareHouseName4Select(), w => w.DbLoginID == "wh1" && w.WhDbDesc == "Warehouse 1");
+            Assert.Contains(bll.GetBaseInfoForDDLSource("PACK"), c => c.SysCodeValue == pack);
+            Assert.Contains(bll.GetSysCode4DDL(), c => c.SysCodeValue == type && c.SysCodeText == "Colours");
+            new ReceiptValidationBLL(TestData.Pub()).Insert(new ReceiptValidationInfo { ReceiptValidationID = rule, IsActive = "Y", CreatedBy = "tester" });
+            Assert.Contains(bll.GetReceiptValidation4Select(), r => r.ReceiptValidationID == rule);
+            Assert.Contains(bll.GetRules4Select("RECEIPT_VALIDATION"), r => r.RuleID == rule);
+            string carton = new CartonBLL(TestData.Pub()).Insert(new CartonInfo { CreatedBy = "tester" });
+            TestData.Exec("UPDATE wh1.CARTON SET CARTON_GROUP = '" + rule + "' WHERE CARTON_ID = '" + carton + "'");
+            Assert.Contains(bll.GetCartonGroup4Select(), g => g.CartonGroup == rule);
+            Assert.Contains(bll.GetPreferenceValueByID("DIGITS_NO"), v => v.PreferenceValue == "2");
+            Assert.Contains(bll.GetFieldNameByTableName("UOM"), f => f.FieldName == "UOM_DESCR");
+            Assert.Equal(cs, bll.SqlQuery("SELECT UOM_ID FROM wh1.UOM WHERE UOM_DESCR = 'Case' AND UOM_ID = '" + cs + "'", new UomQueryEntity { IsGetAll = true }).Tables[0].Rows[0][0]);
+            Assert.Contains("Scan", bll.SqlAnalyse("SELECT * FROM wh1.UOM"));
+        }
+
+        [Fact]
+        public void ContractsAreAuditedPrintsReleasedPicksTracedAndGridviewsAndSettingsRead()
+        {
+            CommonMethodBLL bll = new CommonMethodBLL(TestData.Pub());
+            string owner = TestData.NewID("O");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            string contract = new ContractBLL(TestData.Pub()).Insert(new ContractInfo { OwnerID = owner, CreatedBy = "tester" });
+            Assert.Equal(contract, bll.AuditContractByContractID(new List<string> { contract, "NO_CONTRACT" }, "Y"));
+            Assert.Single(new ContractBLL(TestData.Pub()).GetInfoByQueryEntity(new ContractQueryEntity { ContractID = Eq(contract), IsAudit = "= 'Y'", IsGetAll = true }).Tables[0].Rows);
+
+            string doc = TestData.NewID("D");
+            List<PrintControlInfo> prints = new List<PrintControlInfo> { new PrintControlInfo { PrintType = "PICK", DocID = doc, DocLineID = doc } };
+            bll.SavePrintControl(prints);
+            Assert.Equal(doc, bll.ReleasePrintControl(prints));
+            Assert.Equal("N", TestData.Sql("SELECT IS_PRINTED FROM wh1.PRINT_CONTROL WHERE DOC_LINE_ID = '" + doc + "'").Rows[0][0]);
+            Assert.Equal("", bll.ReleasePrintControl(prints));
+
+            TestData.Exec("INSERT INTO wh1.PICK_DETAIL (PICK_DETAIL_ID, ORDER_ID, ORDER_LINE_ID) VALUES ('" + doc + "', 'SO" + doc + "', 3)");
+            Assert.Equal(new List<string> { "SO" + doc + "/3" }, bll.GetOrderIDLineIDByPickDetailID(new List<string> { doc, "NO_PICK" }));
+
+            TestData.Exec("INSERT INTO wh1.INIT_GRIDVIEW (FUNCTION_ID, GIRDVIEW_ID, COLUMN_NAME) VALUES ('" + doc + "', 'GV1', 'SKU_ID')");
+            Assert.Equal("SKU_ID", Assert.Single(bll.GetShowGridviewInfo(doc, "GV1").Tables[0].Rows.Cast())["COLUMN_NAME"]);
+            bll.InsertCustGridviewInfos(new List<CustGridviewInfo> { new CustGridviewInfo { FunctionID = doc, GirdviewID = "GV1" } });
+            Assert.Equal("tester", Assert.Single(bll.GetShowGridviewInfo(doc, "GV1").Tables[0].Rows.Cast())["USER_ID"]);
+
+            TestData.Exec("INSERT INTO sysadm.APP_SETTING (APP_SETTING_ID, VALUE) VALUES ('" + doc + "', 'on')");
+            Assert.Contains(bll.GetAllAppSettingInfo(), a => a.AppSettingID == doc && a.Value == "on");
         }
 
         [Fact]
@@ -517,6 +633,13 @@ namespace WMS6.Tests
             CommonMethodBLL bll = new CommonMethodBLL(TestData.Pub());
             TestData.Exec("UPDATE wh1.INV_LOT_LOC_LPN SET ALLOCATED_QTY = 3 WHERE SKU_ID = '" + sku + "'");
             Assert.Equal(7m, bll.GetAvailableQty(owner, sku));
+            DataRow aged = bll.GetInvSkuQtyByOwnerID(owner).Tables[0].Rows[0];
+            Assert.Equal(sku, aged["SKU_ID"]);
+            Assert.Equal(10m, Convert.ToDecimal(aged["QTY"]));
+            Assert.Equal(setup[1], Assert.Single(bll.GetAllVisualLocationInfo(new VisualLocationQueryEntity { Loc = setup[1], SkuID = sku, OwnerID = owner })).Loc);
+            PubParasInfo global = TestData.Pub();
+            global.CurrentWH = "GLOBAL";
+            Assert.Contains(new CommonMethodBLL(global).GetAuthorizedOwnerByUserID("tester"), o => o.OwnerID == owner);
             Assert.Equal(setup[3], bll.GetAttributeInfoBySkuID(sku, owner).LotTemplateID);
             Assert.Equal(owner, bll.GetSkuInfoByUserOwner(sku, "tester").OwnerID);
             Assert.Null(bll.GetSkuInfoByUserOwner(sku, "nobody"));
@@ -564,6 +687,9 @@ namespace WMS6.Tests
             bll.InsertDetail(new LotAttributeCodeInfo { GroupID = group, CodeID = "A", Descr = "Grade A", IsActive = "Y", CreatedBy = "tester" });
             bll.InsertDetail(new LotAttributeCodeInfo { GroupID = group, CodeID = "B", Descr = "Grade B", IsActive = "Y", CreatedBy = "tester" });
             Assert.Equal(2, bll.GetDetailInfoListByID(group, null).Count);
+            CommonMethodBLL common = new CommonMethodBLL(TestData.Pub());
+            Assert.Equal(new[] { "A", "B" }, common.GetLotAttributCodeByGroupID(group).ConvertAll(c => c.CodeID).ToArray());
+            Assert.Contains(group, common.GetLotAttributeCode4LotTemplate());
             Assert.Equal("Grade B", ((LotAttributeCodeInfo)bll.GetDetailInfoByID(group, "B", null)).Descr);
             Assert.StartsWith("F2610_001: " + group + ", A", Assert.ThrowsAny<Exception>(() => bll.InsertDetail(new LotAttributeCodeInfo { GroupID = group, CodeID = "A" })).Message);
             bll.DeleteDetail(new List<string> { group }, new List<string> { "A" }, new List<string> { "" });
