@@ -178,7 +178,7 @@ namespace WMS6.BLL
                 DataSet dsLotOnLoc = receiptDetailDA.GetLotOnLoc(database, tran, receiptDetailInfo.ToLoc, whLoginID);
                 if (dsLotOnLoc != null && dsLotOnLoc.Tables[0].Rows.Count > 0)
                 {
-                    isMultiLotCanPutAway2Loc = receiptDetailBLL.CheckIsMulitSkuCanPutAway2Loc(dsLotOnLoc, receiptDetailInfo, isMultiSkuCanPutAway2Loc);
+                    isMultiLotCanPutAway2Loc = receiptDetailBLL.CheckIsMulitLotCanPutAway2Loc(dsLotOnLoc, receiptDetailInfo, isMultiLotCanPutAway2Loc);
                 }
                 else
                 {

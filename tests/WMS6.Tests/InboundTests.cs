@@ -280,6 +280,27 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void LocationForOneLotRefusesReceivingASecondLot()
+        {
+            string[] md = MasterData();
+            TestData.Exec("UPDATE wh1.LOCATION SET IS_MULTI_LOT = 'N' WHERE LOC = '" + md[1] + "'");
+            ReceiptDetailBLL detailBLL = new ReceiptDetailBLL(TestData.Pub());
+            Func<string> receive = () =>
+            {
+                // Each receipt is a lot of its own (lot attribute 10 is the receipt ID).
+                string id = NewReceipt(md, 2, TestData.NewID("LPN"));
+                ReceiptDetailInfo line = detailBLL.GetReceiptDetailInfoByID(id, "10");
+                line.ReceivedQty = 2;
+                line.ReceivedDate = DateTime.Now;
+                line.UpdatedBy = "tester";
+                return detailBLL.ExecuteReceiving(line);
+            };
+            Assert.Equal("10", receive());
+            Assert.StartsWith("F4200_002", Assert.ThrowsAny<Exception>(() => receive()).Message);
+            Assert.Equal(2m, Stock(md[1]));
+        }
+
+        [Fact]
         public void ReceiptRefusesDuplicateIDsAndReceivingACompletedLine()
         {
             string[] md = MasterData();
