@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Data.Common;
 using WMS6.BLL;
 using WMS6.DataEntity;
+using WMS6.DBUtility;
 using WMS6.QueryEntity;
 using Xunit;
 
@@ -150,6 +152,8 @@ namespace WMS6.Tests
             BillingOrderBLL bll = new BillingOrderBLL(TestData.Pub());
             DataRow order = Assert.Single(bll.GetBillingOrderByQueryList(new BillingOrderQueryEntity { DocID = "= '" + receiptID + "'", DocType = "= 'InBound'", OwnerID = "= '" + s[0] + "'", IsPalletAudit = "= 'N'", IsGetAll = true }).Tables[0].Rows.Cast());
             Assert.Equal("ReceivedComplete", order["STATUS"]);
+            Assert.Contains(bll.GetAllBillingOrderInfo().Tables[0].Rows.Cast(), r => receiptID.Equals(r["DOC_ID"]));
+            Assert.Equal(new[] { 30m, 60m }, bll.GetInboundBillingCredenceListInfo(receiptID).ConvertAll(c => c.BillingAmount).OrderBy(a => a).ToArray());
             // 40 pieces at 1.50 = 60, and 30 for the receipt.
             Assert.Equal("", bll.GenerateBillingCredence(new List<string> { receiptID }, new List<string> { "InBound" }));
             DataTable credences = TestData.Sql("SELECT BILLING_OBJECT_ID, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE DOC_ID = '" + receiptID + "' AND CREDENCE_TYPE = 'InBound' ORDER BY BILLING_AMOUNT");
@@ -173,12 +177,26 @@ namespace WMS6.Tests
             new MovementDetailBLL(TestData.Pub()).InsertMovementDetail(new MovementDetailInfo { MovementID = movement, LineID = 10, OwnerID = s[0], SkuID = s[1], PackID = s[3], FromLoc = s[2], ToLoc = s[2], Qty = 100, UomID = "EA", Status = "New", CreatedBy = "tester" });
 
             BillingOrderBLL bll = new BillingOrderBLL(TestData.Pub());
+            Assert.Equal(new[] { 3.6m, 30m }, bll.GetOutboundBillingCredenceListInfo(shipped).ConvertAll(c => c.BillingAmount).OrderBy(a => a).ToArray());
+            Assert.Equal(14m, Assert.Single(bll.GetMovementBillingCredenceListInfo(movement)).BillingAmount);
+            Assert.Null(bll.GetVasBillingCredenceListInfo(movement));
             Assert.Equal(picked + ": 行号: 1 已有拣货数量!;", bll.GenerateBillingCredence(new List<string> { shipped, picked, movement }, new List<string> { "OutBound", "OutBound", "Movement" }));
             // Shipped 12 at 3 per 10 = 3.60 to the owner, 30 for the line to the customer; 100 moved at 50 to the pallet: 2 pallets at 7 = 14.
             DataTable credences = TestData.Sql("SELECT DOC_ID, CREDENCE_TYPE, BILLING_OBJECT_ID, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE DOC_ID IN ('" + shipped + "', '" + picked + "', '" + movement + "') AND OWNER_ID = '" + s[0] + "' ORDER BY BILLING_AMOUNT");
             Assert.Equal(new object[] { shipped, "OutBound", s[0], 3.6m, movement, "Movement", s[0], 14m, shipped, "OutBound", "C1", 30m }, credences.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
             Assert.Equal("Closed|Closed|Shipped|Closed", string.Join("|", TestData.Sql("SELECT STATUS FROM wh1.ORDERS WHERE ORDER_ID = '" + shipped + "' UNION ALL SELECT STATUS FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + shipped
                 + "' UNION ALL SELECT STATUS FROM wh1.ORDERS WHERE ORDER_ID = '" + picked + "' UNION ALL SELECT STATUS FROM wh1.MOVEMENT WHERE MOVEMENT_ID = '" + movement + "'").Rows.Cast().ConvertAll(r => r[0])));
+
+            // Closing the picked order credences its 10 shipped (3 to the owner, 30 to the customer) once only.
+            DataBase db = new DataBase();
+            DbConnection conn = db.connection;
+            conn.Open();
+            DbTransaction tran = conn.BeginTransaction();
+            bll.GenerateBillingCredenceByCloseOrder(db, tran, picked, "OutBound", bll.GetOutboundBillingCredenceListInfo(picked));
+            bll.GenerateBillingCredenceByCloseOrder(db, tran, picked, "OutBound", bll.GetOutboundBillingCredenceListInfo(picked));
+            tran.Commit();
+            conn.Close();
+            Assert.Equal(new object[] { 3m, 30m }, TestData.Sql("SELECT BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE DOC_ID = '" + picked + "' ORDER BY BILLING_AMOUNT").Rows.Cast().ConvertAll(r => r[0]).ToArray());
         }
 
         [Fact]
@@ -194,10 +212,13 @@ namespace WMS6.Tests
             string id = bll.InsertAccessorialCharges(charge);
             DataRow credence = TestData.Sql("SELECT CREDENCE_TYPE, DOC_TYPE, EXTERNAL_DOC_ID, FIXED_RATE, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE ACCESSORIAL_CHARGES_ID = '" + id + "'").Rows[0];
             Assert.Equal(new object[] { "AccessorialCharges", "InBound", "EXT1", 2.5m, 10m }, credence.ItemArray);
+            Assert.Contains(bll.GetAllAccessorialCharges().Tables[0].Rows.Cast(), r => id.Equals(r["ACCESSORIAL_CHARGES_ID"]));
+            charge.BillingAmount = 12;
+            Assert.Equal(id, bll.UpdateAccessorialCharges(charge));
 
             Assert.Single(bll.GetAccessorialChargesByQueryList(new AccessorialChargesQueryEntity { AccessorialType = "InBound", OrderID = "= '" + receiptID + "'", OwnerID = "= '" + s[0] + "'", CreatedBy = "= 'tester'", IsGetAll = true }).Tables[0].Rows);
             AccessorialChargesOrderInfo order = bll.GetAccessorialChargesByID(receiptID, "InBound");
-            Assert.Equal(new object[] { s[0], "New", s[1], 10m }, new object[] { order.OwnerID, order.Status, Assert.Single(order.AccessorialChargesOrderDetailInfos).SkuID, Assert.Single(order.AccessorialChargesInfos).BillingAmount });
+            Assert.Equal(new object[] { s[0], "New", s[1], 12m }, new object[] { order.OwnerID, order.Status, Assert.Single(order.AccessorialChargesOrderDetailInfos).SkuID, Assert.Single(order.AccessorialChargesInfos).BillingAmount });
 
             string orderID = TestData.NewID("SO");
             TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS) VALUES ('" + orderID + "', '" + s[0] + "', 'Standard', 'Shipped');"
@@ -254,6 +275,8 @@ namespace WMS6.Tests
             Assert.Equal(new[] { 10, 20 }, bll.GetStatementInfoByID(id).StatementDetailInfos.ConvertAll(d => d.LineID).ToArray());
             string inStatement = "SELECT IS_STATEMENT FROM wh1.BILLING_CREDENCE WHERE DOC_ID = '" + day + "' UNION ALL SELECT IS_STATEMENT FROM wh1.BILLING_DAILY_INV WHERE DAYS = '" + day + "'";
             Assert.Equal(new object[] { "Y", "Y", "Y" }, TestData.Sql(inStatement).Rows.Cast().ConvertAll(r => r[0]).ToArray());
+            Assert.Equal(2, new BillingCredenceBLL(TestData.Pub()).GetBillingCredenceByStatementID(id).Tables[0].Rows.Count);
+            Assert.Contains(bll.GetAllStatementInfo().Tables[0].Rows.Cast(), r => id.Equals(r["STATEMENT_ID"]));
             Assert.Single(bll.GetStatementInfoByQueryEntity(new StatementQueryEntity { StatementID = "= '" + id + "'", BillingObjectID = "= '" + owner + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
             StatementInfo read = bll.GetStatementInfoByID(id);
             read.StatementDetailInfos = new List<StatementDetailInfo> { group };
@@ -269,6 +292,13 @@ namespace WMS6.Tests
             line.UpdatedBy = "tester";
             Assert.Equal("20", lines.UpdateStatementDetailReceived(line));
             Assert.Equal(7.5m, lines.GetStatementDetailInfoByID(id, "20").Receivable);
+            line.LineID = 30;
+            Assert.Equal("30", lines.InsertStatementDetail(line));
+            line.Qty = 4;
+            Assert.Equal("30", lines.UpdateStatementDetail(line));
+            Assert.Contains(lines.GetAllStatementDetailInfo().Tables[0].Rows.Cast(), r => id.Equals(r["STATEMENT_ID"]) && 4m.Equals(r["QTY"]));
+            Assert.Equal("30", lines.DeleteStatementDetail(id, new List<string> { "30" }));
+            Assert.Null(lines.GetStatementDetailInfoByID(id, "30"));
 
             Assert.Equal(id, bll.DeleteStatement(new List<string> { id }));
             Assert.Equal(new object[] { "N", "N", "N" }, TestData.Sql(inStatement).Rows.Cast().ConvertAll(r => r[0]).ToArray());
@@ -355,6 +385,13 @@ namespace WMS6.Tests
 
             Assert.Equal("10", new GeneralLedgerDetailBLL(TestData.Pub()).DeleteDetail(new List<string> { glID }, new List<string> { "10" }, null));
             Assert.Equal(subjectID, subjects.Delete(new List<string> { subjectID }));
+            string other = TestData.NewID("SJ");
+            subjects.Insert(new SubjectInfo { SubjectID = other, IsActive = "Y", CreatedBy = "tester" });
+            Assert.Equal(other, subjects.DeleteSubject(new List<string> { other }));
+            Assert.Null(subjects.GetInfoByID(other));
+            gl.UpdatedBy = "editor";
+            Assert.Equal(glID, new GeneralLedgerBLL(TestData.Pub()).UpdateGeneralLedger(gl));
+            Assert.Equal("editor", ((GeneralLedgerInfo)new GeneralLedgerBLL(TestData.Pub()).GetInfoByID(glID)).UpdatedBy);
             Assert.Equal(glID, new GeneralLedgerBLL(TestData.Pub()).Delete(new List<string> { glID }));
         }
 
