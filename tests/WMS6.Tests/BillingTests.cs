@@ -306,6 +306,34 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void ChargesUpToTheEndDateAreGatheredIntoAStatementWithTheirAccessorials()
+        {
+            string owner = TestData.NewID("O"), doc = TestData.NewID("R"), statementID = TestData.NewID("ST");
+            DateTime day = new DateTime(2200, 1, 1).AddDays(new Random().Next(30000));
+            List<ChargesDetailInfo> charges = new List<ChargesDetailInfo> {
+                new ChargesDetailInfo { OwnerID = owner, OrderID = doc, OrderLineID = 1, Type = "InBound", SourceType = "InBound", ChargeAmount = 8, Qty = 4, ExecuteDate = day, IsChecked = "N" },
+                new ChargesDetailInfo { OwnerID = owner, Type = "Inventory", SourceType = "Inventory", ChargeAmount = 5, Qty = 9, ExecuteDate = day.AddDays(-1), IsChecked = "N" },
+                new ChargesDetailInfo { OwnerID = owner, OrderID = doc, Type = "OutBound", ChargeAmount = 7, ExecuteDate = day, IsChecked = "N" },
+                new ChargesDetailInfo { OwnerID = owner, OrderID = doc, Type = "InBound", ChargeAmount = 6, ExecuteDate = day.AddDays(1), IsChecked = "N" } };
+            Assert.Equal(4, new ChargesDetailBLL(TestData.Pub()).InserChargesDetail(charges, TestData.Prefix));
+            TestData.Exec("INSERT INTO wh1.ACCESSORIAL_CHARGES (ACCESSORIAL_CHARGES_ID, ORDER_ID, ORDER_LINE_ID, ACCESSORIAL_TYPE, RATE_ID) VALUES ('" + TestData.NewID("ACH") + "', '" + doc + "', 1, 'InBound', '2.5')");
+
+            DataBase db = new DataBase();
+            DbConnection conn = db.connection;
+            conn.Open();
+            DbTransaction tran = conn.BeginTransaction();
+            new StatementBLL(TestData.Pub()).SelectChargesDetailByStatement(db, tran, new StatementInfo { StatementID = statementID, OwnerID = owner, EndTime = day, InBound = "Y", Inventory = "Y", Accessorial = "Y" }, TestData.Prefix);
+            tran.Commit();
+            conn.Close();
+            // Lines 10 and 20 from the charges, 30 from the receipt's accessorial; the outbound and the later charge stay out.
+            DataTable lines = TestData.Sql("SELECT LINE_ID, ORDER_ID, TYPE, SOURCE_TYPE, RECEIVABLE FROM wh1.STATEMENT_DETAIL WHERE STATEMENT_ID = '" + statementID + "' ORDER BY LINE_ID");
+            Assert.Equal(new object[] { 10, doc, "InBound", "InBound", 8m, 20, day.AddDays(-1).ToString("yyyy-MM-dd"), "Inventory", "Inventory", 5m, 30, doc, "InBound", "Accessorial", 2.5m },
+                lines.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
+            Assert.Equal(2, TestData.Sql("SELECT 1 FROM wh1.CHARGES_DETAIL WHERE OWNER_ID = '" + owner + "' AND IS_CHECKED = 'Y'").Rows.Count);
+            Assert.Equal("Y", TestData.Sql("SELECT IS_CHECKED FROM wh1.ACCESSORIAL_CHARGES WHERE ORDER_ID = '" + doc + "'").Rows[0][0]);
+        }
+
+        [Fact]
         public void RateWithLinesAndFixedTariffWithDetail()
         {
             string rateID = Rate("per pallet");
@@ -468,7 +496,17 @@ namespace WMS6.Tests
             Assert.Equal(invoiceID, bll.InsertInvoice(new InvoiceInfo { InvoiceID = invoiceID, BillingObject = "Other", BillingObjectID = "X", Status = "New", CreatedBy = "tester" }));
             Assert.StartsWith("F9200_005", Assert.ThrowsAny<Exception>(() => bll.InsertInvoice(new InvoiceInfo { InvoiceID = invoiceID, BillingObject = "Other" })).Message);
 
+            InvoiceInfo draft = bll.GetInvoiceInfoByID(invoiceID);
+            draft.Remark = "March";
+            draft.UpdatedBy = "tester";
+            Assert.Equal(invoiceID, bll.UpdateInvoice(draft));
+            Assert.Equal("March", Assert.Single(bll.GetInvoiceInfoByQueryEntity(new InvoiceQueryEntity { InvoiceID = "= '" + invoiceID + "'", BillingObject = "= 'Other'", BillingObjectID = "= 'X'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows.Cast())["REMARK"]);
+            Assert.Contains(bll.GetAllInvoiceInfo().Tables[0].Rows.Cast(), r => invoiceID.Equals(r["INVOICE_ID"]));
+            Assert.Equal(invoiceID, bll.UpdateInvoiceSubmit(new List<InvoiceInfo> { new InvoiceInfo { InvoiceID = invoiceID, IsAmountSubmit = "Y", IsInvoiceSubmit = "Y" } }));
+            Assert.Equal("Y", bll.GetInvoiceInfoByID(invoiceID).IsInvoiceSubmit);
+
             Assert.Equal("10", bll.InsertInvoiceDetail(new InvoiceDetailInfo { InvoiceID = invoiceID, LineID = 10, StatementID = statementID, InvoiceAmount = 100, Status = "New" }));
+            Assert.Equal(100m, bll.GetInvoiceDetailInfoByID(invoiceID, "10").InvoiceAmount);
             StatementInfo statement = new StatementBLL(TestData.Pub()).GetStatementInfoByID(statementID);
             Assert.Equal(100m, statement.InvoiceAmount);
             Assert.Equal("Processing", statement.Status);
@@ -482,6 +520,21 @@ namespace WMS6.Tests
             statement = new StatementBLL(TestData.Pub()).GetStatementInfoByID(statementID);
             Assert.Equal(100m, statement.PayAmount);
             Assert.Equal("Closed", statement.Status);
+
+            // A second invoice's lines give their amounts back to the statement as they are deleted.
+            string other = TestData.NewID("ST"), second = TestData.NewID("IV");
+            TestData.Exec("INSERT INTO wh1.STATEMENT (STATEMENT_ID, STATUS, TOTAL_AMOUNT, INVOICE_AMOUNT, PAY_AMOUNT) VALUES ('" + other + "', 'Reviewed', 100, 0, 0)");
+            bll.InsertInvoice(new InvoiceInfo { InvoiceID = second, BillingObject = "Other", BillingObjectID = "X", Status = "New", CreatedBy = "tester" });
+            foreach (int lineID in new[] { 10, 20 })
+                bll.InsertInvoiceDetail(new InvoiceDetailInfo { InvoiceID = second, LineID = lineID, StatementID = other, InvoiceAmount = 30, Status = "New" });
+            Assert.Equal(60m, new StatementBLL(TestData.Pub()).GetStatementInfoByID(other).InvoiceAmount);
+            bll.DeleteInvoiceDetail(new List<string> { second }, new List<string> { "10" });
+            Assert.Null(bll.GetInvoiceDetailInfoByID(second, "10"));
+            Assert.Equal(30m, new StatementBLL(TestData.Pub()).GetStatementInfoByID(other).InvoiceAmount);
+            Assert.Equal(second, bll.DeleteInvoice(new InvoiceInfo { InvoiceID = second }));
+            Assert.Null(bll.GetInvoiceInfoByID(second));
+            statement = new StatementBLL(TestData.Pub()).GetStatementInfoByID(other);
+            Assert.Equal(new object[] { 0m, "Reviewed" }, new object[] { statement.InvoiceAmount, statement.Status });
         }
     }
 }
