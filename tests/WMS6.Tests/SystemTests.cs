@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
 using System.Linq;
 using WMS6.BLL;
 using WMS6.Common;
 using WMS6.DataEntity;
+using WMS6.DBUtility;
 using WMS6.QueryEntity;
 using Xunit;
 
@@ -210,10 +212,14 @@ namespace WMS6.Tests
             Assert.Equal(role, bll.UpdateRoleFunctionAndOperationByRoleGID("0", new RoleInfo { RoleID = role, RoleName = "R", CreatedBy = "tester" },
                 new List<string> { fn }, none, new List<string> { op }, none, null, TestData.Pub()));
             Assert.Equal(fn, Assert.Single(bll.GetRoleAndRoleFunctionDataByRoleId(role, TestData.Pub()).Tables[0].Rows.Cast())["FUNCTION_ID"]);
+            Assert.Contains(bll.GetAllFunctionList().Tables[0].Rows.Cast(), r => fn.Equals(r["FUNCTION_ID"]));
+            Assert.Contains(bll.GetRoleFunctionData(role, "FUNCTION", TestData.Pub()).Tables[0].Rows.Cast(), r => fn.Equals(r["FUNCTION_ID"]) && "Y".Equals(r["IS_CHECKED"]));
+            Assert.Contains(bll.GetRoleFunctionData(role, "OPERATION", TestData.Pub()).Tables[0].Rows.Cast(), r => op.Equals(r["OPERATION_ID"]) && "Y".Equals(r["IS_CHECKED"]));
             bll.UpdateRoleFunctionAndOperationByRoleGID("0", new RoleInfo { RoleID = copy, RoleName = "C", CreatedBy = "tester" }, none, none, none, none, role, TestData.Pub());
             Assert.Equal(1, Count("sysadm.ROLE_OPERATION WHERE ROLE_ID = '" + copy + "'"));
 
-            TestData.Exec("INSERT INTO sysadm.USER_ROLE (USER_ID, ROLE_ID) VALUES ('" + user + "', '" + copy + "')");
+            TestData.Exec("INSERT INTO sysadm.USER_ROLE (USER_ID, ROLE_ID) VALUES ('" + user + "', '" + copy + "');INSERT INTO sysadm.USER_WH (USER_ID, WH_DB_ID, IS_DEFAULT) VALUES ('" + user + "', '11', 'Y')");
+            Assert.Equal(new[] { "GLOBAL|N|N", "WH1|Y|Y" }, bll.GetWHDataByUserID(user, TestData.Pub()).Tables[0].Rows.Cast().Select(r => string.Join("|", r["WH_DB_NAME"], r["IS_CHECKED"], r["USER_DEFAULT"])).ToArray());
             Assert.Equal(new List<string> { "btnSave" }, bll.GetOperationByUserIDAndFunctionID(user, fn, TestData.Pub()));
             Assert.Contains(bll.GetRoleMenuData(copy, "WH1", "Y", TestData.Pub()).Tables[0].Rows.Cast(), r => (string)r["FUNCTION_ID"] == fn && (string)r["IS_CHECKED"] == "Y");
 
@@ -352,6 +358,26 @@ namespace WMS6.Tests
             Assert.NotEmpty(new AuditdefinitionBLL(Global()).GetAllDetailInfo().Tables[0].Rows);
         }
 
+        [Fact]
+        public void AuditRowsAreWrittenPerDefinedColumnByEachEntryPoint()
+        {
+            string table = TestData.NewID("T");
+            TestData.Exec("INSERT INTO wh1.AUDIT_DEFINITION (TABLE_NAME, COL_NAME, IS_PRIMARY) VALUES ('" + table + "', 'SUBJECT_ID', 'Y'), ('" + table + "', 'SUBJECT_NAME', 'N')");
+            SubjectInfo before = new SubjectInfo { SubjectID = "S1", SubjectName = "Old" }, after = new SubjectInfo { SubjectID = "S1", SubjectName = "New" };
+            AuditDataBLL bll = new AuditDataBLL(TestData.Pub());
+            bll.InsertAuditData(null, before, AuditAction.Insert, "tester", table, TestData.Prefix);
+            DataBase db = new DataBase();
+            DbConnection conn = db.connection;
+            conn.Open();
+            DbTransaction tran = conn.BeginTransaction();
+            bll.InsertAuditData(db, tran, before, after, AuditAction.Update, "tester", table, new List<string> { TestData.Prefix });
+            bll.InsertAuditData(conn, tran, after, null, AuditAction.Delete, "tester", table, TestData.Prefix);
+            tran.Commit();
+            conn.Close();
+            DataTable rows = bll.GetInfoByQueryEntity(new AuditDataQueryEntity { TableName = "= '" + table + "'", ColName = "= 'SUBJECT_NAME'", IsGetAll = true }).Tables[0];
+            Assert.Equal(new[] { "Delete|S1|New|", "Insert|S1||Old", "Update|S1|Old|New" }, rows.Rows.Cast().Select(r => string.Join("|", r["ACTION"], r["PRIMARY_KEY"], r["OLD_VALUE"], r["NEW_VALUE"])).OrderBy(x => x).ToArray());
+        }
+
         #endregion
 
         #region Messages, e-mail, domains, departments, employees
@@ -366,6 +392,10 @@ namespace WMS6.Tests
             DataRow row = Assert.Single(bll.GetMessageCommandInfoByQueryEntity(new MessageCommandQueryEntity { MessageID = id, IsActive = "Y", IsGetAll = true }).Tables[0].Rows.Cast());
             int rowID = Convert.ToInt32(row["ROW_ID"]);
             Assert.Equal(rowID.ToString(), bll.UpdateMessageCommand(new MessageCommandInfo { RowID = rowID, MessageID = id, UpdatedBy = "other" }));
+            Assert.Equal("other", ((MessageCommandInfo)bll.GetMessageCommandInfoByID(id)).UpdatedBy);
+            Assert.Contains(bll.GetAllMessageCommandInfo().Tables[0].Rows.Cast(), r => (id + "B").Equals(r["MESSAGE_ID"]));
+            Assert.Equal(rowID, Assert.Single(bll.GetMessageCommandInfosByQueryEntity(new MessageCommandQueryEntity { MessageID = id, IsActive = "Y", IsGetAll = true })).RowID);
+            Assert.Equal(id + "B", Assert.Single(bll.GetMessageCommandInfosByQueryEntity(new List<string> { " CREATED_BY = 'tester'" }, new MessageCommandQueryEntity { MessageID = id + "B", IsGetAll = true })).MessageID);
             bll.DeleteMessageCommand(new List<string> { id, id + "B" });
             Assert.Equal(0, Count("wh1.MESSAGE_COMMAND WHERE MESSAGE_ID LIKE '" + id + "%'"));
         }
@@ -376,6 +406,10 @@ namespace WMS6.Tests
             UserMessageBLL bll = new UserMessageBLL(TestData.Pub());
             string to = TestData.NewID("US");
             Assert.Equal("1", bll.Insert(new UserMessageInfo { FromUserID = "tester", ToUserID = to, MessageTitle = "Hello", CreatedBy = "tester" }));
+            Assert.Equal("2", bll.InsertList(new List<UserMessageInfo> { new UserMessageInfo { FromUserID = "other", ToUserID = to + "X", MessageTitle = "A", CreatedBy = "other" },
+                new UserMessageInfo { FromUserID = "other", ToUserID = to + "X", MessageTitle = "B", CreatedBy = "other" } }));
+            Assert.Equal(new object[] { "B", "A" }, bll.GetInMessageByQueryEntity(new UserMessageQueryEntity { FromUserID = "= 'other'", ToUserID = "= '" + to + "X'", IsRead = "= 'N'", IsGetAll = true }).Tables[0].Rows.Cast().ConvertAll(r => r["MESSAGE_TITLE"]).ToArray());
+            Assert.Equal(2, bll.GetAllUnreadUserMessage().Tables[0].Rows.Cast().Count(r => (to + "X").Equals(r["TO_USER_ID"])));
             DataTable inbox = bll.GetInfoByQueryEntity(new UserMessageQueryEntity { ToUserID = "= '" + to + "'", IsGetAll = true }).Tables[0];
             string rowID = inbox.Rows[0]["ROW_ID"].ToString();
             Assert.NotNull(bll.GetUserUnreadMessageByID(to));
