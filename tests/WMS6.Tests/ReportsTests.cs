@@ -124,6 +124,14 @@ namespace WMS6.Tests
             Assert.Equal(50m, Single(reports.GetPurchasePlanRptDataSet(new PurchasePlanRptQueryEntity { OWNER_ID = "= '" + owner + "'", IsGetAll = true }))["PLAN_QTY"]);
             DataRow global = Single(reports.GetGlobalInventoryRptDataSet(new GlobalInventoryRptQueryEntity { OWNER_ID = "= '" + owner + "'", WhID = new List<string> { "WH1" }, IsGetAll = true }));
             Assert.Equal(new object[] { "wh1", 7m }, new[] { global["WH_ID"], global["QTY"] });
+            DataRow withWH = Single(reports.GlobalInventoryWithWHRptDataSet(new GlobalInventoryWithWHRptQueryEntity { OWNER_ID = "= '" + owner + "'", VENDOR_ID = "= 'V1'", WhID = new List<string> { "WH1" }, IsGetAll = true }));
+            Assert.Equal(new object[] { "wh1", 7m }, new[] { withWH["WH_ID"], withWH["QTY"] });
+            DataRow finance = Single(reports.GetFinanceInOutStockDetailRptDataSet(new FinanceInOutStockDetailRptQueryEntity { OwnerID = "= '" + owner + "'", LOT_ATTR01 = "= 'SN1'", StartTime = "2024-05-03", EndTime = "2024-05-31", IsGetAll = true }));
+            Assert.Equal(new object[] { "OT", 0m, 3m }, new[] { finance["TRANS_TYPE"], Convert.ToDecimal(finance["IN_QTY"]), finance["OUT_QTY"] });
+            CustomizeReportBLL custom = new CustomizeReportBLL(TestData.Pub());
+            Assert.Equal(7m, Single(custom.GetPELVAVIODailyInventoryRptDataSet(new InventoryQueryEntity { OwnerID = "= '" + owner + "'", IsGetAll = true }))["QTY"]);
+            DataRow pel = Single(custom.GetPELVAVIOInOutStockInvRptDataSet(new PELVAVIOInOutStockInvRptQueryEntity { OWNER_ID = "= '" + owner + "'", START_DATETIME = "2024-05-02", END_DATETIME = "2024-05-31", IsGetAll = true }));
+            Assert.Equal(new object[] { 10m, 3m, 7m }, new[] { pel["BEGIN_QTY"], pel["OUT_QTY"], pel["END_QTY"] });
         }
 
         [Fact]
@@ -135,6 +143,9 @@ namespace WMS6.Tests
             AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
             HistoryStockRptQueryEntity query = new HistoryStockRptQueryEntity { OWNER_ID = "= '" + owner + "'", VENDOR_ID = "= 'V1'", INV_DATE = day, IsGetAll = true };
             Assert.Equal(7m, Single(reports.GetHistoryStockRptDataSet(query))["QTY"]);
+            query.WH_IDS = new List<string> { "WH1" };
+            DataRow global = Single(reports.GetGlobalHistoryStockRptDataSet(query));
+            Assert.Equal(new object[] { "wh1", 7m }, new[] { global["WH_ID"], global["QTY"] });
             query.INV_DATE = DateTime.Today.AddDays(-399).ToString("yyyy-MM-dd");
             Assert.Empty(reports.GetHistoryStockRptDataSet(query).Tables[0].Rows);
         }
@@ -172,6 +183,9 @@ namespace WMS6.Tests
             Assert.Empty(reports.GetIdleInventoryRptDataSet(idle).Tables[0].Rows);
 
             TestData.Exec("INSERT INTO wh1.PHYSICAL_TAG (PHYSICAL_REQUEST_ID, TAG_NO, LOC, OWNER_ID, SKU_ID, SYS_QTY, COUNT_QTY) VALUES ('" + owner + "PR', 1, '" + owner + "A', '" + owner + "', 'S1', 5, 4)");
+            Assert.Equal(owner + "A", Single(reports.GetPhysicalCountReportList(new PhysicalCountRptQueryEntity { OwnerID = "= '" + owner + "'", IsGetAll = true }))["LOC"]);
+            DataRow diff = Single(reports.GetDiffCountReportList(new DiffCountRptQueryEntity { OwnerID = "= '" + owner + "'", IsGetAll = true }));
+            Assert.Equal(new object[] { zone, 5m }, new[] { diff["ZONE_ID"], diff["SYS_QTY"] });
             PhysicalCountDiffRptQueryEntity count = new PhysicalCountDiffRptQueryEntity { OwnerID = "= '" + owner + "'", StartLoc = ">= '" + owner + "A'", EndLoc = "<= '" + owner + "A'", IsGetAll = true };
             Assert.Equal(-1m, Single(reports.GetPhysicalCountReportDataSet(count))["DIFF_QTY"]);
             TestData.Exec("INSERT INTO wh1.CYCLE_COUNT_TAG (RELEASE_ID, TAG_NO, LOC, OWNER_ID, SKU_ID, SYS_QTY) VALUES ('" + owner + "CC', '1', '" + owner + "A', '" + owner + "', 'S1', 5)");
@@ -281,6 +295,14 @@ namespace WMS6.Tests
             Assert.Equal(5m, Single(reports.GetShipmentOrderStatusRptInfo(new ShipmentOrderStatusRptQueryEntity { ORDER_ID = "= '" + order + "'", IsGetAll = true }))["ORIGINAL_QTY"]);
             DataRow sale = Single(reports.GetFinanceSalesDetailRptDataSet(new FinanceSalesDetailRptQueryEntiry { OwnerID = "= '" + owner + "'", CustomerID = "= 'CU1'", IsGetAll = true }));
             Assert.Equal(6m, Convert.ToDecimal(sale["AMOUNT"]));
+            Assert.Equal(6m, Convert.ToDecimal(Single(reports.GetFinanceSalesDetailByDateRptDataSet(new FinanceSalesDetailRptQueryEntiry { OwnerID = "= '" + owner + "'", StartDatetime = "2024-05-01", EndDatetime = "2024-05-31", IsGetAll = true }))["AMOUNT"]));
+            DataRow detail = Single(reports.GetShipmentOrderDetailRptInfo(new ShipmentOrderDetailRptQueryEntity { OWNER_ID = "= '" + owner + "'", StartDateTime = "2024-05-03", LOT_ATTR01 = "= 'SN1'", IsGetAll = true }));
+            Assert.Equal(new object[] { order, 3m, "V1" }, new[] { detail["ORDER_ID"], detail["SHIPPED_QTY"], detail["VENDOR_ID"] });
+            DataRow byOrder = Single(reports.GetShipmentStatByOrderRptDataSet(new ShipmentStatByOrderRptQueryEntity { OWNER_ID = "= '" + owner + "'", CUSTOMER_ID = "= 'CU1'", IsGetAll = true }));
+            Assert.Equal(new object[] { 5m, 3m }, new[] { byOrder["ORIGINAL_QTY"], byOrder["SHIPPED_QTY"] });
+            Assert.Contains(reports.GetShipmentStatSplitCustomerRptDataSet(new ShipmentStatSplitCustomerRptQueryEntity { LOT_ATTR01 = "= 'SN1'", IsGetAll = true }).Tables[0].Rows.Cast(), r => owner.Equals(r["OWNER_ID"]) && "CU1".Equals(r["CONSIGNEE_ID"]) && 3m.Equals(r["SHIPPED_QTY"]));
+            DataTable moves = reports.GetInOutInvRptDetailDataSet(new InOutStockRptDetailQueryEntity { OWNER_ID = "= '" + owner + "'", CONSIGNEE_ID = "= 'CU1'", STARTDATETIME = "2024-05-01", IsGetAll = true }).Tables[0];
+            Assert.Equal(new object[] { "OT", -3m }, new[] { Assert.Single(moves.Rows.Cast())["TRANS_TYPE"], moves.Rows[0]["QTY"] });
             DataRow picked = Single(reports.GetPickingRptInfo(new PickingRptQueryEntity { ORDER_ID = "= '" + order + "'", VENDOR_ID = "= 'V1'", PRODUCE_DATE = "", EXPIRY_DATE = "", IsGetAll = true }));
             Assert.Equal("LOC1", picked["LOC"]);
             Assert.Equal(3m, Single(new CustomizeReportBLL(TestData.Pub()).GetLPSaleReport(new LPSaleReportQueryEntity { OWNER_ID = "= '" + owner + "'", BEGIN_DATE = "2024-05-01" }))["QTY"]);
