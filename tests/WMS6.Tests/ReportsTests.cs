@@ -414,6 +414,53 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void BillingContractAndWorkReportsOfAnOwner()
+        {
+            string owner = TestData.NewID("BO"), doc = owner + "D", man = owner + "E";
+            TestData.Exec("INSERT INTO wh1.STATEMENT (STATEMENT_ID, OWNER_ID, STATUS, TOTAL_AMOUNT) VALUES ('" + owner + "S', '" + owner + "', 'New', 70)");
+            TestData.Exec("INSERT INTO wh1.INVOICE (INVOICE_ID, BILLING_OBJECT, BILLING_OBJECT_ID, DUE_FROM_TO, STATUS, CREATED_DATE) VALUES ('" + owner + "I', 'Owner', '" + owner + "', 'From', 'New', LOCALTIMESTAMP - INTERVAL '45 days')");
+            TestData.Exec("INSERT INTO wh1.INVOICE_DETAIL (INVOICE_ID, LINE_ID, STATEMENT_ID, INVOICE_AMOUNT, PAY_AMOUNT) VALUES ('" + owner + "I', 10, '" + owner + "S', 70, 20)");
+            TestData.Exec("INSERT INTO wh1.BILLING_CREDENCE (BILLING_CREDENCE_ID, DOC_ID, OWNER_ID, DUE_FROM_TO, BILLING_AMOUNT, CREATED_DATE) VALUES ('" + owner + "C', '" + doc + "', '" + owner + "', 'From', 70, LOCALTIMESTAMP)");
+            TestData.Exec("INSERT INTO wh1.MAN_POWER_RESOURCE (ORDER_ID, ORDER_TYPE, STORE_MAN, WORK_TYPE, CREATED_DATE) VALUES ('" + doc + "', 'IN', '" + man + "', 'Unload', LOCALTIMESTAMP)");
+            TestData.Exec("INSERT INTO wh1.EMPLOYEE (EMPLOYEE_ID, EMPLOYEE_NAME) VALUES ('" + man + "', 'Li')");
+            TestData.Exec("INSERT INTO wh1.CONTRACT (CONTRACT_ID, OWNER_ID, END_TIME, IS_AUDIT) VALUES ('" + owner + "K', '" + owner + "', CURRENT_DATE + 12, 'Y')");
+            TestData.Exec("INSERT INTO wh1.RENT_WH_DETAIL (CONTRACT_ID, LINE_ID, ZONE_NO) VALUES ('" + owner + "K', 10, 'Z7')");
+            TestData.Exec("INSERT INTO wh1.INV_PALLET (DOC_ID, DOC_TYPE, LINE_ID, EXEC_DATE, OWNER_ID, SKU_ID, PALLET, \"CASE\", BILLING_PALLET, BILLING_CASE) VALUES ('" + doc + "', 'IN', 1, '2024-05-01', '" + owner + "', 'S1', 2, 3, 2, 3), ('" + doc + "', 'IN', 2, '2024-05-01', '" + owner + "', 'S1', 1, 0, 1, 0)");
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+
+            Assert.Equal(70m, Single(reports.GetStatementRptDataSet(new StatementRptQueryEntity { OwnerID = "= '" + owner + "'", IsGetAll = true }))["TOTAL_AMOUNT"]);
+            DataRow invoice = Single(reports.GetInvoiceRptDataSet(new InvoiceRptQueryEntity { INVOICE_ID = "= '" + owner + "I'", STATEMENT_ID = "= '" + owner + "S'", IsGetAll = true }));
+            Assert.Equal(new object[] { 70m, 20m }, new[] { invoice["INVOICE_AMOUNT"], invoice["PAY_AMOUNT"] });
+            // 50 still open after 45 days: the second band of the default 30,60.
+            DataRow age = Single(reports.GetInvoiceRpt2DataSet(new InvoiceRptQueryEntity { BILLING_OBJECT_ID = "= '" + owner + "'", IsGetAll = true }));
+            Assert.Equal(new object[] { 0m, 50m, 0m }, new[] { age["AMOUNT1"], age["AMOUNT2"], age["AMOUNT3"] });
+            DataRow load = Single(reports.GetBillingLoadDetailRptDataSet(new BillingLoadDetailRptQueryEntity { OWNER_ID = "= '" + owner + "'", IS_PRINTED = "= 'N'", StartDateTime = DateTime.Today.ToString("yyyy-MM-dd"), IsGetAll = true }));
+            Assert.Equal(new object[] { 70m, "Li", "Unload" }, new[] { load["BILLING_AMOUNT"], load["EMPLOYEE_NAME"], load["WORK_TYPE"] });
+            DataRow work = Single(reports.GetEmployeeWorkRptDataSet(new EmployeeWorkRptQueryEntity { EMPLOYEE_ID = "= '" + man + "'", StartDateTime = DateTime.Today.ToString("yyyy-MM-dd"), EndDateTime = DateTime.Today.ToString("yyyy-MM-dd"), IsGetAll = true }));
+            Assert.Equal(new object[] { "Li", 1L }, new[] { work["EMPLOYEE_NAME"], work["ORDER_COUNT"] });
+
+            DataRow contract = Single(reports.GetContractRptDataSet(new ContractRptQueryEntity { OwnerID = "= '" + owner + "'", IsAudit = "= 'Y'", IsGetAll = true }));
+            Assert.Equal(12, contract["REMAINING_DAYS"]);
+            Assert.Equal("Z7", Single(reports.GetRentWhDetailRptDataSet(new RentWhDetailRptQueryEntity { OWNER_ID = "= '" + owner + "'", ZONE_NO = "= 'Z7'", IsGetAll = true }))["ZONE_NO"]);
+            DataRow pallets = Single(reports.GetDailyInvPalletRptDataSet(new DailyInvPalletRptQueryEntity { OWNER_ID = "= '" + owner + "'", StartDateTime = "2024-05-01", EndDateTime = "2024-05-01", IsGetAll = true }));
+            Assert.Equal(new object[] { 3m, 3m }, new[] { pallets["PALLET"], pallets["CASE_QTY"] });
+        }
+
+        [Fact]
+        public void OperatorWorkAndOperationLogOfAUser()
+        {
+            string user = TestData.NewID("U");
+            TestData.Exec("INSERT INTO sysadm.USER_MST (USER_ID, USER_NAME) VALUES ('" + user + "', 'Wang')");
+            TestData.Exec("INSERT INTO wh1.INV_TRANS (TRANS_ID, TRANS_TYPE, TRANS_DATE, OWNER_ID, SKU_ID, QTY, CREATED_BY, CREATED_DATE) VALUES ('" + user + "1', 'MV', '2024-05-01', 'O', 'S1', 4, '" + user + "', LOCALTIMESTAMP), ('" + user + "2', 'MV', '2024-05-01', 'O', 'S1', -6, '" + user + "', LOCALTIMESTAMP)");
+            TestData.Exec("INSERT INTO sysadm.OPERATION_LOG (WH_ID, USER_ID, LOG_DATE, OPERATION_DESCR) VALUES ('WH1', '" + user + "', LOCALTIMESTAMP, 'Saved receipt')");
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+            string today = DateTime.Today.ToString("yyyy-MM-dd");
+            DataRow work = Single(reports.GetOperatorWorkRptDataSet(new OperatorWorkRptQueryEntity { Operator_ID = "= '" + user + "'", StartDateTime = today, EndDateTime = today, IsGetAll = true }));
+            Assert.Equal(new object[] { "Wang", 2L, 10m }, new[] { work["USER_NAME"], work["TRANS_COUNT"], work["QTY"] });
+            Assert.Equal("Saved receipt", Single(reports.GetOperationLogDataSet(new OperationLogQueryEntity { UserID = "= '" + user + "'", WhID = "WH1", IsGetAll = true }))["OPERATION_DESCR"]);
+        }
+
+        [Fact]
         public void SerialReportShowsReceiptAndShipmentAndMarksThem()
         {
             string owner = Stock();
