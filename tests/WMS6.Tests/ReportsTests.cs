@@ -303,6 +303,8 @@ namespace WMS6.Tests
             Assert.Contains(reports.GetShipmentStatSplitCustomerRptDataSet(new ShipmentStatSplitCustomerRptQueryEntity { LOT_ATTR01 = "= 'SN1'", IsGetAll = true }).Tables[0].Rows.Cast(), r => owner.Equals(r["OWNER_ID"]) && "CU1".Equals(r["CONSIGNEE_ID"]) && 3m.Equals(r["SHIPPED_QTY"]));
             DataTable moves = reports.GetInOutInvRptDetailDataSet(new InOutStockRptDetailQueryEntity { OWNER_ID = "= '" + owner + "'", CONSIGNEE_ID = "= 'CU1'", STARTDATETIME = "2024-05-01", IsGetAll = true }).Tables[0];
             Assert.Equal(new object[] { "OT", -3m }, new[] { Assert.Single(moves.Rows.Cast())["TRANS_TYPE"], moves.Rows[0]["QTY"] });
+            DataRow byDoc = Single(reports.GetInOutInv2RptDetailDataSet(new InOutStockRptDetailQueryEntity { OWNER_ID = "= '" + owner + "'", ORDER_ID = "= '" + order + "'", STARTDATETIME = "2024-06-01", IsGetAll = true }));
+            Assert.Equal(new object[] { "OT", "CU1", "SN1" }, new[] { byDoc["TRANS_TYPE"], byDoc["CONSIGNEE_ID"], byDoc["LOT_ATTR01"] });
             DataRow picked = Single(reports.GetPickingRptInfo(new PickingRptQueryEntity { ORDER_ID = "= '" + order + "'", VENDOR_ID = "= 'V1'", PRODUCE_DATE = "", EXPIRY_DATE = "", IsGetAll = true }));
             Assert.Equal("LOC1", picked["LOC"]);
             Assert.Equal(3m, Single(new CustomizeReportBLL(TestData.Pub()).GetLPSaleReport(new LPSaleReportQueryEntity { OWNER_ID = "= '" + owner + "'", BEGIN_DATE = "2024-05-01" }))["QTY"]);
@@ -473,6 +475,10 @@ namespace WMS6.Tests
             Assert.Equal("2", custom.UpdateVELRERASerialNoInOutReportFlag(new List<string> { owner + "T1" }, new List<string> { owner + "T3" }));
             serial = Single(custom.GetVELRERASerialNoInOutReport(query));
             Assert.Equal(new object[] { "Y", "Y" }, new[] { serial["REPORT_FLAG"], serial["OT_REPORT_FLAG"] });
+
+            TestData.Exec("INSERT INTO wh1.RECEIPT_DETAIL (RECEIPT_ID, RECEIPT_LINE_ID, OWNER_ID, SKU_ID, RECEIVED_QTY, TO_LOT) VALUES ('" + owner + "R', 1, '" + owner + "', 'S1', 10, '" + owner + "L1')");
+            DataRow performance = Single(custom.GetTELROLIAPerformanceReportByDataSet(new TELROLIAPerformanceReportQueryEntity { RECEIPT_ID = "= '" + owner + "R'", LOT_ATTR01 = "= 'SN1'", IsGetAll = true }));
+            Assert.Equal(new object[] { 10m, owner + "O", 3m }, new[] { performance["RECEIVED_QTY"], performance["UDF10"], performance["SHIPPED_QTY"] });
         }
         #endregion
     }
