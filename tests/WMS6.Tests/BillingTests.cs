@@ -331,6 +331,16 @@ namespace WMS6.Tests
                 lines.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
             Assert.Equal(2, TestData.Sql("SELECT 1 FROM wh1.CHARGES_DETAIL WHERE OWNER_ID = '" + owner + "' AND IS_CHECKED = 'Y'").Rows.Count);
             Assert.Equal("Y", TestData.Sql("SELECT IS_CHECKED FROM wh1.ACCESSORIAL_CHARGES WHERE ORDER_ID = '" + doc + "'").Rows[0][0]);
+
+            // Inventory lines bring no accessorials; an order's line brings those of its order, numbered after the given lines.
+            TestData.Exec("INSERT INTO wh1.ACCESSORIAL_CHARGES (ACCESSORIAL_CHARGES_ID, ORDER_ID, ORDER_LINE_ID, ACCESSORIAL_TYPE, RATE_ID) VALUES ('" + TestData.NewID("ACH") + "', '" + owner + "', 1, 'OutBound', '4')");
+            conn.Open();
+            tran = conn.BeginTransaction();
+            new StatementBLL(TestData.Pub()).SelectAccessorialChargesByStatement(db, tran, new List<StatementDetailInfo> { new StatementDetailInfo { OrderID = owner, Type = "Inventory", StatementID = owner },
+                new StatementDetailInfo { OrderID = owner, Type = "OutBound", StatementID = owner } }, TestData.Prefix);
+            tran.Commit();
+            conn.Close();
+            Assert.Equal(new object[] { 30, 4m }, Assert.Single(TestData.Sql("SELECT LINE_ID, RECEIVABLE FROM wh1.STATEMENT_DETAIL WHERE STATEMENT_ID = '" + owner + "'").Rows.Cast()).ItemArray);
         }
 
         [Fact]
@@ -528,7 +538,7 @@ namespace WMS6.Tests
             foreach (int lineID in new[] { 10, 20 })
                 bll.InsertInvoiceDetail(new InvoiceDetailInfo { InvoiceID = second, LineID = lineID, StatementID = other, InvoiceAmount = 30, Status = "New" });
             Assert.Equal(60m, new StatementBLL(TestData.Pub()).GetStatementInfoByID(other).InvoiceAmount);
-            bll.DeleteInvoiceDetail(new List<string> { second }, new List<string> { "10" });
+            Assert.Equal("1", bll.DeleteInvoiceDetail(new List<string> { second }, new List<string> { "10" }));
             Assert.Null(bll.GetInvoiceDetailInfoByID(second, "10"));
             Assert.Equal(30m, new StatementBLL(TestData.Pub()).GetStatementInfoByID(other).InvoiceAmount);
             Assert.Equal(second, bll.DeleteInvoice(new InvoiceInfo { InvoiceID = second }));

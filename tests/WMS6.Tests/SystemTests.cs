@@ -372,10 +372,11 @@ namespace WMS6.Tests
             DbTransaction tran = conn.BeginTransaction();
             bll.InsertAuditData(db, tran, before, after, AuditAction.Update, "tester", table, new List<string> { TestData.Prefix });
             bll.InsertAuditData(conn, tran, after, null, AuditAction.Delete, "tester", table, TestData.Prefix);
+            bll.InsertAuditData(db, tran, after, before, AuditAction.Update, "tester", table, TestData.Prefix);
             tran.Commit();
             conn.Close();
             DataTable rows = bll.GetInfoByQueryEntity(new AuditDataQueryEntity { TableName = "= '" + table + "'", ColName = "= 'SUBJECT_NAME'", IsGetAll = true }).Tables[0];
-            Assert.Equal(new[] { "Delete|S1|New|", "Insert|S1||Old", "Update|S1|Old|New" }, rows.Rows.Cast().Select(r => string.Join("|", r["ACTION"], r["PRIMARY_KEY"], r["OLD_VALUE"], r["NEW_VALUE"])).OrderBy(x => x).ToArray());
+            Assert.Equal(new[] { "Delete|S1|New|", "Insert|S1||Old", "Update|S1|New|Old", "Update|S1|Old|New" }, rows.Rows.Cast().Select(r => string.Join("|", r["ACTION"], r["PRIMARY_KEY"], r["OLD_VALUE"], r["NEW_VALUE"])).OrderBy(x => x).ToArray());
         }
 
         #endregion
