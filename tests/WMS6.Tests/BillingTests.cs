@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Data.Common;
 using WMS6.BLL;
 using WMS6.DataEntity;
+using WMS6.DBUtility;
 using WMS6.QueryEntity;
 using Xunit;
 
@@ -150,6 +152,8 @@ namespace WMS6.Tests
             BillingOrderBLL bll = new BillingOrderBLL(TestData.Pub());
             DataRow order = Assert.Single(bll.GetBillingOrderByQueryList(new BillingOrderQueryEntity { DocID = "= '" + receiptID + "'", DocType = "= 'InBound'", OwnerID = "= '" + s[0] + "'", IsPalletAudit = "= 'N'", IsGetAll = true }).Tables[0].Rows.Cast());
             Assert.Equal("ReceivedComplete", order["STATUS"]);
+            Assert.Contains(bll.GetAllBillingOrderInfo().Tables[0].Rows.Cast(), r => receiptID.Equals(r["DOC_ID"]));
+            Assert.Equal(new[] { 30m, 60m }, bll.GetInboundBillingCredenceListInfo(receiptID).ConvertAll(c => c.BillingAmount).OrderBy(a => a).ToArray());
             // 40 pieces at 1.50 = 60, and 30 for the receipt.
             Assert.Equal("", bll.GenerateBillingCredence(new List<string> { receiptID }, new List<string> { "InBound" }));
             DataTable credences = TestData.Sql("SELECT BILLING_OBJECT_ID, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE DOC_ID = '" + receiptID + "' AND CREDENCE_TYPE = 'InBound' ORDER BY BILLING_AMOUNT");
@@ -173,12 +177,26 @@ namespace WMS6.Tests
             new MovementDetailBLL(TestData.Pub()).InsertMovementDetail(new MovementDetailInfo { MovementID = movement, LineID = 10, OwnerID = s[0], SkuID = s[1], PackID = s[3], FromLoc = s[2], ToLoc = s[2], Qty = 100, UomID = "EA", Status = "New", CreatedBy = "tester" });
 
             BillingOrderBLL bll = new BillingOrderBLL(TestData.Pub());
+            Assert.Equal(new[] { 3.6m, 30m }, bll.GetOutboundBillingCredenceListInfo(shipped).ConvertAll(c => c.BillingAmount).OrderBy(a => a).ToArray());
+            Assert.Equal(14m, Assert.Single(bll.GetMovementBillingCredenceListInfo(movement)).BillingAmount);
+            Assert.Null(bll.GetVasBillingCredenceListInfo(movement));
             Assert.Equal(picked + ": 行号: 1 已有拣货数量!;", bll.GenerateBillingCredence(new List<string> { shipped, picked, movement }, new List<string> { "OutBound", "OutBound", "Movement" }));
             // Shipped 12 at 3 per 10 = 3.60 to the owner, 30 for the line to the customer; 100 moved at 50 to the pallet: 2 pallets at 7 = 14.
             DataTable credences = TestData.Sql("SELECT DOC_ID, CREDENCE_TYPE, BILLING_OBJECT_ID, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE DOC_ID IN ('" + shipped + "', '" + picked + "', '" + movement + "') AND OWNER_ID = '" + s[0] + "' ORDER BY BILLING_AMOUNT");
             Assert.Equal(new object[] { shipped, "OutBound", s[0], 3.6m, movement, "Movement", s[0], 14m, shipped, "OutBound", "C1", 30m }, credences.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
             Assert.Equal("Closed|Closed|Shipped|Closed", string.Join("|", TestData.Sql("SELECT STATUS FROM wh1.ORDERS WHERE ORDER_ID = '" + shipped + "' UNION ALL SELECT STATUS FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + shipped
                 + "' UNION ALL SELECT STATUS FROM wh1.ORDERS WHERE ORDER_ID = '" + picked + "' UNION ALL SELECT STATUS FROM wh1.MOVEMENT WHERE MOVEMENT_ID = '" + movement + "'").Rows.Cast().ConvertAll(r => r[0])));
+
+            // Closing the picked order credences its 10 shipped (3 to the owner, 30 to the customer) once only.
+            DataBase db = new DataBase();
+            DbConnection conn = db.connection;
+            conn.Open();
+            DbTransaction tran = conn.BeginTransaction();
+            bll.GenerateBillingCredenceByCloseOrder(db, tran, picked, "OutBound", bll.GetOutboundBillingCredenceListInfo(picked));
+            bll.GenerateBillingCredenceByCloseOrder(db, tran, picked, "OutBound", bll.GetOutboundBillingCredenceListInfo(picked));
+            tran.Commit();
+            conn.Close();
+            Assert.Equal(new object[] { 3m, 30m }, TestData.Sql("SELECT BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE DOC_ID = '" + picked + "' ORDER BY BILLING_AMOUNT").Rows.Cast().ConvertAll(r => r[0]).ToArray());
         }
 
         [Fact]
@@ -194,10 +212,13 @@ namespace WMS6.Tests
             string id = bll.InsertAccessorialCharges(charge);
             DataRow credence = TestData.Sql("SELECT CREDENCE_TYPE, DOC_TYPE, EXTERNAL_DOC_ID, FIXED_RATE, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE ACCESSORIAL_CHARGES_ID = '" + id + "'").Rows[0];
             Assert.Equal(new object[] { "AccessorialCharges", "InBound", "EXT1", 2.5m, 10m }, credence.ItemArray);
+            Assert.Contains(bll.GetAllAccessorialCharges().Tables[0].Rows.Cast(), r => id.Equals(r["ACCESSORIAL_CHARGES_ID"]));
+            charge.BillingAmount = 12;
+            Assert.Equal(id, bll.UpdateAccessorialCharges(charge));
 
             Assert.Single(bll.GetAccessorialChargesByQueryList(new AccessorialChargesQueryEntity { AccessorialType = "InBound", OrderID = "= '" + receiptID + "'", OwnerID = "= '" + s[0] + "'", CreatedBy = "= 'tester'", IsGetAll = true }).Tables[0].Rows);
             AccessorialChargesOrderInfo order = bll.GetAccessorialChargesByID(receiptID, "InBound");
-            Assert.Equal(new object[] { s[0], "New", s[1], 10m }, new object[] { order.OwnerID, order.Status, Assert.Single(order.AccessorialChargesOrderDetailInfos).SkuID, Assert.Single(order.AccessorialChargesInfos).BillingAmount });
+            Assert.Equal(new object[] { s[0], "New", s[1], 12m }, new object[] { order.OwnerID, order.Status, Assert.Single(order.AccessorialChargesOrderDetailInfos).SkuID, Assert.Single(order.AccessorialChargesInfos).BillingAmount });
 
             string orderID = TestData.NewID("SO");
             TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS) VALUES ('" + orderID + "', '" + s[0] + "', 'Standard', 'Shipped');"
@@ -254,6 +275,8 @@ namespace WMS6.Tests
             Assert.Equal(new[] { 10, 20 }, bll.GetStatementInfoByID(id).StatementDetailInfos.ConvertAll(d => d.LineID).ToArray());
             string inStatement = "SELECT IS_STATEMENT FROM wh1.BILLING_CREDENCE WHERE DOC_ID = '" + day + "' UNION ALL SELECT IS_STATEMENT FROM wh1.BILLING_DAILY_INV WHERE DAYS = '" + day + "'";
             Assert.Equal(new object[] { "Y", "Y", "Y" }, TestData.Sql(inStatement).Rows.Cast().ConvertAll(r => r[0]).ToArray());
+            Assert.Equal(2, new BillingCredenceBLL(TestData.Pub()).GetBillingCredenceByStatementID(id).Tables[0].Rows.Count);
+            Assert.Contains(bll.GetAllStatementInfo().Tables[0].Rows.Cast(), r => id.Equals(r["STATEMENT_ID"]));
             Assert.Single(bll.GetStatementInfoByQueryEntity(new StatementQueryEntity { StatementID = "= '" + id + "'", BillingObjectID = "= '" + owner + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
             StatementInfo read = bll.GetStatementInfoByID(id);
             read.StatementDetailInfos = new List<StatementDetailInfo> { group };
@@ -269,10 +292,55 @@ namespace WMS6.Tests
             line.UpdatedBy = "tester";
             Assert.Equal("20", lines.UpdateStatementDetailReceived(line));
             Assert.Equal(7.5m, lines.GetStatementDetailInfoByID(id, "20").Receivable);
+            line.LineID = 30;
+            Assert.Equal("30", lines.InsertStatementDetail(line));
+            line.Qty = 4;
+            Assert.Equal("30", lines.UpdateStatementDetail(line));
+            Assert.Contains(lines.GetAllStatementDetailInfo().Tables[0].Rows.Cast(), r => id.Equals(r["STATEMENT_ID"]) && 4m.Equals(r["QTY"]));
+            Assert.Equal("30", lines.DeleteStatementDetail(id, new List<string> { "30" }));
+            Assert.Null(lines.GetStatementDetailInfoByID(id, "30"));
 
             Assert.Equal(id, bll.DeleteStatement(new List<string> { id }));
             Assert.Equal(new object[] { "N", "N", "N" }, TestData.Sql(inStatement).Rows.Cast().ConvertAll(r => r[0]).ToArray());
             Assert.Null(bll.GetStatementInfoByID(id));
+        }
+
+        [Fact]
+        public void ChargesUpToTheEndDateAreGatheredIntoAStatementWithTheirAccessorials()
+        {
+            string owner = TestData.NewID("O"), doc = TestData.NewID("R"), statementID = TestData.NewID("ST");
+            DateTime day = new DateTime(2200, 1, 1).AddDays(new Random().Next(30000));
+            List<ChargesDetailInfo> charges = new List<ChargesDetailInfo> {
+                new ChargesDetailInfo { OwnerID = owner, OrderID = doc, OrderLineID = 1, Type = "InBound", SourceType = "InBound", ChargeAmount = 8, Qty = 4, ExecuteDate = day, IsChecked = "N" },
+                new ChargesDetailInfo { OwnerID = owner, Type = "Inventory", SourceType = "Inventory", ChargeAmount = 5, Qty = 9, ExecuteDate = day.AddDays(-1), IsChecked = "N" },
+                new ChargesDetailInfo { OwnerID = owner, OrderID = doc, Type = "OutBound", ChargeAmount = 7, ExecuteDate = day, IsChecked = "N" },
+                new ChargesDetailInfo { OwnerID = owner, OrderID = doc, Type = "InBound", ChargeAmount = 6, ExecuteDate = day.AddDays(1), IsChecked = "N" } };
+            Assert.Equal(4, new ChargesDetailBLL(TestData.Pub()).InserChargesDetail(charges, TestData.Prefix));
+            TestData.Exec("INSERT INTO wh1.ACCESSORIAL_CHARGES (ACCESSORIAL_CHARGES_ID, ORDER_ID, ORDER_LINE_ID, ACCESSORIAL_TYPE, RATE_ID) VALUES ('" + TestData.NewID("ACH") + "', '" + doc + "', 1, 'InBound', '2.5')");
+
+            DataBase db = new DataBase();
+            DbConnection conn = db.connection;
+            conn.Open();
+            DbTransaction tran = conn.BeginTransaction();
+            new StatementBLL(TestData.Pub()).SelectChargesDetailByStatement(db, tran, new StatementInfo { StatementID = statementID, OwnerID = owner, EndTime = day, InBound = "Y", Inventory = "Y", Accessorial = "Y" }, TestData.Prefix);
+            tran.Commit();
+            conn.Close();
+            // Lines 10 and 20 from the charges, 30 from the receipt's accessorial; the outbound and the later charge stay out.
+            DataTable lines = TestData.Sql("SELECT LINE_ID, ORDER_ID, TYPE, SOURCE_TYPE, RECEIVABLE FROM wh1.STATEMENT_DETAIL WHERE STATEMENT_ID = '" + statementID + "' ORDER BY LINE_ID");
+            Assert.Equal(new object[] { 10, doc, "InBound", "InBound", 8m, 20, day.AddDays(-1).ToString("yyyy-MM-dd"), "Inventory", "Inventory", 5m, 30, doc, "InBound", "Accessorial", 2.5m },
+                lines.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
+            Assert.Equal(2, TestData.Sql("SELECT 1 FROM wh1.CHARGES_DETAIL WHERE OWNER_ID = '" + owner + "' AND IS_CHECKED = 'Y'").Rows.Count);
+            Assert.Equal("Y", TestData.Sql("SELECT IS_CHECKED FROM wh1.ACCESSORIAL_CHARGES WHERE ORDER_ID = '" + doc + "'").Rows[0][0]);
+
+            // Inventory lines bring no accessorials; an order's line brings those of its order, numbered after the given lines.
+            TestData.Exec("INSERT INTO wh1.ACCESSORIAL_CHARGES (ACCESSORIAL_CHARGES_ID, ORDER_ID, ORDER_LINE_ID, ACCESSORIAL_TYPE, RATE_ID) VALUES ('" + TestData.NewID("ACH") + "', '" + owner + "', 1, 'OutBound', '4')");
+            conn.Open();
+            tran = conn.BeginTransaction();
+            new StatementBLL(TestData.Pub()).SelectAccessorialChargesByStatement(db, tran, new List<StatementDetailInfo> { new StatementDetailInfo { OrderID = owner, Type = "Inventory", StatementID = owner },
+                new StatementDetailInfo { OrderID = owner, Type = "OutBound", StatementID = owner } }, TestData.Prefix);
+            tran.Commit();
+            conn.Close();
+            Assert.Equal(new object[] { 30, 4m }, Assert.Single(TestData.Sql("SELECT LINE_ID, RECEIVABLE FROM wh1.STATEMENT_DETAIL WHERE STATEMENT_ID = '" + owner + "'").Rows.Cast()).ItemArray);
         }
 
         [Fact]
@@ -355,6 +423,13 @@ namespace WMS6.Tests
 
             Assert.Equal("10", new GeneralLedgerDetailBLL(TestData.Pub()).DeleteDetail(new List<string> { glID }, new List<string> { "10" }, null));
             Assert.Equal(subjectID, subjects.Delete(new List<string> { subjectID }));
+            string other = TestData.NewID("SJ");
+            subjects.Insert(new SubjectInfo { SubjectID = other, IsActive = "Y", CreatedBy = "tester" });
+            Assert.Equal(other, subjects.DeleteSubject(new List<string> { other }));
+            Assert.Null(subjects.GetInfoByID(other));
+            gl.UpdatedBy = "editor";
+            Assert.Equal(glID, new GeneralLedgerBLL(TestData.Pub()).UpdateGeneralLedger(gl));
+            Assert.Equal("editor", ((GeneralLedgerInfo)new GeneralLedgerBLL(TestData.Pub()).GetInfoByID(glID)).UpdatedBy);
             Assert.Equal(glID, new GeneralLedgerBLL(TestData.Pub()).Delete(new List<string> { glID }));
         }
 
@@ -431,7 +506,17 @@ namespace WMS6.Tests
             Assert.Equal(invoiceID, bll.InsertInvoice(new InvoiceInfo { InvoiceID = invoiceID, BillingObject = "Other", BillingObjectID = "X", Status = "New", CreatedBy = "tester" }));
             Assert.StartsWith("F9200_005", Assert.ThrowsAny<Exception>(() => bll.InsertInvoice(new InvoiceInfo { InvoiceID = invoiceID, BillingObject = "Other" })).Message);
 
+            InvoiceInfo draft = bll.GetInvoiceInfoByID(invoiceID);
+            draft.Remark = "March";
+            draft.UpdatedBy = "tester";
+            Assert.Equal(invoiceID, bll.UpdateInvoice(draft));
+            Assert.Equal("March", Assert.Single(bll.GetInvoiceInfoByQueryEntity(new InvoiceQueryEntity { InvoiceID = "= '" + invoiceID + "'", BillingObject = "= 'Other'", BillingObjectID = "= 'X'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows.Cast())["REMARK"]);
+            Assert.Contains(bll.GetAllInvoiceInfo().Tables[0].Rows.Cast(), r => invoiceID.Equals(r["INVOICE_ID"]));
+            Assert.Equal(invoiceID, bll.UpdateInvoiceSubmit(new List<InvoiceInfo> { new InvoiceInfo { InvoiceID = invoiceID, IsAmountSubmit = "Y", IsInvoiceSubmit = "Y" } }));
+            Assert.Equal("Y", bll.GetInvoiceInfoByID(invoiceID).IsInvoiceSubmit);
+
             Assert.Equal("10", bll.InsertInvoiceDetail(new InvoiceDetailInfo { InvoiceID = invoiceID, LineID = 10, StatementID = statementID, InvoiceAmount = 100, Status = "New" }));
+            Assert.Equal(100m, bll.GetInvoiceDetailInfoByID(invoiceID, "10").InvoiceAmount);
             StatementInfo statement = new StatementBLL(TestData.Pub()).GetStatementInfoByID(statementID);
             Assert.Equal(100m, statement.InvoiceAmount);
             Assert.Equal("Processing", statement.Status);
@@ -445,6 +530,21 @@ namespace WMS6.Tests
             statement = new StatementBLL(TestData.Pub()).GetStatementInfoByID(statementID);
             Assert.Equal(100m, statement.PayAmount);
             Assert.Equal("Closed", statement.Status);
+
+            // A second invoice's lines give their amounts back to the statement as they are deleted.
+            string other = TestData.NewID("ST"), second = TestData.NewID("IV");
+            TestData.Exec("INSERT INTO wh1.STATEMENT (STATEMENT_ID, STATUS, TOTAL_AMOUNT, INVOICE_AMOUNT, PAY_AMOUNT) VALUES ('" + other + "', 'Reviewed', 100, 0, 0)");
+            bll.InsertInvoice(new InvoiceInfo { InvoiceID = second, BillingObject = "Other", BillingObjectID = "X", Status = "New", CreatedBy = "tester" });
+            foreach (int lineID in new[] { 10, 20 })
+                bll.InsertInvoiceDetail(new InvoiceDetailInfo { InvoiceID = second, LineID = lineID, StatementID = other, InvoiceAmount = 30, Status = "New" });
+            Assert.Equal(60m, new StatementBLL(TestData.Pub()).GetStatementInfoByID(other).InvoiceAmount);
+            Assert.Equal("1", bll.DeleteInvoiceDetail(new List<string> { second }, new List<string> { "10" }));
+            Assert.Null(bll.GetInvoiceDetailInfoByID(second, "10"));
+            Assert.Equal(30m, new StatementBLL(TestData.Pub()).GetStatementInfoByID(other).InvoiceAmount);
+            Assert.Equal(second, bll.DeleteInvoice(new InvoiceInfo { InvoiceID = second }));
+            Assert.Null(bll.GetInvoiceInfoByID(second));
+            statement = new StatementBLL(TestData.Pub()).GetStatementInfoByID(other);
+            Assert.Equal(new object[] { 0m, "Reviewed" }, new object[] { statement.InvoiceAmount, statement.Status });
         }
     }
 }

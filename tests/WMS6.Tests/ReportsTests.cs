@@ -125,6 +125,14 @@ namespace WMS6.Tests
             Assert.Equal(50m, Single(reports.GetPurchasePlanRptDataSet(new PurchasePlanRptQueryEntity { OWNER_ID = "= '" + owner + "'", IsGetAll = true }))["PLAN_QTY"]);
             DataRow global = Single(reports.GetGlobalInventoryRptDataSet(new GlobalInventoryRptQueryEntity { OWNER_ID = "= '" + owner + "'", WhID = new List<string> { "WH1" }, IsGetAll = true }));
             Assert.Equal(new object[] { "wh1", 7m }, new[] { global["WH_ID"], global["QTY"] });
+            DataRow withWH = Single(reports.GlobalInventoryWithWHRptDataSet(new GlobalInventoryWithWHRptQueryEntity { OWNER_ID = "= '" + owner + "'", VENDOR_ID = "= 'V1'", WhID = new List<string> { "WH1" }, IsGetAll = true }));
+            Assert.Equal(new object[] { "wh1", 7m }, new[] { withWH["WH_ID"], withWH["QTY"] });
+            DataRow finance = Single(reports.GetFinanceInOutStockDetailRptDataSet(new FinanceInOutStockDetailRptQueryEntity { OwnerID = "= '" + owner + "'", LOT_ATTR01 = "= 'SN1'", StartTime = "2024-05-03", EndTime = "2024-05-31", IsGetAll = true }));
+            Assert.Equal(new object[] { "OT", 0m, 3m }, new[] { finance["TRANS_TYPE"], Convert.ToDecimal(finance["IN_QTY"]), finance["OUT_QTY"] });
+            CustomizeReportBLL custom = new CustomizeReportBLL(TestData.Pub());
+            Assert.Equal(7m, Single(custom.GetPELVAVIODailyInventoryRptDataSet(new InventoryQueryEntity { OwnerID = "= '" + owner + "'", IsGetAll = true }))["QTY"]);
+            DataRow pel = Single(custom.GetPELVAVIOInOutStockInvRptDataSet(new PELVAVIOInOutStockInvRptQueryEntity { OWNER_ID = "= '" + owner + "'", START_DATETIME = "2024-05-02", END_DATETIME = "2024-05-31", IsGetAll = true }));
+            Assert.Equal(new object[] { 10m, 3m, 7m }, new[] { pel["BEGIN_QTY"], pel["OUT_QTY"], pel["END_QTY"] });
         }
 
         [Fact]
@@ -136,6 +144,9 @@ namespace WMS6.Tests
             AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
             HistoryStockRptQueryEntity query = new HistoryStockRptQueryEntity { OWNER_ID = "= '" + owner + "'", VENDOR_ID = "= 'V1'", INV_DATE = day, IsGetAll = true };
             Assert.Equal(7m, Single(reports.GetHistoryStockRptDataSet(query))["QTY"]);
+            query.WH_IDS = new List<string> { "WH1" };
+            DataRow global = Single(reports.GetGlobalHistoryStockRptDataSet(query));
+            Assert.Equal(new object[] { "wh1", 7m }, new[] { global["WH_ID"], global["QTY"] });
             query.INV_DATE = DateTime.Today.AddDays(-399).ToString("yyyy-MM-dd");
             Assert.Empty(reports.GetHistoryStockRptDataSet(query).Tables[0].Rows);
         }
@@ -173,6 +184,9 @@ namespace WMS6.Tests
             Assert.Empty(reports.GetIdleInventoryRptDataSet(idle).Tables[0].Rows);
 
             TestData.Exec("INSERT INTO wh1.PHYSICAL_TAG (PHYSICAL_REQUEST_ID, TAG_NO, LOC, OWNER_ID, SKU_ID, SYS_QTY, COUNT_QTY) VALUES ('" + owner + "PR', 1, '" + owner + "A', '" + owner + "', 'S1', 5, 4)");
+            Assert.Equal(owner + "A", Single(reports.GetPhysicalCountReportList(new PhysicalCountRptQueryEntity { OwnerID = "= '" + owner + "'", IsGetAll = true }))["LOC"]);
+            DataRow diff = Single(reports.GetDiffCountReportList(new DiffCountRptQueryEntity { OwnerID = "= '" + owner + "'", IsGetAll = true }));
+            Assert.Equal(new object[] { zone, 5m }, new[] { diff["ZONE_ID"], diff["SYS_QTY"] });
             PhysicalCountDiffRptQueryEntity count = new PhysicalCountDiffRptQueryEntity { OwnerID = "= '" + owner + "'", StartLoc = ">= '" + owner + "A'", EndLoc = "<= '" + owner + "A'", IsGetAll = true };
             Assert.Equal(-1m, Single(reports.GetPhysicalCountReportDataSet(count))["DIFF_QTY"]);
             TestData.Exec("INSERT INTO wh1.CYCLE_COUNT_TAG (RELEASE_ID, TAG_NO, LOC, OWNER_ID, SKU_ID, SYS_QTY) VALUES ('" + owner + "CC', '1', '" + owner + "A', '" + owner + "', 'S1', 5)");
@@ -285,6 +299,16 @@ namespace WMS6.Tests
             Assert.Equal(5m, Single(reports.GetShipmentOrderStatusRptInfo(new ShipmentOrderStatusRptQueryEntity { ORDER_ID = "= '" + order + "'", IsGetAll = true }))["ORIGINAL_QTY"]);
             DataRow sale = Single(reports.GetFinanceSalesDetailRptDataSet(new FinanceSalesDetailRptQueryEntiry { OwnerID = "= '" + owner + "'", CustomerID = "= 'CU1'", IsGetAll = true }));
             Assert.Equal(6m, Convert.ToDecimal(sale["AMOUNT"]));
+            Assert.Equal(6m, Convert.ToDecimal(Single(reports.GetFinanceSalesDetailByDateRptDataSet(new FinanceSalesDetailRptQueryEntiry { OwnerID = "= '" + owner + "'", StartDatetime = "2024-05-01", EndDatetime = "2024-05-31", IsGetAll = true }))["AMOUNT"]));
+            DataRow detail = Single(reports.GetShipmentOrderDetailRptInfo(new ShipmentOrderDetailRptQueryEntity { OWNER_ID = "= '" + owner + "'", StartDateTime = "2024-05-03", LOT_ATTR01 = "= 'SN1'", IsGetAll = true }));
+            Assert.Equal(new object[] { order, 3m, "V1" }, new[] { detail["ORDER_ID"], detail["SHIPPED_QTY"], detail["VENDOR_ID"] });
+            DataRow byOrder = Single(reports.GetShipmentStatByOrderRptDataSet(new ShipmentStatByOrderRptQueryEntity { OWNER_ID = "= '" + owner + "'", CUSTOMER_ID = "= 'CU1'", IsGetAll = true }));
+            Assert.Equal(new object[] { 5m, 3m }, new[] { byOrder["ORIGINAL_QTY"], byOrder["SHIPPED_QTY"] });
+            Assert.Contains(reports.GetShipmentStatSplitCustomerRptDataSet(new ShipmentStatSplitCustomerRptQueryEntity { LOT_ATTR01 = "= 'SN1'", IsGetAll = true }).Tables[0].Rows.Cast(), r => owner.Equals(r["OWNER_ID"]) && "CU1".Equals(r["CONSIGNEE_ID"]) && 3m.Equals(r["SHIPPED_QTY"]));
+            DataTable moves = reports.GetInOutInvRptDetailDataSet(new InOutStockRptDetailQueryEntity { OWNER_ID = "= '" + owner + "'", CONSIGNEE_ID = "= 'CU1'", STARTDATETIME = "2024-05-01", IsGetAll = true }).Tables[0];
+            Assert.Equal(new object[] { "OT", -3m }, new[] { Assert.Single(moves.Rows.Cast())["TRANS_TYPE"], moves.Rows[0]["QTY"] });
+            DataRow byDoc = Single(reports.GetInOutInv2RptDetailDataSet(new InOutStockRptDetailQueryEntity { OWNER_ID = "= '" + owner + "'", ORDER_ID = "= '" + order + "'", STARTDATETIME = "2024-06-01", IsGetAll = true }));
+            Assert.Equal(new object[] { "OT", "CU1", "SN1" }, new[] { byDoc["TRANS_TYPE"], byDoc["CONSIGNEE_ID"], byDoc["LOT_ATTR01"] });
             DataRow picked = Single(reports.GetPickingRptInfo(new PickingRptQueryEntity { ORDER_ID = "= '" + order + "'", VENDOR_ID = "= 'V1'", PRODUCE_DATE = "", EXPIRY_DATE = "", IsGetAll = true }));
             Assert.Equal("LOC1", picked["LOC"]);
             Assert.Equal(3m, Single(new CustomizeReportBLL(TestData.Pub()).GetLPSaleReport(new LPSaleReportQueryEntity { OWNER_ID = "= '" + owner + "'", BEGIN_DATE = "2024-05-01" }))["QTY"]);
@@ -415,6 +439,53 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void BillingContractAndWorkReportsOfAnOwner()
+        {
+            string owner = TestData.NewID("BO"), doc = owner + "D", man = owner + "E";
+            TestData.Exec("INSERT INTO wh1.STATEMENT (STATEMENT_ID, OWNER_ID, STATUS, TOTAL_AMOUNT) VALUES ('" + owner + "S', '" + owner + "', 'New', 70)");
+            TestData.Exec("INSERT INTO wh1.INVOICE (INVOICE_ID, BILLING_OBJECT, BILLING_OBJECT_ID, DUE_FROM_TO, STATUS, CREATED_DATE) VALUES ('" + owner + "I', 'Owner', '" + owner + "', 'From', 'New', LOCALTIMESTAMP - INTERVAL '45 days')");
+            TestData.Exec("INSERT INTO wh1.INVOICE_DETAIL (INVOICE_ID, LINE_ID, STATEMENT_ID, INVOICE_AMOUNT, PAY_AMOUNT) VALUES ('" + owner + "I', 10, '" + owner + "S', 70, 20)");
+            TestData.Exec("INSERT INTO wh1.BILLING_CREDENCE (BILLING_CREDENCE_ID, DOC_ID, OWNER_ID, DUE_FROM_TO, BILLING_AMOUNT, CREATED_DATE) VALUES ('" + owner + "C', '" + doc + "', '" + owner + "', 'From', 70, LOCALTIMESTAMP)");
+            TestData.Exec("INSERT INTO wh1.MAN_POWER_RESOURCE (ORDER_ID, ORDER_TYPE, STORE_MAN, WORK_TYPE, CREATED_DATE) VALUES ('" + doc + "', 'IN', '" + man + "', 'Unload', LOCALTIMESTAMP)");
+            TestData.Exec("INSERT INTO wh1.EMPLOYEE (EMPLOYEE_ID, EMPLOYEE_NAME) VALUES ('" + man + "', 'Li')");
+            TestData.Exec("INSERT INTO wh1.CONTRACT (CONTRACT_ID, OWNER_ID, END_TIME, IS_AUDIT) VALUES ('" + owner + "K', '" + owner + "', CURRENT_DATE + 12, 'Y')");
+            TestData.Exec("INSERT INTO wh1.RENT_WH_DETAIL (CONTRACT_ID, LINE_ID, ZONE_NO) VALUES ('" + owner + "K', 10, 'Z7')");
+            TestData.Exec("INSERT INTO wh1.INV_PALLET (DOC_ID, DOC_TYPE, LINE_ID, EXEC_DATE, OWNER_ID, SKU_ID, PALLET, \"CASE\", BILLING_PALLET, BILLING_CASE) VALUES ('" + doc + "', 'IN', 1, '2024-05-01', '" + owner + "', 'S1', 2, 3, 2, 3), ('" + doc + "', 'IN', 2, '2024-05-01', '" + owner + "', 'S1', 1, 0, 1, 0)");
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+
+            Assert.Equal(70m, Single(reports.GetStatementRptDataSet(new StatementRptQueryEntity { OwnerID = "= '" + owner + "'", IsGetAll = true }))["TOTAL_AMOUNT"]);
+            DataRow invoice = Single(reports.GetInvoiceRptDataSet(new InvoiceRptQueryEntity { INVOICE_ID = "= '" + owner + "I'", STATEMENT_ID = "= '" + owner + "S'", IsGetAll = true }));
+            Assert.Equal(new object[] { 70m, 20m }, new[] { invoice["INVOICE_AMOUNT"], invoice["PAY_AMOUNT"] });
+            // 50 still open after 45 days: the second band of the default 30,60.
+            DataRow age = Single(reports.GetInvoiceRpt2DataSet(new InvoiceRptQueryEntity { BILLING_OBJECT_ID = "= '" + owner + "'", IsGetAll = true }));
+            Assert.Equal(new object[] { 0m, 50m, 0m }, new[] { age["AMOUNT1"], age["AMOUNT2"], age["AMOUNT3"] });
+            DataRow load = Single(reports.GetBillingLoadDetailRptDataSet(new BillingLoadDetailRptQueryEntity { OWNER_ID = "= '" + owner + "'", IS_PRINTED = "= 'N'", StartDateTime = DateTime.Today.ToString("yyyy-MM-dd"), IsGetAll = true }));
+            Assert.Equal(new object[] { 70m, "Li", "Unload" }, new[] { load["BILLING_AMOUNT"], load["EMPLOYEE_NAME"], load["WORK_TYPE"] });
+            DataRow work = Single(reports.GetEmployeeWorkRptDataSet(new EmployeeWorkRptQueryEntity { EMPLOYEE_ID = "= '" + man + "'", StartDateTime = DateTime.Today.ToString("yyyy-MM-dd"), EndDateTime = DateTime.Today.ToString("yyyy-MM-dd"), IsGetAll = true }));
+            Assert.Equal(new object[] { "Li", 1L }, new[] { work["EMPLOYEE_NAME"], work["ORDER_COUNT"] });
+
+            DataRow contract = Single(reports.GetContractRptDataSet(new ContractRptQueryEntity { OwnerID = "= '" + owner + "'", IsAudit = "= 'Y'", IsGetAll = true }));
+            Assert.Equal(12, contract["REMAINING_DAYS"]);
+            Assert.Equal("Z7", Single(reports.GetRentWhDetailRptDataSet(new RentWhDetailRptQueryEntity { OWNER_ID = "= '" + owner + "'", ZONE_NO = "= 'Z7'", IsGetAll = true }))["ZONE_NO"]);
+            DataRow pallets = Single(reports.GetDailyInvPalletRptDataSet(new DailyInvPalletRptQueryEntity { OWNER_ID = "= '" + owner + "'", StartDateTime = "2024-05-01", EndDateTime = "2024-05-01", IsGetAll = true }));
+            Assert.Equal(new object[] { 3m, 3m }, new[] { pallets["PALLET"], pallets["CASE_QTY"] });
+        }
+
+        [Fact]
+        public void OperatorWorkAndOperationLogOfAUser()
+        {
+            string user = TestData.NewID("U");
+            TestData.Exec("INSERT INTO sysadm.USER_MST (USER_ID, USER_NAME) VALUES ('" + user + "', 'Wang')");
+            TestData.Exec("INSERT INTO wh1.INV_TRANS (TRANS_ID, TRANS_TYPE, TRANS_DATE, OWNER_ID, SKU_ID, QTY, CREATED_BY, CREATED_DATE) VALUES ('" + user + "1', 'MV', '2024-05-01', 'O', 'S1', 4, '" + user + "', LOCALTIMESTAMP), ('" + user + "2', 'MV', '2024-05-01', 'O', 'S1', -6, '" + user + "', LOCALTIMESTAMP)");
+            TestData.Exec("INSERT INTO sysadm.OPERATION_LOG (WH_ID, USER_ID, LOG_DATE, OPERATION_DESCR) VALUES ('WH1', '" + user + "', LOCALTIMESTAMP, 'Saved receipt')");
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+            string today = DateTime.Today.ToString("yyyy-MM-dd");
+            DataRow work = Single(reports.GetOperatorWorkRptDataSet(new OperatorWorkRptQueryEntity { Operator_ID = "= '" + user + "'", StartDateTime = today, EndDateTime = today, IsGetAll = true }));
+            Assert.Equal(new object[] { "Wang", 2L, 10m }, new[] { work["USER_NAME"], work["TRANS_COUNT"], work["QTY"] });
+            Assert.Equal("Saved receipt", Single(reports.GetOperationLogDataSet(new OperationLogQueryEntity { UserID = "= '" + user + "'", WhID = "WH1", IsGetAll = true }))["OPERATION_DESCR"]);
+        }
+
+        [Fact]
         public void SerialReportShowsReceiptAndShipmentAndMarksThem()
         {
             string owner = Stock();
@@ -427,6 +498,10 @@ namespace WMS6.Tests
             Assert.Equal("2", custom.UpdateVELRERASerialNoInOutReportFlag(new List<string> { owner + "T1" }, new List<string> { owner + "T3" }));
             serial = Single(custom.GetVELRERASerialNoInOutReport(query));
             Assert.Equal(new object[] { "Y", "Y" }, new[] { serial["REPORT_FLAG"], serial["OT_REPORT_FLAG"] });
+
+            TestData.Exec("INSERT INTO wh1.RECEIPT_DETAIL (RECEIPT_ID, RECEIPT_LINE_ID, OWNER_ID, SKU_ID, RECEIVED_QTY, TO_LOT) VALUES ('" + owner + "R', 1, '" + owner + "', 'S1', 10, '" + owner + "L1')");
+            DataRow performance = Single(custom.GetTELROLIAPerformanceReportByDataSet(new TELROLIAPerformanceReportQueryEntity { RECEIPT_ID = "= '" + owner + "R'", LOT_ATTR01 = "= 'SN1'", IsGetAll = true }));
+            Assert.Equal(new object[] { 10m, owner + "O", 3m }, new[] { performance["RECEIVED_QTY"], performance["UDF10"], performance["SHIPPED_QTY"] });
         }
         #endregion
     }
