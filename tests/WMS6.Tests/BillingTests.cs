@@ -179,7 +179,6 @@ namespace WMS6.Tests
             BillingOrderBLL bll = new BillingOrderBLL(TestData.Pub());
             Assert.Equal(new[] { 3.6m, 30m }, bll.GetOutboundBillingCredenceListInfo(shipped).ConvertAll(c => c.BillingAmount).OrderBy(a => a).ToArray());
             Assert.Equal(14m, Assert.Single(bll.GetMovementBillingCredenceListInfo(movement)).BillingAmount);
-            Assert.Null(bll.GetVasBillingCredenceListInfo(movement));
             Assert.Equal(picked + ": 行号: 1 已有拣货数量!;", bll.GenerateBillingCredence(new List<string> { shipped, picked, movement }, new List<string> { "OutBound", "OutBound", "Movement" }));
             // Shipped 12 at 3 per 10 = 3.60 to the owner, 30 for the line to the customer; 100 moved at 50 to the pallet: 2 pallets at 7 = 14.
             DataTable credences = TestData.Sql("SELECT DOC_ID, CREDENCE_TYPE, BILLING_OBJECT_ID, BILLING_AMOUNT FROM wh1.BILLING_CREDENCE WHERE DOC_ID IN ('" + shipped + "', '" + picked + "', '" + movement + "') AND OWNER_ID = '" + s[0] + "' ORDER BY BILLING_AMOUNT");

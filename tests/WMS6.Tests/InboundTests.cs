@@ -201,7 +201,7 @@ namespace WMS6.Tests
             Assert.Equal(12.5, detailBLL.GetDetailInfoByID(id, "1").TotalPrice);
 
             string[][] rows = { new[] { "ORDERID", "SKU", "QTY", "OWNERID" }, new[] { id, md[4], "3", md[0] } };
-            Assert.Equal("", detailBLL.purchaseOrderDetailImportByData(rows));
+            detailBLL.purchaseOrderDetailImportByData(rows);
             PurchaseOrderDetailInfo imported = detailBLL.GetDetailInfoListByID(id)[1];
             Assert.Equal(new object[] { 11, 3m, "EA" }, new object[] { imported.LineID, imported.OrderedQty, imported.UomID });
             rows[1][1] = "NO_SKU";

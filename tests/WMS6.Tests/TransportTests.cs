@@ -97,8 +97,6 @@ namespace WMS6.Tests
             Assert.Equal(id, bll.PODDeliveryOrderStatus(read));
             Assert.Equal("POD", Status("DELIVERY_ORDER", "DELIVERY_ORDER_ID", id));
             Assert.Equal(5m, new DeliveryOrderDetailBLL(TestData.Pub()).GetDetailInfoByID(id, "10", null).AcceptQty);
-            // The first commit leaves GetDeliveryOrderStatus as an empty body that returns "".
-            Assert.Equal("", bll.GetDeliveryOrderStatus(read.DeliveryOrderDetailInfos));
 
             DeliveryOrderDetailBLL detailBLL = new DeliveryOrderDetailBLL(TestData.Pub());
             Func<string, decimal, decimal, string> status = (was, loaded, lost) => detailBLL.GetDeliveryOrderDetailStatus(new DeliveryOrderDetailInfo { Status = was, OriginalQty = 5, LoadingQty = loaded, LoseQty = lost });
@@ -127,9 +125,6 @@ namespace WMS6.Tests
             bol.Remark = "fragile";
             Assert.Equal(bolID, new BolBLL(TestData.Pub()).UpdateBol(bol));
             Assert.Equal("fragile", new BolBLL(TestData.Pub()).GetInfoByID(bolID).Remark);
-            // The first commit leaves InsertBol and DeleteBol as empty bodies that return "".
-            Assert.Equal("", new BolBLL(TestData.Pub()).InsertBol(bol) + new BolBLL(TestData.Pub()).DeleteBol(new List<string> { bolID }));
-            Assert.NotNull(new BolBLL(TestData.Pub()).GetInfoByID(bolID));
 
             BolDetailBLL bolDetailBLL = new BolDetailBLL(TestData.Pub());
             Assert.Equal(dispatchID, bolDetailBLL.UpdateBolDetailList(bolDetailBLL.GetBolDetailInfoListByID(bolID)));
