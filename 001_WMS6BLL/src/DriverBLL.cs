@@ -182,7 +182,7 @@ namespace WMS6.BLL
                 }
                 else
                 {
-                    if (CarrierDA.CheckAuthorizationCarrierUserID(dataBase, trans, driverInfo.CarrierID, dataBaseID[0], pubParasInfo))
+                    if (!CarrierDA.CheckAuthorizationCarrierUserID(dataBase, trans, driverInfo.CarrierID, dataBaseID[0], pubParasInfo))
                     {
                         //承运商[{0}]不在用户仓库
                         PublicMethod.GetInstance().ShowAlertMessage(" F2140_002", pubParasInfo.UserLanguage, new List<string>() { driverInfo.CarrierID });
@@ -237,7 +237,7 @@ namespace WMS6.BLL
                 }
                 else
                 {
-                    if (CarrierDA.CheckAuthorizationCarrierUserID(dataBase, trans, driverInfo.CarrierID, dataBaseID[0], pubParasInfo))
+                    if (!CarrierDA.CheckAuthorizationCarrierUserID(dataBase, trans, driverInfo.CarrierID, dataBaseID[0], pubParasInfo))
                     {
                         //承运商[{0}]不在用户仓库
                         PublicMethod.GetInstance().ShowAlertMessage(" F2140_002", pubParasInfo.UserLanguage, new List<string>() { driverInfo.CarrierID });

@@ -220,7 +220,10 @@ namespace WMS6.BLL
                 lstSqlWhere.Add(" AREA_ID_END " + RequestEntity.AreaIdEnd);
             }
 
-            lstSqlWhere.Add(" STATUS "+RequestEntity.AreaIdEnd);
+            if (!string.IsNullOrEmpty(RequestEntity.Status))
+            {
+                lstSqlWhere.Add(" STATUS "+RequestEntity.Status);
+            }
             DataSet ds = physicalRequestDA.GetPhysicalRequestByQueryList(lstSqlWhere, RequestEntity,dataBaseID[0],pubParasInfo);
             return ds;
         }

@@ -471,7 +471,7 @@ namespace WMS6.BLL
                             obj.LineID = lineid * 10;
                             obj.OrderID = acList[i].OrderID;
                             obj.OrderLineID = acList[i].OrderLineID;
-                            obj.Receivable = decimal.Parse(acList[i].RateID);
+                            obj.Receivable = acList[i].BillingAmount;
                             obj.Type = acList[i].AccessorialType;
                             obj.SourceType = RateChargeType.Accessorial;
                             obj.CreatedBy = pubParasInfo.UserID;

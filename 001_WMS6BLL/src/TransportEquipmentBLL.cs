@@ -149,7 +149,7 @@ namespace WMS6.BLL
                 else
                 {
                     // 检查在user_carrier表里，是否有承运商的ID
-                    if (carrierDA.CheckAuthorizationCarrierUserID(dataBase, transaction, transportEquipmentInfoByData.CarrierID,
+                    if (!carrierDA.CheckAuthorizationCarrierUserID(dataBase, transaction, transportEquipmentInfoByData.CarrierID,
                         dataBaseID[0], pubParasInfo))
                     {
                         PublicMethod.GetInstance().ShowAlertMessage(" F2140_002", pubParasInfo.UserLanguage,

@@ -315,7 +315,7 @@ namespace WMS6.Tests
                 new ChargesDetailInfo { OwnerID = owner, OrderID = doc, Type = "OutBound", ChargeAmount = 7, ExecuteDate = day, IsChecked = "N" },
                 new ChargesDetailInfo { OwnerID = owner, OrderID = doc, Type = "InBound", ChargeAmount = 6, ExecuteDate = day.AddDays(1), IsChecked = "N" } };
             Assert.Equal(4, new ChargesDetailBLL(TestData.Pub()).InserChargesDetail(charges, TestData.Prefix));
-            TestData.Exec("INSERT INTO wh1.ACCESSORIAL_CHARGES (ACCESSORIAL_CHARGES_ID, ORDER_ID, ORDER_LINE_ID, ACCESSORIAL_TYPE, RATE_ID) VALUES ('" + TestData.NewID("ACH") + "', '" + doc + "', 1, 'InBound', '2.5')");
+            TestData.Exec("INSERT INTO wh1.ACCESSORIAL_CHARGES (ACCESSORIAL_CHARGES_ID, ORDER_ID, ORDER_LINE_ID, ACCESSORIAL_TYPE, RATE_ID, BILLING_QTY, BILLING_AMOUNT) VALUES ('" + TestData.NewID("ACH") + "', '" + doc + "', 1, 'InBound', '2.5', 4, 10)");
 
             DataBase db = new DataBase();
             DbConnection conn = db.connection;
@@ -324,22 +324,22 @@ namespace WMS6.Tests
             new StatementBLL(TestData.Pub()).SelectChargesDetailByStatement(db, tran, new StatementInfo { StatementID = statementID, OwnerID = owner, EndTime = day, InBound = "Y", Inventory = "Y", Accessorial = "Y" }, TestData.Prefix);
             tran.Commit();
             conn.Close();
-            // Lines 10 and 20 from the charges, 30 from the receipt's accessorial; the outbound and the later charge stay out.
+            // Lines 10 and 20 from the charges, 30 from the receipt's accessorial (4 x 2.5 owes 10); the outbound and the later charge stay out.
             DataTable lines = TestData.Sql("SELECT LINE_ID, ORDER_ID, TYPE, SOURCE_TYPE, RECEIVABLE FROM wh1.STATEMENT_DETAIL WHERE STATEMENT_ID = '" + statementID + "' ORDER BY LINE_ID");
-            Assert.Equal(new object[] { 10, doc, "InBound", "InBound", 8m, 20, day.AddDays(-1).ToString("yyyy-MM-dd"), "Inventory", "Inventory", 5m, 30, doc, "InBound", "Accessorial", 2.5m },
+            Assert.Equal(new object[] { 10, doc, "InBound", "InBound", 8m, 20, day.AddDays(-1).ToString("yyyy-MM-dd"), "Inventory", "Inventory", 5m, 30, doc, "InBound", "Accessorial", 10m },
                 lines.Rows.Cast().SelectMany(r => r.ItemArray).ToArray());
             Assert.Equal(2, TestData.Sql("SELECT 1 FROM wh1.CHARGES_DETAIL WHERE OWNER_ID = '" + owner + "' AND IS_CHECKED = 'Y'").Rows.Count);
             Assert.Equal("Y", TestData.Sql("SELECT IS_CHECKED FROM wh1.ACCESSORIAL_CHARGES WHERE ORDER_ID = '" + doc + "'").Rows[0][0]);
 
             // Inventory lines bring no accessorials; an order's line brings those of its order, numbered after the given lines.
-            TestData.Exec("INSERT INTO wh1.ACCESSORIAL_CHARGES (ACCESSORIAL_CHARGES_ID, ORDER_ID, ORDER_LINE_ID, ACCESSORIAL_TYPE, RATE_ID) VALUES ('" + TestData.NewID("ACH") + "', '" + owner + "', 1, 'OutBound', '4')");
+            TestData.Exec("INSERT INTO wh1.ACCESSORIAL_CHARGES (ACCESSORIAL_CHARGES_ID, ORDER_ID, ORDER_LINE_ID, ACCESSORIAL_TYPE, RATE_ID, BILLING_QTY, BILLING_AMOUNT) VALUES ('" + TestData.NewID("ACH") + "', '" + owner + "', 1, 'OutBound', '4', 2, 8)");
             conn.Open();
             tran = conn.BeginTransaction();
             new StatementBLL(TestData.Pub()).SelectAccessorialChargesByStatement(db, tran, new List<StatementDetailInfo> { new StatementDetailInfo { OrderID = owner, Type = "Inventory", StatementID = owner },
                 new StatementDetailInfo { OrderID = owner, Type = "OutBound", StatementID = owner } }, TestData.Prefix);
             tran.Commit();
             conn.Close();
-            Assert.Equal(new object[] { 30, 4m }, Assert.Single(TestData.Sql("SELECT LINE_ID, RECEIVABLE FROM wh1.STATEMENT_DETAIL WHERE STATEMENT_ID = '" + owner + "'").Rows.Cast()).ItemArray);
+            Assert.Equal(new object[] { 30, 8m }, Assert.Single(TestData.Sql("SELECT LINE_ID, RECEIVABLE FROM wh1.STATEMENT_DETAIL WHERE STATEMENT_ID = '" + owner + "'").Rows.Cast()).ItemArray);
         }
 
         [Fact]

@@ -534,8 +534,8 @@ namespace WMS6.Tests
             tag.Status = "Recounted";
             tags.UpdatePhysicalTagList(new List<PhysicalTagInfo> { tag }, "ReCount");
             Assert.Equal(-3m, tags.GetPhysicalTagInfoByID(id, 1).AdjQty);
-            // The review filters STATUS by AreaIdEnd's condition (a first-commit slip): one condition that holds for both.
-            Assert.Single(bll.GetPPCReviewByQueryEntity(new PhysicalRequestQueryEntity { PhysicalRequestID = "= '" + id + "'", AreaIdEnd = "IS DISTINCT FROM '-'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetPPCReviewByQueryEntity(new PhysicalRequestQueryEntity { PhysicalRequestID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetPPCReviewByQueryEntity(new PhysicalRequestQueryEntity { PhysicalRequestID = "= '" + id + "'", Status = "= 'Recounted'", AreaIdEnd = "IS NULL", IsGetAll = true }).Tables[0].Rows);
             Assert.Equal(18m, Assert.Single(bll.GetPCReviewInfoByID(id).PhysicalTagInfos).CountQty);
 
             Assert.Equal(string.Empty, bll.AdjustInventoryQtyForPc(id));

@@ -34,6 +34,7 @@ namespace WMS6.Tests
         {
             string carrier = TestData.NewID("CA"), driver = TestData.NewID("DR"), vehicle = TestData.NewID("TE");
             Assert.Equal(carrier, new CarrierBLL(TestData.Pub()).Insert(new CarrierInfo { CarrierID = carrier, Company = "Carrier", IsActive = "Y", CreatedBy = "tester" }));
+            Assert.Equal(1, new CommonMethodBLL(TestData.Pub()).UpdateAuthorizationUserByType("tester", "CARRIER", carrier));
             Assert.Equal(driver, new DriverBLL(TestData.Pub()).Insert(new DriverInfo { DriverID = driver, CarrierID = carrier, CreatedBy = "tester" }));
             Assert.Equal(vehicle, new TransportEquipmentBLL(TestData.Pub()).Insert(new TransportEquipmentInfo { TransportEquipmentID = vehicle, CarrierID = carrier, EquipmentTypeID = "TRUCK", CreatedBy = "tester" }));
             return new[] { carrier, driver, vehicle };
@@ -264,6 +265,10 @@ namespace WMS6.Tests
             Assert.StartsWith("F2510_001", Assert.ThrowsAny<Exception>(() => drivers.Insert(new DriverInfo { DriverID = cdv[1], CarrierID = cdv[0], CreatedBy = "tester" })).Message);
             Assert.StartsWith("F2520_001", Assert.ThrowsAny<Exception>(() => vehicles.Insert(new TransportEquipmentInfo { TransportEquipmentID = cdv[2], CarrierID = cdv[0], CreatedBy = "tester" })).Message);
             Assert.StartsWith("F2520_002", Assert.ThrowsAny<Exception>(() => vehicles.Insert(new TransportEquipmentInfo { TransportEquipmentID = TestData.NewID("TE"), CarrierID = "NO_SUCH", CreatedBy = "tester" })).Message);
+            string other = TestData.NewID("CA");
+            new CarrierBLL(TestData.Pub()).Insert(new CarrierInfo { CarrierID = other, Company = "Other", IsActive = "Y", CreatedBy = "tester" });
+            Assert.StartsWith(" F2140_002: " + other, Assert.ThrowsAny<Exception>(() => drivers.Insert(new DriverInfo { DriverID = TestData.NewID("DR"), CarrierID = other, CreatedBy = "tester" })).Message);
+            Assert.StartsWith(" F2140_002: " + other, Assert.ThrowsAny<Exception>(() => vehicles.Insert(new TransportEquipmentInfo { TransportEquipmentID = TestData.NewID("TE"), CarrierID = other, CreatedBy = "tester" })).Message);
 
             TransportEquipmentInfo vehicle = (TransportEquipmentInfo)vehicles.GetInfoByID(cdv[2]);
             vehicle.EquipmentTypeID = "VAN";
