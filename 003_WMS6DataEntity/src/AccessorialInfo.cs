@@ -17,6 +17,14 @@ namespace WMS6.DataEntity
             set { this.accessorial_id = value; }
         }
 
+        private string billing_service_id;
+        [DataMember]
+        public string BillingServiceID
+        {
+            get { return billing_service_id; }
+            set { this.billing_service_id = value; }
+        }
+
         private string created_by;
         [DataMember]
         public string CreatedBy
@@ -39,6 +47,14 @@ namespace WMS6.DataEntity
         {
             get { return general_ledger_id; }
             set { this.general_ledger_id = value; }
+        }
+
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
         }
 
         private string owner_id;

@@ -9,6 +9,14 @@ namespace WMS6.DataEntity
     [DataContract]
     public class ApportionRuleInfo
     {
+        private string allow_over_shipment;
+        [DataMember]
+        public string AllowOverShipment
+        {
+            get { return allow_over_shipment; }
+            set { this.allow_over_shipment = value; }
+        }
+
         private string created_by;
         [DataMember]
         public string CreatedBy
@@ -31,6 +39,14 @@ namespace WMS6.DataEntity
         {
             get { return customer_id; }
             set { this.customer_id = value; }
+        }
+
+        private decimal maximum_per_over;
+        [DataMember]
+        public decimal MaximumPerOver
+        {
+            get { return maximum_per_over; }
+            set { this.maximum_per_over = value; }
         }
 
         private string owner_id;

@@ -33,6 +33,14 @@ namespace WMS6.DataEntity
             set { this.created_date = value; }
         }
 
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
+        }
+
         private string updated_by;
         [DataMember]
         public string UpdatedBy

@@ -97,6 +97,14 @@ namespace WMS6.DataEntity
             set { this.driver = value; }
         }
 
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
+        }
+
         private int line_id;
         [DataMember]
         public int LineID

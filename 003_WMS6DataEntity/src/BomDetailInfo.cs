@@ -49,6 +49,14 @@ namespace WMS6.DataEntity
             set { this.qty = value; }
         }
 
+        private int seq_no;
+        [DataMember]
+        public int SeqNo
+        {
+            get { return seq_no; }
+            set { this.seq_no = value; }
+        }
+
         private string sku_id;
         [DataMember]
         public string SkuID

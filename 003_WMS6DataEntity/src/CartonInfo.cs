@@ -9,12 +9,28 @@ namespace WMS6.DataEntity
     [DataContract]
     public class CartonInfo
     {
+        private string carton_group;
+        [DataMember]
+        public string CartonGroup
+        {
+            get { return carton_group; }
+            set { this.carton_group = value; }
+        }
+
         private string carton_id;
         [DataMember]
         public string CartonID
         {
             get { return carton_id; }
             set { this.carton_id = value; }
+        }
+
+        private string carton_type;
+        [DataMember]
+        public string CartonType
+        {
+            get { return carton_type; }
+            set { this.carton_type = value; }
         }
 
         private string created_by;
@@ -31,6 +47,22 @@ namespace WMS6.DataEntity
         {
             get { return created_date; }
             set { this.created_date = value; }
+        }
+
+        private string description;
+        [DataMember]
+        public string Description
+        {
+            get { return description; }
+            set { this.description = value; }
+        }
+
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
         }
 
         private string updated_by;

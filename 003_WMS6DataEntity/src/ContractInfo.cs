@@ -26,6 +26,14 @@ namespace WMS6.DataEntity
             set { this.contract_id = value; }
         }
 
+        private string contract_type;
+        [DataMember]
+        public string ContractType
+        {
+            get { return contract_type; }
+            set { this.contract_type = value; }
+        }
+
         private string created_by;
         [DataMember]
         public string CreatedBy
@@ -50,6 +58,30 @@ namespace WMS6.DataEntity
             set { this.deposit = value; }
         }
 
+        private DateTime end_time;
+        [DataMember]
+        public DateTime EndTime
+        {
+            get { return end_time; }
+            set { this.end_time = value; }
+        }
+
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
+        }
+
+        private string is_audit;
+        [DataMember]
+        public string IsAudit
+        {
+            get { return is_audit; }
+            set { this.is_audit = value; }
+        }
+
         private string owner_id;
         [DataMember]
         public string OwnerID
@@ -64,6 +96,14 @@ namespace WMS6.DataEntity
         {
             get { return rentWhDetailInfos; }
             set { this.rentWhDetailInfos = value; }
+        }
+
+        private DateTime start_time;
+        [DataMember]
+        public DateTime StartTime
+        {
+            get { return start_time; }
+            set { this.start_time = value; }
         }
 
         private string updated_by;

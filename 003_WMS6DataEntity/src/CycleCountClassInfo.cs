@@ -33,12 +33,52 @@ namespace WMS6.DataEntity
             set { this.created_date = value; }
         }
 
+        private int cycle_days;
+        [DataMember]
+        public int CycleDays
+        {
+            get { return cycle_days; }
+            set { this.cycle_days = value; }
+        }
+
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
+        }
+
+        private decimal neg_cnt_variance;
+        [DataMember]
+        public decimal NegCntVariance
+        {
+            get { return neg_cnt_variance; }
+            set { this.neg_cnt_variance = value; }
+        }
+
+        private decimal neg_value_variance;
+        [DataMember]
+        public decimal NegValueVariance
+        {
+            get { return neg_value_variance; }
+            set { this.neg_value_variance = value; }
+        }
+
         private decimal pos_qty_variance;
         [DataMember]
         public decimal PosQtyVariance
         {
             get { return pos_qty_variance; }
             set { this.pos_qty_variance = value; }
+        }
+
+        private decimal pos_value_variance;
+        [DataMember]
+        public decimal PosValueVariance
+        {
+            get { return pos_value_variance; }
+            set { this.pos_value_variance = value; }
         }
 
         private string updated_by;

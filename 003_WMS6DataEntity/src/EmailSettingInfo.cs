@@ -25,12 +25,28 @@ namespace WMS6.DataEntity
             set { this.created_date = value; }
         }
 
+        private string description;
+        [DataMember]
+        public string Description
+        {
+            get { return description; }
+            set { this.description = value; }
+        }
+
         private string email_setting_id;
         [DataMember]
         public string EmailSettingID
         {
             get { return email_setting_id; }
             set { this.email_setting_id = value; }
+        }
+
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
         }
 
         private string updated_by;

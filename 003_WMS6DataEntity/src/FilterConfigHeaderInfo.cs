@@ -18,6 +18,14 @@ namespace WMS6.DataEntity
             set { this.created_by = value; }
         }
 
+        private string descr;
+        [DataMember]
+        public string Descr
+        {
+            get { return descr; }
+            set { this.descr = value; }
+        }
+
         private FilterConfigDetailInfo filterConfigDetailInfos;
         [DataMember]
         public FilterConfigDetailInfo FilterConfigDetailInfos
@@ -42,12 +50,36 @@ namespace WMS6.DataEntity
             set { this.filterStatementInfos = value; }
         }
 
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
+        }
+
         private string record_type;
         [DataMember]
         public string RecordType
         {
             get { return record_type; }
             set { this.record_type = value; }
+        }
+
+        private string system_created;
+        [DataMember]
+        public string SystemCreated
+        {
+            get { return system_created; }
+            set { this.system_created = value; }
+        }
+
+        private string table_name;
+        [DataMember]
+        public string TableName
+        {
+            get { return table_name; }
+            set { this.table_name = value; }
         }
     }
 }

@@ -42,6 +42,22 @@ namespace WMS6.DataEntity
             set { this.general_ledger_id = value; }
         }
 
+        private string general_ledger_name;
+        [DataMember]
+        public string GeneralLedgerName
+        {
+            get { return general_ledger_name; }
+            set { this.general_ledger_name = value; }
+        }
+
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
+        }
+
         private string updated_by;
         [DataMember]
         public string UpdatedBy

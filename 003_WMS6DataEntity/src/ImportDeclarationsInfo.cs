@@ -26,6 +26,14 @@ namespace WMS6.DataEntity
             set { this.created_by = value; }
         }
 
+        private DateTime declarations_date;
+        [DataMember]
+        public DateTime DeclarationsDate
+        {
+            get { return declarations_date; }
+            set { this.declarations_date = value; }
+        }
+
         private string declarations_id;
         [DataMember]
         public string DeclarationsID
@@ -64,6 +72,14 @@ namespace WMS6.DataEntity
         {
             get { return receipt_id; }
             set { this.receipt_id = value; }
+        }
+
+        private string status;
+        [DataMember]
+        public string Status
+        {
+            get { return status; }
+            set { this.status = value; }
         }
 
         private string updated_by;

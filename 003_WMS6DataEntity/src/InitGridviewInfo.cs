@@ -4,10 +4,17 @@ using System.Runtime.Serialization;
 namespace WMS6.DataEntity
 {
     /// <summary>
-    /// The initial settings of a grid view (CommonMethodBLL.GetInitGridviewInfos); the repository reads no member of it.
+    /// The initial settings of a grid view (CommonMethodBLL.GetInitGridviewInfos).
     /// </summary>
     [DataContract]
     public class InitGridviewInfo
     {
+        private string function_id;
+        [DataMember]
+        public string FunctionID
+        {
+            get { return function_id; }
+            set { this.function_id = value; }
+        }
     }
 }

@@ -17,6 +17,22 @@ namespace WMS6.DataEntity
             set { this.hold_by = value; }
         }
 
+        private DateTime hold_date;
+        [DataMember]
+        public DateTime HoldDate
+        {
+            get { return hold_date; }
+            set { this.hold_date = value; }
+        }
+
+        private string hold_reason_code;
+        [DataMember]
+        public string HoldReasonCode
+        {
+            get { return hold_reason_code; }
+            set { this.hold_reason_code = value; }
+        }
+
         private string hold_type;
         [DataMember]
         public string HoldType
@@ -71,6 +87,22 @@ namespace WMS6.DataEntity
         {
             get { return owner_id; }
             set { this.owner_id = value; }
+        }
+
+        private string released_by;
+        [DataMember]
+        public string ReleasedBy
+        {
+            get { return released_by; }
+            set { this.released_by = value; }
+        }
+
+        private DateTime released_date;
+        [DataMember]
+        public DateTime ReleasedDate
+        {
+            get { return released_date; }
+            set { this.released_date = value; }
         }
 
         private string sku_id;

@@ -25,12 +25,68 @@ namespace WMS6.DataEntity
             set { this.created_date = value; }
         }
 
+        private string door;
+        [DataMember]
+        public string Door
+        {
+            get { return door; }
+            set { this.door = value; }
+        }
+
         private string lane_id;
         [DataMember]
         public string LaneID
         {
             get { return lane_id; }
             set { this.lane_id = value; }
+        }
+
+        private int lane_seq;
+        [DataMember]
+        public int LaneSeq
+        {
+            get { return lane_seq; }
+            set { this.lane_seq = value; }
+        }
+
+        private string lane_type;
+        [DataMember]
+        public string LaneType
+        {
+            get { return lane_type; }
+            set { this.lane_type = value; }
+        }
+
+        private string oh_type;
+        [DataMember]
+        public string OhType
+        {
+            get { return oh_type; }
+            set { this.oh_type = value; }
+        }
+
+        private string owner_id;
+        [DataMember]
+        public string OwnerID
+        {
+            get { return owner_id; }
+            set { this.owner_id = value; }
+        }
+
+        private string sku_id;
+        [DataMember]
+        public string SkuID
+        {
+            get { return sku_id; }
+            set { this.sku_id = value; }
+        }
+
+        private string status;
+        [DataMember]
+        public string Status
+        {
+            get { return status; }
+            set { this.status = value; }
         }
 
         private string updated_by;

@@ -26,6 +26,30 @@ namespace WMS6.DataEntity
             set { this.created_by = value; }
         }
 
+        private DateTime departure_time;
+        [DataMember]
+        public DateTime DepartureTime
+        {
+            get { return departure_time; }
+            set { this.departure_time = value; }
+        }
+
+        private string door;
+        [DataMember]
+        public string Door
+        {
+            get { return door; }
+            set { this.door = value; }
+        }
+
+        private string external_id;
+        [DataMember]
+        public string ExternalID
+        {
+            get { return external_id; }
+            set { this.external_id = value; }
+        }
+
         private List<LoadDetailInfo> loadDetailInfos;
         [DataMember]
         public List<LoadDetailInfo> LoadDetailInfos
@@ -50,6 +74,14 @@ namespace WMS6.DataEntity
             set { this.loadPickDetailInfos = value; }
         }
 
+        private string route;
+        [DataMember]
+        public string Route
+        {
+            get { return route; }
+            set { this.route = value; }
+        }
+
         private string status;
         [DataMember]
         public string Status
@@ -72,6 +104,14 @@ namespace WMS6.DataEntity
         {
             get { return updated_date; }
             set { this.updated_date = value; }
+        }
+
+        private string vehicle_number;
+        [DataMember]
+        public string VehicleNumber
+        {
+            get { return vehicle_number; }
+            set { this.vehicle_number = value; }
         }
     }
 }

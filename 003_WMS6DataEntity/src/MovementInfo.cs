@@ -34,6 +34,14 @@ namespace WMS6.DataEntity
             set { this.man_power_resource_info = value; }
         }
 
+        private DateTime movement_date;
+        [DataMember]
+        public DateTime MovementDate
+        {
+            get { return movement_date; }
+            set { this.movement_date = value; }
+        }
+
         private List<MovementDetailInfo> movement_detail_infos;
         [DataMember]
         public List<MovementDetailInfo> MovementDetailInfos
@@ -50,12 +58,36 @@ namespace WMS6.DataEntity
             set { this.movement_id = value; }
         }
 
+        private string movement_type;
+        [DataMember]
+        public string MovementType
+        {
+            get { return movement_type; }
+            set { this.movement_type = value; }
+        }
+
         private string owner_id;
         [DataMember]
         public string OwnerID
         {
             get { return owner_id; }
             set { this.owner_id = value; }
+        }
+
+        private string reason_code;
+        [DataMember]
+        public string ReasonCode
+        {
+            get { return reason_code; }
+            set { this.reason_code = value; }
+        }
+
+        private string status;
+        [DataMember]
+        public string Status
+        {
+            get { return status; }
+            set { this.status = value; }
         }
 
         private string updated_by;

@@ -25,6 +25,14 @@ namespace WMS6.DataEntity
             set { this.created_date = value; }
         }
 
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
+        }
+
         private int line_id;
         [DataMember]
         public int LineID
@@ -39,6 +47,70 @@ namespace WMS6.DataEntity
         {
             get { return opp_order_rule_id; }
             set { this.opp_order_rule_id = value; }
+        }
+
+        private string opp_order_strategy;
+        [DataMember]
+        public string OppOrderStrategy
+        {
+            get { return opp_order_strategy; }
+            set { this.opp_order_strategy = value; }
+        }
+
+        private int order_date_end_days;
+        [DataMember]
+        public int OrderDateEndDays
+        {
+            get { return order_date_end_days; }
+            set { this.order_date_end_days = value; }
+        }
+
+        private int order_date_start_days;
+        [DataMember]
+        public int OrderDateStartDays
+        {
+            get { return order_date_start_days; }
+            set { this.order_date_start_days = value; }
+        }
+
+        private string order_type_include;
+        [DataMember]
+        public string OrderTypeInclude
+        {
+            get { return order_type_include; }
+            set { this.order_type_include = value; }
+        }
+
+        private string priority_from;
+        [DataMember]
+        public string PriorityFrom
+        {
+            get { return priority_from; }
+            set { this.priority_from = value; }
+        }
+
+        private string priority_to;
+        [DataMember]
+        public string PriorityTo
+        {
+            get { return priority_to; }
+            set { this.priority_to = value; }
+        }
+
+        private int req_ship_date_end_days;
+        [DataMember]
+        public int ReqShipDateEndDays
+        {
+            get { return req_ship_date_end_days; }
+            set { this.req_ship_date_end_days = value; }
+        }
+
+        private int req_ship_date_start_days;
+        [DataMember]
+        public int ReqShipDateStartDays
+        {
+            get { return req_ship_date_start_days; }
+            set { this.req_ship_date_start_days = value; }
         }
 
         private string updated_by;

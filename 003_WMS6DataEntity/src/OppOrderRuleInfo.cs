@@ -26,6 +26,22 @@ namespace WMS6.DataEntity
             set { this.created_date = value; }
         }
 
+        private string descr;
+        [DataMember]
+        public string Descr
+        {
+            get { return descr; }
+            set { this.descr = value; }
+        }
+
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
+        }
+
         private List<OppOrderRuleDetailInfo> opp_order_rule_detail_infos;
         [DataMember]
         public List<OppOrderRuleDetailInfo> OppOrderRuleDetailInfos
@@ -40,6 +56,14 @@ namespace WMS6.DataEntity
         {
             get { return opp_order_rule_id; }
             set { this.opp_order_rule_id = value; }
+        }
+
+        private string system_created;
+        [DataMember]
+        public string SystemCreated
+        {
+            get { return system_created; }
+            set { this.system_created = value; }
         }
 
         private string updated_by;

@@ -146,6 +146,22 @@ namespace WMS6.DataEntity
             set { this.pod_id = value; }
         }
 
+        private string signed_by;
+        [DataMember]
+        public string SignedBy
+        {
+            get { return signed_by; }
+            set { this.signed_by = value; }
+        }
+
+        private DateTime signed_date;
+        [DataMember]
+        public DateTime SignedDate
+        {
+            get { return signed_date; }
+            set { this.signed_date = value; }
+        }
+
         private string status;
         [DataMember]
         public string Status

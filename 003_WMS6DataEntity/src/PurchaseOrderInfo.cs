@@ -66,6 +66,14 @@ namespace WMS6.DataEntity
             set { this.inco_terms = value; }
         }
 
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
+        }
+
         private string owner_id;
         [DataMember]
         public string OwnerID
@@ -104,6 +112,22 @@ namespace WMS6.DataEntity
         {
             get { return place_of_loading; }
             set { this.place_of_loading = value; }
+        }
+
+        private DateTime po_date;
+        [DataMember]
+        public DateTime PoDate
+        {
+            get { return po_date; }
+            set { this.po_date = value; }
+        }
+
+        private string po_group;
+        [DataMember]
+        public string PoGroup
+        {
+            get { return po_group; }
+            set { this.po_group = value; }
         }
 
         private string po_id;

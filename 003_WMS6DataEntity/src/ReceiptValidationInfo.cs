@@ -25,6 +25,14 @@ namespace WMS6.DataEntity
             set { this.created_date = value; }
         }
 
+        private string descr;
+        [DataMember]
+        public string Descr
+        {
+            get { return descr; }
+            set { this.descr = value; }
+        }
+
         private string is_active;
         [DataMember]
         public string IsActive

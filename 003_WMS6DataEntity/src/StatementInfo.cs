@@ -42,6 +42,14 @@ namespace WMS6.DataEntity
             set { this.created_by = value; }
         }
 
+        private string due_from_to;
+        [DataMember]
+        public string DueFromTo
+        {
+            get { return due_from_to; }
+            set { this.due_from_to = value; }
+        }
+
         private DateTime end_time;
         [DataMember]
         public DateTime EndTime

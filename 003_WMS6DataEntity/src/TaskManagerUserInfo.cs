@@ -66,6 +66,14 @@ namespace WMS6.DataEntity
             set { this.updated_date = value; }
         }
 
+        private string user_group;
+        [DataMember]
+        public string UserGroup
+        {
+            get { return user_group; }
+            set { this.user_group = value; }
+        }
+
         private string user_id;
         [DataMember]
         public string UserID

@@ -9,6 +9,14 @@ namespace WMS6.DataEntity
     [DataContract]
     public class TrackingDetailInfo
     {
+        private string bol_id;
+        [DataMember]
+        public string BolID
+        {
+            get { return bol_id; }
+            set { this.bol_id = value; }
+        }
+
         private string created_by;
         [DataMember]
         public string CreatedBy
@@ -31,6 +39,14 @@ namespace WMS6.DataEntity
         {
             get { return delivery_order_id; }
             set { this.delivery_order_id = value; }
+        }
+
+        private DateTime tracking_date;
+        [DataMember]
+        public DateTime TrackingDate
+        {
+            get { return tracking_date; }
+            set { this.tracking_date = value; }
         }
 
         private string tracking_id;

@@ -34,6 +34,14 @@ namespace WMS6.DataEntity
             set { this.from_owner_id = value; }
         }
 
+        private string status;
+        [DataMember]
+        public string Status
+        {
+            get { return status; }
+            set { this.status = value; }
+        }
+
         private string to_owner_id;
         [DataMember]
         public string ToOwnerID
@@ -64,6 +72,14 @@ namespace WMS6.DataEntity
         {
             get { return transfer_id; }
             set { this.transfer_id = value; }
+        }
+
+        private string transfer_type;
+        [DataMember]
+        public string TransferType
+        {
+            get { return transfer_type; }
+            set { this.transfer_type = value; }
         }
 
         private string updated_by;

@@ -41,6 +41,22 @@ namespace WMS6.DataEntity
             set { this.equipment_type_id = value; }
         }
 
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
+        }
+
+        private string remark;
+        [DataMember]
+        public string Remark
+        {
+            get { return remark; }
+            set { this.remark = value; }
+        }
+
         private string status;
         [DataMember]
         public string Status

@@ -26,6 +26,14 @@ namespace WMS6.DataEntity
             set { this.report_id = value; }
         }
 
+        private string report_name;
+        [DataMember]
+        public string ReportName
+        {
+            get { return report_name; }
+            set { this.report_name = value; }
+        }
+
         private List<UdfReportSettingDetailInfo> udf_report_setting_detail_infos;
         [DataMember]
         public List<UdfReportSettingDetailInfo> UdfReportSettingDetailInfos

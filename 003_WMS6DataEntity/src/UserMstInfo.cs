@@ -10,6 +10,22 @@ namespace WMS6.DataEntity
     [DataContract]
     public class UserMstInfo
     {
+        private string city;
+        [DataMember]
+        public string City
+        {
+            get { return city; }
+            set { this.city = value; }
+        }
+
+        private string country;
+        [DataMember]
+        public string Country
+        {
+            get { return country; }
+            set { this.country = value; }
+        }
+
         private string created_by;
         [DataMember]
         public string CreatedBy
@@ -42,6 +58,30 @@ namespace WMS6.DataEntity
             set { this.customer_id = value; }
         }
 
+        private string department;
+        [DataMember]
+        public string Department
+        {
+            get { return department; }
+            set { this.department = value; }
+        }
+
+        private string email;
+        [DataMember]
+        public string Email
+        {
+            get { return email; }
+            set { this.email = value; }
+        }
+
+        private string fax;
+        [DataMember]
+        public string Fax
+        {
+            get { return fax; }
+            set { this.fax = value; }
+        }
+
         private string is_global;
         [DataMember]
         public string IsGlobal
@@ -58,12 +98,28 @@ namespace WMS6.DataEntity
             set { this.is_premissions_function_id = value; }
         }
 
+        private string is_wh_user;
+        [DataMember]
+        public string IsWhUser
+        {
+            get { return is_wh_user; }
+            set { this.is_wh_user = value; }
+        }
+
         private int max_users;
         [DataMember]
         public int MaxUsers
         {
             get { return max_users; }
             set { this.max_users = value; }
+        }
+
+        private string mobile;
+        [DataMember]
+        public string Mobile
+        {
+            get { return mobile; }
+            set { this.mobile = value; }
         }
 
         private string owner_id;
@@ -80,6 +136,22 @@ namespace WMS6.DataEntity
         {
             get { return passwd; }
             set { this.passwd = value; }
+        }
+
+        private string phone;
+        [DataMember]
+        public string Phone
+        {
+            get { return phone; }
+            set { this.phone = value; }
+        }
+
+        private string state;
+        [DataMember]
+        public string State
+        {
+            get { return state; }
+            set { this.state = value; }
         }
 
         private string updated_by;
@@ -106,6 +178,14 @@ namespace WMS6.DataEntity
             set { this.user_id = value; }
         }
 
+        private string user_name;
+        [DataMember]
+        public string UserName
+        {
+            get { return user_name; }
+            set { this.user_name = value; }
+        }
+
         private List<UserRoleInfo> user_role_infos;
         [DataMember]
         public List<UserRoleInfo> UserRoleInfos
@@ -120,6 +200,14 @@ namespace WMS6.DataEntity
         {
             get { return wh_db_desc; }
             set { this.wh_db_desc = value; }
+        }
+
+        private string zip;
+        [DataMember]
+        public string Zip
+        {
+            get { return zip; }
+            set { this.zip = value; }
         }
     }
 }

@@ -18,6 +18,22 @@ namespace WMS6.DataEntity
             set { this.created_by = value; }
         }
 
+        private string descr;
+        [DataMember]
+        public string Descr
+        {
+            get { return descr; }
+            set { this.descr = value; }
+        }
+
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
+        }
+
         private string updated_by;
         [DataMember]
         public string UpdatedBy

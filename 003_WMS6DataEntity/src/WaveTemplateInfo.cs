@@ -89,6 +89,14 @@ namespace WMS6.DataEntity
             set { this.days_before = value; }
         }
 
+        private string descr;
+        [DataMember]
+        public string Descr
+        {
+            get { return descr; }
+            set { this.descr = value; }
+        }
+
         private string driver_excludes;
         [DataMember]
         public string DriverExcludes

@@ -25,6 +25,54 @@ namespace WMS6.DataEntity
             set { this.created_date = value; }
         }
 
+        private string descr;
+        [DataMember]
+        public string Descr
+        {
+            get { return descr; }
+            set { this.descr = value; }
+        }
+
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
+        }
+
+        private string loc;
+        [DataMember]
+        public string Loc
+        {
+            get { return loc; }
+            set { this.loc = value; }
+        }
+
+        private string loc_finished_good;
+        [DataMember]
+        public string LocFinishedGood
+        {
+            get { return loc_finished_good; }
+            set { this.loc_finished_good = value; }
+        }
+
+        private string loc_inbound;
+        [DataMember]
+        public string LocInbound
+        {
+            get { return loc_inbound; }
+            set { this.loc_inbound = value; }
+        }
+
+        private string loc_op_complete;
+        [DataMember]
+        public string LocOpComplete
+        {
+            get { return loc_op_complete; }
+            set { this.loc_op_complete = value; }
+        }
+
         private string updated_by;
         [DataMember]
         public string UpdatedBy

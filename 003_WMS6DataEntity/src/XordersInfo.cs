@@ -26,6 +26,22 @@ namespace WMS6.DataEntity
             set { this.owner_id = value; }
         }
 
+        private string status;
+        [DataMember]
+        public string Status
+        {
+            get { return status; }
+            set { this.status = value; }
+        }
+
+        private string updated_by;
+        [DataMember]
+        public string UpdatedBy
+        {
+            get { return updated_by; }
+            set { this.updated_by = value; }
+        }
+
         private List<XorderDetailInfo> x_order_detail_infos;
         [DataMember]
         public List<XorderDetailInfo> XOrderDetailInfos

@@ -33,6 +33,38 @@ namespace WMS6.DataEntity
             set { this.in_loc = value; }
         }
 
+        private string is_active;
+        [DataMember]
+        public string IsActive
+        {
+            get { return is_active; }
+            set { this.is_active = value; }
+        }
+
+        private decimal max_casecnt;
+        [DataMember]
+        public decimal MaxCasecnt
+        {
+            get { return max_casecnt; }
+            set { this.max_casecnt = value; }
+        }
+
+        private decimal max_cube;
+        [DataMember]
+        public decimal MaxCube
+        {
+            get { return max_cube; }
+            set { this.max_cube = value; }
+        }
+
+        private decimal max_weight;
+        [DataMember]
+        public decimal MaxWeight
+        {
+            get { return max_weight; }
+            set { this.max_weight = value; }
+        }
+
         private string out_loc;
         [DataMember]
         public string OutLoc

@@ -48,13 +48,13 @@ namespace WMS6.PostgreSQLDAL
 
         public int InsertEmaiilSetting(EmailSettingInfo emaiilSettingInfo, string whLoginID)
         {
-            const string sql = "INSERT INTO {0}EMAIL_SETTING (EMAIL_SETTING_ID, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) VALUES (@EMAIL_SETTING_ID, @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP))";
+            const string sql = "INSERT INTO {0}EMAIL_SETTING (EMAIL_SETTING_ID, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE, DESCRIPTION, IS_ACTIVE) VALUES (@EMAIL_SETTING_ID, @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP), @DESCRIPTION, COALESCE(@IS_ACTIVE, 'Y'))";
             return DAHelper.Execute(null, null, string.Format(sql, whLoginID), DAHelper.Bind(sql, emaiilSettingInfo));
         }
 
         public int UpdateEmaiilSetting(EmailSettingInfo emaiilSettingInfo, string whLoginID)
         {
-            const string sql = "UPDATE {0}EMAIL_SETTING SET UPDATED_BY = @UPDATED_BY, UPDATED_DATE = COALESCE(@UPDATED_DATE, LOCALTIMESTAMP) WHERE EMAIL_SETTING_ID = @EMAIL_SETTING_ID";
+            const string sql = "UPDATE {0}EMAIL_SETTING SET UPDATED_BY = @UPDATED_BY, UPDATED_DATE = COALESCE(@UPDATED_DATE, LOCALTIMESTAMP), DESCRIPTION = @DESCRIPTION, IS_ACTIVE = COALESCE(@IS_ACTIVE, IS_ACTIVE) WHERE EMAIL_SETTING_ID = @EMAIL_SETTING_ID";
             return DAHelper.Execute(null, null, string.Format(sql, whLoginID), DAHelper.Bind(sql, emaiilSettingInfo));
         }
     }

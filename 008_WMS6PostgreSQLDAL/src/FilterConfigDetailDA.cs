@@ -69,8 +69,8 @@ namespace WMS6.PostgreSQLDAL
 
         public void InsertFilterConfigDetail(DataBase dataBase, DbTransaction tran, FilterConfigDetailInfo filterConfigDetailInfo, string whLoginID)
         {
-            Insert(dataBase, tran, "INSERT INTO {0}FILTER_CONFIG_DETAIL (RECORD_TYPE, FILTER_NAME, FILTER_STATEMENT, IS_ACTIVE, SYSTEM_CREATED, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) "
-                + "VALUES (@RECORD_TYPE, @FILTER_NAME, @FILTER_STATEMENT, @IS_ACTIVE, @SYSTEM_CREATED, @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP))", filterConfigDetailInfo, whLoginID);
+            Insert(dataBase, tran, "INSERT INTO {0}FILTER_CONFIG_DETAIL (RECORD_TYPE, FILTER_NAME, FILTER_STATEMENT, IS_ACTIVE, SYSTEM_CREATED, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE, DESCR) "
+                + "VALUES (@RECORD_TYPE, @FILTER_NAME, @FILTER_STATEMENT, @IS_ACTIVE, @SYSTEM_CREATED, @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP), @DESCR)", filterConfigDetailInfo, whLoginID);
         }
 
         public void InsertFilterOrderBy(DataBase dataBase, DbTransaction tran, FilterOrderByInfo filterOrderBy, string whLoginID)

@@ -14,7 +14,7 @@ namespace WMS6.PostgreSQLDAL
     public class MessageCommandDA : IMessageCommandDA
     {
         private const string SQL_SELECT = "SELECT MC.* FROM {0}MESSAGE_COMMAND MC";
-        private const string SQL_INSERT = "INSERT INTO {0}MESSAGE_COMMAND (MESSAGE_ID, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) VALUES (@MESSAGE_ID, @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP))";
+        private const string SQL_INSERT = "INSERT INTO {0}MESSAGE_COMMAND (MESSAGE_ID, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE, IS_ACTIVE, MESSAGE_IS_READ, MESSAGE_IS_SEND, MESSAGE_TITLE, MESSAGE_TYPE, WH_ID) VALUES (@MESSAGE_ID, @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP), COALESCE(@IS_ACTIVE, 'Y'), @MESSAGE_IS_READ, @MESSAGE_IS_SEND, @MESSAGE_TITLE, @MESSAGE_TYPE, @WH_ID)";
 
         public int DeleteMessageCommand(DataBase dataBase, DbTransaction tran, List<string> IDS, List<string> dataBaseID, PubParasInfo pubParasInfo)
         {
@@ -69,7 +69,7 @@ namespace WMS6.PostgreSQLDAL
 
         public int UpdateMessageCommand(DataBase dataBase, DbTransaction tran, MessageCommandInfo messageCommandInfo, List<string> dataBaseID, PubParasInfo pubParasInfo)
         {
-            return ForEach(dataBase, tran, "UPDATE {0}MESSAGE_COMMAND SET UPDATED_BY = @UPDATED_BY, UPDATED_DATE = COALESCE(@UPDATED_DATE, LOCALTIMESTAMP) WHERE MESSAGE_ID = @MESSAGE_ID", messageCommandInfo, dataBaseID);
+            return ForEach(dataBase, tran, "UPDATE {0}MESSAGE_COMMAND SET UPDATED_BY = @UPDATED_BY, UPDATED_DATE = COALESCE(@UPDATED_DATE, LOCALTIMESTAMP), IS_ACTIVE = COALESCE(@IS_ACTIVE, IS_ACTIVE), MESSAGE_IS_READ = @MESSAGE_IS_READ, MESSAGE_IS_SEND = @MESSAGE_IS_SEND, MESSAGE_TITLE = @MESSAGE_TITLE, MESSAGE_TYPE = @MESSAGE_TYPE, WH_ID = @WH_ID WHERE MESSAGE_ID = @MESSAGE_ID", messageCommandInfo, dataBaseID);
         }
 
         private static int ForEach(DataBase dataBase, DbTransaction tran, string sql, MessageCommandInfo info, List<string> dataBaseID)

@@ -16,8 +16,8 @@ namespace WMS6.PostgreSQLDAL
     {
         private const string COLS = "CARRIER, CREATED_BY, DEST_COUNTRY, EXTERNAL_PO_ID, EXTERNAL_PO_ID2, INCO_TERMS, OWNER_ID, PAYMENT_TERM, PLACE_OF_DELIVERY, PLACE_OF_DISCHARGE, PLACE_OF_LOADING, PO_ID, PO_TYPE, REMARK, REQUEST_DELIVERY_DATE, SRC_COUNTRY, STATUS, TRANS_MODE, UDF1, UDF10, UDF2, UDF3, UDF4, UDF5, UDF6, UDF7, UDF8, UDF9, UPDATED_BY, VENDOR_ADDRESS, VENDOR_CITY, VENDOR_CONTACT, VENDOR_COUNTRY, VENDOR_EMAIL, VENDOR_FAX, VENDOR_ID, VENDOR_NAME, VENDOR_PHONE, VENDOR_PROV, VENDOR_REF, VENDOR_ZIP, VESSEL, VOYAGE";
         private const string SQL_SELECT = "SELECT PO.* FROM {0}PURCHASE_ORDER PO";
-        private static readonly string SQL_INSERT = "INSERT INTO {0}PURCHASE_ORDER (" + COLS + ") VALUES (@" + COLS.Replace(", ", ", @") + ")";
-        private static readonly string SQL_UPDATE = "UPDATE {0}PURCHASE_ORDER SET " + Regex.Replace(COLS.Replace("CREATED_BY, ", ""), @"\w+", "$0 = @$0") + ", UPDATED_DATE = LOCALTIMESTAMP WHERE PO_ID = @PO_ID";
+        private static readonly string SQL_INSERT = "INSERT INTO {0}PURCHASE_ORDER (" + COLS + ", IS_ACTIVE, PO_DATE, PO_GROUP) VALUES (@" + COLS.Replace(", ", ", @") + ", COALESCE(@IS_ACTIVE, 'Y'), @PO_DATE, @PO_GROUP)";
+        private static readonly string SQL_UPDATE = "UPDATE {0}PURCHASE_ORDER SET " + Regex.Replace(COLS.Replace("CREATED_BY, ", ""), @"\w+", "$0 = @$0") + ", UPDATED_DATE = LOCALTIMESTAMP, IS_ACTIVE = COALESCE(@IS_ACTIVE, IS_ACTIVE), PO_DATE = @PO_DATE, PO_GROUP = @PO_GROUP WHERE PO_ID = @PO_ID";
         private const string SQL_UPDATE_STATUS = "UPDATE {0}PURCHASE_ORDER SET STATUS = @STATUS, UPDATED_BY = @UPDATED_BY, UPDATED_DATE = LOCALTIMESTAMP WHERE PO_ID = @PO_ID";
 
         private static int ExecuteAll(DataBase dataBase, DbTransaction tran, string sql, object entity, List<string> dataBaseID)

@@ -14,7 +14,7 @@ namespace WMS6.PostgreSQLDAL
     public class TransferDA : ITransferDA
     {
         private const string SQL_SELECT = "SELECT T.* FROM {0}TRANSFER T";
-        private const string SQL_INSERT = "INSERT INTO {0}TRANSFER (TRANSFER_ID, FROM_OWNER_ID, TO_OWNER_ID, TRANSFER_DATE, STATUS, CREATED_BY, UPDATED_BY) VALUES (@TRANSFER_ID, @FROM_OWNER_ID, @TO_OWNER_ID, COALESCE(@TRANSFER_DATE, LOCALTIMESTAMP), 'New', @CREATED_BY, @UPDATED_BY)";
+        private const string SQL_INSERT = "INSERT INTO {0}TRANSFER (TRANSFER_ID, FROM_OWNER_ID, TO_OWNER_ID, TRANSFER_DATE, STATUS, CREATED_BY, UPDATED_BY, TRANSFER_TYPE) VALUES (@TRANSFER_ID, @FROM_OWNER_ID, @TO_OWNER_ID, COALESCE(@TRANSFER_DATE, LOCALTIMESTAMP), COALESCE(@STATUS, 'New'), @CREATED_BY, @UPDATED_BY, @TRANSFER_TYPE)";
 
         public int ChangeTransferStatus(DataBase dataBase, DbTransaction tran, string transferID, string status, string updatedBy, string whLoginID)
         {

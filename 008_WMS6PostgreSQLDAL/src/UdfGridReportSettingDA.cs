@@ -14,7 +14,7 @@ namespace WMS6.PostgreSQLDAL
     public class UdfGridReportSettingDA : IUdfGridReportSettingDA
     {
         private static readonly ReportSettingTable<UdfGridReportSettingInfo> table = new ReportSettingTable<UdfGridReportSettingInfo>(
-            "UDF_GRID_REPORT_SETTING", "SELECT UGRS.* FROM {0}UDF_GRID_REPORT_SETTING UGRS", "", false);
+            "UDF_GRID_REPORT_SETTING", "SELECT UGRS.* FROM {0}UDF_GRID_REPORT_SETTING UGRS", "REPORT_NAME", false);
 
         public bool CheckUdfGridReportSettingIDUnique(DataBase dataBase, DbTransaction tran, string reportID, string whLoginID)
         {

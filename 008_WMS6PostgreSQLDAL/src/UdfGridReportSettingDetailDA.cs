@@ -15,7 +15,7 @@ namespace WMS6.PostgreSQLDAL
     {
         private static readonly ReportSettingTable<UdfGridReportSettingDetailInfo> table = new ReportSettingTable<UdfGridReportSettingDetailInfo>(
             "UDF_GRID_REPORT_SETTING_DETAIL", "SELECT UGRSD.* FROM {0}UDF_GRID_REPORT_SETTING_DETAIL UGRSD",
-            "CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE", true);
+            "CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE, CTRL_ID, CTRL_LABEL, CTRL_TYPE, DEFAULT_VALUE, IS_MUST_INPUT, PARAM_NAME, UDF1, UDF2, UDF3, UDF4, UDF5", true);
 
         public bool CheckUdfGridReportSettingDetailIDUnique(string reportID, string lineID, string whLoginID)
         {

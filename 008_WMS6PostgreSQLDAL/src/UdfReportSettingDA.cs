@@ -14,7 +14,7 @@ namespace WMS6.PostgreSQLDAL
     public class UdfReportSettingDA : IUdfReportSettingDA
     {
         private static readonly ReportSettingTable<UdfReportSettingInfo> table = new ReportSettingTable<UdfReportSettingInfo>(
-            "UDF_REPORT_SETTING", "SELECT URS.* FROM {0}UDF_REPORT_SETTING URS", "REPORT_FILE", false);
+            "UDF_REPORT_SETTING", "SELECT URS.* FROM {0}UDF_REPORT_SETTING URS", "REPORT_FILE, REPORT_NAME", false);
 
         /// <summary>
         /// Whether a setting for the report file exists.

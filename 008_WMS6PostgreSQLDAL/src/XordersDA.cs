@@ -16,7 +16,7 @@ namespace WMS6.PostgreSQLDAL
     {
         private const string SQL_SELECT = "SELECT * FROM (SELECT XO.*, XO.ORDER_ID AS PO_ID FROM {0}XORDERS XO) XO";
         private const string SQL_INSERT = "INSERT INTO {0}XORDERS (ORDER_ID, OWNER_ID, STATUS, UPDATED_BY, UPDATED_DATE) VALUES (@ORDER_ID, @OWNER_ID, COALESCE(@STATUS, 'New'), @UPDATED_BY, LOCALTIMESTAMP)";
-        private const string SQL_UPDATE = "UPDATE {0}XORDERS SET OWNER_ID = @OWNER_ID, UPDATED_BY = @UPDATED_BY, UPDATED_DATE = LOCALTIMESTAMP WHERE ORDER_ID = @ORDER_ID";
+        private const string SQL_UPDATE = "UPDATE {0}XORDERS SET OWNER_ID = @OWNER_ID, UPDATED_BY = @UPDATED_BY, UPDATED_DATE = LOCALTIMESTAMP, STATUS = COALESCE(@STATUS, STATUS) WHERE ORDER_ID = @ORDER_ID";
 
         public bool CheckXordersIDUnique(DataBase dataBase, DbTransaction tran, string orderID, string whLoginID)
         {
@@ -61,13 +61,13 @@ namespace WMS6.PostgreSQLDAL
         public int InsertXorders(DataBase dataBase, DbTransaction tran, XordersInfo xordersInfo, string whLoginID)
         {
             string sql = string.Format(SQL_INSERT, whLoginID);
-            return DAHelper.Execute(dataBase, tran, sql, DAHelper.Bind(sql, xordersInfo, DAHelper.Param("STATUS", null), DAHelper.Param("UPDATED_BY", null)));
+            return DAHelper.Execute(dataBase, tran, sql, DAHelper.Bind(sql, xordersInfo));
         }
 
         public int UpdateXorders(DataBase dataBase, DbTransaction tran, XordersInfo xordersInfo, string whLoginID)
         {
             string sql = string.Format(SQL_UPDATE, whLoginID);
-            return DAHelper.Execute(dataBase, tran, sql, DAHelper.Bind(sql, xordersInfo, DAHelper.Param("UPDATED_BY", null)));
+            return DAHelper.Execute(dataBase, tran, sql, DAHelper.Bind(sql, xordersInfo));
         }
 
         public void UpdateXordersStatus(DataBase dataBase, DbTransaction tran, string orderStatus, string xorderID, string whLoginID, PubParasInfo pubParasInfo)
