@@ -238,14 +238,14 @@ namespace WMS6.Tests
             string owner = TestData.NewID("O");
             new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
             ContractBLL bll = new ContractBLL(TestData.Pub());
-            string id = bll.Insert(new ContractInfo { OwnerID = owner, Deposit = 500, CreatedBy = "tester",
+            string id = bll.Insert(new ContractInfo { OwnerID = owner, Deposit = 500, ContractType = "Rent", CreatedBy = "tester",
                 RentWhDetailInfos = new List<RentWhDetailInfo> { new RentWhDetailInfo { LineID = 10 } },
                 AttachInfos = new AttachInfo { AttachDetailInfos = new List<AttachDetailInfo> { new AttachDetailInfo { LineID = 1, AttachType = "pdf" } } } });
             ContractInfo read = (ContractInfo)bll.GetInfoByID(id);
             Assert.Equal(new object[] { owner, 500m, 10, id + "CRT", "pdf" }, new object[] { read.OwnerID, read.Deposit, Assert.Single(read.RentWhDetailInfos).LineID, read.AttachInfos.AttachID, Assert.Single(read.AttachInfos.AttachDetailInfos).AttachType });
             read.Deposit = 800;
             Assert.Equal(id, bll.Update(read));
-            DataRow row = Assert.Single(bll.GetInfoByQueryEntity(new ContractQueryEntity { ContractID = "= '" + id + "'", OwnerID = "= '" + owner + "'", IsActive = "= 'Y'", IsAudit = "= 'N'", IsGetAll = true }).Tables[0].Rows.Cast());
+            DataRow row = Assert.Single(bll.GetInfoByQueryEntity(new ContractQueryEntity { ContractID = "= '" + id + "'", OwnerID = "= '" + owner + "'", IsActive = "= 'Y'", IsAudit = "= 'N'", ContractType = "= 'Rent'", IsGetAll = true }).Tables[0].Rows.Cast());
             Assert.Equal(800m, row["DEPOSIT"]);
 
             Assert.StartsWith("F9110_002", Assert.ThrowsAny<Exception>(() => bll.Insert(new ContractInfo { ContractID = id, OwnerID = owner, CreatedBy = "tester" })).Message);

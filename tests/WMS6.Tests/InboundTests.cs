@@ -182,14 +182,14 @@ namespace WMS6.Tests
             string[] md = MasterData();
             PurchaseOrderBLL bll = new PurchaseOrderBLL(TestData.Pub());
             string id = TestData.NewID("PO");
-            PurchaseOrderInfo po = new PurchaseOrderInfo { PoID = id, OwnerID = md[0], PoType = "Normal", Status = "New", CreatedBy = "tester",
+            PurchaseOrderInfo po = new PurchaseOrderInfo { PoID = id, OwnerID = md[0], PoType = "Normal", PoGroup = "G1", Status = "New", CreatedBy = "tester",
                 PurchaseOrderDetailInfos = new List<PurchaseOrderDetailInfo> { new PurchaseOrderDetailInfo { LineID = 1, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA", OrderedQty = 5 } } };
             Assert.Equal(id, bll.InserPurchaseOrder(po));
             Assert.StartsWith("F3100_004: " + id, Assert.ThrowsAny<Exception>(() => bll.InserPurchaseOrder(po)).Message);
 
             PurchaseOrderInfo read = bll.GetPurchaseOrderInfoByID(id);
             Assert.Equal(5m, Assert.Single(read.PurchaseOrderDetailInfos).OrderedQty);
-            Assert.Single(bll.GetPurchaseOrderInfoByQueryEntity(new PurchaseOrderQueryEntity { PoID = "= '" + id + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetPurchaseOrderInfoByQueryEntity(new PurchaseOrderQueryEntity { PoID = "= '" + id + "'", Status = "= 'New'", PoGroup = "= 'G1'", IsGetAll = true }).Tables[0].Rows);
             Assert.Contains(bll.GetAllInfoPurchaseOrder().Tables[0].Rows.Cast<DataRow>(), r => id.Equals(r["PO_ID"]));
             Assert.Single(new PurchaseOrderDetailBLL(TestData.Pub()).GetAllpurchaseOrderDetailInfo().Tables[0].Select("PO_ID = '" + id + "'"));
             read.Remark = "urgent";

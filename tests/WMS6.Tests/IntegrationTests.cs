@@ -318,9 +318,9 @@ namespace WMS6.Tests
                 new ImportDeclarationsDetailInfo { LineID = 10, OwnerID = "OWN", SkuID = "SKU1", ReceiptID = "R1", ReceiptLineID = 1, Qty = 2, GrossWgt = 1, Status = "New", Udf1 = "1", Udf2 = "1" },
                 new ImportDeclarationsDetailInfo { LineID = 20, OwnerID = "OWN", SkuID = "SKU1", ReceiptID = "R1", ReceiptLineID = 2, Qty = 3, GrossWgt = 1, Status = "New", Udf1 = "1", Udf2 = "1" },
             };
-            Assert.Equal(id, bll.InsertDeclarationsInfo(new ImportDeclarationsInfo { DeclarationsID = id, DeclarationsType = "NCR", OwnerID = "OWN", ReceiptID = "R1", ImportDeclarationsDetailInfos = lines }));
+            Assert.Equal(id, bll.InsertDeclarationsInfo(new ImportDeclarationsInfo { DeclarationsID = id, DeclarationsType = "NCR", OwnerID = "OWN", ReceiptID = "R1", DeclarationsDate = new DateTime(2030, 1, 2), ImportDeclarationsDetailInfos = lines }));
             Assert.Equal("此报关单号已存在!", Assert.ThrowsAny<Exception>(() => bll.InsertDeclarationsInfo(new ImportDeclarationsInfo { DeclarationsID = id, DeclarationsType = "NCR" })).Message);
-            Assert.Single(bll.GetDeclarationsInfoByQueryEntity(new ImportDeclarationsQueryEntity { DeclarationsID = "= '" + id + "'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetDeclarationsInfoByQueryEntity(new ImportDeclarationsQueryEntity { DeclarationsID = "= '" + id + "'", Status = "= 'New'", DeclarationsDate = "@DeclarationsDate@ = '2030-01-02'", IsGetAll = true }).Tables[0].Rows);
 
             ImportDeclarationsInfo read = bll.GetDeclarationsInfoByID(id);
             ImportDeclarationsDetailInfo sku = Assert.Single(read.ImportDeclarationsDetailInfos);

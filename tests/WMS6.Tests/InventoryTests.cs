@@ -176,11 +176,11 @@ namespace WMS6.Tests
             string to;
             Stock s = NewMasterStock(20, out to);
             MovementBLL bll = new MovementBLL(TestData.Pub());
-            string id = bll.Insert(new MovementInfo { OwnerID = s.Owner, CreatedBy = "tester", ManPowerResourceInfo = new ManPowerResourceInfo { OrderType = "MV", CreatedBy = "tester" } });
+            string id = bll.Insert(new MovementInfo { OwnerID = s.Owner, MovementType = "Internal", CreatedBy = "tester", ManPowerResourceInfo = new ManPowerResourceInfo { OrderType = "MV", CreatedBy = "tester" } });
             Assert.Equal("10", new MovementDetailBLL(TestData.Pub()).InsertMovementDetail(new MovementDetailInfo { MovementID = id, LineID = 10, OwnerID = s.Owner, SkuID = s.Sku, Lot = s.Lot,
                 FromLoc = s.Loc, FromLpnID = s.Lpn, ToLoc = to, ToLpnID = s.Lpn, Qty = 8, UomID = "EA", Status = "New", CreatedBy = "tester" }));
             Assert.Single(bll.GetInfoByID(id).MovementDetailInfos);
-            Assert.Single(bll.GetInfoByQueryEntity(new MovementQueryEntity { MovementID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetInfoByQueryEntity(new MovementQueryEntity { MovementID = "= '" + id + "'", MovementType = "= 'Internal'", Status = "= 'New'", IsGetAll = true }).Tables[0].Rows);
             Assert.Single(bll.GetMovementAllInfo().Tables[0].Select("MOVEMENT_ID = '" + id + "'"));
             MovementDetailBLL details = new MovementDetailBLL(TestData.Pub());
             MovementDetailInfo detail = details.GetAllMovementDetailByID(id, "10");

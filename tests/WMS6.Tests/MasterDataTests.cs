@@ -47,16 +47,16 @@ namespace WMS6.Tests
         public void ZonesAreMaintained()
         {
             string id = TestData.NewID("Z");
-            Crud(new ZoneBLL(TestData.Pub()), new ZoneInfo { ZoneID = id, CreatedBy = "tester" }, id,
-                q => new ZoneQueryEntity { ZoneID = Eq(q), IsActive = "= 'Y'", IsGetAll = true }, z => z.UpdatedBy = "other", z => z.UpdatedBy);
+            Crud(new ZoneBLL(TestData.Pub()), new ZoneInfo { ZoneID = id, MaxCube = 2, CreatedBy = "tester" }, id,
+                q => new ZoneQueryEntity { ZoneID = Eq(q), IsActive = "= 'Y'", MaxCube = "= 2", IsGetAll = true }, z => z.MaxWeight = 500, z => z.MaxWeight);
         }
 
         [Fact]
         public void LocSitesAreMaintained()
         {
             string id = TestData.NewID("S");
-            Crud(new LocSiteBLL(TestData.Pub()), new LocSiteInfo { LocSiteID = id, CreatedBy = "tester" }, id,
-                q => new LocSiteQueryEntity { LocSiteID = Eq(q), IsGetAll = true }, s => s.UpdatedBy = "other", s => s.UpdatedBy);
+            Crud(new LocSiteBLL(TestData.Pub()), new LocSiteInfo { LocSiteID = id, Descr = "North", CreatedBy = "tester" }, id,
+                q => new LocSiteQueryEntity { LocSiteID = Eq(q), Descr = "= 'North'", IsGetAll = true }, s => s.Descr = "South", s => s.Descr);
         }
 
         [Fact]
@@ -87,8 +87,8 @@ namespace WMS6.Tests
         public void EquipmentTypesAreMaintained()
         {
             string id = TestData.NewID("T");
-            Crud(new EquipmentTypeBLL(TestData.Pub()), new EquipmentTypeInfo { EquipmentTypeID = id, CreatedBy = "tester" }, id,
-                q => new EquipmentTypeQueryEntity { EquipmentTypeID = Eq(q), IsGetAll = true }, e => e.UpdatedBy = "other", e => e.UpdatedBy);
+            Crud(new EquipmentTypeBLL(TestData.Pub()), new EquipmentTypeInfo { EquipmentTypeID = id, Descr = "Truck", CreatedBy = "tester" }, id,
+                q => new EquipmentTypeQueryEntity { EquipmentTypeID = Eq(q), Descr = "= 'Truck'", IsGetAll = true }, e => e.Width = 2.5m, e => e.Width);
         }
 
         [Fact]
@@ -118,8 +118,8 @@ namespace WMS6.Tests
         [Fact]
         public void CartonsAreMaintained()
         {
-            Crud(new CartonBLL(TestData.Pub()), new CartonInfo(), null,
-                q => new CartonQueryEntity { CartonID = Eq(q), IsGetAll = true }, c => c.UpdatedBy = "other", c => c.UpdatedBy);
+            Crud(new CartonBLL(TestData.Pub()), new CartonInfo { CartonGroup = "CG", CartonType = "BOX" }, null,
+                q => new CartonQueryEntity { CartonID = Eq(q), CartonGroup = "= 'CG'", IsGetAll = true }, c => c.Description = "Big", c => c.Description);
         }
         [Fact]
         public void LocationsAreMaintainedInAnExistingZone()
@@ -587,8 +587,7 @@ namespace WMS6.Tests
             new ReceiptValidationBLL(TestData.Pub()).Insert(new ReceiptValidationInfo { ReceiptValidationID = rule, IsActive = "Y", CreatedBy = "tester" });
             Assert.Contains(bll.GetReceiptValidation4Select(), r => r.ReceiptValidationID == rule);
             Assert.Contains(bll.GetRules4Select("RECEIPT_VALIDATION"), r => r.RuleID == rule);
-            string carton = new CartonBLL(TestData.Pub()).Insert(new CartonInfo { CreatedBy = "tester" });
-            TestData.Exec("UPDATE wh1.CARTON SET CARTON_GROUP = '" + rule + "' WHERE CARTON_ID = '" + carton + "'");
+            new CartonBLL(TestData.Pub()).Insert(new CartonInfo { CartonGroup = rule, CreatedBy = "tester" });
             Assert.Contains(bll.GetCartonGroup4Select(), g => g.CartonGroup == rule);
             Assert.Contains(bll.GetPreferenceValueByID("DIGITS_NO"), v => v.PreferenceValue == "2");
             Assert.Contains(bll.GetFieldNameByTableName("UOM"), f => f.FieldName == "UOM_DESCR");

@@ -94,8 +94,10 @@ namespace WMS6.Tests
 
             XordersInfo read = bll.GetXordersInfoByID(id);
             read.OwnerID = "O2";
+            read.UpdatedBy = "editor";
             Assert.Equal(id, bll.UpdateXOrdres(read));
-            Assert.Equal("O2", bll.GetXordersInfoByID(id).OwnerID);
+            read = bll.GetXordersInfoByID(id);
+            Assert.Equal(new[] { "O2", "editor", "New" }, new[] { read.OwnerID, read.UpdatedBy, read.Status });
             XorderDetailInfo line = detailBLL.GetXorderDetailInfoByID(id, "1");
             line.OriginalQty = 6;
             Assert.Equal("1", detailBLL.UpdateXOrdreDetail(line));

@@ -53,7 +53,8 @@ namespace WMS6.Tests
             UdfGridReportSettingBLL settings = new UdfGridReportSettingBLL(TestData.Pub());
             string id = settings.Insert(new UdfGridReportSettingInfo());
             Assert.Matches("^[0-9]{10}$", id);
-            Assert.Equal(id, settings.Update(new UdfGridReportSettingInfo { ReportID = id }));
+            Assert.Equal(id, settings.Update(new UdfGridReportSettingInfo { ReportID = id, ReportName = "Stock" }));
+            Assert.Single(settings.GetInfoByQueryEntity(new UdfGridReportSettingQueryEntity { ReportID = "= '" + id + "'", ReportName = "= 'Stock'", IsGetAll = true }).Tables[0].Rows);
 
             UdfGridReportSettingDetailBLL details = new UdfGridReportSettingDetailBLL(TestData.Pub());
             Assert.Equal("1", details.InsertDetail(new UdfGridReportSettingDetailInfo { ReportID = id, LineID = 1, CreatedBy = "tester" }));

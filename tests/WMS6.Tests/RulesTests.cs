@@ -132,13 +132,13 @@ namespace WMS6.Tests
         {
             TaskRuleBLL bll = new TaskRuleBLL(TestData.Pub());
             string id = TestData.NewID("TR");
-            Assert.Equal(id, bll.Insert(new TaskRuleInfo { TaskRuleID = id, CreatedBy = "tester",
+            Assert.Equal(id, bll.Insert(new TaskRuleInfo { TaskRuleID = id, Descr = "Picks", CreatedBy = "tester",
                 TaskRuleDetailInfo = new List<TaskRuleDetailInfo> {
                     new TaskRuleDetailInfo { TaskRuleID = id, LineID = 1, TaskStrategy = "NEAREST", TaskType = "PK", IsActive = "Y" } } }));
 
             TaskRuleInfo read = (TaskRuleInfo)bll.GetInfoByID(id);
             Assert.Equal("PK", read.TaskRuleDetailInfo[0].TaskType);
-            Assert.Single(bll.GetInfoByQueryEntity(new TaskRuleQueryEntity { TaskRuleID = Eq(id), IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetInfoByQueryEntity(new TaskRuleQueryEntity { TaskRuleID = Eq(id), Descr = "= 'Picks'", IsGetAll = true }).Tables[0].Rows);
             Assert.Equal(id, bll.Update(read));
             Assert.Contains(bll.GetAllInfo().Tables[0].Rows.Cast(), r => (string)r["TASK_RULE_ID"] == id);
 
@@ -249,11 +249,11 @@ namespace WMS6.Tests
         {
             OppOrderRuleDetailBLL bll = new OppOrderRuleDetailBLL(TestData.Pub());
             string id = TestData.NewID("OR");
-            Assert.Equal(id, bll.InsertDetail(new OppOrderRuleDetailInfo { OppOrderRuleID = id, LineID = 1, CreatedBy = "tester" }));
+            Assert.Equal(id, bll.InsertDetail(new OppOrderRuleDetailInfo { OppOrderRuleID = id, LineID = 1, OppOrderStrategy = "ALL", CreatedBy = "tester" }));
             OppOrderRuleDetailInfo read = bll.GetDetailInfoByID(id, "1");
             Assert.Equal("tester", read.CreatedBy);
             Assert.Equal(id, bll.UpdateDetail(read));
-            Assert.Single(bll.GetDetaiInfolByQueryEntity(new OppOrderRuleDetailQueryEntity { OppOrderRuleID = Eq(id), LineID = "= 1", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetDetaiInfolByQueryEntity(new OppOrderRuleDetailQueryEntity { OppOrderRuleID = Eq(id), LineID = "= 1", OppOrderStrategy = "= 'ALL'", IsGetAll = true }).Tables[0].Rows);
             Assert.Single(bll.GetDetailInfoListByID(id));
             Assert.Contains(bll.GetAllDetailInfo().Tables[0].Rows.Cast(), r => (string)r["OPP_ORDER_RULE_ID"] == id);
             Assert.Equal(id, bll.DeleteDetail(L(id), L("1")));
@@ -287,12 +287,12 @@ namespace WMS6.Tests
         {
             CycleCountClassBLL bll = new CycleCountClassBLL(TestData.Pub());
             string id = TestData.NewID("CL");
-            Assert.Equal(id, bll.Insert(new CycleCountClassInfo { ClassID = id, PosQtyVariance = 2.5m }));
+            Assert.Equal(id, bll.Insert(new CycleCountClassInfo { ClassID = id, PosQtyVariance = 2.5m, CycleDays = 7 }));
 
             CycleCountClassInfo read = (CycleCountClassInfo)bll.GetInfoByID(id);
             Assert.Equal(2.5m, read.PosQtyVariance);
             Assert.Equal("tester", read.CreatedBy);
-            Assert.Single(bll.GetInfoByQueryEntity(new CycleCountClassQueryEntity { ClassID = Eq(id), PosQtyVariance = "> 2", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetInfoByQueryEntity(new CycleCountClassQueryEntity { ClassID = Eq(id), PosQtyVariance = "> 2", CycleDays = "= 7", IsGetAll = true }).Tables[0].Rows);
             read.PosQtyVariance = 5m;
             Assert.Equal(id, bll.Update(read));
             Assert.Equal(5m, ((CycleCountClassInfo)bll.GetInfoByID(id)).PosQtyVariance);

@@ -72,9 +72,11 @@ namespace WMS6.Tests
             UserMstInfo read = (UserMstInfo)bll.GetInfoByID(id);
             Assert.Equal("secret", read.Passwd);
             read.Passwd = "other";
+            read.UserName = "Han Meimei";
+            read.Email = id + "@example.org";
             Assert.Equal(id, bll.Update(read));
             Assert.Equal("other", ((UserMstInfo)bll.GetInfoByID(id)).Passwd);
-            Assert.Single(bll.GetInfoByQueryEntity(new UserMstQueryEntity { UserID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
+            Assert.Single(bll.GetInfoByQueryEntity(new UserMstQueryEntity { UserID = "= '" + id + "'", UserName = "= 'Han Meimei'", Email = "LIKE '" + id + "@%'", IsGetAll = true }).Tables[0].Rows);
 
             Assert.Equal(id, bll.Delete(new List<string> { id }));
             Assert.Null(bll.GetInfoByID(id));

@@ -239,9 +239,8 @@ namespace WMS6.Tests
         public void TrackingRowsGetNumbersAndAreQueriedUpdatedAndDeleted()
         {
             TrackingDetailBLL bll = new TrackingDetailBLL(TestData.Pub());
-            string id = bll.Insert(new TrackingDetailInfo { DeliveryOrderID = "DO1", CreatedBy = "tester" }), bol = TestData.NewID("BL");
+            string bol = TestData.NewID("BL"), id = bll.Insert(new TrackingDetailInfo { DeliveryOrderID = "DO1", BolID = bol, CreatedBy = "tester" });
             Assert.Equal(10, id.Length);
-            TestData.Exec("UPDATE wh1.TRACKING_DETAIL SET BOL_ID = '" + bol + "' WHERE TRACKING_ID = '" + id + "'");
             Assert.Equal(id, Assert.Single(bll.GetInfoByQueryEntity(new TrackingDetailQueryEntity { BolID = "= '" + bol + "'", IsGetAll = true }).Tables[0].Rows.Cast())["TRACKING_ID"]);
             Assert.Contains(id, bll.GetAllInfo().Tables[0].Rows.Cast().ConvertAll(r => r["TRACKING_ID"]));
             TrackingDetailInfo read = bll.GetInfoByID(id);
@@ -270,6 +269,10 @@ namespace WMS6.Tests
             Assert.StartsWith(" F2140_002: " + other, Assert.ThrowsAny<Exception>(() => drivers.Insert(new DriverInfo { DriverID = TestData.NewID("DR"), CarrierID = other, CreatedBy = "tester" })).Message);
             Assert.StartsWith(" F2140_002: " + other, Assert.ThrowsAny<Exception>(() => vehicles.Insert(new TransportEquipmentInfo { TransportEquipmentID = TestData.NewID("TE"), CarrierID = other, CreatedBy = "tester" })).Message);
 
+            DriverInfo driver = (DriverInfo)drivers.GetInfoByID(cdv[1]);
+            driver.DriverName = "Li Lei";
+            Assert.Equal(cdv[1], drivers.Update(driver));
+            Assert.Single(drivers.GetInfoByQueryEntity(new DriverQueryEntity { DriverID = "= '" + cdv[1] + "'", DriverName = "= 'Li Lei'", IsGetAll = true }).Tables[0].Rows);
             TransportEquipmentInfo vehicle = (TransportEquipmentInfo)vehicles.GetInfoByID(cdv[2]);
             vehicle.EquipmentTypeID = "VAN";
             Assert.Equal(cdv[2], vehicles.Update(vehicle));
