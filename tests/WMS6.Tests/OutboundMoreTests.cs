@@ -109,7 +109,7 @@ namespace WMS6.Tests
         public void ShipmentContainersAreImportedFromASheetScannedAndDeleted()
         {
             string order = Order("Picked"), box = TestData.NewID("BOX"), scanned = TestData.NewID("BOX"), type = TestData.NewID("CT");
-            TestData.Exec("INSERT INTO wh1.CARTON (CARTON_ID, CARTON_TYPE) VALUES ('" + type + "', '" + type + "')");
+            new CartonBLL(TestData.Pub()).Insert(new CartonInfo { CartonType = type, CreatedBy = "tester" });
             ShipmentContainerBLL bll = new ShipmentContainerBLL(TestData.Pub());
             string[] header = { "CONTAINER_ID", "CONTAINER_TYPE", "ORDER_ID", "ORDER_LINE_ID", "OWNER_ID", "SKU_ID", "QTY" };
             Assert.Equal("", bll.ShippingContainerDetailImportByData(new[] { header, new[] { box, type, order, "1", "O1", "SKU1", "2" } }));

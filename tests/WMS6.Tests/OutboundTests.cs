@@ -598,7 +598,7 @@ namespace WMS6.Tests
         {
             string[] md = MasterData();
             string order = InsertOrder(md, 6), box = TestData.NewID("BOX"), type = TestData.NewID("CT");
-            TestData.Exec("INSERT INTO wh1.CARTON (CARTON_ID, CARTON_TYPE) VALUES ('" + type + "', '" + type + "')");
+            new CartonBLL(TestData.Pub()).Insert(new CartonInfo { CartonType = type, CreatedBy = "tester" });
             Func<decimal, ShipmentContainerInfo> packed = qty => new ShipmentContainerInfo { ContainerID = box, ContainerType = type, OrderID = order, OrderLineID = 1, OwnerID = md[0], SkuID = md[4], Qty = qty, IsActive = "Y", CreatedBy = "tester" };
             ShipmentContainerBLL bll = new ShipmentContainerBLL(TestData.Pub());
             Assert.Equal(box + ",", bll.InsertShipmentContainer(new List<ShipmentContainerInfo> { packed(2) }));

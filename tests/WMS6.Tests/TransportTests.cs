@@ -308,7 +308,7 @@ namespace WMS6.Tests
             string order = TestData.NewID("SO"), carton = TestData.NewID("CT");
             TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS) VALUES ('" + order + "', 'O1', 'Standard', 'Picked')");
             TestData.Exec("INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY) VALUES ('" + order + "', 1, 'O1', 'SKU1', 'Picked', 5)");
-            TestData.Exec("INSERT INTO wh1.CARTON (CARTON_ID, CARTON_TYPE) VALUES ('" + carton + "', '" + carton + "')");
+            new CartonBLL(TestData.Pub()).Insert(new CartonInfo { CartonType = carton, CreatedBy = "tester" });
             VanningBLL bll = new VanningBLL(TestData.Pub());
             string id = bll.InsertVanning(new VanningInfo { OrderID = order, OrderType = "ORDER", VanningType = "ByOrderDetail", Status = "New", IsActive = "Y" });
             Assert.Equal("此装箱单号已存在!", Assert.ThrowsAny<Exception>(() => bll.InsertVanning(new VanningInfo { VanningID = id, OrderID = order })).Message);
@@ -337,7 +337,7 @@ namespace WMS6.Tests
         public void VanningListsThePicksOfAnOrderAndTheLinesAndPicksOfAWave()
         {
             string wave = TestData.NewID("WV"), a = TestData.NewID("SOA"), b = TestData.NewID("SOB"), carton = TestData.NewID("CT");
-            TestData.Exec("INSERT INTO wh1.CARTON (CARTON_ID, CARTON_TYPE) VALUES ('" + carton + "', '" + carton + "')");
+            new CartonBLL(TestData.Pub()).Insert(new CartonInfo { CartonType = carton, CreatedBy = "tester" });
             new WaveBLL(TestData.Pub()).InsertWave(new WaveInfo { WaveID = wave, Status = "New", CreatedBy = "tester" });
             foreach (string order in new[] { a, b })
             {
