@@ -113,6 +113,22 @@ namespace WMS6.DataEntity
             set { this.receivable = value; }
         }
 
+        private decimal received_amount;
+        [DataMember]
+        public decimal ReceivedAmount
+        {
+            get { return received_amount; }
+            set { this.received_amount = value; }
+        }
+
+        private decimal received_qty;
+        [DataMember]
+        public decimal ReceivedQty
+        {
+            get { return received_qty; }
+            set { this.received_qty = value; }
+        }
+
         private string sku_id;
         [DataMember]
         public string SkuID

@@ -44,7 +44,8 @@ namespace WMS6.PostgreSQLDAL
         }
 
         /// <summary>
-        /// The lot columns of a line, from its ReceiptLot (the BLL keeps the lot there) or else from its own properties.
+        /// The lot columns of a line, from its ReceiptLot (the BLL keeps the lot there) or else from its own properties;
+        /// the lot's vendor, when it has one, is the line's VENDOR_ID.
         /// </summary>
         internal static DbParameter[] LotParams(ReceiptLotInfo lot, ReceiptDetailInfo line)
         {
@@ -54,10 +55,15 @@ namespace WMS6.PostgreSQLDAL
                     LotAttr06 = line.LotAttr06, LotAttr07 = line.LotAttr07, LotAttr08 = line.LotAttr08, LotAttr09 = line.LotAttr09, LotAttr10 = line.LotAttr10,
                     ExternalLot = line.ExternalLot, ProduceDate = line.ProduceDate, ExpiryDate = line.ExpiryDate, ReceiptDate = line.ReceiptDate };
             }
-            return new DbParameter[] { DAHelper.Param("LOT_ATTR01", lot.LotAttr01), DAHelper.Param("LOT_ATTR02", lot.LotAttr02), DAHelper.Param("LOT_ATTR03", lot.LotAttr03),
+            List<DbParameter> ps = new List<DbParameter> { DAHelper.Param("LOT_ATTR01", lot.LotAttr01), DAHelper.Param("LOT_ATTR02", lot.LotAttr02), DAHelper.Param("LOT_ATTR03", lot.LotAttr03),
                 DAHelper.Param("LOT_ATTR04", lot.LotAttr04), DAHelper.Param("LOT_ATTR05", lot.LotAttr05), DAHelper.Param("LOT_ATTR06", lot.LotAttr06), DAHelper.Param("LOT_ATTR07", lot.LotAttr07),
                 DAHelper.Param("LOT_ATTR08", lot.LotAttr08), DAHelper.Param("LOT_ATTR09", lot.LotAttr09), DAHelper.Param("LOT_ATTR10", lot.LotAttr10), DAHelper.Param("EXTERNAL_LOT", lot.ExternalLot),
                 DAHelper.Param("PRODUCE_DATE", Value(lot.ProduceDate)), DAHelper.Param("EXPIRY_DATE", Value(lot.ExpiryDate)), DAHelper.Param("RECEIPT_DATE", Value(lot.ReceiptDate)) };
+            if (!string.IsNullOrEmpty(lot.VendorID))
+            {
+                ps.Add(DAHelper.Param("VENDOR_ID", lot.VendorID));
+            }
+            return ps.ToArray();
         }
 
         /// <summary>
@@ -385,12 +391,12 @@ namespace WMS6.PostgreSQLDAL
         }
 
         /// <summary>
-        /// Adds qty to DECLARATION_QTY, or takes it off when operation is "-".
+        /// Adds qty to DECLARATION_QTY, or takes it off when operation is "DELETE" (a deleted declaration).
         /// </summary>
         public void UpdateReceiptDeclarationQtyByReceiptIDLineID(DataBase dataBase, DbTransaction tran, string receiptID, string receiptLineID, decimal qty, string operation, string userID, string whLoginID)
         {
             string sql = string.Format("UPDATE {0}RECEIPT_DETAIL SET DECLARATION_QTY = COALESCE(DECLARATION_QTY, 0) + @QTY, UPDATED_BY = @UPDATED_BY, UPDATED_DATE = LOCALTIMESTAMP WHERE RECEIPT_ID = @RECEIPT_ID AND RECEIPT_LINE_ID = @RECEIPT_LINE_ID", whLoginID);
-            List<DbParameter> ps = new List<DbParameter>(Key(receiptID, receiptLineID)) { DAHelper.Param("QTY", operation == "-" ? -qty : qty), DAHelper.Param("UPDATED_BY", userID) };
+            List<DbParameter> ps = new List<DbParameter>(Key(receiptID, receiptLineID)) { DAHelper.Param("QTY", operation == "DELETE" ? -qty : qty), DAHelper.Param("UPDATED_BY", userID) };
             DAHelper.Execute(dataBase, tran, sql, ps.ToArray());
         }
 

@@ -134,12 +134,12 @@ namespace WMS6.PostgreSQLDAL
         }
 
         /// <summary>
-        /// Adds qty to DECLARATION_QTY, or takes it off when operation is "-".
+        /// Adds qty to DECLARATION_QTY, or takes it off when operation is "DELETE" (a deleted declaration).
         /// </summary>
         public void UpdateReceiptDeclarationQtyByReceiptIDLineID(DataBase dataBase, DbTransaction tran, string receiptID, string receiptLineID, decimal qty, string operation, string userID, string whLoginID)
         {
             string sql = string.Format("UPDATE {0}RECEIPT_DETAIL_LPN SET DECLARATION_QTY = COALESCE(DECLARATION_QTY, 0) + @QTY, UPDATED_BY = @UPDATED_BY, UPDATED_DATE = LOCALTIMESTAMP" + SQL_LINE, whLoginID);
-            List<DbParameter> ps = new List<DbParameter>(ReceiptDetailDA.Key(receiptID, receiptLineID)) { DAHelper.Param("QTY", operation == "-" ? -qty : qty), DAHelper.Param("UPDATED_BY", userID) };
+            List<DbParameter> ps = new List<DbParameter>(ReceiptDetailDA.Key(receiptID, receiptLineID)) { DAHelper.Param("QTY", operation == "DELETE" ? -qty : qty), DAHelper.Param("UPDATED_BY", userID) };
             DAHelper.Execute(dataBase, tran, sql, ps.ToArray());
         }
 

@@ -24,9 +24,12 @@ namespace WMS6.PostgreSQLDAL
             return DAHelper.Execute(dataBase, tran, sql, ps.ToArray());
         }
 
+        /// <summary>
+        /// Deletes the movement tasks of the movement (its only caller): every document type numbers its own documents.
+        /// </summary>
         public int DeleteTaskDetailByDocID(DataBase dataBase, DbTransaction tran, string docID, string whLoginID)
         {
-            return DAHelper.Execute(dataBase, tran, string.Format("DELETE FROM {0}TASK_DETAIL WHERE DOC_ID = @DOC_ID", whLoginID), DAHelper.Param("DOC_ID", docID));
+            return DAHelper.Execute(dataBase, tran, string.Format("DELETE FROM {0}TASK_DETAIL WHERE DOC_ID = @DOC_ID AND TASK_TYPE = @TASK_TYPE", whLoginID), DAHelper.Param("DOC_ID", docID), DAHelper.Param("TASK_TYPE", TaskType.MV));
         }
 
         public DataSet GetAllTaskDetail(string whLoginID, PubParasInfo pubParasInfo)

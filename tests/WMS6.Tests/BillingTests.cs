@@ -199,6 +199,22 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void OrderIsCredencedToItsCarrierAndItsLinesVendor()
+        {
+            RateDetailInfo toCarrier = Line(10, "OutBound", "FixedRate", 1, 5), toVendor = Line(20, "OutBound", "FixedRate", 1, 7);
+            toCarrier.BillingObject = "Carrier";
+            toVendor.BillingObject = "Vendor";
+            string[] s = PricedSku("Fixed", RateOf(toCarrier, toVendor));
+            string carrier = TestData.NewID("CA"), vendor = TestData.NewID("V");
+            new CarrierBLL(TestData.Pub()).Insert(new CarrierInfo { CarrierID = carrier, IsActive = "Y", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_CARRIER (USER_ID, CARRIER_ID) VALUES ('tester', '" + carrier + "')");
+            string order = new OrdersBLL(TestData.Pub()).InsertOrders(new OrdersInfo { OwnerID = s[0], CarrierID = carrier, Type = "Normal", Status = "New", IsCopy = "N", CreatedBy = "tester",
+                OrderDetailInfos = new List<OrderDetailInfo> { new OrderDetailInfo { LineID = 1, OwnerID = s[0], SkuID = s[1], PackID = s[3], UomID = "EA", OriginalQty = 2, VendorID = vendor, Status = "New" } } });
+            List<BillingCredenceInfo> credences = new BillingOrderBLL(TestData.Pub()).GetOutboundBillingCredenceListInfo(order);
+            Assert.Equal(new[] { "Carrier " + carrier, "Vendor " + vendor }, credences.ConvertAll(c => c.BillingObject + " " + c.BillingObjectID).OrderBy(c => c).ToArray());
+        }
+
+        [Fact]
         public void AccessorialChargesAreEnteredOnDocumentsAndCredenced()
         {
             string[] s = PricedSku("Fixed", RateOf(Line(10, "InBound", "Quantity", 1, 1)));
@@ -287,10 +303,13 @@ namespace WMS6.Tests
 
             StatementDetailBLL lines = new StatementDetailBLL(TestData.Pub());
             StatementDetailInfo line = lines.GetStatementDetailInfoByID(id, "20");
-            line.Receivable = 7.5m;
+            decimal receivable = line.Receivable;
+            line.ReceivedQty = 3;
+            line.ReceivedAmount = 7.5m;
             line.UpdatedBy = "tester";
             Assert.Equal("20", lines.UpdateStatementDetailReceived(line));
-            Assert.Equal(7.5m, lines.GetStatementDetailInfoByID(id, "20").Receivable);
+            StatementDetailInfo received = lines.GetStatementDetailInfoByID(id, "20");
+            Assert.Equal(new[] { receivable, 3m, 7.5m }, new[] { received.Receivable, received.ReceivedQty, received.ReceivedAmount });
             line.LineID = 30;
             Assert.Equal("30", lines.InsertStatementDetail(line));
             line.Qty = 4;

@@ -133,8 +133,10 @@ namespace WMS6.Tests
             string[] md = MasterData();
             string receiptID = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = md[0], Status = "New", IsActive = "Y", CreatedBy = "tester" });
             ReceiptDetailBLL detailBLL = new ReceiptDetailBLL(TestData.Pub());
+            ReceiptLotInfo lot = EmptyLot();
+            lot.VendorID = "V" + receiptID;
             Assert.Equal("1", detailBLL.InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = receiptID, ReceiptLineID = 1, OwnerID = md[0], SkuID = md[4], PackID = md[3], UomID = "EA",
-                ExpectedQty = 10, Status = "New", IsPalletized = "N", ReceiptLot = EmptyLot(), CreatedBy = "tester" }));
+                ExpectedQty = 10, Status = "New", IsPalletized = "N", ReceiptLot = lot, CreatedBy = "tester" }));
 
             ReceiptDetailInfo line = detailBLL.GetReceiptDetailInfoByID(receiptID, "1");
             string lpn = TestData.NewID("LPN");
@@ -151,6 +153,7 @@ namespace WMS6.Tests
             Assert.Equal(10m, receipt.ReceiptDetailInfos[0].ReceivedQty);
             Assert.Equal(10m, Stock(md[1]));
             Assert.Equal(10m, new LpnBLL(TestData.Pub()).GetInfoByID(lpn).Qty);
+            Assert.Equal(lot.VendorID, TestData.Sql("SELECT A.VENDOR_ID FROM wh1.LOT_ATTRIBUTE A JOIN wh1.INV_LOT_LOC_LPN L ON L.LOT = A.LOT WHERE L.LPN_ID = '" + lpn + "'").Rows[0][0]);
             Assert.Single(receipt.ReceiptHistoryInfos);
             DataSet outReceipts = receiptBLL.GetOutReceiptByQueryList(new ReceiptQueryEntity { ReceiptID = "= '" + receiptID + "'", ReceiptDate = "COALESCE(@ReceiptDate@, LOCALTIMESTAMP) > '2000-01-01'", IsGetAll = true });
             Assert.Equal(receiptID, outReceipts.Tables[outReceipts.Tables.Count - 1].Rows[0]["RECEIPT_ID"]);

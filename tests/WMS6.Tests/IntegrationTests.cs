@@ -364,6 +364,27 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void DeletedDeclarationsTakeTheirQuantityOffTheDeclaredLines()
+        {
+            string[] md = MasterData();
+            string order = new OrdersBLL(TestData.Pub()).InsertOrders(new OrdersInfo { OwnerID = md[0], Type = "Normal", Status = "New", IsCopy = "N", CreatedBy = "tester",
+                OrderDetailInfos = new List<OrderDetailInfo> { new OrderDetailInfo { LineID = 1, OwnerID = md[0], SkuID = md[3], PackID = md[2], UomID = "EA", OriginalQty = 3, DeclarationQty = 3, Status = "New" } } });
+            string receipt = new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptType = "Normal", OwnerID = md[0], Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            new ReceiptDetailBLL(TestData.Pub()).InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = receipt, ReceiptLineID = 1, OwnerID = md[0], SkuID = md[3], PackID = md[2], UomID = "EA",
+                ExpectedQty = 3, DeclarationQty = 3, Status = "New", IsPalletized = "N", ReceiptLot = EmptyLot(), CreatedBy = "tester" });
+            string export = TestData.NewID("ED"), import = TestData.NewID("ID");
+            new ExportDeclarationsBLL(TestData.Pub()).InsertDeclarationsInfo(new ExportDeclarationsInfo { DeclarationsID = export, DeclarationsType = "NCR", OwnerID = md[0], OrderID = order,
+                exportDeclarationsDetailInfos = new List<ExportDeclarationsDetailInfo> { new ExportDeclarationsDetailInfo { LineID = 10, OwnerID = md[0], SkuID = md[3], OrderID = order, OrderLineID = 1, Qty = 3, Status = "New" } } });
+            new ImportDeclarationsBLL(TestData.Pub()).InsertDeclarationsInfo(new ImportDeclarationsInfo { DeclarationsID = import, DeclarationsType = "NCR", OwnerID = md[0], ReceiptID = receipt,
+                ImportDeclarationsDetailInfos = new List<ImportDeclarationsDetailInfo> { new ImportDeclarationsDetailInfo { LineID = 10, OwnerID = md[0], SkuID = md[3], ReceiptID = receipt, ReceiptLineID = 1, Qty = 3, Status = "New" } } });
+
+            Assert.Equal(export, new ExportDeclarationsBLL(TestData.Pub()).DeleteDeclarationsInfo(new List<string> { export }));
+            Assert.Equal(import, new ImportDeclarationsBLL(TestData.Pub()).DeleteDeclarationsInfo(new List<string> { import }));
+            Assert.Equal(new object[] { 0m, 0m }, TestData.Sql("SELECT DECLARATION_QTY FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "' UNION ALL SELECT DECLARATION_QTY FROM wh1.RECEIPT_DETAIL WHERE RECEIPT_ID = '" + receipt + "'")
+                .Rows.Cast().ConvertAll(r => r[0]).ToArray());
+        }
+
+        [Fact]
         public void ShippedOrdersAndReceivedReceiptsOfferTheirUndeclaredLinesOnlyOnce()
         {
             string order = TestData.NewID("SO"), receipt = TestData.NewID("RC");

@@ -195,7 +195,11 @@ namespace WMS6.Tests
             Assert.Equal(8m, Qty("SELECT PICKED_QTY FROM wh1.INV_LOT WHERE LOT = '" + s.Lot + "'"));
             Assert.Equal(8m, Qty("SELECT PICKED_QTY FROM wh1.INV_LOT_LOC_LPN WHERE LOT = '" + s.Lot + "'"));
             Assert.Equal("Pending", TestData.Sql("SELECT STATUS FROM wh1.TASK_DETAIL WHERE TASK_TYPE = 'MV' AND DOC_ID = '" + id + "'").Rows[0][0]);
+            // A putaway task of the receipt with the same number stays when the movement is reverted.
+            TaskMgtBLL tasks = new TaskMgtBLL(TestData.Pub());
+            string putaway = tasks.InsertTaskDetail(new TaskDetailInfo { TaskType = "PA", DocID = id, DocLineID = 1, Qty = 8, Status = "Pending", Priority = "5", StartTime = DateTime.Now, EndTime = DateTime.Now, CreatedBy = "tester" });
             Assert.Equal(id, bll.RevertAllocateMovement(id));
+            Assert.NotNull(tasks.GetTaskDetailByID(putaway));
             Assert.Equal(0m, Qty("SELECT PICKED_QTY FROM wh1.INV_SKU_LOC WHERE OWNER_ID = '" + s.Owner + "' AND LOC = '" + s.Loc + "'"));
             Assert.Equal(0m, Qty("SELECT COUNT(*) FROM wh1.TASK_DETAIL WHERE TASK_TYPE = 'MV' AND DOC_ID = '" + id + "'"));
 

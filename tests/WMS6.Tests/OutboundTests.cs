@@ -723,6 +723,16 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void TrackedOrderIsFoundByItsOperatingDate()
+        {
+            OrdersBLL bll = new OrdersBLL(TestData.Pub());
+            string id = NewOrder(1);
+            Assert.Equal(id + "/", bll.UpdateOrderStatusByOrderID(new List<string> { id }, "Delivery", "driver", new DateTime(2021, 3, 4, 10, 0, 0), "", "", null, null));
+            OrdersQueryEntity query = new OrdersQueryEntity { OrderID = "= '" + id + "'", OperatingDate = "@OperatingDate@ >= '2021-03-04' AND @OperatingDate@ < '2021-03-05'", IsGetAll = true };
+            Assert.Single(bll.GetOrdersByQueryEntity(query).Tables[0].Rows);
+        }
+
+        [Fact]
         public void PickDetailsAreQueriedWithTheirOrderLine()
         {
             string order = NewOrder(2);

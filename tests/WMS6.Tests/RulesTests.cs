@@ -390,25 +390,27 @@ namespace WMS6.Tests
         }
 
         /// <summary>
-        /// A new order of the owner for the customer with a line of each quantity, arranged with SQL.
+        /// A new order of the owner for a new customer with a line of each quantity, entered through OrdersBLL.
         /// </summary>
-        private static string NewOrder(string owner, string customer, params int[] qtys)
+        private static string NewOrder(string owner, params int[] qtys)
         {
-            string id = TestData.NewID("SO");
-            TestData.Exec("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, CONSIGNEE_ID, TYPE, STATUS) VALUES ('" + id + "', '" + owner + "', '" + customer + "', 'Standard', 'New')");
+            string customer = TestData.NewID("CU");
+            new CustomerBLL(TestData.Pub()).Insert(new CustomerInfo { CustomerID = customer, CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_CUSTOMER (USER_ID, CUSTOMER_ID) VALUES ('tester', '" + customer + "')");
+            OrdersInfo order = new OrdersInfo { OwnerID = owner, ConsigneeID = customer, Type = "Standard", Status = "New", IsCopy = "N", CreatedBy = "tester", OrderDetailInfos = new List<OrderDetailInfo>() };
             for (int i = 0; i < qtys.Length; i++)
             {
-                TestData.Exec("INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, BATCH_FLAG, ORIGINAL_QTY, GROSS_WGT, CUBE) VALUES ('" + id + "', " + (i + 1) + ", '" + owner + "', 'SKU" + i + "', 'New', 'N', " + qtys[i] + ", 1, 1)");
+                order.OrderDetailInfos.Add(new OrderDetailInfo { LineID = i + 1, OwnerID = owner, SkuID = "SKU" + i, Status = "New", OriginalQty = qtys[i], Cube = 1 });
             }
-            return id;
+            return new OrdersBLL(TestData.Pub()).InsertOrders(order);
         }
 
         [Fact]
         public void WaveTemplateMakesAWaveOfTheOrdersItSelects()
         {
             WaveTemplateBLL bll = new WaveTemplateBLL(TestData.Pub());
-            string owner = TestData.NewID("O"), id = TestData.NewID("WT");
-            string single = NewOrder(owner, "C1", 5), multi = NewOrder(owner, "C1", 1, 2);
+            string owner = OwnerSkuCustomer()[0], id = TestData.NewID("WT");
+            string single = NewOrder(owner, 5), multi = NewOrder(owner, 1, 2);
             bll.InsertWaveTemplate(new WaveTemplateInfo { WaveTemplateID = id, OwnerIncludes = owner, SingleItemWave = "Y", RunMode = "Manual", IsActive = "Y", CreatedBy = "tester" });
             Assert.Equal(single + "/1", string.Join(",", bll.PreviewWaveByWaveTemplate(id).ConvertAll(d => d.OrderID + "/" + d.LineID)));
 
@@ -564,8 +566,8 @@ namespace WMS6.Tests
         public void WaveTemplateMakesAWavePerCustomerAndRunsOnlyManualActiveTemplatesWithEnoughLines()
         {
             WaveTemplateBLL bll = new WaveTemplateBLL(TestData.Pub());
-            string owner = TestData.NewID("O");
-            string a = NewOrder(owner, "C1", 1), b = NewOrder(owner, "C2", 2, 3);
+            string owner = OwnerSkuCustomer()[0];
+            string a = NewOrder(owner, 1), b = NewOrder(owner, 2, 3);
             Func<string, WaveTemplateInfo> template = mode => new WaveTemplateInfo { WaveTemplateID = TestData.NewID("WT"), OwnerIncludes = owner, RunMode = mode, IsActive = "Y", CreatedBy = "tester" };
             WaveTemplateInfo full = template("Manual"), auto = template("Auto"), inactive = template("Manual");
             full.MinOrders = 4;
