@@ -207,7 +207,7 @@ namespace WMS6.Tests
             string[] s = PricedSku("Fixed", RateOf(toCarrier, toVendor));
             string carrier = TestData.NewID("CA"), vendor = TestData.NewID("V");
             new CarrierBLL(TestData.Pub()).Insert(new CarrierInfo { CarrierID = carrier, IsActive = "Y", CreatedBy = "tester" });
-            TestData.Exec("INSERT INTO sysadm.USER_CARRIER (USER_ID, CARRIER_ID) VALUES ('tester', '" + carrier + "')");
+            new CommonMethodBLL(TestData.Pub()).UpdateAuthorizationUserByType("tester", "CARRIER", carrier);
             string order = new OrdersBLL(TestData.Pub()).InsertOrders(new OrdersInfo { OwnerID = s[0], CarrierID = carrier, Type = "Normal", Status = "New", IsCopy = "N", CreatedBy = "tester",
                 OrderDetailInfos = new List<OrderDetailInfo> { new OrderDetailInfo { LineID = 1, OwnerID = s[0], SkuID = s[1], PackID = s[3], UomID = "EA", OriginalQty = 2, VendorID = vendor, Status = "New" } } });
             List<BillingCredenceInfo> credences = new BillingOrderBLL(TestData.Pub()).GetOutboundBillingCredenceListInfo(order);

@@ -396,7 +396,7 @@ namespace WMS6.Tests
         {
             string customer = TestData.NewID("CU");
             new CustomerBLL(TestData.Pub()).Insert(new CustomerInfo { CustomerID = customer, CreatedBy = "tester" });
-            TestData.Exec("INSERT INTO sysadm.USER_CUSTOMER (USER_ID, CUSTOMER_ID) VALUES ('tester', '" + customer + "')");
+            new CommonMethodBLL(TestData.Pub()).UpdateAuthorizationUserByType("tester", "CUSTOMER", customer);
             OrdersInfo order = new OrdersInfo { OwnerID = owner, ConsigneeID = customer, Type = "Standard", Status = "New", IsCopy = "N", CreatedBy = "tester", OrderDetailInfos = new List<OrderDetailInfo>() };
             for (int i = 0; i < qtys.Length; i++)
             {
