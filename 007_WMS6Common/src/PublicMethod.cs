@@ -47,11 +47,12 @@ namespace WMS6.Common
         }
 
         /// <summary>
-        /// The description of an operation log entry; its name stands for its text.
+        /// The description of an operation log entry: its name followed by the acting user ({0}) and
+        /// the record key ({1}), as OperationLogBLL formats it.
         /// </summary>
         public string GetGlobalOperationLogResource(string name)
         {
-            return name;
+            return name + ": {0}, {1}";
         }
 
         /// <summary>

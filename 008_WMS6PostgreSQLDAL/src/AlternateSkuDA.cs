@@ -49,7 +49,7 @@ namespace WMS6.PostgreSQLDAL
             {
                 for (int i = 0; i < ownerIDs.Count; i++)
                 {
-                    count += DAHelper.Execute(dataBase, tran, string.Format(SQL_DELETE, whLoginID), DAHelper.Param("OWNER_ID", ownerIDs[i]), DAHelper.Param("SKU_ID", skuIDs[i]), DAHelper.Param("ALT_SKU_ID", alternateSkuIDs[i]));
+                    count += DAHelper.Execute(dataBase, tran, string.Format(SQL_DELETE, whLoginID), DAHelper.Param("OWNER_ID", ownerIDs[i]), DAHelper.Param("SKU_ID", skuIDs[i]), DAHelper.Param("ALT_SKU_ID", alternateSkuIDs[i].Split('\r')[0]));
                 }
             }
             return count;

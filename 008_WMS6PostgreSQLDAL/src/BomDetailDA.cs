@@ -36,7 +36,8 @@ namespace WMS6.PostgreSQLDAL
             {
                 for (int i = 0; i < ownerIDs.Count; i++)
                 {
-                    count += DAHelper.Execute(dataBase, tran, string.Format(SQL_DELETE, whLoginID), DAHelper.Param("OWNER_ID", ownerIDs[i]), DAHelper.Param("SKU_ID", skuIDs[i]), DAHelper.Param("COMPONENT_SKU_ID", componentSkuIDs[i]));
+                    string sql = string.IsNullOrEmpty(componentSkuIDs[i]) ? "DELETE FROM {0}BOM_DETAIL WHERE OWNER_ID = @OWNER_ID AND SKU_ID = @SKU_ID" : SQL_DELETE;
+                    count += DAHelper.Execute(dataBase, tran, string.Format(sql, whLoginID), DAHelper.Param("OWNER_ID", ownerIDs[i]), DAHelper.Param("SKU_ID", skuIDs[i]), DAHelper.Param("COMPONENT_SKU_ID", componentSkuIDs[i]));
                 }
             }
             return count;

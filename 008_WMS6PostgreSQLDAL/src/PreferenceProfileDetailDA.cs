@@ -9,7 +9,7 @@ namespace WMS6.PostgreSQLDAL
 {
     /// <summary>
     /// 首选项明细 (sysadm.PREFERENCE_PROFILE_DETAIL). PreferenceProfileDetailInfo carries no profile ID:
-    /// a detail belongs to the profile inserted last, as UserPreferenceBLL inserts a profile and then its details.
+    /// a detail belongs to the profile inserted in the same transaction, as UserPreferenceBLL inserts a profile and then its details.
     /// </summary>
     public class PreferenceProfileDetailDA : IPreferenceProfileDetailDA
     {
@@ -29,7 +29,7 @@ namespace WMS6.PostgreSQLDAL
         public void InsertPreferenceProfileDetail(DataBase dataBase, DbTransaction tran, PreferenceProfileDetailInfo preferenceProfileDetailInfo)
         {
             const string sql = "INSERT INTO " + G + "PREFERENCE_PROFILE_DETAIL (PREFERENCE_PROFILE_ID, PREFERENCE_ID, PREFERENCE_VALUE, UPDATED_BY) "
-                + "SELECT PP.PREFERENCE_PROFILE_ID, @PREFERENCE_ID, @PREFERENCE_VALUE, PP.UPDATED_BY FROM " + G + "PREFERENCE_PROFILE PP ORDER BY PP.ROW_ID DESC LIMIT 1";
+                + "SELECT PP.PREFERENCE_PROFILE_ID, @PREFERENCE_ID, @PREFERENCE_VALUE, PP.UPDATED_BY FROM " + G + "PREFERENCE_PROFILE PP WHERE PP.xmin = pg_current_xact_id()::xid";
             DAHelper.Execute(dataBase, tran, sql, DAHelper.Bind(sql, preferenceProfileDetailInfo));
         }
 

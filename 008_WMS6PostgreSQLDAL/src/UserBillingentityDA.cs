@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using WMS6.Common;
 using WMS6.DataEntity;
 using WMS6.DBUtility;
 using WMS6.IDAL;
@@ -32,7 +33,7 @@ namespace WMS6.PostgreSQLDAL
 
         public DataSet GetAuthorizationUserByBillingentityID(string entityID, string whLoginID)
         {
-            return DAHelper.Query(string.Format(SQL_SELECT, whLoginID) + " WHERE U.BILLINGENTITY_ID = @ID ORDER BY U.USER_ID", DAHelper.Param("ID", entityID));
+            return DAHelper.Query(string.Format(SQL_SELECT, ConstUtils.CONST_GLOBAL_TABLE) + " WHERE U.BILLINGENTITY_ID = @ID ORDER BY U.USER_ID", DAHelper.Param("ID", entityID));
         }
 
         public List<UserBillingentityInfo> GetAuthorizedBillingentityByUserID(string userID, string whLoginID)

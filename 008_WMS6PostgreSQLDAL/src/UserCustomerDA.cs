@@ -33,7 +33,7 @@ namespace WMS6.PostgreSQLDAL
 
         public DataSet GetAuthorizationUserByCustomerID(string entityID, string whLoginID)
         {
-            return DAHelper.Query(string.Format(SQL_SELECT, whLoginID) + " WHERE U.CUSTOMER_ID = @ID ORDER BY U.USER_ID", DAHelper.Param("ID", entityID));
+            return DAHelper.Query(string.Format(SQL_SELECT, ConstUtils.CONST_GLOBAL_TABLE) + " WHERE U.CUSTOMER_ID = @ID ORDER BY U.USER_ID", DAHelper.Param("ID", entityID));
         }
 
         public List<UserCustomerInfo> GetAuthorizedCustomerByUserID(string userID, string whLoginID)

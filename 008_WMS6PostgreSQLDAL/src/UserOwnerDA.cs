@@ -33,7 +33,7 @@ namespace WMS6.PostgreSQLDAL
 
         public DataSet GetAuthorizationUserByOwnerID(string entityID, string whLoginID)
         {
-            return DAHelper.Query(string.Format(SQL_SELECT, whLoginID) + " WHERE U.OWNER_ID = @ID ORDER BY U.USER_ID", DAHelper.Param("ID", entityID));
+            return DAHelper.Query(string.Format(SQL_SELECT, ConstUtils.CONST_GLOBAL_TABLE) + " WHERE U.OWNER_ID = @ID ORDER BY U.USER_ID", DAHelper.Param("ID", entityID));
         }
 
         public List<OwnerInfo> GetAuthorizedOwnerByUserID(string userID, string whLoginID)

@@ -341,6 +341,20 @@ namespace WMS6.Tests
             Assert.Equal("Nut", ((SkuInfo)skus.GetDetailInfoByID("3000", sku, null)).Descr);
         }
 
+        /// <summary>
+        /// A duplicate vendor is refused with the database's error, which the EDI log keeps whole.
+        /// </summary>
+        [Fact]
+        public void RefusedWebServiceInsertAnswersWithItsError()
+        {
+            string v = TestData.NewID("V");
+            VendorBLL vendors = new VendorBLL(TestData.Pub());
+            Assert.Equal("OK", vendors.InsertVendorByWebService(new List<VendorInfo> { new VendorInfo { VendorID = v, CreatedBy = "ws" } }));
+            string answer = vendors.InsertVendorByWebService(new List<VendorInfo> { new VendorInfo { VendorID = v, CreatedBy = "ws" } });
+            Assert.StartsWith("23505", answer);
+            Assert.Equal(1, TestData.Sql("SELECT 1 FROM sysadm.EDI_LOG WHERE LOG_DESCR LIKE '%" + v + "%' AND IS_SUCCESS = '异常'").Rows.Count);
+        }
+
         [Fact]
         public void UserPermissionsListThePartnersOfTheGlobalSettingsWithAndWithoutTheRight()
         {
@@ -491,6 +505,18 @@ namespace WMS6.Tests
         }
 
         [Fact]
+        public void AlternateSkusAreDeletedByTheirAltAndVendorKey()
+        {
+            string[] setup = SkuSetup();
+            string sku = TestData.NewID("SKU"), alt = TestData.NewID("ALT");
+            new SkuBLL(TestData.Pub()).InsertDetail(NewSku(setup, sku));
+            AlternateSkuBLL bll = new AlternateSkuBLL(TestData.Pub());
+            bll.InsertDetail(new AlternateSkuInfo { OwnerID = setup[0], SkuID = sku, AltSkuID = alt, VendorID = "V1", PackID = setup[2], CreatedBy = "tester" });
+            Assert.Equal(setup[0] + "," + sku + "," + alt + "\rV1", bll.DeleteDetail(new List<string> { setup[0] }, new List<string> { sku }, new List<string> { alt + "\rV1" }));
+            Assert.Null(bll.GetDetailInfoListByID(setup[0], sku));
+        }
+
+        [Fact]
         public void SkuNeedsTheOwnersRightAKnownPackAndIsUniquePerOwner()
         {
             string[] setup = SkuSetup();
@@ -531,6 +557,19 @@ namespace WMS6.Tests
             Assert.StartsWith("F2270_003", Assert.ThrowsAny<Exception>(() => boms.InsertDetail(new BomInfo { OwnerID = owner, SkuID = "NO_SKU", CreatedBy = "tester" })).Message);
             boms.DeleteDetail(new List<string> { owner }, new List<string> { sku }, new List<string> { "" });
             Assert.Null(boms.GetDetailInfoByID(owner, sku, null));
+        }
+
+        [Fact]
+        public void DeletingABomDeletesItsLines()
+        {
+            string[] setup = SkuSetup();
+            string owner = setup[0], sku = TestData.NewID("SKU"), part = TestData.NewID("SKU");
+            new SkuBLL(TestData.Pub()).InsertDetail(NewSku(setup, sku));
+            new SkuBLL(TestData.Pub()).InsertDetail(NewSku(setup, part));
+            new BomBLL(TestData.Pub()).InsertDetail(new BomInfo { OwnerID = owner, SkuID = sku, IsActive = "Y", CreatedBy = "tester",
+                BomDetailInfo = new List<BomDetailInfo> { new BomDetailInfo { OwnerID = owner, SkuID = sku, ComponentSkuID = part, Qty = 4 } } });
+            new BomBLL(TestData.Pub()).DeleteDetail(new List<string> { owner }, new List<string> { sku }, new List<string> { "" });
+            Assert.Null(new BomDetailBLL(TestData.Pub()).GetDetailInfoListByID(owner, sku));
         }
 
         [Fact]

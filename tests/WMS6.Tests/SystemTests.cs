@@ -148,27 +148,28 @@ namespace WMS6.Tests
         }
 
         /// <summary>
-        /// An owner, a customer, a vendor, a carrier and a billing entity of the global settings, each through its BLL.
+        /// An owner, a customer, a vendor, a carrier and a billing entity of the warehouse (the global settings by default), each through its BLL.
         /// </summary>
-        private static string[] GlobalPartners()
+        private static string[] GlobalPartners(PubParasInfo pub = null)
         {
+            pub = pub ?? Global();
             string owner = TestData.NewID("O"), customer = TestData.NewID("CU"), vendor = TestData.NewID("V"), carrier = TestData.NewID("CA"), billing = TestData.NewID("B");
-            new TradePartnerBLL(Global()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
-            new CustomerBLL(Global()).Insert(new CustomerInfo { CustomerID = customer, CreatedBy = "tester" });
-            new VendorBLL(Global()).Insert(new VendorInfo { VendorID = vendor, CreatedBy = "tester" });
-            new CarrierBLL(Global()).Insert(new CarrierInfo { CarrierID = carrier, CreatedBy = "tester" });
-            new BillingEntityBLL(Global()).Insert(new BillingEntityInfo { BillingEntityID = billing, CreatedBy = "tester" });
+            new TradePartnerBLL(pub).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            new CustomerBLL(pub).Insert(new CustomerInfo { CustomerID = customer, CreatedBy = "tester" });
+            new VendorBLL(pub).Insert(new VendorInfo { VendorID = vendor, CreatedBy = "tester" });
+            new CarrierBLL(pub).Insert(new CarrierInfo { CarrierID = carrier, CreatedBy = "tester" });
+            new BillingEntityBLL(pub).Insert(new BillingEntityInfo { BillingEntityID = billing, CreatedBy = "tester" });
             return new[] { owner, customer, vendor, carrier, billing };
         }
 
         /// <summary>
-        /// The users of an owner, customer, vendor, carrier or billing entity, replaced as a list; a user kept keeps his default.
+        /// The users of an owner, customer, vendor, carrier or billing entity of WH1, replaced as a list; a user kept keeps his default.
         /// </summary>
         [Fact]
         public void UsersOfEachPartnerAreReplacedAsAListAndKeepTheirDefault()
         {
-            CommonMethodBLL bll = new CommonMethodBLL(Global());
-            string[] ids = GlobalPartners(), types = { "OWNER", "CUSTOMER", "VENDOR", "CARRIER", "BILLING_ENTITY" };
+            CommonMethodBLL bll = new CommonMethodBLL(TestData.Pub());
+            string[] ids = GlobalPartners(TestData.Pub()), types = { "OWNER", "CUSTOMER", "VENDOR", "CARRIER", "BILLING_ENTITY" };
             string a = TestData.NewID("US"), b = TestData.NewID("US");
             for (int i = 0; i < ids.Length; i++)
             {
@@ -245,6 +246,20 @@ namespace WMS6.Tests
 
             bll.InsertUserPreference(new PreferenceProfileInfo { PreferenceProfileID = user, IsReset = true });
             Assert.Equal("Default", bll.GetPreferenceProfileByUserID(user).PreferenceProfileID);
+        }
+
+        /// <summary>
+        /// A profile that another session saved meanwhile (a later ROW_ID) does not take the details of the one being saved.
+        /// </summary>
+        [Fact]
+        public void PreferenceDetailsGoToTheProfileBeingSaved()
+        {
+            string user = TestData.NewID("US"), other = TestData.NewID("US");
+            TestData.Exec("INSERT INTO sysadm.PREFERENCE_PROFILE (ROW_ID, PREFERENCE_PROFILE_ID, USER_ID) VALUES (2147483647, '" + other + "', '" + other + "')");
+            new UserPreferenceBLL().InsertUserPreference(new PreferenceProfileInfo { PreferenceProfileID = user, UserID = user, UpdatedBy = "tester",
+                PreferenceProfileDetailInfos = new List<PreferenceProfileDetailInfo> { new PreferenceProfileDetailInfo { PreferenceID = "DIGITS_NO", PreferenceValue = "2" } } });
+            TestData.Exec("DELETE FROM sysadm.PREFERENCE_PROFILE_DETAIL WHERE PREFERENCE_PROFILE_ID = '" + other + "'; DELETE FROM sysadm.PREFERENCE_PROFILE WHERE PREFERENCE_PROFILE_ID = '" + other + "'");
+            Assert.Equal("2", Assert.Single(new UserPreferenceBLL().GetPreferenceProfileByUserID(user).PreferenceProfileDetailInfos).PreferenceValue);
         }
 
         #endregion
@@ -331,6 +346,25 @@ namespace WMS6.Tests
             pub.UserID = user;
             new OperationLogBLL(pub).Insert("Insert", new AttachInfo { AttachID = "A1" }, "ATTACH", pub);
             Assert.Equal(1, Count("sysadm.OPERATION_LOG WHERE USER_ID = '" + user + "'"));
+        }
+
+        [Fact]
+        public void OperationLogEntriesNameTheUserAndTheRecord()
+        {
+            PubParasInfo pub = TestData.Pub();
+            pub.UserID = TestData.NewID("US");
+            new OperationLogBLL(pub).Insert("Insert", new UomInfo { UomID = "EA" }, "UOM", pub);
+            Assert.Equal("Insert_UOM: " + pub.UserID + ", EA", TestData.Sql("SELECT OPERATION_DESCR FROM sysadm.OPERATION_LOG WHERE USER_ID = '" + pub.UserID + "'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void AuditDefinitionWithFlagsUnsetTakesTheColumnDefaults()
+        {
+            string table = TestData.NewID("T");
+            AuditdefinitionBLL bll = new AuditdefinitionBLL(TestData.Pub());
+            Assert.Equal("COL", bll.InsertDetail(new AuditDefinitionInfo { TableName = table, ColName = "COL" }));
+            AuditDefinitionInfo read = (AuditDefinitionInfo)bll.GetDetailInfoByID(table, "COL", null);
+            Assert.Equal("N|Y|Y|Y", read.IsPrimary + "|" + read.ForInsert + "|" + read.ForUpdate + "|" + read.ForDelete);
         }
 
         [Fact]
