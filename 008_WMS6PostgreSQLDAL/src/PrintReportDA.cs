@@ -32,7 +32,7 @@ namespace WMS6.PostgreSQLDAL
         private const string SQL_QC = RECEIPT_LINES + "{1} WHERE R.RECEIPT_ID = @ID AND (RD.QC_REQUIRED IN ('Y', '1') OR RD.QC_STATUS IS NOT NULL) ORDER BY RD.RECEIPT_LINE_ID";
 
         private const string SQL_ALLOCATION = "SELECT RD.RECEIPT_ID, RD.RECEIPT_LINE_ID, RD.OWNER_ID, RD.SKU_ID, S.DESCR, RD.RECEIVED_QTY, TD.TASK_DETAIL_ID, TD.FROM_LOC, TD.TO_LOC, TD.TO_LPN_ID, TD.QTY, TD.STATUS"
-            + " FROM {0}RECEIPT_DETAIL RD LEFT JOIN {0}TASK_DETAIL TD ON TD.DOC_ID = RD.RECEIPT_ID AND TD.DOC_LINE_ID = RD.RECEIPT_LINE_ID" + "{1} WHERE RD.RECEIPT_ID = @ID ORDER BY RD.RECEIPT_LINE_ID";
+            + " FROM {0}RECEIPT_DETAIL RD LEFT JOIN {0}TASK_DETAIL TD ON TD.DOC_ID = RD.RECEIPT_ID AND TD.DOC_LINE_ID = RD.RECEIPT_LINE_ID AND TD.TASK_TYPE = 'PA'" + "{1} WHERE RD.RECEIPT_ID = @ID ORDER BY RD.RECEIPT_LINE_ID";
 
         private static readonly string SQL_RECEIPT_HISTORY = "SELECT IT.DOC_ID AS RECEIPT_ID, IT.DOC_LINE_ID AS RECEIPT_LINE_ID, IT.TRANS_ID, IT.TRANS_DATE, IT.OWNER_ID, IT.SKU_ID, S.DESCR, IT.LOT, IT.TO_LOC, IT.TO_LPN_ID, IT.QTY, IT.UOM_ID, IT.CREATED_BY, "
             + ReportQuery.Lots("IT") + " FROM {0}INV_TRANS IT" + "{1} WHERE IT.TRANS_TYPE = 'IN' AND IT.DOC_ID = @ID ORDER BY IT.DOC_LINE_ID, IT.TRANS_DATE";
@@ -84,7 +84,7 @@ namespace WMS6.PostgreSQLDAL
 
         private const string SQL_TASKS = "SELECT TD.TASK_DETAIL_ID, TD.TASK_TYPE, TD.DOC_ID, TD.DOC_LINE_ID, TD.ORDER_ID, TD.OWNER_ID, TD.SKU_ID, S.DESCR, TD.LOT, TD.FROM_LOC, TD.FROM_LPN_ID, TD.TO_LOC, TD.TO_LPN_ID, TD.QTY, TD.UOM_ID, TD.STATUS, TD.USER_ID"
             + " FROM {0}TASK_DETAIL TD" + "{1}";
-        private const string SQL_PUTAWAY_TASKS = SQL_TASKS + " WHERE TD.DOC_ID = @ID AND (CARDINALITY(@IDS) = 0 OR TD.TASK_DETAIL_ID = ANY(@IDS)) ORDER BY TD.DOC_LINE_ID, TD.TASK_DETAIL_ID";
+        private const string SQL_PUTAWAY_TASKS = SQL_TASKS + " WHERE TD.DOC_ID = @ID AND TD.TASK_TYPE = 'PA' AND (CARDINALITY(@IDS) = 0 OR TD.TASK_DETAIL_ID = ANY(@IDS)) ORDER BY TD.DOC_LINE_ID, TD.TASK_DETAIL_ID";
         private const string SQL_PICK_TASKS = SQL_TASKS + " WHERE TD.ORDER_ID = @ID ORDER BY TD.FROM_LOC, TD.TASK_DETAIL_ID";
 
         private const string SQL_ENCASING = "SELECT SC.ORDER_ID, O.EXTERN_ORDER_ID, O.CONSIGNEE_ID, O.C_COMPANY, O.C_ADDRESS, SC.CONTAINER_ID, MAX(SC.CONTAINER_TYPE) AS CONTAINER_TYPE, COUNT(*) AS LINE_COUNT, SUM(SC.QTY) AS QTY, "
@@ -116,8 +116,8 @@ namespace WMS6.PostgreSQLDAL
             + " JOIN {0}BOM_DETAIL B ON B.OWNER_ID = OD.OWNER_ID AND B.SKU_ID = OD.SKU_ID LEFT JOIN {0}SKU CS ON CS.OWNER_ID = B.OWNER_ID AND CS.SKU_ID = B.COMPONENT_SKU_ID"
             + " WHERE O.ORDER_ID = @ID ORDER BY OD.LINE_ID, B.SEQ_NO";
 
-        /// <summary>The charges of a document: due from the billing object (receivable, From) or due to it (payment, To).</summary>
-        private const string SQL_BILL = "SELECT BC.*, S.DESCR FROM {0}BILLING_CREDENCE BC" + "{1} WHERE BC.DOC_ID = @ID AND BC.DUE_FROM_TO = @DUE ORDER BY BC.DOC_LINE_ID, BC.BILLING_CREDENCE_ID";
+        /// <summary>The charges of a document of its type (DOC_TYPE InBound, OutBound or Movement): due from the billing object (receivable, From) or due to it (payment, To).</summary>
+        private const string SQL_BILL = "SELECT BC.*, S.DESCR FROM {0}BILLING_CREDENCE BC" + "{1} WHERE BC.DOC_ID = @ID AND BC.DOC_TYPE = @DOC_TYPE AND BC.DUE_FROM_TO = @DUE ORDER BY BC.DOC_LINE_ID, BC.BILLING_CREDENCE_ID";
 
         private const string SQL_IMPORT_RECEIPT = "SELECT IDS.*, IDD.LINE_ID, IDD.SKU_ID, IDD.SKU_DESCR, IDD.ITEM_NO_ID, IDD.ITEM_NO_DESCR, IDD.UOM_ID, IDD.QTY, IDD.RECEIVED_QTY, IDD.UNIT_PRICE, IDD.EXTENDED_PRICE"
             + " FROM {0}IMPORT_DECLARATIONS IDS JOIN {0}IMPORT_DECLARATIONS_DETAIL IDD ON IDD.DECLARATIONS_ID = IDS.DECLARATIONS_ID WHERE IDS.RECEIPT_ID = @ID ORDER BY IDS.DECLARATIONS_ID, IDD.LINE_ID";
@@ -340,39 +340,39 @@ namespace WMS6.PostgreSQLDAL
         #endregion
 
         #region Bills
-        private static DataSet Bill(string docID, string due, PrintReportsInfo info)
+        private static DataSet Bill(string docID, string docType, string due, PrintReportsInfo info)
         {
-            return Doc(SQL_BILL, "BC", info, ID(docID), DAHelper.Param("DUE", due));
+            return Doc(SQL_BILL, "BC", info, ID(docID), DAHelper.Param("DOC_TYPE", docType), DAHelper.Param("DUE", due));
         }
 
         public DataSet GetPrintReceivableBillByReceiptID(string receiptID, PrintReportsInfo printReportsInfo)
         {
-            return Bill(receiptID, "From", printReportsInfo);
+            return Bill(receiptID, "InBound", "From", printReportsInfo);
         }
 
         public DataSet GetPrintPaymentBillByReceiptID(string receiptID, PrintReportsInfo printReportsInfo)
         {
-            return Bill(receiptID, "To", printReportsInfo);
+            return Bill(receiptID, "InBound", "To", printReportsInfo);
         }
 
         public DataSet GetPrintReceivableBillByOrderID(string orderID, PrintReportsInfo printReportsInfo)
         {
-            return Bill(orderID, "From", printReportsInfo);
+            return Bill(orderID, "OutBound", "From", printReportsInfo);
         }
 
         public DataSet GetPrintPaymentBillByOrderID(string orderID, PrintReportsInfo printReportsInfo)
         {
-            return Bill(orderID, "To", printReportsInfo);
+            return Bill(orderID, "OutBound", "To", printReportsInfo);
         }
 
         public DataSet GetPrintReceivableBillByMovementID(string movementID, PrintReportsInfo printReportsInfo)
         {
-            return Bill(movementID, "From", printReportsInfo);
+            return Bill(movementID, "Movement", "From", printReportsInfo);
         }
 
         public DataSet GetPrintPaymentBillByMovementID(string movementID, PrintReportsInfo printReportsInfo)
         {
-            return Bill(movementID, "To", printReportsInfo);
+            return Bill(movementID, "Movement", "To", printReportsInfo);
         }
         #endregion
     }

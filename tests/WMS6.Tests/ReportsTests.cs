@@ -89,7 +89,7 @@ namespace WMS6.Tests
             TestData.Exec("INSERT INTO wh1.INV_TRANS (TRANS_ID, TRANS_TYPE, TRANS_DATE, DOC_ID, DOC_LINE_ID, OWNER_ID, SKU_ID, LOT, LOT_ATTR01, TO_LOC, QTY) VALUES "
                 + "('" + owner + "T1', 'IN', '2024-05-01', '" + owner + "R', 1, '" + owner + "', 'S1', '" + lot + "', 'SN1', 'LOC1', 10), "
                 + "('" + owner + "T2', 'MV', '2024-05-02', '" + owner + "M', 1, '" + owner + "', 'S1', '" + lot + "', 'SN1', 'LOC1', 10), "
-                + "('" + owner + "T3', 'OT', '2024-05-03', '" + owner + "O', 1, '" + owner + "', 'S1', '" + lot + "', 'SN1', 'LOC1', -3)");
+                + "('" + owner + "T3', 'OT', '2024-05-03', '" + owner + "OP', 0, '" + owner + "', 'S1', '" + lot + "', 'SN1', 'LOC1', -3)");
             return owner;
         }
 
@@ -282,6 +282,73 @@ namespace WMS6.Tests
             return order;
         }
 
+        /// <summary>
+        /// Through the BLL classes, as the UI does: SKU S1 (Soap) of a new owner received 10 into staging in serial SN1 and put away to its bin,
+        /// then 3 ordered by a new customer (Shop), allocated, released as a pick task, picked to the dock and shipped.
+        /// The receipt and the order are given the same number, as each type of document counts on its own. Returns owner, customer and that number.
+        /// </summary>
+        private static string[] ShippedByTheBLL()
+        {
+            string owner = TestData.NewID("O"), customer = TestData.NewID("CU"), doc = TestData.NewID("D"), zone = TestData.NewID("Z"), pack = TestData.NewID("PK"), rule = TestData.NewID("R");
+            string stage = zone + "S", bin = zone + "B", dock = zone + "D";
+            PubParasInfo pub = TestData.Pub();
+            new TradePartnerBLL(pub).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            new CustomerBLL(pub).Insert(new CustomerInfo { CustomerID = customer, Company = "Shop", IsActive = "Y", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "'); INSERT INTO sysadm.USER_CUSTOMER (USER_ID, CUSTOMER_ID) VALUES ('tester', '" + customer + "')");
+            new ZoneBLL(pub).Insert(new ZoneInfo { ZoneID = dock, CreatedBy = "tester" });
+            new LocationBLL(pub).Insert(new LocationInfo { Loc = dock, ZoneID = dock, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            new ZoneBLL(pub).Insert(new ZoneInfo { ZoneID = zone, PickToLoc = dock, CreatedBy = "tester" });
+            foreach (string loc in new[] { stage, bin })
+                new LocationBLL(pub).Insert(new LocationInfo { Loc = loc, ZoneID = zone, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
+            new PackBLL(pub).Insert(new PackInfo { PackID = pack, PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
+            new LotTemplateBLL(pub).Insert(new LotTemplateInfo { LotTemplateID = pack, CreatedBy = "tester" });
+            new SkuBLL(pub).InsertDetail(new SkuInfo { OwnerID = owner, SkuID = "S1", Descr = "Soap", PutawayLoc = bin, CalculatePutawayLocation = "NONE", PackID = pack, LotTemplateID = pack, IsActive = "Y", CreatedBy = "tester" });
+            new PreallocateRuleBLL(pub).Insert(new PreallocateRuleInfo { PreallocateRuleID = rule, CreatedBy = "tester", PreallocateRuleDetailInfos = new List<PreallocateRuleDetailInfo> {
+                new PreallocateRuleDetailInfo { PreallocateRuleID = rule, LineID = 1, PreallocateStrategy = "FIFO", UomID = "60", IsActive = "Y" } } });
+            new AllocateRuleBLL(pub).Insert(new AllocateRuleInfo { AllocateRuleID = rule, IsActive = "Y", CreatedBy = "tester", AllocateRuleDetailInfo = new List<AllocateRuleDetailInfo> {
+                new AllocateRuleDetailInfo { AllocateRuleID = rule, LineID = 1, AllocateStrategy = "MIN", UomID = "60", IsActive = "Y" } } });
+
+            new ReceiptBLL(pub).InsertReceipt(new ReceiptInfo { ReceiptID = doc, ReceiptType = "Normal", OwnerID = owner, Status = "New", IsActive = "Y", CreatedBy = "tester" });
+            ReceiptDetailBLL lines = new ReceiptDetailBLL(pub);
+            lines.InsertReceiptDetail(new ReceiptDetailInfo { ReceiptID = doc, ReceiptLineID = 1, OwnerID = owner, SkuID = "S1", PackID = pack, UomID = "EA", ExpectedQty = 10, Status = "New", IsPalletized = "N", CreatedBy = "tester",
+                ReceiptLot = new ReceiptLotInfo { ExternalLot = "", LotAttr01 = "SN1", LotAttr02 = "", LotAttr03 = "", LotAttr04 = "", LotAttr05 = "", LotAttr06 = "", LotAttr07 = "", LotAttr08 = "", LotAttr09 = "", LotAttr10 = "", ReceiptDate = DateTime.Today } });
+            ReceiptDetailInfo line = lines.GetReceiptDetailInfoByID(doc, "1");
+            line.ReceivedQty = 10;
+            line.ToLoc = stage;
+            line.ReceivedDate = DateTime.Now;
+            line.UpdatedBy = "tester";
+            lines.ExecuteReceiving(line);
+            lines.AutoPutAway(doc, new List<string> { "1" });
+            PutawayDetailInfo task = Assert.Single(new ReceiptBLL(pub).GetReceiptInfoByID4Exec(doc).PutawayDetailInfos);
+            task.FinalLoc = bin;
+            task.UpdatedBy = "tester";
+            lines.ConfirmPutAway(new List<PutawayDetailInfo> { task });
+
+            new OrdersBLL(pub).InsertOrders(new OrdersInfo { OrderID = doc, OwnerID = owner, ConsigneeID = customer, Type = "Normal", Status = "New", IsCopy = "N", CreatedBy = "tester", UpdatedBy = "tester",
+                OrderDetailInfos = new List<OrderDetailInfo> { new OrderDetailInfo { LineID = 1, OwnerID = owner, SkuID = "S1", PackID = pack, UomID = "EA", OriginalQty = 3, Status = "New", PreallocateRuleID = rule, AllocateRuleID = rule } } });
+            OutboundMgtBLL outbound = new OutboundMgtBLL(pub);
+            outbound.AutoAllocate(doc, "tester");
+            List<string> picks = TestData.Sql("SELECT PICK_DETAIL_ID FROM wh1.PICK_DETAIL WHERE ORDER_ID = '" + doc + "'").Rows.Cast().ConvertAll(r => r[0].ToString());
+            outbound.ReleasePickTasks(picks, "tester");
+            outbound.ConfirmPicked(picks, null, "tester");
+            outbound.ShippedByOrderID(new List<string> { doc }, DateTime.Today.ToString("yyyy-MM-dd"), "tester");
+            return new[] { owner, customer, doc };
+        }
+
+        [Fact]
+        public void PutawaySheetsOfAReceiptLeaveOutThePickTasksOfTheOrderOfItsNumber()
+        {
+            string doc = ShippedByTheBLL()[2];
+            PrintReportBLL print = new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" });
+            DataRow pick = Single(print.GetPrintPickWorkReportInfo(doc));
+            Assert.Equal(new object[] { "PK", "Soap", 3m }, new[] { pick["TASK_TYPE"], pick["DESCR"], pick["QTY"] });
+            DataRow putaway = Single(print.GetPrintPutAwayReportInfo(doc, new List<string>()));
+            Assert.Equal(new object[] { "PA", 10m }, new[] { putaway["TASK_TYPE"], putaway["QTY"] });
+            Assert.Empty(print.GetPrintPutAwayReportInfo(doc, new List<string> { pick["TASK_DETAIL_ID"].ToString() }).Tables[0].Rows);
+            DataRow allocation = Single(print.GetPrintAllocation(doc));
+            Assert.Equal(new object[] { putaway["TASK_DETAIL_ID"], "Soap", 10m }, new[] { allocation["TASK_DETAIL_ID"], allocation["DESCR"], allocation["QTY"] });
+        }
+
         [Fact]
         public void ShipmentReportsSumWhatWentOut()
         {
@@ -305,10 +372,6 @@ namespace WMS6.Tests
             DataRow byOrder = Single(reports.GetShipmentStatByOrderRptDataSet(new ShipmentStatByOrderRptQueryEntity { OWNER_ID = "= '" + owner + "'", CUSTOMER_ID = "= 'CU1'", IsGetAll = true }));
             Assert.Equal(new object[] { 5m, 3m }, new[] { byOrder["ORIGINAL_QTY"], byOrder["SHIPPED_QTY"] });
             Assert.Contains(reports.GetShipmentStatSplitCustomerRptDataSet(new ShipmentStatSplitCustomerRptQueryEntity { LOT_ATTR01 = "= 'SN1'", IsGetAll = true }).Tables[0].Rows.Cast(), r => owner.Equals(r["OWNER_ID"]) && "CU1".Equals(r["CONSIGNEE_ID"]) && 3m.Equals(r["SHIPPED_QTY"]));
-            DataTable moves = reports.GetInOutInvRptDetailDataSet(new InOutStockRptDetailQueryEntity { OWNER_ID = "= '" + owner + "'", CONSIGNEE_ID = "= 'CU1'", STARTDATETIME = "2024-05-01", IsGetAll = true }).Tables[0];
-            Assert.Equal(new object[] { "OT", -3m }, new[] { Assert.Single(moves.Rows.Cast())["TRANS_TYPE"], moves.Rows[0]["QTY"] });
-            DataRow byDoc = Single(reports.GetInOutInv2RptDetailDataSet(new InOutStockRptDetailQueryEntity { OWNER_ID = "= '" + owner + "'", ORDER_ID = "= '" + order + "'", STARTDATETIME = "2024-06-01", IsGetAll = true }));
-            Assert.Equal(new object[] { "OT", "CU1", "SN1" }, new[] { byDoc["TRANS_TYPE"], byDoc["CONSIGNEE_ID"], byDoc["LOT_ATTR01"] });
             DataRow picked = Single(reports.GetPickingRptInfo(new PickingRptQueryEntity { ORDER_ID = "= '" + order + "'", VENDOR_ID = "= 'V1'", PRODUCE_DATE = "", EXPIRY_DATE = "", IsGetAll = true }));
             Assert.Equal("LOC1", picked["LOC"]);
             Assert.Equal(3m, Single(new CustomizeReportBLL(TestData.Pub()).GetLPSaleReport(new LPSaleReportQueryEntity { OWNER_ID = "= '" + owner + "'", BEGIN_DATE = "2024-05-01" }))["QTY"]);
@@ -340,8 +403,6 @@ namespace WMS6.Tests
             Assert.Equal("LOC1", Single(print.GetPrintBatchPickListReportInfo("'" + order + "'"))["LOC"]);
             Assert.Equal(3m, Single(print.GetPrintMergePickListReportInfo(null, null, order + "P"))["QTY"]);
             Assert.Equal(5m, Single(print.GetPrintCarNoticeSet(order))["QTY"]);
-            TestData.Exec("INSERT INTO wh1.TASK_DETAIL (TASK_DETAIL_ID, TASK_TYPE, ORDER_ID, OWNER_ID, SKU_ID, FROM_LOC, TO_LOC, QTY, STATUS) VALUES ('" + order + "T', 'PK', '" + order + "', '" + owner + "', 'S1', 'LOC1', 'DOCK', 3, 'New')");
-            Assert.Equal(new object[] { "LOC1", "Soap" }, new[] { Single(print.GetPrintPickWorkReportInfo(order))["FROM_LOC"], Single(print.GetPrintPickWorkReportInfo(order))["DESCR"] });
             TestData.Exec("INSERT INTO wh1.SHIPMENT_CONTAINER (CONTAINER_ID, ORDER_ID, ORDER_LINE_ID, OWNER_ID, SKU_ID, CONTAINER_TYPE, QTY) VALUES ('" + order + "B', '" + order + "', 1, '" + owner + "', 'S1', 'Small', 3)");
             Assert.Equal(new object[] { "Shop", 3m }, new[] { Single(print.GetEncasingNote(order))["C_COMPANY"], Single(print.GetEncasingNote(order))["QTY"] });
             Assert.Equal("Soap", Single(print.GetEncasingDetailNote(order, order + "B"))["DESCR"]);
@@ -393,12 +454,6 @@ namespace WMS6.Tests
             Assert.Equal(new object[] { 10m, 0m }, new[] { lines.Rows[0]["RECEIVED_QTY"], lines.Rows[1]["RECEIVED_QTY"] });
             TestData.Exec("UPDATE wh1.RECEIPT_DETAIL SET QC_REQUIRED = 'Y' WHERE RECEIPT_ID = '" + receipt + "' AND RECEIPT_LINE_ID = 2");
             Assert.Equal(4m, Single(print.GetPrintQCReportInfo(receipt))["EXPECTED_QTY"]);
-            TestData.Exec("INSERT INTO wh1.TASK_DETAIL (TASK_DETAIL_ID, TASK_TYPE, DOC_ID, DOC_LINE_ID, OWNER_ID, SKU_ID, FROM_LOC, TO_LOC, QTY, STATUS) VALUES "
-                + "('" + receipt + "T1', 'PA', '" + receipt + "', 1, '" + owner + "', 'S1', 'STAGE', 'LOC1', 10, 'Completed'), ('" + receipt + "T2', 'PA', '" + receipt + "', 2, '" + owner + "', 'S1', 'STAGE', 'LOC2', 4, 'New')");
-            Assert.Equal("LOC1", Single(print.GetPrintPutAwayReportInfo(receipt, new List<string> { receipt + "T1" }))["TO_LOC"]);
-            Assert.Equal(2, print.GetPrintPutAwayReportInfo(receipt, new List<string>()).Tables[0].Rows.Count);
-            DataTable allocation = print.GetPrintAllocation(receipt).Tables[0];
-            Assert.Equal(new object[] { "LOC1", "Soap", "LOC2" }, new[] { allocation.Rows[0]["TO_LOC"], allocation.Rows[0]["DESCR"], allocation.Rows[1]["TO_LOC"] });
             Assert.Equal(new object[] { 7m, "SN1" }, new[] { Single(print.GetPrintLpnLabelInfo(owner + "P"))["QTY"], Single(print.GetPrintLpnLabelInfo("'" + owner + "P'"))["LOT_ATTR01"] });
         }
         #endregion
@@ -424,29 +479,47 @@ namespace WMS6.Tests
             Assert.Equal(new object[] { id + "B", 5m, "CU1" }, new[] { loaded["BOL_ID"], loaded["QTY"], loaded["CUSTOMER_ID"] });
         }
 
+        /// <summary>
+        /// A charge entered on a document through AccessorialChargesBLL, due from (From) or to (To) the owner.
+        /// </summary>
+        private static void Charge(string owner, string doc, string docType, string due, decimal amount)
+        {
+            new AccessorialChargesBLL(TestData.Pub()).InsertAccessorialCharges(new AccessorialChargesInfo { OrderID = doc, OrderLineID = 1, AccessorialType = docType, ChargeType = docType, OwnerID = owner,
+                BillingObject = "Owner", BillingObjectID = owner, DueFromTo = due, RateID = amount.ToString(), BillingQty = 1, BillingAmount = amount, CreatedBy = "tester" });
+        }
+
         [Fact]
-        public void BillingProfitIsWhatIsDueFromLessWhatIsDueTo()
+        public void BillingProfitAndEachDocumentsPrintedBillsOfOneNumber()
         {
             string obj = TestData.NewID("BO"), doc = obj + "D";
-            TestData.Exec("INSERT INTO wh1.BILLING_CREDENCE (BILLING_CREDENCE_ID, DOC_ID, BILLING_OBJECT, BILLING_OBJECT_ID, DUE_FROM_TO, BILLING_AMOUNT) VALUES "
-                + "('" + obj + "1', '" + doc + "', 'Owner', '" + obj + "', 'From', 100), ('" + obj + "2', '" + doc + "', 'Owner', '" + obj + "', 'To', 40)");
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = obj, Type = "1", CreatedBy = "tester" });
+            // The receipt, the order and the movement numbered doc (each type counts on its own).
+            Charge(obj, doc, "InBound", "From", 100);
+            Charge(obj, doc, "InBound", "To", 40);
+            Charge(obj, doc, "OutBound", "From", 7);
+            Charge(obj, doc, "Movement", "To", 5);
             DataRow profit = Single(new AnalyticsReportBLL(TestData.Pub()).GetBillingProfitRptDataSet(new InvoiceRptQueryEntity { BILLING_OBJECT_ID = "= '" + obj + "'", IsGetAll = true }));
-            Assert.Equal(60m, profit["PROFIT"]);
+            Assert.Equal(62m, profit["PROFIT"]);
             PrintReportBLL print = new PrintReportBLL(new PrintReportsInfo { CurrentWH = TestData.WH, UserID = "tester" });
-            Assert.Equal(100m, Single(print.GetPrintReceivableBillByOrderID(doc))["BILLING_AMOUNT"]);
-            Assert.Equal(40m, Single(print.GetPrintPaymentBillByOrderID(doc))["BILLING_AMOUNT"]);
-            Assert.Equal(new[] { 100m, 40m, 100m, 40m }, new[] { print.GetPrintReceivableBillByReceiptID(doc), print.GetPrintPaymentBillByReceiptID(doc), print.GetPrintReceivableBillByMovementID(doc), print.GetPrintPaymentBillByMovementID(doc) }.Select(d => (decimal)Single(d)["BILLING_AMOUNT"]).ToArray());
+            Assert.Equal(new[] { 100m, 40m, 7m, 5m }, new[] { print.GetPrintReceivableBillByReceiptID(doc), print.GetPrintPaymentBillByReceiptID(doc), print.GetPrintReceivableBillByOrderID(doc), print.GetPrintPaymentBillByMovementID(doc) }.Select(d => (decimal)Single(d)["BILLING_AMOUNT"]).ToArray());
+            Assert.Empty(print.GetPrintPaymentBillByOrderID(doc).Tables[0].Rows);
+            Assert.Empty(print.GetPrintReceivableBillByMovementID(doc).Tables[0].Rows);
         }
 
         [Fact]
         public void BillingContractAndWorkReportsOfAnOwner()
         {
             string owner = TestData.NewID("BO"), doc = owner + "D", man = owner + "E";
+            new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
+            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
+            // The receipt and the movement numbered doc, each with its man power (types as their BLLs delete them); the charge is the receipt's.
+            new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptID = doc, ReceiptType = "Normal", OwnerID = owner, Status = "New", IsActive = "Y", CreatedBy = "tester",
+                ManPowerResourceInfo = new ManPowerResourceInfo { OrderType = "ASN", StoreMan = man, WorkType = "Unload", CreatedBy = "tester" } });
+            new MovementBLL(TestData.Pub()).Insert(new MovementInfo { MovementID = doc, OwnerID = owner, CreatedBy = "tester", ManPowerResourceInfo = new ManPowerResourceInfo { OrderType = "MV", WorkType = "Move", CreatedBy = "tester" } });
+            Charge(owner, doc, "InBound", "From", 70);
             TestData.Exec("INSERT INTO wh1.STATEMENT (STATEMENT_ID, OWNER_ID, STATUS, TOTAL_AMOUNT) VALUES ('" + owner + "S', '" + owner + "', 'New', 70)");
             TestData.Exec("INSERT INTO wh1.INVOICE (INVOICE_ID, BILLING_OBJECT, BILLING_OBJECT_ID, DUE_FROM_TO, STATUS, CREATED_DATE) VALUES ('" + owner + "I', 'Owner', '" + owner + "', 'From', 'New', LOCALTIMESTAMP - INTERVAL '45 days')");
             TestData.Exec("INSERT INTO wh1.INVOICE_DETAIL (INVOICE_ID, LINE_ID, STATEMENT_ID, INVOICE_AMOUNT, PAY_AMOUNT) VALUES ('" + owner + "I', 10, '" + owner + "S', 70, 20)");
-            TestData.Exec("INSERT INTO wh1.BILLING_CREDENCE (BILLING_CREDENCE_ID, DOC_ID, OWNER_ID, DUE_FROM_TO, BILLING_AMOUNT, CREATED_DATE) VALUES ('" + owner + "C', '" + doc + "', '" + owner + "', 'From', 70, LOCALTIMESTAMP)");
-            TestData.Exec("INSERT INTO wh1.MAN_POWER_RESOURCE (ORDER_ID, ORDER_TYPE, STORE_MAN, WORK_TYPE, CREATED_DATE) VALUES ('" + doc + "', 'IN', '" + man + "', 'Unload', LOCALTIMESTAMP)");
             TestData.Exec("INSERT INTO wh1.EMPLOYEE (EMPLOYEE_ID, EMPLOYEE_NAME) VALUES ('" + man + "', 'Li')");
             TestData.Exec("INSERT INTO wh1.CONTRACT (CONTRACT_ID, OWNER_ID, END_TIME, IS_AUDIT) VALUES ('" + owner + "K', '" + owner + "', CURRENT_DATE + 12, 'Y')");
             TestData.Exec("INSERT INTO wh1.RENT_WH_DETAIL (CONTRACT_ID, LINE_ID, ZONE_NO) VALUES ('" + owner + "K', 10, 'Z7')");
@@ -486,22 +559,25 @@ namespace WMS6.Tests
         }
 
         [Fact]
-        public void SerialReportShowsReceiptAndShipmentAndMarksThem()
+        public void SerialLotAndInOutReportsFindTheOrderOfAShipmentThroughItsPick()
         {
-            string owner = Stock();
-            Shipped(owner);
-            TestData.Exec("INSERT INTO wh1.RECEIPT (RECEIPT_ID, OWNER_ID, VENDOR_ID, RECEIPT_DATE, STATUS) VALUES ('" + owner + "R', '" + owner + "', 'V1', '2024-05-01', 'Closed')");
+            string[] shipped = ShippedByTheBLL();
+            string owner = shipped[0], customer = shipped[1], doc = shipped[2];
             CustomizeReportBLL custom = new CustomizeReportBLL(TestData.Pub());
-            VELRERASerialNoInOutReportQueryEntity query = new VELRERASerialNoInOutReportQueryEntity { OWNER_ID = "= '" + owner + "'", CUST_ID = "= 'CU1'", IsGetAll = true };
+            VELRERASerialNoInOutReportQueryEntity query = new VELRERASerialNoInOutReportQueryEntity { OWNER_ID = "= '" + owner + "'", CUST_ID = "= '" + customer + "'", IsGetAll = true };
             DataRow serial = Single(custom.GetVELRERASerialNoInOutReport(query));
-            Assert.Equal(new object[] { "SN1", owner + "O" }, new[] { serial["SERIAL_NO"], serial["ORDER_ID"] });
-            Assert.Equal("2", custom.UpdateVELRERASerialNoInOutReportFlag(new List<string> { owner + "T1" }, new List<string> { owner + "T3" }));
+            Assert.Equal(new object[] { "SN1", doc }, new[] { serial["SERIAL_NO"], serial["ORDER_ID"] });
+            Assert.Equal("2", custom.UpdateVELRERASerialNoInOutReportFlag(new List<string> { serial["TRANS_ID"].ToString() }, new List<string> { serial["OT_TRANS_ID"].ToString() }));
             serial = Single(custom.GetVELRERASerialNoInOutReport(query));
             Assert.Equal(new object[] { "Y", "Y" }, new[] { serial["REPORT_FLAG"], serial["OT_REPORT_FLAG"] });
+            DataRow performance = Single(custom.GetTELROLIAPerformanceReportByDataSet(new TELROLIAPerformanceReportQueryEntity { RECEIPT_ID = "= '" + doc + "'", LOT_ATTR01 = "= 'SN1'", IsGetAll = true }));
+            Assert.Equal(new object[] { 10m, doc, 3m }, new[] { performance["RECEIVED_QTY"], performance["UDF10"], performance["SHIPPED_QTY"] });
 
-            TestData.Exec("INSERT INTO wh1.RECEIPT_DETAIL (RECEIPT_ID, RECEIPT_LINE_ID, OWNER_ID, SKU_ID, RECEIVED_QTY, TO_LOT) VALUES ('" + owner + "R', 1, '" + owner + "', 'S1', 10, '" + owner + "L1')");
-            DataRow performance = Single(custom.GetTELROLIAPerformanceReportByDataSet(new TELROLIAPerformanceReportQueryEntity { RECEIPT_ID = "= '" + owner + "R'", LOT_ATTR01 = "= 'SN1'", IsGetAll = true }));
-            Assert.Equal(new object[] { 10m, owner + "O", 3m }, new[] { performance["RECEIVED_QTY"], performance["UDF10"], performance["SHIPPED_QTY"] });
+            AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
+            DataRow moved = Single(reports.GetInOutInvRptDetailDataSet(new InOutStockRptDetailQueryEntity { OWNER_ID = "= '" + owner + "'", CONSIGNEE_ID = "= '" + customer + "'", STARTDATETIME = DateTime.Today.ToString("yyyy-MM-dd"), IsGetAll = true }));
+            Assert.Equal(new object[] { "OT", -3m, doc }, new[] { moved["TRANS_TYPE"], moved["QTY"], moved["ORDER_ID"] });
+            DataRow byDoc = Single(reports.GetInOutInv2RptDetailDataSet(new InOutStockRptDetailQueryEntity { OWNER_ID = "= '" + owner + "'", ORDER_ID = "= '" + doc + "'", IsGetAll = true }));
+            Assert.Equal(new object[] { "OT", customer, "SN1" }, new[] { byDoc["TRANS_TYPE"], byDoc["CONSIGNEE_ID"], byDoc["LOT_ATTR01"] });
         }
         #endregion
     }
