@@ -522,7 +522,8 @@ namespace WMS6.Tests
             TestData.Exec("INSERT INTO wh1.INVOICE (INVOICE_ID, BILLING_OBJECT, BILLING_OBJECT_ID, DUE_FROM_TO, STATUS, CREATED_DATE) VALUES ('" + owner + "I', 'Owner', '" + owner + "', 'From', 'New', LOCALTIMESTAMP - INTERVAL '45 days')");
             TestData.Exec("INSERT INTO wh1.INVOICE_DETAIL (INVOICE_ID, LINE_ID, STATEMENT_ID, INVOICE_AMOUNT, PAY_AMOUNT) VALUES ('" + owner + "I', 10, '" + owner + "S', 70, 20)");
             TestData.Exec("INSERT INTO wh1.EMPLOYEE (EMPLOYEE_ID, EMPLOYEE_NAME) VALUES ('" + man + "', 'Li')");
-            TestData.Exec("INSERT INTO wh1.CONTRACT (CONTRACT_ID, OWNER_ID, END_TIME, IS_AUDIT) VALUES ('" + owner + "K', '" + owner + "', CURRENT_DATE + 12, 'Y')");
+            new ContractBLL(TestData.Pub()).Insert(new ContractInfo { ContractID = owner + "K", OwnerID = owner, EndTime = DateTime.Today.AddDays(12), CreatedBy = "tester" });
+            new CommonMethodBLL(TestData.Pub()).AuditContractByContractID(new List<string> { owner + "K" }, "Y");
             TestData.Exec("INSERT INTO wh1.RENT_WH_DETAIL (CONTRACT_ID, LINE_ID, ZONE_NO) VALUES ('" + owner + "K', 10, 'Z7')");
             TestData.Exec("INSERT INTO wh1.INV_PALLET (DOC_ID, DOC_TYPE, LINE_ID, EXEC_DATE, OWNER_ID, SKU_ID, PALLET, \"CASE\", BILLING_PALLET, BILLING_CASE) VALUES ('" + doc + "', 'IN', 1, '2024-05-01', '" + owner + "', 'S1', 2, 3, 2, 3), ('" + doc + "', 'IN', 2, '2024-05-01', '" + owner + "', 'S1', 1, 0, 1, 0)");
             AnalyticsReportBLL reports = new AnalyticsReportBLL(TestData.Pub());
