@@ -295,7 +295,8 @@ namespace WMS6.Tests
             PubParasInfo pub = TestData.Pub();
             new TradePartnerBLL(pub).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
             new CustomerBLL(pub).Insert(new CustomerInfo { CustomerID = customer, Company = "Shop", IsActive = "Y", CreatedBy = "tester" });
-            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "'); INSERT INTO sysadm.USER_CUSTOMER (USER_ID, CUSTOMER_ID) VALUES ('tester', '" + customer + "')");
+            new CommonMethodBLL(pub).UpdateAuthorizationUserByType("tester", "OWNER", owner);
+            new CommonMethodBLL(pub).UpdateAuthorizationUserByType("tester", "CUSTOMER", customer);
             new ZoneBLL(pub).Insert(new ZoneInfo { ZoneID = dock, CreatedBy = "tester" });
             new LocationBLL(pub).Insert(new LocationInfo { Loc = dock, ZoneID = dock, IsMultiSku = "Y", IsMultiLot = "Y", CreatedBy = "tester" });
             new ZoneBLL(pub).Insert(new ZoneInfo { ZoneID = zone, PickToLoc = dock, CreatedBy = "tester" });
@@ -512,7 +513,7 @@ namespace WMS6.Tests
         {
             string owner = TestData.NewID("BO"), doc = owner + "D", man = owner + "E";
             new TradePartnerBLL(TestData.Pub()).Insert(new TradePartnerInfo { OwnerID = owner, Type = "1", CreatedBy = "tester" });
-            TestData.Exec("INSERT INTO sysadm.USER_OWNER (USER_ID, OWNER_ID) VALUES ('tester', '" + owner + "')");
+            new CommonMethodBLL(TestData.Pub()).UpdateAuthorizationUserByType("tester", "OWNER", owner);
             // The receipt and the movement numbered doc, each with its man power (types as their BLLs delete them); the charge is the receipt's.
             new ReceiptBLL(TestData.Pub()).InsertReceipt(new ReceiptInfo { ReceiptID = doc, ReceiptType = "Normal", OwnerID = owner, Status = "New", IsActive = "Y", CreatedBy = "tester",
                 ManPowerResourceInfo = new ManPowerResourceInfo { OrderType = "ASN", StoreMan = man, WorkType = "Unload", CreatedBy = "tester" } });
