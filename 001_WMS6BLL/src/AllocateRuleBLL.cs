@@ -162,7 +162,7 @@ namespace WMS6.BLL
                 allocateRuleInfo.UpdatedDate = DateTime.Now;
 
                 //插入分配规则
-                allocateRuleDA.InsertAllocateRule(allocateRuleInfo, dataBaseID);
+                allocateRuleDA.InsertAllocateRule(db, myTrans, allocateRuleInfo, dataBaseID);
                 identityvalue = allocateRuleInfo.AllocateRuleID;
                 //插入审计信息
                 AuditDataBLL auditDataBLL = new AuditDataBLL();

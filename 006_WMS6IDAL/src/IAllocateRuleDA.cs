@@ -46,7 +46,7 @@ namespace WMS6.IDAL
         /// <summary>
         /// Inserts allocate rule.
         /// </summary>
-        int InsertAllocateRule(AllocateRuleInfo allocateRuleInfo, List<string> dataBaseID);
+        int InsertAllocateRule(DataBase dataBase, DbTransaction tran, AllocateRuleInfo allocateRuleInfo, List<string> dataBaseID);
 
         /// <summary>
         /// Updates allocate rule.

@@ -52,9 +52,9 @@ namespace WMS6.PostgreSQLDAL
             return DAHelper.Query(DAHelper.Page(string.Format(SQL_SELECT, whLoginID) + DAHelper.Where(sqlList), allocateRuleQueryEntity, "AR.ALLOCATE_RULE_ID"));
         }
 
-        public int InsertAllocateRule(AllocateRuleInfo allocateRuleInfo, List<string> dataBaseID)
+        public int InsertAllocateRule(DataBase dataBase, DbTransaction tran, AllocateRuleInfo allocateRuleInfo, List<string> dataBaseID)
         {
-            return Write(null, null, SQL_INSERT, dataBaseID, sql => DAHelper.Bind(sql, allocateRuleInfo));
+            return Write(dataBase, tran, SQL_INSERT, dataBaseID, sql => DAHelper.Bind(sql, allocateRuleInfo));
         }
 
         public int UpdateAllocateRule(AllocateRuleInfo allocateRuleInfo, List<string> dataBaseID)
