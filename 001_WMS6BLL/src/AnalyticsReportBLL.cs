@@ -87,11 +87,11 @@ namespace WMS6.BLL
             }
             if (!String.IsNullOrEmpty(receiptDetailRptQueryEntity.STARTRECEIVED_DATE.ToString()))
             {
-                conList.Add(" IT.TRANS_DATE >= '" + receiptDetailRptQueryEntity.STARTRECEIVED_DATE + "'");
+                conList.Add(" IT.TRANS_DATE >= '" + Convert.ToDateTime(receiptDetailRptQueryEntity.STARTRECEIVED_DATE).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(receiptDetailRptQueryEntity.ENDRECEIVED_DATE.ToString()))
             {
-                conList.Add(" IT.TRANS_DATE <= '" + receiptDetailRptQueryEntity.ENDRECEIVED_DATE + "'");
+                conList.Add(" IT.TRANS_DATE <= '" + Convert.ToDateTime(receiptDetailRptQueryEntity.ENDRECEIVED_DATE).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(receiptDetailRptQueryEntity.SKU_CLASS_ID))
             {
@@ -755,7 +755,7 @@ namespace WMS6.BLL
             }
             if (!String.IsNullOrEmpty(ShelflifeRptQuery.EXPECT_EXPIRY_DAYS))
             {
-                conList.Add(" DATEDIFF(DAY, GETDATE(), TEMP.EXPIRY_DATE) <= " + ShelflifeRptQuery.EXPECT_EXPIRY_DAYS);
+                conList.Add(" DATEDIFF(DAY, GETDATE(), TEMP.EXPIRY_DATE) <= " + Convert.ToInt32(ShelflifeRptQuery.EXPECT_EXPIRY_DAYS).ToString());
             }
 
             if (!String.IsNullOrEmpty(ShelflifeRptQuery.LOT_ATTR01))
@@ -2269,7 +2269,7 @@ namespace WMS6.BLL
                 }
                 else
                 {
-                    if (invLocVeldeZaRptQueryEntity.OWNER_ID.StartsWith("=") || invLocVeldeZaRptQueryEntity.OWNER_ID.EndsWith("'"))
+                    if (invLocVeldeZaRptQueryEntity.OWNER_ID.StartsWith("=") && invLocVeldeZaRptQueryEntity.OWNER_ID.EndsWith("'"))
                     {
                         dailyInvLocVeldezaInfo.OwnerID = invLocVeldeZaRptQueryEntity.OWNER_ID.Substring(2, invLocVeldeZaRptQueryEntity.OWNER_ID.Length - 3);
                     }
