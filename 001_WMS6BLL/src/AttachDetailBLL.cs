@@ -108,18 +108,25 @@ namespace WMS6.BLL
                 AuditDataBLL baseBLL = new AuditDataBLL();
                 
                
+                for (int i = 0; i < subId.Count; i++)
+                {
+                     baseBLL.InsertAuditData<AttachDetailInfo>(db, trans, attachDetailList[i], null, DataEntity.AuditAction.Delete,
+                    pubParasInfo.UserID, "ATTACH_DETAIL", dataBaseID[0]);
+                }
                 if(attachDetailDA.DeleteAttachDetail(mainID[0],subId,dataBaseID[0])>0)
                 {
                     delSucc = mainID[0] + "/行号";
                     for (int i = 0; i < subId.Count; i++)
                     {
-                         baseBLL.InsertAuditData<AttachDetailInfo>(db, trans, attachDetailList[i], null, DataEntity.AuditAction.Delete,
-                        pubParasInfo.UserID, "ATTACH_DETAIL", dataBaseID[0]);
                     delSucc = delSucc+ subId[i] + ",";    
                     }
                     delSucc = delSucc.Substring(0, delSucc.Length - 1);
+                    trans.Commit();
                 }
-                trans.Commit();
+                else
+                {
+                    trans.Rollback();
+                }
             }
             catch (Exception ex)
             {
