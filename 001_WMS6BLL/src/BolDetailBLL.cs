@@ -530,7 +530,7 @@ namespace WMS6.BLL
                         }
 
                         //5、更改发货单明细状态为"DISPATCHED"  发货单状态说明：（NEW：未配货  ，PICKING：配货中，DISPATCHED：已发货，CLOSED：已归档）
-                        tempDOInfo = deliveryDetailDA.GetDeliveryOrderDetailByID(dataBase, tran, bolDetailInfos[i].DeliveryID, bolDetailInfos[i].LineID.ToString(), dataBaseID[0], pubParasInfo);
+                        tempDOInfo = deliveryDetailDA.GetDeliveryOrderDetailByID(dataBase, tran, bolDetailInfos[i].DeliveryID, bolDetailInfos[i].DeliveryLineID.ToString(), dataBaseID[0], pubParasInfo);
                         if (tempDOInfo != null)
                         {
                             tempDOInfo.Status = DeliveryOrderStatus.DISPATCHED;
