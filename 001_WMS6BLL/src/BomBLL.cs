@@ -161,7 +161,7 @@ namespace WMS6.BLL
 
                             bomDetailDA.InsertBomDetail(db, tran, InstInfomationInfo.BomDetailInfo[i], dataBaseID);
 
-                            auditData.InsertAuditData<BomDetailInfo>(db, tran, null, InstInfomationInfo.BomDetailInfo[i], AuditAction.Insert, pubParasInfo.UserID, Tables.Bom, dataBaseID);
+                            auditData.InsertAuditData<BomDetailInfo>(db, tran, null, InstInfomationInfo.BomDetailInfo[i], AuditAction.Insert, pubParasInfo.UserID, Tables.BomDetail, dataBaseID);
                         }
                     }
                 }
