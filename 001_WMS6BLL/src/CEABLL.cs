@@ -79,6 +79,7 @@ namespace WMS6.BLL
         //最安全的构造函数，通过PubParams判断权限
         public CEABLL(PubParasInfo tempPubParasInfo)
         {
+            strCurrentWhName = tempPubParasInfo.CurrentWH;
             if (!string.IsNullOrEmpty(tempPubParasInfo.CurrentWH))
             {
                 dataBaseID = commonMethod.GetDataBaseID(tempPubParasInfo.CurrentWH);
@@ -110,6 +111,7 @@ namespace WMS6.BLL
             string returnStr = string.Empty;
             try
             {
+                bool validated = false;
                 //1.查找入库单信息
                 ReceiptInfo receiptInfo = receiptDA.GetReceiptByID(recepitID, dataBaseID[0], pubParasInfo);
                 if (receiptInfo != null && !string.IsNullOrEmpty(receiptInfo.ReceiptID))
@@ -178,6 +180,7 @@ namespace WMS6.BLL
                             {
                                 if (xNodeParent.Name == "POCheckResult")
                                 {
+                                    validated = true;
                                     //2.验证SAP入单外部单据号
                                     if (xNodeParent["EBELN"] != null)
                                     {
@@ -348,9 +351,12 @@ namespace WMS6.BLL
                         #endregion
                     }
                 }
-                receiptInfo.SAPAuthentication = "Y";
-                returnStr = "OK";
-                receiptDA.UpdateReceipt(receiptInfo, dataBaseID[0]);
+                if (validated)
+                {
+                    receiptInfo.SAPAuthentication = "Y";
+                    returnStr = "OK";
+                    receiptDA.UpdateReceipt(receiptInfo, dataBaseID[0]);
+                }
             }
             catch (Exception ex)
             {
@@ -1024,6 +1030,7 @@ namespace WMS6.BLL
 
             string returStr = "OK";
             OrdersInfo ordersLog = null;
+            bool committed = false;
 
             List<EdiLogInfo> ediLogInfoLists = new List<EdiLogInfo>();
 
@@ -1091,6 +1098,7 @@ namespace WMS6.BLL
                     }
                     //6.发货单处理
                     ordersDA.InsertOrders(inst, ts, ordersInfo, parentPath);
+                    ordersInfo.WhID = parentPath.Substring(0, parentPath.Length - 1);
                     #endregion
 
                     #region 插入OrderDetails处理
@@ -1170,6 +1178,7 @@ namespace WMS6.BLL
                 }
 
                 ts.Commit();
+                committed = true;
 
                 foreach (OrdersInfo ordersInfo in ordersInfoList)
                 {
@@ -1219,7 +1228,10 @@ namespace WMS6.BLL
             }
             catch (Exception ex)
             {
-                ts.Rollback();
+                if (!committed)
+                {
+                    ts.Rollback();
+                }
 
                 ediLogInfoLists = new List<EdiLogInfo>();
 
