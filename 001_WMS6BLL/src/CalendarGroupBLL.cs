@@ -309,7 +309,7 @@ namespace WMS6.BLL
                 foreach (string rows in calendarGroupIDS)
                 {
                     string strCalendarGroupID = rows;
-                    CalendarGroupDetailDA.DeleteCalendarGroupDetail(strCalendarGroupID, dataBaseID[0]);
+                    CalendarGroupDetailDA.DeleteCalendarGroupDetail(db, trans, strCalendarGroupID, dataBaseID[0]);
                 }
 
                 CalendarGroupDA.DeleteCalendarGroup(db, trans, calendarGroupIDS, dataBaseID[0]);

@@ -12,7 +12,7 @@ namespace WMS6.IDAL
     public interface ICalendarGroupDetailDA
     {
         /// <summary>Deletes the calendar group detail rows with the given IDs; returns the affected row count.</summary>
-        int DeleteCalendarGroupDetail(string calendarGroupID, string whLoginID);
+        int DeleteCalendarGroupDetail(DataBase dataBase, DbTransaction tran, string calendarGroupID, string whLoginID);
 
         /// <summary>Deletes the calendar group detail rows with the given IDs; returns the affected row count.</summary>
         int DeleteCalendarGroupDetail(DataBase dataBase, DbTransaction tran, string calendarGroupID, List<string> lineIDs, string whLoginID);

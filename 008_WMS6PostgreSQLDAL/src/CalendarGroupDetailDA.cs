@@ -19,9 +19,9 @@ namespace WMS6.PostgreSQLDAL
         private const string SQL_UPDATE = "UPDATE {0}CALENDAR_GROUP_DETAIL SET END_TIME = @END_TIME, RATE_ID = @RATE_ID, START_TIME = @START_TIME, UPDATED_BY = @UPDATED_BY, IS_ACTIVE = @IS_ACTIVE WHERE CALENDAR_GROUP_ID = @CALENDAR_GROUP_ID AND LINE_ID = CAST(@LINE_ID AS INTEGER)";
         private const string SQL_DELETE = "DELETE FROM {0}CALENDAR_GROUP_DETAIL WHERE CALENDAR_GROUP_ID = @CALENDAR_GROUP_ID AND LINE_ID = CAST(@LINE_ID AS INTEGER)";
 
-        public int DeleteCalendarGroupDetail(string calendarGroupID, string whLoginID)
+        public int DeleteCalendarGroupDetail(DataBase dataBase, DbTransaction tran, string calendarGroupID, string whLoginID)
         {
-            return DAHelper.Execute(null, null, string.Format("DELETE FROM {0}CALENDAR_GROUP_DETAIL WHERE CALENDAR_GROUP_ID = @CALENDAR_GROUP_ID", whLoginID), DAHelper.Param("CALENDAR_GROUP_ID", calendarGroupID));
+            return DAHelper.Execute(dataBase, tran, string.Format("DELETE FROM {0}CALENDAR_GROUP_DETAIL WHERE CALENDAR_GROUP_ID = @CALENDAR_GROUP_ID", whLoginID), DAHelper.Param("CALENDAR_GROUP_ID", calendarGroupID));
         }
 
         public int DeleteCalendarGroupDetail(DataBase dataBase, DbTransaction tran, string calendarGroupID, List<string> lineIDs, string whLoginID)
