@@ -88,7 +88,7 @@ namespace WMS6.BLL
                     if (calendarGroupDetailDA.InsertCalendarGroupDetail(tempObj, dataBaseID[0]) > 0)
                     {
                         AuditDataBLL auditDataBll = new AuditDataBLL();
-                        auditDataBll.InsertAuditData<CalendarGroupDetailInfo>(null, tempObj, AuditAction.Insert, pubParasInfo.UserID, 
+                        auditDataBll.InsertAuditData<CalendarGroupDetailInfo>(null, tempObj, AuditAction.Insert, pubParasInfo != null ? pubParasInfo.UserID : tempObj.CreatedBy, 
                             "CALENDAR_GROUP_DETAIL", dataBaseID[0]);
 
                         returnMessage = tempObj.LineID.ToString();
