@@ -262,7 +262,10 @@ namespace WMS6.BLL
             {
                 conn.Close();
             }
-            Copy(strReturnID, info);
+            if (!string.IsNullOrEmpty(strReturnID))
+            {
+                Copy(strReturnID, info);
+            }
             return strReturnID;
         }
 
@@ -297,7 +300,7 @@ namespace WMS6.BLL
                     {
                         //赋值
                         detail.AttachID = strContractID + "CRT";
-                        detail.AttachName = DateTime.Now.ToString("yyyyMMddhhssmm") + "." + detail.AttachType;
+                        detail.AttachName = DateTime.Now.ToString("yyyyMMddHHmmssfff") + contractInfo.AttachInfos.AttachDetailInfos.IndexOf(detail) + "." + detail.AttachType;
                         detail.CreatedBy = pubParasInfo.UserID;
                         attachDetailDA.InsertAttachDetail(detail, this.dataBaseID[0]);
                     }
@@ -379,22 +382,29 @@ namespace WMS6.BLL
                 }
 
 
-                info[0].RentWhDetailInfos = rentWhDetailDA.GetRentWhDetailByID(IDS[0], dataBaseID[0]);
-
-                List<AttachDetailInfo> AttachDetailInfos = attachDetailDA.GetAttachDetailListByID(strAttachID, dataBaseID[0]);//从业务表中得到附件明细信息
                 //插入审计追踪
                 AuditDataBLL auditDataBLL = new AuditDataBLL();
 
-                //删除仓库明细
-                if (info[0].RentWhDetailInfos != null && info[0].RentWhDetailInfos.Count > 0)
+                for (int j = 0; j < IDS.Count; j++)
                 {
-                    rentWhDetailDA.DeleteRentWhDetailByID(dbhelper, tran, IDS[0], this.dataBaseID[0]);
-                }
-                //删除附件
-                if (AttachDetailInfos.Count > 0)
-                {
-                    attachDetailDA.DeleteAttachDetail(strAttachID, this.dataBaseID[0]);
-                    attachDA.DeleteAttach(Attachs, this.dataBaseID[0]);
+                    strAttachID = IDS[j] + "CRT";
+                    Attachs = new List<string>() { strAttachID };
+
+                    info[j].RentWhDetailInfos = rentWhDetailDA.GetRentWhDetailByID(IDS[j], dataBaseID[0]);
+
+                    List<AttachDetailInfo> AttachDetailInfos = attachDetailDA.GetAttachDetailListByID(strAttachID, dataBaseID[0]);//从业务表中得到附件明细信息
+
+                    //删除仓库明细
+                    if (info[j].RentWhDetailInfos != null && info[j].RentWhDetailInfos.Count > 0)
+                    {
+                        rentWhDetailDA.DeleteRentWhDetailByID(dbhelper, tran, IDS[j], this.dataBaseID[0]);
+                    }
+                    //删除附件
+                    if (AttachDetailInfos.Count > 0)
+                    {
+                        attachDetailDA.DeleteAttachDetail(strAttachID, this.dataBaseID[0]);
+                        attachDA.DeleteAttach(Attachs, this.dataBaseID[0]);
+                    }
                 }
 
                 if (contractDA.DeleteContract(dbhelper, tran, IDS, dataBaseID[0]) > 0)
