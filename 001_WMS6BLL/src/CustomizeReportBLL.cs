@@ -198,12 +198,12 @@ namespace WMS6.BLL
             //入库开始时间
             if (!String.IsNullOrEmpty(telroliaPerformanceReportQueryEntity.START_DATETIME))
             {
-                filterList.Add(" R.CREATED_DATE >='" + telroliaPerformanceReportQueryEntity.START_DATETIME + "'");
+                filterList.Add(" R.CREATED_DATE >='" + telroliaPerformanceReportQueryEntity.START_DATETIME.Replace("'", "''") + "'");
             }
             //入库结束时间
             if (!String.IsNullOrEmpty(telroliaPerformanceReportQueryEntity.END_DATETIME))
             {
-                filterList.Add("  R.CREATED_DATE <='" + telroliaPerformanceReportQueryEntity.END_DATETIME + "'");
+                filterList.Add("  R.CREATED_DATE <='" + telroliaPerformanceReportQueryEntity.END_DATETIME.Replace("'", "''") + "'");
             }
 
             return CustomizeReport.GetTELROLIAPerformanceReportByDataSet(filterList, telroliaPerformanceReportQueryEntity, pubParasInfo, dataBaseID[0]);
@@ -267,11 +267,11 @@ namespace WMS6.BLL
             }
             if (!String.IsNullOrEmpty(serialNoInOutReportQueryEntity.BEGIN_RECEIPT_DATE))
             {
-                filterList.Add(" R.RECEIPT_DATE >= '" + serialNoInOutReportQueryEntity.BEGIN_RECEIPT_DATE + "'");
+                filterList.Add(" R.RECEIPT_DATE >= '" + serialNoInOutReportQueryEntity.BEGIN_RECEIPT_DATE.Replace("'", "''") + "'");
             }
             if (!String.IsNullOrEmpty(serialNoInOutReportQueryEntity.END_RECEIPT_DATE))
             {
-                filterList.Add(" R.RECEIPT_DATE <= '" + serialNoInOutReportQueryEntity.END_RECEIPT_DATE + "'");
+                filterList.Add(" R.RECEIPT_DATE <= '" + serialNoInOutReportQueryEntity.END_RECEIPT_DATE.Replace("'", "''") + "'");
             }
             if (!String.IsNullOrEmpty(serialNoInOutReportQueryEntity.EXTERNAL_ORDER_ID))
             {
@@ -283,11 +283,11 @@ namespace WMS6.BLL
             }
             if (!String.IsNullOrEmpty(serialNoInOutReportQueryEntity.BEGIN_SHIP_DATE))
             {
-                filterList.Add(" O.ACTUAL_SHIP_DATE >= '" + serialNoInOutReportQueryEntity.BEGIN_SHIP_DATE + "'");
+                filterList.Add(" O.ACTUAL_SHIP_DATE >= '" + serialNoInOutReportQueryEntity.BEGIN_SHIP_DATE.Replace("'", "''") + "'");
             }
             if (!String.IsNullOrEmpty(serialNoInOutReportQueryEntity.END_SHIP_DATE))
             {
-                filterList.Add(" O.ACTUAL_SHIP_DATE <= '" + serialNoInOutReportQueryEntity.END_SHIP_DATE + "'");
+                filterList.Add(" O.ACTUAL_SHIP_DATE <= '" + serialNoInOutReportQueryEntity.END_SHIP_DATE.Replace("'", "''") + "'");
             }
             return CustomizeReport.GetVELRERASerialNoInOutReport(filterList, serialNoInOutReportQueryEntity, pubParasInfo, dataBaseID[0]);
         }
