@@ -102,7 +102,10 @@ namespace WMS6.BLL
                     if (CycleCountTagDA.UpdateCycleCountTagQty(database, tran, CycleCountTag, databaseID) > 0)
                     {
                         tagNoError += CycleCountTag.TagNo.ToString() + ";";
-                        InsertCCAdjustmentTrans(database, tran, CycleCountTag, databaseID);
+                        if (CycleCountTag.Status == CycleCountTagStatus.Posted && CycleCountTag.SysQty != CycleCountTag.CountQty)
+                        {
+                            InsertCCAdjustmentTrans(database, tran, CycleCountTag, databaseID);
+                        }
                     }
                 }
 
