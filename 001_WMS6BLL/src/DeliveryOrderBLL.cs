@@ -472,6 +472,7 @@ namespace WMS6.BLL
                 {
                     deliveryOrderInfo = deliveryOrderDA.GetDeliveryOrderByID(vDeliveryOrderID, dataBaseID[0], pubParasInfo);
                     deliveryOrderID = deliveryOrderInfo.DeliveryOrderID;
+                    deliveryOrderInfo.DeliveryOrderDetailInfos = deliveryOrderDetailDA.GetDeliveryOrderDetailListByID(dataBase, tran, vDeliveryOrderID, dataBaseID[0], pubParasInfo);
                     deliveryOrderInfo = ChanageOrdersInfo2DeliveryOrdersInfo(dataBase, tran, orderID, vDeliveryOrderID, deliveryOrderInfo);
 
                     deliveryOrderDA.UpdateDeliveryOrder(dataBase, tran, deliveryOrderInfo, dataBaseID);
@@ -479,7 +480,10 @@ namespace WMS6.BLL
                     {
                         for (int i = 0; i < deliveryOrderInfo.DeliveryOrderDetailInfos.Count; i++)
                         {
-                            deliveryOrderDetailDA.UpdateDeliveryOrderDetail(dataBase, tran, deliveryOrderInfo.DeliveryOrderDetailInfos[i], dataBaseID);
+                            if (deliveryOrderDetailDA.CheckDeliveryOrderDetailIDUnique(dataBase, tran, deliveryOrderInfo.DeliveryOrderDetailInfos[i].DeliveryOrderID, deliveryOrderInfo.DeliveryOrderDetailInfos[i].LineID.ToString(), dataBaseID[0]))
+                                deliveryOrderDetailDA.UpdateDeliveryOrderDetail(dataBase, tran, deliveryOrderInfo.DeliveryOrderDetailInfos[i], dataBaseID);
+                            else
+                                deliveryOrderDetailDA.InsertDeliveryOrderDetail(dataBase, tran, deliveryOrderInfo.DeliveryOrderDetailInfos[i], dataBaseID);
                         }
                     }
                 }
@@ -740,6 +744,7 @@ namespace WMS6.BLL
             DbConnection conn = dataBase.connection;
             conn.Open();
             DbTransaction tran = conn.BeginTransaction();
+            bool committed = false;
 
             try
             {
@@ -752,6 +757,7 @@ namespace WMS6.BLL
                 {
                 }
                 tran.Commit();
+                committed = true;
 
                 SysSettingInfo item = sysSettingDA.GetSysSettingByID("PRILALIOWebService", dataBaseID[0], pubParasInfo);
                 if (item != null)
@@ -765,7 +771,8 @@ namespace WMS6.BLL
             }
             catch (Exception ex)
             {
-                tran.Rollback();
+                if (!committed)
+                    tran.Rollback();
                 CommonErrorHandler.ErrorHandler(ex, LogType.Error);
             }
             finally
