@@ -26,6 +26,10 @@ namespace WMS6.BLL
                 {
                     PublicMethod.GetInstance().ShowAlertMessage("C001");
                 }
+                else
+                {
+                    pubParasInfo = new PubParasInfo();
+                }
             }
             else
             {
