@@ -130,7 +130,7 @@ namespace WMS6.BLL
                 domainInfo.CreatedDate = DateTime.Now;
                 domainInfo.UpdatedDate = DateTime.Now;
                 domainInfo.UpdatedBy = domainInfo.CreatedBy;
-                if (domainDA.InsertDomain(domainInfo , dataBaseID) > 0)
+                if (domainDA.InsertDomain(db, tran, domainInfo, dataBaseID) > 0)
                 {
                     AuditDataBLL auditBLL = new AuditDataBLL();
                     auditBLL.InsertAuditData<DomainInfo>(db, tran, null, domainInfo, AuditAction.Insert, pubParasInfo.UserID, "DOMAIN", dataBaseID);

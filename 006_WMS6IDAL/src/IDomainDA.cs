@@ -41,7 +41,7 @@ namespace WMS6.IDAL
         /// <summary>
         /// Inserts the domain.
         /// </summary>
-        int InsertDomain(DomainInfo domainInfo, List<string> dataBaseID);
+        int InsertDomain(DataBase dataBase, DbTransaction tran, DomainInfo domainInfo, List<string> dataBaseID);
 
         /// <summary>
         /// Updates the domain.

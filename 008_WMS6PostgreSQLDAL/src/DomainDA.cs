@@ -45,9 +45,9 @@ namespace WMS6.PostgreSQLDAL
             return DAHelper.First<DomainInfo>(DAHelper.Query(dataBase, tran, string.Format(SQL_SELECT, whLoginID) + " WHERE CAST(DM.DOMAIN_ID AS VARCHAR) = @ID", DAHelper.Param("ID", domainID)));
         }
 
-        public int InsertDomain(DomainInfo domainInfo, List<string> dataBaseID)
+        public int InsertDomain(DataBase dataBase, DbTransaction tran, DomainInfo domainInfo, List<string> dataBaseID)
         {
-            return ForEach(null, null, "INSERT INTO {0}DOMAIN (DOMAIN_ID, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) "
+            return ForEach(dataBase, tran, "INSERT INTO {0}DOMAIN (DOMAIN_ID, CREATED_BY, CREATED_DATE, UPDATED_BY, UPDATED_DATE) "
                 + "VALUES (@DOMAIN_ID, @CREATED_BY, COALESCE(@CREATED_DATE, LOCALTIMESTAMP), @UPDATED_BY, COALESCE(@UPDATED_DATE, LOCALTIMESTAMP))", domainInfo, dataBaseID);
         }
 
