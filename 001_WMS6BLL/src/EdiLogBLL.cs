@@ -331,6 +331,8 @@ namespace WMS6.BLL
                             if (packDS != null)
                                 packDS.Dispose();
                         }
+                        string fallbackPackID = packID;
+                        string fallbackUom = uom;
                         #endregion
 
                         // Stops one short of the end, so the final entry of data is never read.
@@ -340,6 +342,8 @@ namespace WMS6.BLL
 
                             // Columns are read by position, up to index 23, so every row needs at
                             // least 24 fields or the import throws and rolls back all warehouses.
+                            packID = fallbackPackID;
+                            uom = fallbackUom;
                             string[] row = data[i].Split(splitChar);
                             SkuInfo skuInfo = new SkuInfo();
                             skuInfo.OwnerID = ownerID;
@@ -1053,7 +1057,8 @@ namespace WMS6.BLL
                 for (int i = 0; i < data.Count; i++)
                 {
                     // Spaces are removed from the whole line, not only trimmed, so a space inside
-                    // a product code or name also disappears before the row is split and compared.
+                    // a product code also disappears before the row is split and compared; product
+                    // names are read from the original line.
                     rowStr = data[i].Replace(" ", "");
                     // Only the immediately preceding line is checked, case-insensitively, so a
                     // repeated line is skipped only when it is directly adjacent. For example
@@ -1065,6 +1070,7 @@ namespace WMS6.BLL
                     if (string.IsNullOrEmpty(rowStr))
                         continue;
                     string[] row = rowStr.Split('\t');
+                    string[] rawRow = data[i].Split('\t');
                     #region receipt
                     // Lines are grouped by row[1], and a new receipt starts whenever this value
                     // changes from the previous data line. Lines for one external number must
@@ -1198,8 +1204,8 @@ namespace WMS6.BLL
                  
                     externReceiptNum = row[1];
                     string skuNo = row[8];
-                    string skuName =row[10];
-                    string skuEnName= row[9];
+                    string skuName =rawRow[10].Trim();
+                    string skuEnName= rawRow[9].Trim();
                     // An empty quantity is treated as 0; any other text that is not a decimal
                     // throws, and the catch below rolls back the whole import.
                     decimal recvQty = string.IsNullOrEmpty(row[12]) ? 0 : decimal.Parse(row[12]);
@@ -1405,6 +1411,7 @@ namespace WMS6.BLL
                     if (string.IsNullOrEmpty(rowStr))
                         continue;
                     string[] row = rowStr.Split('\t');
+                    string[] rawRow = data[i].Split('\t');
                     #region orders
                     // Same grouping rule as for receipts: consecutive lines with the same row[1]
                     // become one order, and a new order starts whenever row[1] changes.
@@ -1433,11 +1440,11 @@ namespace WMS6.BLL
                         }
                         else
                         {
-                            // The comparison uses the row after spaces were removed, so a company
-                            // name containing spaces always differs and is rewritten without them.
-                            if (row[6] != customerInfo.Company)
+                            // The comparison uses the company name as written in the file, with
+                            // only its ends trimmed.
+                            if (rawRow[6].Trim() != customerInfo.Company)
                             {
-                                customerInfo.Company = row[6];
+                                customerInfo.Company = rawRow[6].Trim();
                                 customerDA.UpdateCustomer(database, trans, customerInfo, dataBaseID);
                             }
                         }
@@ -1586,8 +1593,8 @@ namespace WMS6.BLL
 
                     externOrderNum = row[1];
                     string skuNo = row[8];
-                    string skuName = row[10];
-                    string skuEnName = row[9];
+                    string skuName = rawRow[10].Trim();
+                    string skuEnName = rawRow[9].Trim();
                     // The quantity column is read as for receipts: empty becomes 0, and text that
                     // is not a decimal aborts the whole import.
                     decimal recvQty = string.IsNullOrEmpty(row[12]) ? 0 : decimal.Parse(row[12]);

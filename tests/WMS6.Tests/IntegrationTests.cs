@@ -129,7 +129,7 @@ namespace WMS6.Tests
             new CustomerBLL(TestData.Pub()).Insert(new CustomerInfo { CustomerID = customer, Company = "Old", IsActive = "Y", CreatedBy = "tester" });
             List<string> data = new List<string> { Line('\t', 16, 1, ext, 5, customer, 6, "New Co", 8, md[3], 9, "Bolt", 10, "Bolt", 12, "2"), Line('\t', 16, 1, ext, 5, customer, 6, "New Co", 8, md[3], 9, "Bolt", 10, "Bolt", 12, "3") };
             Assert.Equal("", bll.OrderImportByEDI_VELRERA(data, md[0]));
-            Assert.Equal("NewCo|2|5", Cell("SELECT O.C_COMPANY, COUNT(*), SUM(D.ORIGINAL_QTY) FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL D ON D.ORDER_ID = O.ORDER_ID WHERE O.EXTERN_ORDER_ID = '" + ext + "' GROUP BY O.C_COMPANY"));
+            Assert.Equal("New Co|2|5", Cell("SELECT O.C_COMPANY, COUNT(*), SUM(D.ORIGINAL_QTY) FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL D ON D.ORDER_ID = O.ORDER_ID WHERE O.EXTERN_ORDER_ID = '" + ext + "' GROUP BY O.C_COMPANY"));
             Assert.StartsWith("第1行外部订单号" + ext + "已存在!", bll.OrderImportByEDI_VELRERA(data, md[0]));
         }
 
