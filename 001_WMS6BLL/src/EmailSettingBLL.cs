@@ -29,6 +29,7 @@ namespace WMS6.BLL
         public EmailSettingBLL(string currentWH)
         {
             string warehouseID = currentWH;
+            pubParasInfo = new PubParasInfo();
             if (!string.IsNullOrEmpty(currentWH))
             {
                 dataBaseID = commonMethod.GetDataBaseID(warehouseID); //获取当前仓库ID信息//for Multiple database connection
