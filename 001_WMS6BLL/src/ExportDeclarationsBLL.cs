@@ -206,7 +206,7 @@ namespace WMS6.BLL
                             exportDeclarationsDetailInfo.DeclarationsID = exportDeclarationsInfo.DeclarationsID;
                             exportDeclarationsDetailInfo.CreatedBy = pubParasInfo.UserID;
                             exportDeclarationsDetailInfo.UpdatedBy = exportDeclarationsDetailInfo.CreatedBy;
-                            exportDeclarationsDetailDA.InsertExportDeclarationsDetail(exportDeclarationsDetailInfo, curDataBaseID);
+                            exportDeclarationsDetailDA.InsertExportDeclarationsDetail(db, tran, exportDeclarationsDetailInfo, curDataBaseID);
                         }
                     }
                     id = exportDeclarationsInfo.DeclarationsID;
@@ -457,6 +457,14 @@ namespace WMS6.BLL
                 {
 
                     ExportDeclarationsInfo exportDeclarationsInfoTemp = exportDeclarationsDA.GetExportDeclarationsByID(db, tran, declarationsIDTemp, dataBaseID[0], pubParasInfo);
+                    if (declarationsIDTemp != IDS[0])
+                    {
+                        List<ExportDeclarationsDetailInfo> detailInfosTemp = exportDeclarationsDetailDA.GetExportDeclarationsDetailByID(db, tran, declarationsIDTemp, dataBaseID[0]);
+                        if (detailInfosTemp != null)
+                        {
+                            exportDeclarationsInfo.exportDeclarationsDetailInfos.AddRange(detailInfosTemp);
+                        }
+                    }
 
                     if (exportDeclarationsInfoTemp.DeclarationsType.ToUpper() == "CR")
                     {

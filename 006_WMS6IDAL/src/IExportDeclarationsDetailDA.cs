@@ -46,7 +46,7 @@ namespace WMS6.IDAL
         /// <summary>
         /// Inserts the export declarations detail.
         /// </summary>
-        void InsertExportDeclarationsDetail(ExportDeclarationsDetailInfo exportDeclarationsDetailInfo, string whLoginID);
+        void InsertExportDeclarationsDetail(DataBase dataBase, DbTransaction tran, ExportDeclarationsDetailInfo exportDeclarationsDetailInfo, string whLoginID);
 
         /// <summary>
         /// Updates the export declarations detail by declarations ID.

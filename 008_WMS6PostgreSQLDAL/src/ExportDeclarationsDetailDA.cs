@@ -69,10 +69,10 @@ namespace WMS6.PostgreSQLDAL
             return DAHelper.ToList<ExportDeclarationsDetailInfo>(DAHelper.Query(dataBase, tran, sql, DAHelper.Param("ORDER_ID", orderID), DAHelper.Param("ORDER_LINE_ID", int.Parse(orderLineID))));
         }
 
-        public void InsertExportDeclarationsDetail(ExportDeclarationsDetailInfo exportDeclarationsDetailInfo, string whLoginID)
+        public void InsertExportDeclarationsDetail(DataBase dataBase, DbTransaction tran, ExportDeclarationsDetailInfo exportDeclarationsDetailInfo, string whLoginID)
         {
             string sql = string.Format(SQL_INSERT, whLoginID);
-            DAHelper.Execute(null, null, sql, DAHelper.Bind(sql, exportDeclarationsDetailInfo));
+            DAHelper.Execute(dataBase, tran, sql, DAHelper.Bind(sql, exportDeclarationsDetailInfo));
         }
 
         public void UpdateExportDeclarationsDetailByDeclarationsID(DataBase dataBase, DbTransaction tran, ExportDeclarationsDetailInfo exportDeclarationsDetailInfo, string userID, string whLoginID)
