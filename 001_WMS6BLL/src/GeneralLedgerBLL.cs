@@ -200,7 +200,10 @@ namespace WMS6.BLL
             {
                 connection.Close();
             }
-            Copy(strContractID, generalLedgerInfo);
+            if (!string.IsNullOrEmpty(strContractID))
+            {
+                Copy(strContractID, generalLedgerInfo);
+            }
             return strContractID;
         }
 
