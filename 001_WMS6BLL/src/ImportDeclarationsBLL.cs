@@ -190,13 +190,13 @@ namespace WMS6.BLL
             string DeclarationsID = string.Empty;
             try
             {
-                if (importDeclarationsInfo.DeclarationsType.ToUpper() == "CR")
-                {
-                    UpdateExternalIDByDID(importDeclarationsInfo.DeclarationsID, "ADD", importDeclarationsInfo.OwnerID, importDeclarationsInfo.ReceiptID, pubParasInfo);
-                }
                 if (string.IsNullOrEmpty(importDeclarationsInfo.DeclarationsID))
                 {
                     importDeclarationsInfo.DeclarationsID = commonMethod.GenNextNumStr(db, transaction, "IMPORT_DECLARATIONS", dataBaseIDCode);
+                }
+                if (importDeclarationsInfo.DeclarationsType.ToUpper() == "CR")
+                {
+                    receiptDA.UpdateExternalReceiptIDByDIDcr(db, transaction, importDeclarationsInfo.DeclarationsID, importDeclarationsInfo.ReceiptID, dataBaseIDCode, pubParasInfo);
                 }
                 importDeclarationsInfo.CreatedBy = pubParasInfo.UserID;
                 importDeclarationsInfo.UpdatedBy = importDeclarationsInfo.CreatedBy;
@@ -373,7 +373,7 @@ namespace WMS6.BLL
             {
                 importDeclarationsInfo.UpdatedBy = pubParasInfo.UserID;
 
-                if (importDeclarationsDA.UpdateImportDeclarations(importDeclarationsInfo, dataBaseIDCode) > 0)
+                if (importDeclarationsDA.UpdateImportDeclarations(db, transaction, importDeclarationsInfo, dataBaseIDCode) > 0)
                 {
                     if (importDeclarationsInfo.ImportDeclarationsDetailInfos != null && importDeclarationsInfo.ImportDeclarationsDetailInfos.Count > 0)
                     {
@@ -454,6 +454,14 @@ namespace WMS6.BLL
                 foreach (string item in IDS)
                 {
                     DataEntity.ImportDeclarationsInfo dI = importDeclarationsDA.GetImportDeclarationsByID(db, transaction, item, dataBaseID[0], pubParasInfo);
+                    if (item != id)
+                    {
+                        var otherDetails = importDeclarationsDetailDA.GetImportDeclarationsDetailByID(db, transaction, item, dataBaseID[0]);
+                        if (otherDetails != null)
+                        {
+                            oldImportDeclarationInfo.ImportDeclarationsDetailInfos.AddRange(otherDetails);
+                        }
+                    }
                     if (dI.DeclarationsType.ToUpper() == "CR")
                     {
                         UpdateExternalIDByDID(dI.DeclarationsID, "DELETE", dI.OwnerID, dI.ReceiptID, pubParasInfo);

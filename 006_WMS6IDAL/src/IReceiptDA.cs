@@ -89,6 +89,11 @@ namespace WMS6.IDAL
         void UpdateExternalReceiptIDByDIDcr(string declarationsID, string receiptID, string whLoginID, PubParasInfo pubParasInfo);
 
         /// <summary>
+        /// Updates external receipt ID by DI dcr inside the given transaction.
+        /// </summary>
+        void UpdateExternalReceiptIDByDIDcr(DataBase dataBase, DbTransaction tran, string declarationsID, string receiptID, string whLoginID, PubParasInfo pubParasInfo);
+
+        /// <summary>
         /// Updates a receipt row.
         /// </summary>
         int UpdateReceipt(ReceiptInfo receiptInfo, string whLoginID);

@@ -123,8 +123,13 @@ namespace WMS6.PostgreSQLDAL
         /// </summary>
         public void UpdateExternalReceiptIDByDIDcr(string declarationsID, string receiptID, string whLoginID, PubParasInfo pubParasInfo)
         {
+            UpdateExternalReceiptIDByDIDcr(null, null, declarationsID, receiptID, whLoginID, pubParasInfo);
+        }
+
+        public void UpdateExternalReceiptIDByDIDcr(DataBase dataBase, DbTransaction tran, string declarationsID, string receiptID, string whLoginID, PubParasInfo pubParasInfo)
+        {
             string sql = string.Format("UPDATE {0}RECEIPT SET EXTERNAL_RECEIPT_ID = CASE WHEN COALESCE(EXTERNAL_RECEIPT_ID, '') = '' THEN @ID ELSE EXTERNAL_RECEIPT_ID || ',' || @ID END, UPDATED_BY = @UPDATED_BY, UPDATED_DATE = LOCALTIMESTAMP WHERE CORE_RELEASE_ID = @RECEIPT_ID", whLoginID);
-            DAHelper.Execute(null, null, sql, DAHelper.Param("ID", declarationsID), DAHelper.Param("UPDATED_BY", pubParasInfo.UserID), DAHelper.Param("RECEIPT_ID", receiptID));
+            DAHelper.Execute(dataBase, tran, sql, DAHelper.Param("ID", declarationsID), DAHelper.Param("UPDATED_BY", pubParasInfo.UserID), DAHelper.Param("RECEIPT_ID", receiptID));
         }
 
         public int UpdateReceipt(ReceiptInfo receiptInfo, string whLoginID)
