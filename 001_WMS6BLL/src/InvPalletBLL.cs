@@ -191,7 +191,10 @@ namespace WMS6.BLL
                         break;
                     }
                 }
-                trans.Commit();
+                if (string.IsNullOrEmpty(strCannotInsertIDS))
+                {
+                    trans.Commit();
+                }
             }
             catch (Exception ex)
             {
