@@ -285,6 +285,19 @@ namespace WMS6.BLL
                                                                               whLoginID);
                         }
 
+                        //检查源可用数量是否足够
+                        InvLotLocLpnInfo fromInvLotLocLpn = invLotLocLpnDA.GetInvLotLocLpnByID(database, tx, invMovesInfo[i].FromLot, invMovesInfo[i].FromLoc, invMovesInfo[i].FromLpn, whLoginID);
+                        if (fromInvLotLocLpn != null && (fromInvLotLocLpn.Qty - fromInvLotLocLpn.AllocatedQty - fromInvLotLocLpn.PickedQty - fromInvLotLocLpn.ExpectedQty
+                            - fromInvLotLocLpn.PickinprocessQty - fromInvLotLocLpn.PendingMoveIn) < invMovesInfo[i].FromMoveQty)
+                        {
+                            PublicMethod.GetInstance().ShowAlertMessage("F5050_006", pubParasInfo.UserLanguage, new List<string> { invMovesInfo[i].FromLoc, invMovesInfo[i].FromLot, invMovesInfo[i].FromLpn });
+                        }
+                        InvSkuLocInfo fromInvSkuLoc = invSkuLocDA.GetInvSkuLocByID(database, tx, invMovesInfo[i].FromOwnerID, invMovesInfo[i].FromSkuID, invMovesInfo[i].FromLoc, whLoginID);
+                        if (fromInvSkuLoc != null && (fromInvSkuLoc.Qty - fromInvSkuLoc.AllocatedQty - fromInvSkuLoc.PickedQty) < invMovesInfo[i].FromMoveQty)
+                        {
+                            PublicMethod.GetInstance().ShowAlertMessage("F5050_009", pubParasInfo.UserLanguage, new List<string> { invMovesInfo[i].FromLoc, invMovesInfo[i].FromLot, invMovesInfo[i].FromLpn });
+                        }
+
                         //INV_LOT_LOC_LPN更新
                         UpdateInvLotLocLpn4Moves(database, tx, invMovesInfo[i], InvMoveType.Move, whLoginID);
 
@@ -353,7 +366,7 @@ namespace WMS6.BLL
                 #endregion
 
                 if ((invLotLocLpnInfo.Qty - invLotLocLpnInfo.AllocatedQty
-                    - invLotLocLpnInfo.PickedQty - invLotLocLpnInfo.ExpectedQty - invLotLocLpnInfo.PickinprocessQty - invLotLocLpnInfo.PendingMoveIn) >= 0)//数量足够
+                    - invLotLocLpnInfo.PickedQty - invLotLocLpnInfo.ExpectedQty - invLotLocLpnInfo.PickinprocessQty - invLotLocLpnInfo.PendingMoveIn) >= (invMoveType == InvMoveType.Transfer ? invMovesInfo.FromMoveQty : 0))//数量足够
                 {
                     //源存储位之商品所有人比移库要少释放掉它已经拣货掉的数量
                     if (invMoveType == InvMoveType.OwnerTransfer)
@@ -435,7 +448,7 @@ namespace WMS6.BLL
                 }
                 #endregion
 
-                if ((invSkuLocInfo.Qty - invSkuLocInfo.AllocatedQty - invSkuLocInfo.PickedQty) >= 0)//数量足够
+                if ((invSkuLocInfo.Qty - invSkuLocInfo.AllocatedQty - invSkuLocInfo.PickedQty) >= (invMoveType == InvMoveType.Transfer ? invMovesInfo.FromMoveQty : 0))//数量足够
                 {
                     //源存储位之商品所有人比移库要少释放掉它已经拣货掉的数量
                     if (invMoveType == InvMoveType.OwnerTransfer)
@@ -562,7 +575,7 @@ namespace WMS6.BLL
             lpnInfo = lpnDA.GetLpnByID(database, tran, invMovesInfo.FromLpn, whLoginID);
             if (lpnInfo != null)
             {
-                if (lpnInfo.Qty >= 0)//数量足够
+                if (lpnInfo.Qty >= invMovesInfo.FromMoveQty)//数量足够
                 {
                     lpnInfo.Qty = lpnInfo.Qty - invMovesInfo.FromMoveQty;//源
                     lpnInfo.UpdatedBy = invMovesInfo.UpdatedBy;
