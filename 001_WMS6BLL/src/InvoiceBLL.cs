@@ -215,6 +215,8 @@ namespace WMS6.BLL
             try
             {
                 List<InvoiceDetailInfo> listInvoiceDetail = invoiceDetailDA.GetInvoiceDetailListByID(db, transaction, obj.InvoiceID, database, pubParasInfo);
+                List<string> detailInvoiceIDs = new List<string>();
+                List<string> detailLineIDs = new List<string>();
                 if (listInvoiceDetail != null && listInvoiceDetail.Count > 0)
                 {
                     for (int i = 0; i < listInvoiceDetail.Count; i++)
@@ -224,6 +226,8 @@ namespace WMS6.BLL
                             PublicMethod.GetInstance().ShowAlertMessage("F9200_007", pubParasInfo.UserLanguage);
                         }
 
+                        detailInvoiceIDs.Add(obj.InvoiceID);
+                        detailLineIDs.Add(listInvoiceDetail[i].LineID.ToString());
                         StatementInfo statementInfo = statementDA.GetStatementByID(db, transaction, listInvoiceDetail[i].StatementID, dataBaseID[0]);
                         //修改帐单统计费用金额 未收款金额
                         if (statementInfo != null)
@@ -242,7 +246,10 @@ namespace WMS6.BLL
                         }
                     }
                 }
-                invoiceDetailDA.DeleteInvoiceDetail(new List<string>() { obj.InvoiceID }, dataBaseID);
+                if (detailInvoiceIDs.Count > 0)
+                {
+                    invoiceDetailDA.DeleteInvoiceDetail(db, transaction, detailInvoiceIDs, detailLineIDs, dataBaseID);
+                }
 
                 int invoiceDelCount = InvoiceDA.DeleteInvoice(db, transaction, new List<string>() { obj.InvoiceID }, dataBaseID);
 
@@ -520,7 +527,7 @@ namespace WMS6.BLL
                             }
                             invoiceDetailInfoTemp.PayAmount = payAmount;
                             invoiceDetailInfoTemp.UpdatedBy = pubParasInfo.UserID;
-                            invoiceDetailDA.UpdateInvoiceDetail(invoiceDetailInfoTemp, dataBaseID);
+                            invoiceDetailDA.UpdateInvoiceDetail(db, transaction, invoiceDetailInfoTemp, dataBaseID);
                         }
 
 
