@@ -50,7 +50,7 @@ namespace WMS6.BLL
                     //增加查询当月的入库单，
                     List<string> receiptInformationList = new List<string>();
                     receiptInformationList.Add(" R.CREATED_DATE >='" + DateTime.Now.ToString("yyyy-MM-01 00:00:00") + "'");
-                    receiptInformationList.Add(" R.CREATED_DATE <='" + DateTime.Now.AddMonths(1).AddDays(DateTime.Now.Day * -1).ToString("yyyy-MM-dd 23:59:59") + "'");
+                    receiptInformationList.Add(" R.CREATED_DATE <='" + new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd 23:59:59") + "'");
 
                     DataSet dsAllReceiptList = receiptDA.GetReceiptByQueryList(receiptInformationList, receiptQueryEntity, whLoginID, pubParasInfo);
                     if (dsAllReceiptList != null && dsAllReceiptList.Tables.Count > 0 && dsAllReceiptList.Tables[0].Rows.Count > 0)
