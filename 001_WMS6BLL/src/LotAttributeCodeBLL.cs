@@ -187,7 +187,7 @@ namespace WMS6.BLL
             {
                 LotAttributeCodeInfo updateLotAttributeCodeInfo = obj as LotAttributeCodeInfo;
                 //先获取更新前的数据
-                LotAttributeCodeInfo oldLotAttributeCodeInfo = lotAttributeCodelDA.GetLotAttributeCodeByID(updateLotAttributeCodeInfo.CodeID, updateLotAttributeCodeInfo.GroupID, dataBaseID[0]);
+                LotAttributeCodeInfo oldLotAttributeCodeInfo = lotAttributeCodelDA.GetLotAttributeCodeByID(updateLotAttributeCodeInfo.GroupID, updateLotAttributeCodeInfo.CodeID, dataBaseID[0]);
 
                 int intResult = lotAttributeCodelDA.UpdateLotAttributeCode(updateLotAttributeCodeInfo, dataBaseID);
 
