@@ -505,16 +505,17 @@ namespace WMS6.BLL
                     //sku
 
                     SkuInfo skuInfo = null;
-                    // SKUs are cached by SkuID alone, although each lookup also passes the row's
-                    // owner.
-                    if (!SkusInfo.ContainsKey(movementDetailInfo.SkuID))
+                    // SKUs are cached by owner and SkuID together, matching the lookup, which
+                    // also passes the row's owner.
+                    string skuKey = movementDetailInfo.OwnerID + "|" + movementDetailInfo.SkuID;
+                    if (!SkusInfo.ContainsKey(skuKey))
                     {
                         skuInfo = skuDA.GetSkuByID(movementDetailInfo.OwnerID, movementDetailInfo.SkuID, DatabaseID);
-                        SkusInfo.Add(movementDetailInfo.SkuID, skuInfo);
+                        SkusInfo.Add(skuKey, skuInfo);
                     }
                     else
                     {
-                        SkusInfo.TryGetValue(movementDetailInfo.SkuID, out skuInfo);
+                        SkusInfo.TryGetValue(skuKey, out skuInfo);
                     }
 
                     if (skuInfo != null)
