@@ -281,7 +281,7 @@ namespace WMS6.BLL
                 if (OrderSelectionDA.InsertOrderSelection(orderSelectionInfo, dataBaseID) > 0)
                 {
                     AuditDataBLL auditDataBLL = new AuditDataBLL();
-                    auditDataBLL.InsertAuditData(null, orderSelectionInfo, AuditAction.Insert, pubParasInfo.UserID, "ORDER_SELECTION", dataBaseID[0]);
+                    auditDataBLL.InsertAuditData(null, orderSelectionInfo, AuditAction.Insert, pubParasInfo != null ? pubParasInfo.UserID : orderSelectionInfo.CreatedBy, "ORDER_SELECTION", dataBaseID[0]);
 
                     //设置返回值
                     orderSelectionID = orderSelectionInfo.OrderSelectionID;
