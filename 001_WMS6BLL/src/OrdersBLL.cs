@@ -354,11 +354,12 @@ namespace WMS6.BLL
 
                                         foreach (LotAttributeInfo lot in lotAttributeInfos)
                                         {
-                                            if (now <= lot.ProduceDate && nowFromExpirydate >= lot.ProduceDate)
+                                            DateTime lotExpiryDate = lot.ProduceDate.AddDays(Convert.ToDouble(skuInfo.ShelfLife));
+                                            if (now <= lotExpiryDate && nowFromExpirydate >= lotExpiryDate)
                                             {
                                                 expireType = "ABoutToExpire";
                                             }
-                                            else if (now > lot.ProduceDate)
+                                            else if (now > lotExpiryDate)
                                             {
                                                 expireType = "Expired";
                                                 break;
@@ -2163,7 +2164,7 @@ namespace WMS6.BLL
                                 ordersInfo.Status = "Lost";
                             }
 
-                            if (vendorDA.CheckVendorIDUnique(ordersInfo.CarrierID, whLogincode)) //判断承运商是否存在
+                            if (carrierDA.CheckCarrierIDUnique(ordersInfo.CarrierID, whLogincode)) //判断承运商是否存在
                             {
                                 OrdersInfo ordersInfo1 = ordersDA.GetOrdersByID(ordersInfo.OrderID, whLogincode, pubParasInfo);
                                 if (ordersInfo1 != null)

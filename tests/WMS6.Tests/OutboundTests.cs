@@ -125,7 +125,7 @@ namespace WMS6.Tests
             Assert.Equal(6m, Assert.Single(orders.GetOrdersInfoAndDetailListByID(order, "").OrderDetailInfos).ShippedQty);
 
             string carrier = TestData.NewID("CA");
-            TestData.Exec("INSERT INTO wh1.VENDOR (VENDOR_ID) VALUES ('" + carrier + "')");
+            new CarrierBLL(TestData.Pub()).Insert(new CarrierInfo { CarrierID = carrier, CreatedBy = "tester" });
             Func<string> tracked = () => string.Join("|", TestData.Sql("SELECT O.STATUS, O.OPERATOR, OD.STATUS FROM wh1.ORDERS O JOIN wh1.ORDER_DETAIL OD ON OD.ORDER_ID = O.ORDER_ID WHERE O.ORDER_ID = '" + order + "'").Rows[0].ItemArray);
             Assert.Equal("", orders.OrderTrackingImportByData(new[] { new[] { "订单号*", "投递状态*", "操作时间*", "操作人*", "承运商代码*" }, new[] { order, "客户拒收", "", "courier", carrier } }));
             Assert.Equal("Rejected|courier|Rejected", tracked());
