@@ -495,13 +495,11 @@ namespace WMS6.BLL
                             if (skuInfo.ShelfLifeIndicator == "Y")
                             {
                                 // shippDate is a local date-time string here, set from a setting,
-                                // the requested ship date or the current time, so it must parse; a
-                                // blank caller value only reaches this line blank when
-                                // AllowChangeActualShipDate exists, is not "N" and
-                                // ActualShipDateSameAsRequest is missing, which is not possible
-                                // because a blank value also takes the "N" branch, so Parse sees a
-                                // string whenever that branch finds the second setting.
-                                DateTime shipDate = DateTime.Parse(shippDate);
+                                // the requested ship date, the current time or the caller; it can
+                                // still be blank when AllowChangeActualShipDate exists and
+                                // ActualShipDateSameAsRequest is missing, and then the check uses
+                                // the current time.
+                                DateTime shipDate = string.IsNullOrEmpty(shippDate) ? DateTime.Now : DateTime.Parse(shippDate);
                                 if (skuInfo.ShelfLifeCodeType.ToUpper() == "E")
                                 {
                                     // A default DateTime marks a lot with no expiry date, and such
@@ -527,10 +525,10 @@ namespace WMS6.BLL
                                     {
                                         // For any code type other than "E" the rule is measured
                                         // from the produce date: produce date plus ShelfLife days
-                                        // must not be later than the ship date. Example: produced
-                                        // on day 1 with ShelfLife 10 and shipped on day 5 gives
-                                        // day 11 > day 5, so it fails.
-                                        if (lotInfo.ProduceDate.AddDays((double)skuInfo.ShelfLife) > shipDate)
+                                        // must not be earlier than the ship date. Example: produced
+                                        // on day 1 with ShelfLife 10 and shipped on day 12 gives
+                                        // day 11 < day 12, so it fails.
+                                        if (lotInfo.ProduceDate.AddDays((double)skuInfo.ShelfLife) < shipDate)
                                         {
                                             throw new Exception("出库保质期不满足!");
                                         }
