@@ -39,9 +39,9 @@ namespace WMS6.BLL
                 }
                 catch
                 {
-                    // The exception is not rethrown, so the caller cannot tell whether the updates
-                    // were applied.
+                    // The updates are rolled back and the exception is passed on to the caller.
                     tran.Rollback();
+                    throw;
                 }
                 finally
                 {
