@@ -452,9 +452,9 @@ namespace WMS6.BLL
                         }
                         string orderDetailStuats = orderDetailBLL.GetOrderDetailStatus(orderDetailInfo);
                         orderDetailDA.UpdateOrderDetailStatusAndQty(orderDetailInfo.OrderID, orderDetailInfo.LineID.ToString(), orderDetailStuats, totalAllocatedQty, updatedBy, OrderDetailUpdateType.AllocatedQty, dataBaseID);
-                        // Here the sales order line is always set to Allocated, unlike
-                        // BatchAllocate, which passes the computed line status.
-                        UpdateSalesOrderDetailStatusAndQty(orderDetailInfo.OrderID, orderDetailInfo.LineID.ToString(), OrderStatus.Allocated, 0, dataBaseID, pubParasInfo);
+                        // The sales order line takes the computed line status, as in
+                        // BatchAllocate.
+                        UpdateSalesOrderDetailStatusAndQty(orderDetailInfo.OrderID, orderDetailInfo.LineID.ToString(), orderDetailStuats, 0, dataBaseID, pubParasInfo);
                     }
                     else
                     {
@@ -513,7 +513,7 @@ namespace WMS6.BLL
                         {
                             // Available quantity of this location row, expressed in allocation UOM
                             // units. Example: QTYAVAILABLE 48 with a factor of 12 gives 4 units.
-                            decimal currentQty = decimal.Parse(inventoryInfo.Tables[0].Rows[i]["QTYAVAILABLE"].ToString()) / allocateNum;
+                            decimal currentQty = Math.Floor(decimal.Parse(inventoryInfo.Tables[0].Rows[i]["QTYAVAILABLE"].ToString()) / allocateNum);
                             if (currentQty > (decimal)0)
                             {
                                 decimal tempAllocatedQty = (decimal)0;
