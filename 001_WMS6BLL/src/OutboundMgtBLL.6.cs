@@ -173,6 +173,10 @@ namespace WMS6.BLL
                                     {
                                         availableQty = invLotAvailableTemp;
                                         inventoryList[j].AvailableQty = availableQty;
+                                        if (availableQty <= 0)
+                                        {
+                                            continue;
+                                        }
                                         invLot.PreallocatedQty += availableQty;
                                     }
                                     else if (availableQty <= invLotAvailableTemp)
@@ -515,7 +519,7 @@ namespace WMS6.BLL
                                 //更新实际订单行的状态,分配量
                                 orderDetailDA.UpdateOrderDetailStatusAndQty(dataBase, trans, orderDetail[i].OrderID, orderDetail[i].LineID.ToString(), status, total, pubParasInfo.UserID, OrderDetailUpdateType.AllocatedQtyOnly, dbID);
                                 //更新虚拟订单行的状态,分配量
-                                UpdateSalesOrderDetailStatusAndQty(dataBase, trans, orderDetail[i].OrderID, orderDetail[i].LineID.ToString(), OrderStatus.Allocated, 0, dbID, pubParasInfo);
+                                UpdateSalesOrderDetailStatusAndQty(dataBase, trans, orderDetail[i].OrderID, orderDetail[i].LineID.ToString(), status, 0, dbID, pubParasInfo);
                             }
                         }
                     }
@@ -593,7 +597,7 @@ namespace WMS6.BLL
                             bool isSuccess = true;
                             foreach (BomDetailInfo info in bomInfo.BomDetailInfo)
                             {
-                                SkuInfo skuInfo = skuDA.GetSkuByID(dataBase, trans, info.OwnerID, info.SkuID, dbID);
+                                SkuInfo skuInfo = skuDA.GetSkuByID(dataBase, trans, info.OwnerID, info.ComponentSkuID, dbID);
 
 
                                 if (skuInfo != null)
@@ -643,8 +647,9 @@ namespace WMS6.BLL
                         catch (Exception)
                         {
                             trans.Rollback();
-                            // On an exception this kit line is rolled back and the loop moves to
-                            // the next line, with nothing added to the result.
+                            // On an exception this kit line is rolled back, its kit SKU is added
+                            // to the result, and the loop moves to the next line.
+                            outCome = outCome + skuName[0] + ";";
                             continue;
                         }
                         finally
@@ -701,7 +706,7 @@ namespace WMS6.BLL
                                 return false;
                             }
                         }
-                        SkuInfo skuInfo = skuDA.GetSkuByID(dataBase, tran, info.OwnerID, info.SkuID, dbID);
+                        SkuInfo skuInfo = skuDA.GetSkuByID(dataBase, tran, info.OwnerID, info.ComponentSkuID, dbID);
                         if (skuInfo != null)
                         {
                             PackInfo pack = packDA.GetPackByID(dataBase, tran, skuInfo.PackID, dbID);
@@ -724,9 +729,11 @@ namespace WMS6.BLL
                 }
                 else
                 {
+                    SkuName.RemoveAt(SkuName.Count - 1);
                     return true;
                 }
             }
+            SkuName.RemoveAt(SkuName.Count - 1);
             return true;
         }
 
@@ -763,7 +770,7 @@ namespace WMS6.BLL
 
                             foreach (BomDetailInfo info in bomInfo.BomDetailInfo)
                             {
-                                SkuInfo skuInfo = skuDA.GetSkuByID(dataBase, trans, info.OwnerID, info.SkuID, whLoginID);
+                                SkuInfo skuInfo = skuDA.GetSkuByID(dataBase, trans, info.OwnerID, info.ComponentSkuID, whLoginID);
                                 if (skuInfo != null)
                                 {
                                     PackInfo pack = packDA.GetPackByID(dataBase, trans, skuInfo.PackID, whLoginID);
