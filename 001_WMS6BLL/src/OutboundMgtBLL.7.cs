@@ -850,15 +850,15 @@ namespace WMS6.BLL
                     case "PREALLOCATION":
                         // Each line is handled on its own through a one-item list, so the lines
                         // succeed or fail independently.
-                        returnStr = BatchPreAllocate(orderID[i], new List<string>() { orderLineID[i] },
+                        returnStr += BatchPreAllocate(orderID[i], new List<string>() { orderLineID[i] },
                             updatedBy);
                         break;
                     case "ALLOCATION":
-                        returnStr = BatchAllocate(orderID[i], new List<string>() { orderLineID[i] },
+                        returnStr += BatchAllocate(orderID[i], new List<string>() { orderLineID[i] },
                             updatedBy);
                         break;
                     case "REVERTPREALLOCATION":
-                        returnStr = RevertPreAllocate(orderID[i], new List<string>() { orderLineID[i] }, updatedBy);
+                        returnStr += RevertPreAllocate(orderID[i], new List<string>() { orderLineID[i] }, updatedBy);
                         break;
                     case "REVERTALLOCATION":
                         pickDetailIDList = pickDetailDa.GetPickDetailIDByOrderLineID(orderID[i], orderLineID[i],
