@@ -131,14 +131,15 @@ namespace WMS6.BLL
                                 // A line asking for more than the location has free is skipped
                                 // without any error. It adds nothing to qtyInLotSum and returns no
                                 // pick detail ID, and the other lines are still allocated.
-                                if (Loc_Lot_avalible_qty >= item.Qty)
+                                decimal exchangedQty = inboundHelper.ExchangeUom(dbCommonInfo, tran, item.PackID, item.UomID, item.Qty, "W",database);
+                                if (Loc_Lot_avalible_qty >= exchangedQty)
                                 {
                                     // This increases the cached lot so that later lines for the
                                     // same lot read the reduced figure. Lot_avalible_qty, however,
                                     // is always recalculated from Qty minus the allocated
                                     // quantity, so the cached increase is what makes later lines
                                     // see less free stock.
-                                    invLotInfo.AllocatedQty += item.Qty;
+                                    invLotInfo.AllocatedQty += exchangedQty;
                                     dicInvLotInfo.Remove(item.Lot);
                                     dicInvLotInfo.Add(item.Lot, invLotInfo);
 
@@ -191,8 +192,8 @@ namespace WMS6.BLL
                             else
                             {
                                 // Once flag is "1", the loop breaks on the next item. The stock
-                                // updates already made for earlier lines are still committed,
-                                // because Commit runs whatever the flag is.
+                                // updates already made for earlier lines are rolled back,
+                                // because Commit runs only when the flag is "0".
                                 flag = "1";
                                 revertStr = "Error:分配失败! 货位" + item.Loc + ",批次号" + item.Lot + " 的库存记录可用数量不足,其中有预分配数量" + invLotInfo.PreallocatedQty + ".";
                             }
@@ -227,7 +228,14 @@ namespace WMS6.BLL
                     OrdersInfo ordersInfo = UpdateSalesOrderDetailStatusAndQty(dbCommonInfo, tran, pickDetailInfo[0].OrderID, pickDetailInfo[0].OrderLineID.ToString(), calcOrderDetailStatus, 0, database, pubParasInfo);
                     UpdateSalesOrderStatus(dbCommonInfo, tran, ordersInfo.OrderID, database, pubParasInfo);
                 }
-                tran.Commit();
+                if (flag == "0")
+                {
+                    tran.Commit();
+                }
+                else
+                {
+                    tran.Rollback();
+                }
             }
             catch (Exception ex)
             {
