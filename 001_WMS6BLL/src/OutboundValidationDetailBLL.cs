@@ -114,7 +114,10 @@ namespace WMS6.BLL
             {
                 if (outboundvalidationdetailInfo != null)
                 {
-                    outboundvalidationdetailInfo.CreatedBy = pubParasInfo.UserID;
+                    if (pubParasInfo != null)
+                    {
+                        outboundvalidationdetailInfo.CreatedBy = pubParasInfo.UserID;
+                    }
                     outboundvalidationdetailInfo.UpdatedBy = outboundvalidationdetailInfo.CreatedBy;
                     outboundvalidationdetailInfo.CreatedDate = DateTime.Now;
                     outboundvalidationdetailInfo.UpdatedDate = DateTime.Now;
@@ -141,7 +144,10 @@ namespace WMS6.BLL
 
                 //设置修改用户和时间
 
-                newOutboundvalidationdetailInfo.UpdatedBy = pubParasInfo.UserID;
+                if (pubParasInfo != null)
+                {
+                    newOutboundvalidationdetailInfo.UpdatedBy = pubParasInfo.UserID;
+                }
                 newOutboundvalidationdetailInfo.UpdatedDate = DateTime.Now;
 
 
