@@ -382,15 +382,7 @@ namespace WMS6.BLL
                                         if (inventoryQty > invATPQty)
                                         {
                                             inventoryQty = invATPQty;
-                                            invLotinfojudge.AllocatedQty += inventoryQty;
                                         }
-                                        else if (inventoryQty <= invATPQty)
-                                        {
-                                            invLotinfojudge.AllocatedQty += inventoryQty;
-                                        }
-
-                                        //更新本地缓存
-                                        dicInvLot[inventoryinfo.Lot] = invLotinfojudge;
 
                                         if (inventoryQty >= allocateQty)
                                         {
@@ -409,6 +401,10 @@ namespace WMS6.BLL
                                                 continue;
                                             }
                                         }
+
+                                        invLotinfojudge.AllocatedQty += inventoryQty;
+                                        //更新本地缓存
+                                        dicInvLot[inventoryinfo.Lot] = invLotinfojudge;
 
                                         //同时插入转储拣货明细表信息(TransferPickDetail)
                                         TransferPickDetailInfo transferPickDetail = new TransferPickDetailInfo();
@@ -517,6 +513,7 @@ namespace WMS6.BLL
                                 else if (allocateQty > 0)
                                 {
                                     trans.Rollback();
+                                    dicInvLot.Clear();
                                     message += transferDetail.LineID + "分配失败,库存数量不足,无法继续分配!;";
                                 }
                             }
@@ -539,7 +536,7 @@ namespace WMS6.BLL
                 }
             }
             //更改主表状态
-            if (allocateSuccessSum == transferDetails.Count)
+            if (transferDetails != null && transferDetails.Count > 0 && allocateSuccessSum == transferDetails.Count)
             {
                 //更改总状态为全分配状态
                 transferDA.ChangeOwnerTransferStatus(transferID, OwnerTransferStatus.Allocated, updatedBy, dataBaseID[0]);
