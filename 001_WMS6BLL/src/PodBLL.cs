@@ -227,10 +227,10 @@ namespace WMS6.BLL
                 PodInfo tPodInfo = obj as PodInfo;
                 tPodInfo.UpdatedDate = DateTime.Now;
                 PodInfo OldPodInfo = PodDA.GetPodByID(DB, trans, tPodInfo.PodID, dataBaseID[0], pubParasInfo);
-                if (PodDA.UpdatePod(tPodInfo, dataBaseID) > 0)//更新发货单确认单单头
+                if (PodDA.UpdatePod(DB, trans, tPodInfo, dataBaseID) > 0)//更新发货单确认单单头
                 {
                     AuditDataBLL auditDataBLL = new AuditDataBLL();
-                    auditDataBLL.InsertAuditData<PodInfo>(OldPodInfo, tPodInfo, AuditAction.Update, pubParasInfo.UserID, "POD", dataBaseID[0]);
+                    auditDataBLL.InsertAuditData<PodInfo>(DB, trans, OldPodInfo, tPodInfo, AuditAction.Update, pubParasInfo.UserID, "POD", dataBaseID[0]);
                     ID = tPodInfo.PodID;
                 }
 
