@@ -1055,6 +1055,10 @@ namespace WMS6.BLL
                 }
                 else
                 { 
+                    if (string.IsNullOrEmpty(lot))
+                    {
+                        throw new Exception("扫描序列号有误，未找到合适库存！");
+                    }
                     //否则按照拣货PD的货位弄明付进行PD修改
                     PickDetailInfo pickDetailInfoby = pickDetailDA.GetPickDetailByID(rfPickDetailInfo.PickDetailID, whLoginID, pubParasInfo);
                     if (pickDetailInfoby == null)
@@ -1919,7 +1923,7 @@ namespace WMS6.BLL
 
                         VanningDetailInfo vanningDetaiInfo = new VanningDetailInfo();
                         lineid = lineid + 10;
-                        if (i == 0)
+                        if (!insertSmallContainer)
                         {
                             if (string.IsNullOrEmpty(containerID))
                             {
