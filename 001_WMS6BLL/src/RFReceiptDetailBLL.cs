@@ -1065,6 +1065,7 @@ namespace WMS6.BLL
                                         rfPutawayInfo.ToLoc = taskDetailInfo.ToLoc;
                                         rfPutawayInfo.RFPutawayDetailInfos[j].TaskDetailID = taskID;
                                         rfPutawayInfo.RFPutawayDetailInfos[j].FromLoc = taskDetailInfo.FromLoc;
+                                        break;
                                     }
                                 }
                             }
@@ -1079,6 +1080,7 @@ namespace WMS6.BLL
                                         rfPutawayInfo.RFPutawayDetailInfos[j].Qty = inboundHelper.ExchangeUom(packInfo, rfPutawayInfo.RFPutawayDetailInfos[j].UomID, rfPutawayInfo.RFPutawayDetailInfos[j].Qty, "R");
                                         rfPutawayInfo.ToLoc = taskDetailInfo.ToLoc;                                        
                                         rfPutawayInfo.RFPutawayDetailInfos[j].FromLoc = taskDetailInfo.FromLoc;
+                                        break;
                                     }
                                 }
                             }
