@@ -3625,7 +3625,7 @@ namespace WMS6.BLL
             {
                 cn.Close();
             }
-            return insertMsg;
+            return insertCount;
         }
         #endregion
     }
