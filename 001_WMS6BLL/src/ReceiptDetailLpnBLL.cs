@@ -152,8 +152,8 @@ namespace WMS6.BLL
                     return receiptID + PublicMethod.GetInstance().GetGlobalMsgResource("F4200_016", pubParasInfo.UserLanguage);
                 }
 
-                // When an exception is caught, the transaction is rolled back but execution still
-                // reaches the F4200_017 return below.
+                // When an exception is caught, the transaction is rolled back and the exception is
+                // passed on to the caller.
                 tran.Commit();
             }
             catch (Exception ex)
@@ -405,12 +405,12 @@ namespace WMS6.BLL
                         if (expectQty > 0)
                         {
                             // Cube and weights are split in proportion: the line total divided by
-                            // expectQty, times this LPN's quantity. For example, a cube of 50 over
-                            // 50 units gives 12 for a case of 12. Here expectQty is the remainder
-                            // passed in, not the original line quantity.
-                            lpnInfo.Cube = Convert.ToSingle(lpnInfo.ExpectedQty) * (oldCube / expectQty);
-                            lpnInfo.GrossWgt = Convert.ToSingle(lpnInfo.ExpectedQty) * (oldGrossWgt / expectQty);
-                            lpnInfo.NetWgt = Convert.ToSingle(lpnInfo.ExpectedQty) * (oldNetWgt / expectQty);
+                            // the line's expected quantity, times this LPN's quantity. For example, a cube of 50 over
+                            // 50 units gives 12 for a case of 12. The divisor is the original line
+                            // quantity, not the remainder passed in.
+                            lpnInfo.Cube = Convert.ToSingle(lpnInfo.ExpectedQty) * (oldCube / Convert.ToDouble(receiptDetailinfo.ExpectedQty));
+                            lpnInfo.GrossWgt = Convert.ToSingle(lpnInfo.ExpectedQty) * (oldGrossWgt / Convert.ToDouble(receiptDetailinfo.ExpectedQty));
+                            lpnInfo.NetWgt = Convert.ToSingle(lpnInfo.ExpectedQty) * (oldNetWgt / Convert.ToDouble(receiptDetailinfo.ExpectedQty));
                         }
                         else
                         {
@@ -418,9 +418,9 @@ namespace WMS6.BLL
                             lpnInfo.GrossWgt = 0;
                             lpnInfo.NetWgt = 0;
                         }
-                        // Because of '&&', this branch runs only when the setting is null or
-                        // empty; any configured value leads to the local counter.
-                        if (string.IsNullOrEmpty(strLPNGenerateType) && strLPNGenerateType.ToUpper() != "E-COMMERCE")
+                        // This branch runs when the setting is null, empty or not E-COMMERCE;
+                        // E-COMMERCE leads to the local counter.
+                        if (string.IsNullOrEmpty(strLPNGenerateType) || strLPNGenerateType.ToUpper() != "E-COMMERCE")
                         {
                             lpnInfo.LpnID = commonMethod.GenNextNumStr(dataBase, tran, "LPN", dataBaseID[0]);
                         }
@@ -446,9 +446,9 @@ namespace WMS6.BLL
                             lpnInfo.ExpectedQty = inboundHelper.ExchangeUom(packInfo, unit, 1, "W");
                             if (expectQty > 0)
                             {
-                                lpnInfo.Cube = Convert.ToSingle(lpnInfo.ExpectedQty) * (oldCube / expectQty);
-                                lpnInfo.GrossWgt = Convert.ToSingle(lpnInfo.ExpectedQty) * (oldGrossWgt / expectQty);
-                                lpnInfo.NetWgt = Convert.ToSingle(lpnInfo.ExpectedQty) * (oldNetWgt / expectQty);
+                                lpnInfo.Cube = Convert.ToSingle(lpnInfo.ExpectedQty) * (oldCube / Convert.ToDouble(receiptDetailinfo.ExpectedQty));
+                                lpnInfo.GrossWgt = Convert.ToSingle(lpnInfo.ExpectedQty) * (oldGrossWgt / Convert.ToDouble(receiptDetailinfo.ExpectedQty));
+                                lpnInfo.NetWgt = Convert.ToSingle(lpnInfo.ExpectedQty) * (oldNetWgt / Convert.ToDouble(receiptDetailinfo.ExpectedQty));
                             }
                             else
                             {
@@ -456,7 +456,7 @@ namespace WMS6.BLL
                                 lpnInfo.GrossWgt = 0;
                                 lpnInfo.NetWgt = 0;
                             }
-                            if (string.IsNullOrEmpty(strLPNGenerateType) && strLPNGenerateType.ToUpper() != "E-COMMERCE")
+                            if (string.IsNullOrEmpty(strLPNGenerateType) || strLPNGenerateType.ToUpper() != "E-COMMERCE")
                             {
                                 lpnInfo.LpnID = commonMethod.GenNextNumStr(dataBase, tran, "LPN", dataBaseID[0]);
                             }
