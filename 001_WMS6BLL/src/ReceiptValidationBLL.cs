@@ -44,7 +44,7 @@ namespace WMS6.BLL
                 dataBaseID = commonMethod.GetDataBaseID(tempPubParasInfo.CurrentWH);
                 if (dataBaseID == null)
                 {
-                    PublicMethod.GetInstance().ShowAlertMessage("C001", pubParasInfo.UserLanguage);
+                    PublicMethod.GetInstance().ShowAlertMessage("C001", tempPubParasInfo.UserLanguage);
                 }
                 else
                 {
@@ -54,7 +54,7 @@ namespace WMS6.BLL
             }
             else
             {
-                PublicMethod.GetInstance().ShowAlertMessage("C002", pubParasInfo.UserLanguage);
+                PublicMethod.GetInstance().ShowAlertMessage("C002", tempPubParasInfo.UserLanguage);
             }
         }
 
