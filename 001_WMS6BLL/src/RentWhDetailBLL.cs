@@ -67,7 +67,7 @@ namespace WMS6.BLL
 
         public DataSet GetDetaiInfolByQueryEntity(object detailQuery)
         {
-            RentWhDetailQueryEntity query = new RentWhDetailQueryEntity();
+            RentWhDetailQueryEntity query = detailQuery as RentWhDetailQueryEntity;
             List<string> conditionList = new List<string>();
             return rentWhDetailDA.GetRentWhDetailByQueryList(conditionList, query, dataBaseID[0]);
         }
