@@ -144,7 +144,7 @@ namespace WMS6.BLL
 
                 if (RoleDA.CheckRoleIDUnique(info.RoleID, this.dataBaseID[0]))
                 {
-                    PublicMethod.GetInstance().ShowAlertMessage("F1100_001", pubParasInfo.UserLanguage, new List<string> { info.RoleID });
+                    PublicMethod.GetInstance().ShowAlertMessage("F1100_001", pubParasInfo != null ? pubParasInfo.UserLanguage : null, new List<string> { info.RoleID });
                 }
 
                 info.UpdatedBy = info.CreatedBy;
@@ -154,7 +154,7 @@ namespace WMS6.BLL
                 if (RoleDA.InsertRole(info, dataBaseID) > 0)
                 {
                     AuditDataBLL auditData = new AuditDataBLL();
-                    auditData.InsertAuditData<RoleInfo>(null, info, AuditAction.Insert, pubParasInfo.UserID, "ROLE", dataBaseID[0]);
+                    auditData.InsertAuditData<RoleInfo>(null, info, AuditAction.Insert, pubParasInfo != null ? pubParasInfo.UserID : info.CreatedBy, "ROLE", dataBaseID[0]);
 
                     ret = info.RoleID;
                 }
