@@ -780,7 +780,7 @@ namespace WMS6.BLL
                                 orderDetailInfo.ShipGroup02 = "";
                                 orderDetailInfo.ShipGroup03 = "";
                                 orderDetailInfo.Lot = "";
-                                orderDetailInfo.LotAttr01 = "";
+                                orderDetailInfo.LotAttr01 = tempSalesOrderDetailInfo.Udf1;
                                 orderDetailInfo.LotAttr02 = "";
                                 orderDetailInfo.LotAttr03 = "";
                                 orderDetailInfo.LotAttr06 = "";
@@ -2317,7 +2317,7 @@ namespace WMS6.BLL
                                             {
                                                 if (availableQty >= originalQty)
                                                 {
-                                                    qty = originalQty;
+                                                    qty = qty + originalQty;
                                                     originalQty = 0;
                                                 }
                                                 else
@@ -2598,6 +2598,7 @@ namespace WMS6.BLL
                             if (orderDetailInfos.Count > 0)
                             {
                                 OrdersBLL ordersBLL = new OrdersBLL(pubParasInfo);
+                                returnMsgSub = string.Empty;
                                 for (int m = 0; ownerStr.Length > m;m++)
                                 {
                                     List<OrderDetailInfo> OrdersTemp = new List<OrderDetailInfo>();
@@ -2616,7 +2617,11 @@ namespace WMS6.BLL
                                         //复制出库单判断，复制置为"Y"
                                         ordersInfo.IsCopy = "N";
                                         ordersInfo.OrderDetailInfos = OrdersTemp;
-                                        returnMsgSub += ordersBLL.InsertOrders(ordersInfo) + ",";
+                                        string insertedOrderID = ordersBLL.InsertOrders(ordersInfo);
+                                        if (!string.IsNullOrEmpty(insertedOrderID))
+                                        {
+                                            returnMsgSub += insertedOrderID + ",";
+                                        }
                                         ordersInfo.OrderID = "";
                                     }
                                    
