@@ -716,7 +716,15 @@ namespace WMS6.BLL
                     try
                     {
                         //删除之前的数据
-                        shipmentContainerDA.DeleteShipmentContainerByWhere(db, tran, shipmentcontainerList[0].OrderID, "", dataBaseID);
+                        List<string> deletedOrderIDs = new List<string>();
+                        foreach (ShipmentContainerInfo item in shipmentcontainerList)
+                        {
+                            if (!deletedOrderIDs.Contains(item.OrderID))
+                            {
+                                deletedOrderIDs.Add(item.OrderID);
+                                shipmentContainerDA.DeleteShipmentContainerByWhere(db, tran, item.OrderID, "", dataBaseID);
+                            }
+                        }
 
                         for (int i = 0; i < shipmentcontainerList.Count; i++)
                         {
