@@ -1210,12 +1210,15 @@ namespace WMS6.BLL
                     if (!string.IsNullOrEmpty(skuEntity.SkuID))
                     {
                         skuEntity.SkuID = skuEntity.SkuID.Trim();
+                        int putawayLocCol = Array.IndexOf(ImportByData[0], "上架货位");
+                        bool putawayLocGiven = putawayLocCol >= 0 && putawayLocCol < ImportByData[i].Length && !string.IsNullOrEmpty(ImportByData[i][putawayLocCol]);
 
                         if (!string.IsNullOrEmpty(skuEntity.ItemNoID))
                         {
                             if (!itemNoDA.CheckItemNoIDUnique(db, tran, skuEntity.ItemNoID, dataBaseID[0]))
                             {
                                 resultStr += skuEntity.SkuID + "(货品 " + skuEntity.SkuID + " 项号不存在);<br/>";
+                                continue;
                             }
                         }
 
@@ -1257,7 +1260,7 @@ namespace WMS6.BLL
                                             skuEntity.QcLocOut = string.IsNullOrEmpty(skuEntity.QcLocOut) ? skuEntityOld.QcLocOut : skuEntity.QcLocOut;
                                             skuEntity.ReturnsLoc = string.IsNullOrEmpty(skuEntity.ReturnsLoc) ? skuEntityOld.ReturnsLoc : skuEntity.ReturnsLoc;
                                             skuEntity.ZoneID = string.IsNullOrEmpty(skuEntity.ZoneID) ? skuEntityOld.ZoneID : skuEntity.ZoneID;
-                                            skuEntity.PutawayLoc = string.IsNullOrEmpty(skuEntity.PutawayLoc) ? skuEntityOld.PutawayLoc : skuEntity.PutawayLoc;
+                                            skuEntity.PutawayLoc = string.IsNullOrEmpty(skuEntity.PutawayLoc) || !putawayLocGiven ? skuEntityOld.PutawayLoc : skuEntity.PutawayLoc;
                                             skuEntity.ReceiptInspectionLoc = string.IsNullOrEmpty(skuEntity.ReceiptInspectionLoc) ? skuEntityOld.ReceiptInspectionLoc : skuEntity.ReceiptInspectionLoc;
                                             skuEntity.QcLoc = string.IsNullOrEmpty(skuEntity.QcLoc) ? skuEntityOld.QcLoc : skuEntity.QcLoc;
                                             skuEntity.MinQty = skuEntity.MinQty == 0 ? skuEntityOld.MinQty : skuEntity.MinQty;
@@ -1323,21 +1326,21 @@ namespace WMS6.BLL
                                 if (skuDA.CheckSkuIDUnique(db, tran, skuEntity.OwnerID, skuEntity.SkuID, dataBaseID[0]))
                                 {
                                     SkuInfo skuEntityOld = skuDA.GetSkuByID(db, tran, skuEntity.OwnerID, skuEntity.SkuID, dataBaseID[0]);
-                                    skuEntityOld.ReceiptValidationID = skuEntity.ReceiptValidationID;
-                                    skuEntityOld.PutawayRuleID = skuEntity.PutawayRuleID;
-                                    skuEntityOld.PreallocateRuleID = skuEntity.PreallocateRuleID;
-                                    skuEntityOld.AllocateRuleID = skuEntity.AllocateRuleID;
-                                    skuEntityOld.ZoneID = skuEntity.ZoneID;
-                                    skuEntityOld.PutawayLoc = skuEntity.PutawayLoc;
-                                    skuEntityOld.ReceiptInspectionLoc = skuEntity.ReceiptInspectionLoc;
-                                    skuEntityOld.QcLocOut = skuEntity.QcLocOut;
-                                    skuEntityOld.ReturnsLoc = skuEntity.ReturnsLoc;
-                                    skuEntityOld.MinQty = skuEntity.MinQty;
-                                    skuEntityOld.MaxQty = skuEntity.MaxQty;
-                                    skuEntityOld.ReorderQty = skuEntity.ReorderQty;
-                                    skuEntityOld.CalculatePutawayLocation = skuEntity.CalculatePutawayLocation;
-                                    skuEntityOld.Abc = skuEntity.Abc;
-                                    skuEntityOld.CcDiscrepanCyrule = skuEntity.CcDiscrepanCyrule;
+                                    skuEntityOld.ReceiptValidationID = string.IsNullOrEmpty(skuEntity.ReceiptValidationID) ? skuEntityOld.ReceiptValidationID : skuEntity.ReceiptValidationID;
+                                    skuEntityOld.PutawayRuleID = string.IsNullOrEmpty(skuEntity.PutawayRuleID) ? skuEntityOld.PutawayRuleID : skuEntity.PutawayRuleID;
+                                    skuEntityOld.PreallocateRuleID = string.IsNullOrEmpty(skuEntity.PreallocateRuleID) ? skuEntityOld.PreallocateRuleID : skuEntity.PreallocateRuleID;
+                                    skuEntityOld.AllocateRuleID = string.IsNullOrEmpty(skuEntity.AllocateRuleID) ? skuEntityOld.AllocateRuleID : skuEntity.AllocateRuleID;
+                                    skuEntityOld.ZoneID = string.IsNullOrEmpty(skuEntity.ZoneID) ? skuEntityOld.ZoneID : skuEntity.ZoneID;
+                                    skuEntityOld.PutawayLoc = string.IsNullOrEmpty(skuEntity.PutawayLoc) || !putawayLocGiven ? skuEntityOld.PutawayLoc : skuEntity.PutawayLoc;
+                                    skuEntityOld.ReceiptInspectionLoc = string.IsNullOrEmpty(skuEntity.ReceiptInspectionLoc) ? skuEntityOld.ReceiptInspectionLoc : skuEntity.ReceiptInspectionLoc;
+                                    skuEntityOld.QcLocOut = string.IsNullOrEmpty(skuEntity.QcLocOut) ? skuEntityOld.QcLocOut : skuEntity.QcLocOut;
+                                    skuEntityOld.ReturnsLoc = string.IsNullOrEmpty(skuEntity.ReturnsLoc) ? skuEntityOld.ReturnsLoc : skuEntity.ReturnsLoc;
+                                    skuEntityOld.MinQty = skuEntity.MinQty == 0 ? skuEntityOld.MinQty : skuEntity.MinQty;
+                                    skuEntityOld.MaxQty = skuEntity.MaxQty == 0 ? skuEntityOld.MaxQty : skuEntity.MaxQty;
+                                    skuEntityOld.ReorderQty = skuEntity.ReorderQty == 0 ? skuEntityOld.ReorderQty : skuEntity.ReorderQty;
+                                    skuEntityOld.CalculatePutawayLocation = string.IsNullOrEmpty(skuEntity.CalculatePutawayLocation) ? skuEntityOld.CalculatePutawayLocation : skuEntity.CalculatePutawayLocation;
+                                    skuEntityOld.Abc = string.IsNullOrEmpty(skuEntity.Abc) ? skuEntityOld.Abc : skuEntity.Abc;
+                                    skuEntityOld.CcDiscrepanCyrule = string.IsNullOrEmpty(skuEntity.CcDiscrepanCyrule) ? skuEntityOld.CcDiscrepanCyrule : skuEntity.CcDiscrepanCyrule;
                                     if (!string.IsNullOrEmpty(skuEntity.RotationRuleID))
                                     {
                                         skuEntityOld.RotationRuleID = skuEntity.RotationRuleID;
