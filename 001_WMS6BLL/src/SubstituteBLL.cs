@@ -147,7 +147,7 @@ namespace WMS6.BLL
                     if (substituteDA.InsertSubstituteSku(substituteInfo, dataBaseID) > 0)
                     {
                         AuditDataBLL auditBLL = new AuditDataBLL();
-                        auditBLL.InsertAuditData(null, substituteInfo, AuditAction.Insert, pubParasInfo.UserID, "SUBSTITUTE_SKU", dataBaseID[0]);
+                        auditBLL.InsertAuditData(null, substituteInfo, AuditAction.Insert, pubParasInfo != null ? pubParasInfo.UserID : substituteInfo.UpdatedBy, "SUBSTITUTE_SKU", dataBaseID[0]);
                         returnStr = substituteInfo.SubstituteSkuID;
                     }
                 }
@@ -177,7 +177,7 @@ namespace WMS6.BLL
                 if (substituteDA.UpdateSubstituteSku(substituteInfo, dataBaseID) > 0)
                 {
                     AuditDataBLL auditBLL = new AuditDataBLL();
-                    auditBLL.InsertAuditData(oldSubstituteInfo, substituteInfo, AuditAction.Update, pubParasInfo.UserID, "SUBSTITUTE_SKU", dataBaseID[0]);
+                    auditBLL.InsertAuditData(oldSubstituteInfo, substituteInfo, AuditAction.Update, pubParasInfo != null ? pubParasInfo.UserID : substituteInfo.UpdatedBy, "SUBSTITUTE_SKU", dataBaseID[0]);
                     returnStr = substituteInfo.SubstituteSkuID;
                 }
             }
