@@ -136,7 +136,7 @@ namespace WMS6.BLL
             }
             if (!string.IsNullOrEmpty(taskdetailQuery.FromLpnID))
             {
-                query.Add(" TO_LPN_ID " + taskdetailQuery.FromLpnID);
+                query.Add(" FROM_LPN_ID " + taskdetailQuery.FromLpnID);
 
             }
             if (!string.IsNullOrEmpty(taskdetailQuery.Qty))
