@@ -229,7 +229,7 @@ namespace WMS6.BLL
 
                 AuditDataBLL auditdatebll = new AuditDataBLL();
 
-                if (tradePartnerDA.DeleteTradePartner(tradePartnerIDS, dataBaseID) > 0)
+                if (tradePartnerDA.DeleteTradePartner(db, dbTran, tradePartnerIDS, dataBaseID) > 0)
                 {
                     for (int i = 0; i < tradePartnerIDS.Count; i++)
                     {

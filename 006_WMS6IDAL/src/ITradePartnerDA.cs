@@ -15,7 +15,7 @@ namespace WMS6.IDAL
         bool CheckTradePartnerIDUnique(string tradePartnerID, string whLoginID);
 
         /// <summary>Deletes the trade partner rows with the given IDs in every warehouse of dataBaseID; returns the affected row count.</summary>
-        int DeleteTradePartner(List<string> tradePartnerIDs, List<string> dataBaseID);
+        int DeleteTradePartner(DataBase dataBase, DbTransaction tran, List<string> tradePartnerIDs, List<string> dataBaseID);
 
         /// <summary>Returns all trade partner rows.</summary>
         DataSet GetAllTradePartner(string whLoginID, PubParasInfo pubParasInfo);

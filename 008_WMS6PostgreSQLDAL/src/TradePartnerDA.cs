@@ -24,14 +24,14 @@ namespace WMS6.PostgreSQLDAL
             return DAHelper.Exists(null, null, string.Format(SQL_BY_ID, whLoginID), DAHelper.Param("OWNER_ID", tradePartnerID));
         }
 
-        public int DeleteTradePartner(List<string> tradePartnerIDs, List<string> dataBaseID)
+        public int DeleteTradePartner(DataBase dataBase, DbTransaction tran, List<string> tradePartnerIDs, List<string> dataBaseID)
         {
             int count = 0;
             foreach (string whLoginID in dataBaseID)
             {
                 for (int i = 0; i < tradePartnerIDs.Count; i++)
                 {
-                    count += DAHelper.Execute(null, null, string.Format(SQL_DELETE, whLoginID), DAHelper.Param("OWNER_ID", tradePartnerIDs[i]));
+                    count += DAHelper.Execute(dataBase, tran, string.Format(SQL_DELETE, whLoginID), DAHelper.Param("OWNER_ID", tradePartnerIDs[i]));
                 }
             }
             return count;
