@@ -168,7 +168,7 @@ namespace WMS6.BLL
                     {
                         AuditDataBLL baseBLL = new AuditDataBLL();
                         baseBLL.InsertAuditData<UdfReportSettingDetailInfo>(null, udfDetailInfo, DataEntity.AuditAction.Insert,
-                        pubParasInfo.UserID, "UDF_REPORT_SETTING_DETAIL", dataBaseID[0]);
+                        pubParasInfo != null ? pubParasInfo.UserID : udfDetailInfo.CreatedBy, "UDF_REPORT_SETTING_DETAIL", dataBaseID[0]);
                         resStr = udfDetailInfo.LineID.ToString();
                     }
                 }
