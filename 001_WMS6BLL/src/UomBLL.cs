@@ -138,7 +138,7 @@ namespace WMS6.BLL
                 if (uomDA.InsertUom(tempObj, dataBaseID) > 0)
                 {
                     AuditDataBLL auditDataBll = new AuditDataBLL();
-                    auditDataBll.InsertAuditData<UomInfo>(null, tempObj, AuditAction.Insert, pubParasInfo.UserID, "UOM", dataBaseID[0]);
+                    auditDataBll.InsertAuditData<UomInfo>(null, tempObj, AuditAction.Insert, pubParasInfo != null ? pubParasInfo.UserID : tempObj.CreatedBy, "UOM", dataBaseID[0]);
 
                     returnMessage = tempObj.UomID;
                 }
@@ -174,7 +174,7 @@ namespace WMS6.BLL
                 if (uomDA.UpdateUom(tempObj, dataBaseID) > 0)
                 {
                     AuditDataBLL auditDataBll = new AuditDataBLL();
-                    auditDataBll.InsertAuditData<UomInfo>(oldUomInfo, tempObj, AuditAction.Update, pubParasInfo.UserID, "UOM", dataBaseID[0]);
+                    auditDataBll.InsertAuditData<UomInfo>(oldUomInfo, tempObj, AuditAction.Update, pubParasInfo != null ? pubParasInfo.UserID : tempObj.UpdatedBy, "UOM", dataBaseID[0]);
 
                     returnMessage = tempObj.UomID;
                 }
@@ -222,7 +222,7 @@ namespace WMS6.BLL
                     //审计记录数据
                     for (int i = 0; i < uomIDS.Count; i++)
                     {
-                        auditDataBll.InsertAuditData<UomInfo>(db, trans, listUomInfo[i], null, AuditAction.Delete, pubParasInfo.UserID, "UOM", dataBaseID[0]);
+                        auditDataBll.InsertAuditData<UomInfo>(db, trans, listUomInfo[i], null, AuditAction.Delete, pubParasInfo != null ? pubParasInfo.UserID : null, "UOM", dataBaseID[0]);
                         returnMessage += uomIDS[i] + ",";
                     }
                     returnMessage = returnMessage.Substring(0, returnMessage.Length - 1);
