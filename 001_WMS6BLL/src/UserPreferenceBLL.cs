@@ -67,7 +67,7 @@ namespace WMS6.BLL
                 preferenceProfileDA.DeletePreferenceProfile(database, transaction, preferencePrifile.PreferenceProfileID);
                 if (!preferencePrifile.IsReset)
                 {
-                    string digitsNo = string.Empty;
+                    string digitsNo = null;
                     preferenceProfileDA.InsertPreferenceProfile(database, transaction, preferencePrifile); 
                     foreach (PreferenceProfileDetailInfo preferenceProfileDetailInfo in preferencePrifile.PreferenceProfileDetailInfos)
                     {                
@@ -79,7 +79,10 @@ namespace WMS6.BLL
                         }
                     }
                     //为了将配置信息立刻起用任，这里修改现在所有用户的小数设置
-                    preferenceProfileDetailDA.UpdateAllPreferenceProfileInfoByID(database, transaction, "DIGITS_NO", digitsNo, preferencePrifile.UpdatedBy);
+                    if (digitsNo != null)
+                    {
+                        preferenceProfileDetailDA.UpdateAllPreferenceProfileInfoByID(database, transaction, "DIGITS_NO", digitsNo, preferencePrifile.UpdatedBy);
+                    }
                 }
                 //提交事务
                 transaction.Commit();
