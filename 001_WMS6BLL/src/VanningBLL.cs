@@ -356,7 +356,7 @@ namespace WMS6.BLL
             {
                 if (vanningDetailList != null && vanningDetailList.Count > 0)
                 {
-                    vanningDetailDA.DeleteVanningDetailByContainerID(vanningDetailList[0].VanningID, vanningDetailList[0].ContainerID, dataBaseID[0]);
+                    vanningDetailDA.DeleteVanningDetailByContainerID(db, tran, vanningDetailList[0].VanningID, vanningDetailList[0].ContainerID, dataBaseID[0]);
                     foreach (VanningDetailInfo vanningDetailInfo in vanningDetailList)
                     {
                         if (vanningDetailInfo.IsActive == "N")
