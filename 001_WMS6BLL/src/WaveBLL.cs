@@ -140,7 +140,15 @@ namespace WMS6.BLL
                             OrdersInfo ordersInfo = ordersDa.GetOrdersByID(waveInfo.WaveDetailInfo[i].OrderID, this.dataBaseID[0], pubParasInfo);
                             if (ordersInfo != null)
                             {
-                                waveInfo.ShipmentContainerInfos = shipmentContainerDA.GetShipmentContainerByOrderID(ordersInfo.OrderID, this.dataBaseID[0]);
+                                var containerInfos = shipmentContainerDA.GetShipmentContainerByOrderID(ordersInfo.OrderID, this.dataBaseID[0]);
+                                if (waveInfo.ShipmentContainerInfos == null)
+                                {
+                                    waveInfo.ShipmentContainerInfos = containerInfos;
+                                }
+                                else if (containerInfos != null)
+                                {
+                                    waveInfo.ShipmentContainerInfos.AddRange(containerInfos);
+                                }
                                 waveInfo.OrdersInfo.Add(ordersInfo);
                             }
                         }
@@ -281,7 +289,6 @@ namespace WMS6.BLL
                             else
                             {
                                 ordersDa.UpdateOrderBatchFlag(db, tran, "N", tempWaveInfo.WaveDetailInfo[i].OrderID, this.dataBaseID[0]);
-                                break;
                             }
                         }
                     }
