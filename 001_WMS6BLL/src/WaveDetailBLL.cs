@@ -125,6 +125,7 @@ namespace WMS6.BLL
                     }
                     catch
                     {
+                        returnMessage = string.Empty;
                         trans.Rollback();
                     }
                     finally
@@ -190,17 +191,22 @@ namespace WMS6.BLL
                 {
                     for (int i = 0; i < waveDetailInfoList.Count; i++)
                     {
+                        if (!IDS.Contains(waveDetailInfoList[i].OrderID))
+                        {
+                            continue;
+                        }
 
                         if(waveDetailInfoList[i].OrderLineID == 0)
                         {
-                            orderDa.UpdateOrderBatchFlag(db, trans, "N", IDS[i], dataBaseID[0]);
-                            break;
+                            orderDa.UpdateOrderBatchFlag(db, trans, "N", waveDetailInfoList[i].OrderID, dataBaseID[0]);
+                            returnMessage = returnMessage + waveDetailInfoList[i].OrderID + ",";
+                            continue;
                         }
 
                         //update order qty back
                         orderDetailDA.UpdateOrderDetailBatchFlag(db, trans, "N", waveDetailInfoList[i].OrderID, waveDetailInfoList[i].OrderLineID.ToString(), dataBaseID[0]);
 
-                        returnMessage = returnMessage + IDS[i] + ",";
+                        returnMessage = returnMessage + waveDetailInfoList[i].OrderID + ",";
                     }
 
                     if (waveDetailInfoList != null && waveDetailInfoList.Count > 0)
