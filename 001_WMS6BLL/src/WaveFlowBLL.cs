@@ -185,7 +185,7 @@ namespace WMS6.BLL
                             detailInfo.CreatedBy = pubParasInfo.UserID;
                             detailInfo.UpdatedBy = detailInfo.CreatedBy;
                             detailInfo.WaveFlowID = id;
-                            waveFlowDetailDA.InsertWaveFlowDetail(detailInfo, dataBaseId);
+                            waveFlowDetailDA.InsertWaveFlowDetail(dataBase, dbTransaction, detailInfo, dataBaseId);
                         }
 
                     }
