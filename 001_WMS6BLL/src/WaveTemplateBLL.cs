@@ -250,7 +250,7 @@ namespace WMS6.BLL
             string sucess = string.Empty;
 
             List<OrderDetailInfo> list = PreviewWaveByWaveTemplate(waveTemplateID);
-            if (list != null)
+            if (list != null && list.Count > 0)
             {
                 WaveTemplateInfo WaveTemplate = waveTemplateDA.GetWaveTemplateByID(waveTemplateID, dataBaseID[0]);
 
@@ -755,7 +755,7 @@ namespace WMS6.BLL
                     {
                         if (WaveTemplate.MinOrders > 0)
                         {
-                            if (sucess.Count < WaveTemplate.MinOrders)
+                            if (CountOrders(sucess) < WaveTemplate.MinOrders)
                             {
                                 throw new Exception("模板" + waveTemplateID + " 根据最小订单限制无法生成波次单");
                             }
@@ -773,6 +773,20 @@ namespace WMS6.BLL
             }
 
             return sucess;
+        }
+
+        private static int CountOrders(List<OrderDetailInfo> details)
+        {
+            List<string> orderIDs = new List<string>();
+            foreach (OrderDetailInfo detail in details)
+            {
+                string orderID = Convert.ToString(detail.OrderID);
+                if (!orderIDs.Contains(orderID))
+                {
+                    orderIDs.Add(orderID);
+                }
+            }
+            return orderIDs.Count;
         }
     }
 }
