@@ -31,6 +31,7 @@ namespace WMS6.BLL
                     PublicMethod.GetInstance().ShowAlertMessage("C001");
                     return;
                 }
+                pubParasInfo = new PubParasInfo();
             }
             else
             {
