@@ -131,7 +131,7 @@ namespace WMS6.BLL
                 if (workClassDA.InsertWorkClass(db, tran, localWorkClassInfo, dataBaseID) > 0)
                 {
                     AuditDataBLL auditDataBLLBO = new AuditDataBLL();
-                    auditDataBLLBO.InsertAuditData<WorkClassInfo>(db, tran, null, localWorkClassInfo, AuditAction.Insert, pubParasInfo.UserID, "VENDOR", dataBaseID);
+                    auditDataBLLBO.InsertAuditData<WorkClassInfo>(db, tran, null, localWorkClassInfo, AuditAction.Insert, pubParasInfo.UserID, "WORK_CLASS", dataBaseID);
                     returnValue = localWorkClassInfo.WorkClassID;
                 }
 
@@ -168,7 +168,7 @@ namespace WMS6.BLL
                 if (workClassDA.UpdateWorkClass(db, tran, localWorkClassInfo, dataBaseID) > 0)
                 {
                     AuditDataBLL auditDataBLLBO = new AuditDataBLL();
-                    auditDataBLLBO.InsertAuditData<WorkClassInfo>(db, tran, tempWorkClassInfo, localWorkClassInfo, AuditAction.Update, pubParasInfo.UserID, "VENDOR", dataBaseID);
+                    auditDataBLLBO.InsertAuditData<WorkClassInfo>(db, tran, tempWorkClassInfo, localWorkClassInfo, AuditAction.Update, pubParasInfo.UserID, "WORK_CLASS", dataBaseID);
                     returnValue = localWorkClassInfo.WorkClassID;
                 }
                 tran.Commit();
@@ -213,7 +213,7 @@ namespace WMS6.BLL
                 {
                     for (int i = 0; i < workClassIDS.Count; i++)
                     {
-                        auditDataBLLBO.InsertAuditData<string>(db, tran, workClassIDS[i], null, AuditAction.Delete, pubParasInfo.UserID, "ZONE", dataBaseID[0]);
+                        auditDataBLLBO.InsertAuditData<string>(db, tran, workClassIDS[i], null, AuditAction.Delete, pubParasInfo.UserID, "WORK_CLASS", dataBaseID[0]);
                         returnValue += workClassIDS[i] + ",";
                     }
                     returnValue = returnValue.Substring(0, returnValue.Length - 1);
