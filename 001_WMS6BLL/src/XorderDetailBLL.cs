@@ -112,6 +112,7 @@ namespace WMS6.BLL
         {
             string retstr = string.Empty;
             string orderStatus = string.Empty;
+            bool hasUnallocated = false;
 
             string thisWH = dataBaseID[0];
 
@@ -140,6 +141,7 @@ namespace WMS6.BLL
                     {
                         decimal thisAllocatedQty = 0;//本次分配数量值                       
                         decimal sumXorderDetailPendingQty = xorderdetail.OriginalQty - xorderdetail.ProcessedQty; //订单明细待处理数量值
+                        decimal startPendingQty = sumXorderDetailPendingQty;
 
                         foreach (InvLotLocLpnInfo tempInvInfo in invLotList)
                         {
@@ -265,6 +267,11 @@ namespace WMS6.BLL
                                 orderStatus = "Allocated";
                             }
                         }
+                        else if (sumXorderDetailPendingQty == startPendingQty)
+                        {
+                            hasUnallocated = true;
+                            continue;
+                        }
                         else                                                 //生成拣货单后该条订单记录的数量和状态信息更改（部分分配）
                         {
                             xorderdetail.ProcessedQty = xorderdetail.OriginalQty - sumXorderDetailPendingQty;
@@ -281,6 +288,10 @@ namespace WMS6.BLL
 
                 //============string   declare=================
                 #region
+                if (hasUnallocated && orderStatus == "Allocated")
+                {
+                    orderStatus = "PartAllocated";
+                }
                 if (!string.IsNullOrEmpty(orderStatus))
                 {
                     XordersDA.UpdateXordersStatus(db, tran, orderStatus, xorderID, thisWH, pubParasInfo);
@@ -376,6 +387,7 @@ namespace WMS6.BLL
                     #endregion
                 }
                 tran.Commit();
+                i = XpickDetailID.Count;
             }
             catch (Exception ex)
             {
@@ -397,7 +409,7 @@ namespace WMS6.BLL
             {
                 foreach (XorderDetailInfo xorderDetailInfo in XorderDetailInfoList)
                 {
-                    if (xorderDetailInfo.Status == "ALLOCATED" || xorderDetailInfo.Status == "PARTALLOCATED")
+                    if (string.Equals(xorderDetailInfo.Status, "ALLOCATED", StringComparison.OrdinalIgnoreCase) || string.Equals(xorderDetailInfo.Status, "PARTALLOCATED", StringComparison.OrdinalIgnoreCase))
                     {
                         status = "PartShipped";
                         break;
