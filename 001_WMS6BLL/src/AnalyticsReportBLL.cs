@@ -202,11 +202,11 @@ namespace WMS6.BLL
             }
             if (!String.IsNullOrEmpty(shipmentOrderStatusRptQueryEntity.StartTime))
             {
-                conList.Add(" Os.ACTUAL_SHIP_DATE   >= '" + shipmentOrderStatusRptQueryEntity.StartTime + "'");
+                conList.Add(" Os.ACTUAL_SHIP_DATE   >= '" + Convert.ToDateTime(shipmentOrderStatusRptQueryEntity.StartTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(shipmentOrderStatusRptQueryEntity.EndTime))
             {
-                conList.Add(" Os.ACTUAL_SHIP_DATE <= '" + shipmentOrderStatusRptQueryEntity.EndTime + "'");
+                conList.Add(" Os.ACTUAL_SHIP_DATE <= '" + Convert.ToDateTime(shipmentOrderStatusRptQueryEntity.EndTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             return analyticsReportDA.GetShipmentOrderStatusRptInfo(conList, shipmentOrderStatusRptQueryEntity, dataBaseID[0], pubParasInfo);
         }
@@ -249,11 +249,11 @@ namespace WMS6.BLL
             }
             if (!String.IsNullOrEmpty(asnStatusRptQueryEntity.STARTRECEIVED_DATE))
             {
-                conList.Add(" RECEIPT_DATE >= '" + asnStatusRptQueryEntity.STARTRECEIVED_DATE + "'");
+                conList.Add(" RECEIPT_DATE >= '" + Convert.ToDateTime(asnStatusRptQueryEntity.STARTRECEIVED_DATE).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(asnStatusRptQueryEntity.ENDRECEIVED_DATE))
             {
-                conList.Add("  RECEIPT_DATE <= '" + asnStatusRptQueryEntity.ENDRECEIVED_DATE + "'");
+                conList.Add("  RECEIPT_DATE <= '" + Convert.ToDateTime(asnStatusRptQueryEntity.ENDRECEIVED_DATE).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(asnStatusRptQueryEntity.VENDOR_ID))
             {
@@ -293,11 +293,11 @@ namespace WMS6.BLL
             }
             if (!String.IsNullOrEmpty(shipmentOrderDetailRptQuery.StartDateTime))
             {
-                conList.Add(" ACTUAL_SHIP_DATE >= '" + shipmentOrderDetailRptQuery.StartDateTime + "'");
+                conList.Add(" ACTUAL_SHIP_DATE >= '" + Convert.ToDateTime(shipmentOrderDetailRptQuery.StartDateTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(shipmentOrderDetailRptQuery.EndDateTime))
             {
-                conList.Add(" ACTUAL_SHIP_DATE <= '" + shipmentOrderDetailRptQuery.EndDateTime + "'");
+                conList.Add(" ACTUAL_SHIP_DATE <= '" + Convert.ToDateTime(shipmentOrderDetailRptQuery.EndDateTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(shipmentOrderDetailRptQuery.SKUCLASS_ID))
             {
@@ -655,11 +655,11 @@ namespace WMS6.BLL
             }
             if (!String.IsNullOrEmpty(InOutStockRptDetailQuery.STARTDATETIME))
             {
-                conList.Add(" TEMP.TransactionDate >= '" + InOutStockRptDetailQuery.STARTDATETIME + "'");
+                conList.Add(" TEMP.TransactionDate >= '" + Convert.ToDateTime(InOutStockRptDetailQuery.STARTDATETIME).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(InOutStockRptDetailQuery.ENDDATETIME))
             {
-                conList.Add(" TEMP.TransactionDate <= '" + InOutStockRptDetailQuery.ENDDATETIME + "'");
+                conList.Add(" TEMP.TransactionDate <= '" + Convert.ToDateTime(InOutStockRptDetailQuery.ENDDATETIME).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
 
             if (!String.IsNullOrEmpty(InOutStockRptDetailQuery.LOT_ATTR01))
@@ -863,11 +863,11 @@ namespace WMS6.BLL
             }
             if (!String.IsNullOrEmpty(PickingRptQuery.StartDateTime))
             {
-                conList.Add(" TD.RELEASE_DATE   >= '" + PickingRptQuery.StartDateTime + "'");
+                conList.Add(" TD.RELEASE_DATE   >= '" + Convert.ToDateTime(PickingRptQuery.StartDateTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(PickingRptQuery.EndDateTime))
             {
-                conList.Add(" TD.RELEASE_DATE <= '" + PickingRptQuery.EndDateTime + "'");
+                conList.Add(" TD.RELEASE_DATE <= '" + Convert.ToDateTime(PickingRptQuery.EndDateTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
 
 
@@ -976,11 +976,11 @@ namespace WMS6.BLL
             }
             if (!String.IsNullOrEmpty(ReceiptRptQuery.StartDateTime))
             {
-                conList.Add(" RECEIPT_DATE >= '" + ReceiptRptQuery.StartDateTime + "'");
+                conList.Add(" RECEIPT_DATE >= '" + Convert.ToDateTime(ReceiptRptQuery.StartDateTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(ReceiptRptQuery.EndDateTime))
             {
-                conList.Add(" RECEIPT_DATE <= '" + ReceiptRptQuery.EndDateTime + "'");
+                conList.Add(" RECEIPT_DATE <= '" + Convert.ToDateTime(ReceiptRptQuery.EndDateTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(ReceiptRptQuery.SKU_CLASS_ID))
             {
@@ -1398,11 +1398,11 @@ namespace WMS6.BLL
 
             if (!String.IsNullOrEmpty(financeSalesDetailRptQueryEntiry.StartDatetime))
             {
-                conList.Add(" [OD].ACTUAL_SHIP_DATE   >= '" + financeSalesDetailRptQueryEntiry.StartDatetime + "'");
+                conList.Add(" [OD].ACTUAL_SHIP_DATE   >= '" + Convert.ToDateTime(financeSalesDetailRptQueryEntiry.StartDatetime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(financeSalesDetailRptQueryEntiry.EndDatetime))
             {
-                conList.Add(" [OD].ACTUAL_SHIP_DATE <= '" + financeSalesDetailRptQueryEntiry.EndDatetime + "'");
+                conList.Add(" [OD].ACTUAL_SHIP_DATE <= '" + Convert.ToDateTime(financeSalesDetailRptQueryEntiry.EndDatetime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             return analyticsReportDA.GetFinanceSalesDetailRptDataSet(conList, financeSalesDetailRptQueryEntiry, dataBaseID[0], pubParasInfo);
         }
@@ -1802,11 +1802,11 @@ namespace WMS6.BLL
             }           
             if (!String.IsNullOrEmpty(shipmentStatByOrderRptQueryEntity.StartDateTime))
             {
-                conList.Add(" O.ACTUAL_SHIP_DATE >= '" + shipmentStatByOrderRptQueryEntity.StartDateTime + "'");
+                conList.Add(" O.ACTUAL_SHIP_DATE >= '" + Convert.ToDateTime(shipmentStatByOrderRptQueryEntity.StartDateTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(shipmentStatByOrderRptQueryEntity.EndDateTime))
             {
-                conList.Add(" O.ACTUAL_SHIP_DATE <= '" + shipmentStatByOrderRptQueryEntity.EndDateTime + "'");
+                conList.Add(" O.ACTUAL_SHIP_DATE <= '" + Convert.ToDateTime(shipmentStatByOrderRptQueryEntity.EndDateTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             return analyticsReportDA.GetShipmentStatByOrderRptDataSet(conList, shipmentStatByOrderRptQueryEntity, pubParasInfo, dataBaseID[0]);
         }
@@ -1825,11 +1825,11 @@ namespace WMS6.BLL
             }     
             if (!String.IsNullOrEmpty(shipmentStatByCustomerRptQueryEntity.StartDateTime))
             {
-                conList.Add(" O.ACTUAL_SHIP_DATE >= '" + shipmentStatByCustomerRptQueryEntity.StartDateTime + "'");
+                conList.Add(" O.ACTUAL_SHIP_DATE >= '" + Convert.ToDateTime(shipmentStatByCustomerRptQueryEntity.StartDateTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(shipmentStatByCustomerRptQueryEntity.EndDateTime))
             {
-                conList.Add(" O.ACTUAL_SHIP_DATE <= '" + shipmentStatByCustomerRptQueryEntity.EndDateTime + "'");
+                conList.Add(" O.ACTUAL_SHIP_DATE <= '" + Convert.ToDateTime(shipmentStatByCustomerRptQueryEntity.EndDateTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             return analyticsReportDA.GetShipmentStatByCustomerRptDataSet(conList, shipmentStatByCustomerRptQueryEntity, pubParasInfo, dataBaseID[0]);
         }
@@ -1937,11 +1937,11 @@ namespace WMS6.BLL
             }
             if (!String.IsNullOrEmpty(customerReturnDetailRptQueryEntity.StartDateTime))
             {
-                conList.Add(" RECEIPT_DATE >= '" + customerReturnDetailRptQueryEntity.StartDateTime + "'");
+                conList.Add(" RECEIPT_DATE >= '" + Convert.ToDateTime(customerReturnDetailRptQueryEntity.StartDateTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(customerReturnDetailRptQueryEntity.EndDateTime))
             {
-                conList.Add(" RECEIPT_DATE <= '" + customerReturnDetailRptQueryEntity.EndDateTime + "'");
+                conList.Add(" RECEIPT_DATE <= '" + Convert.ToDateTime(customerReturnDetailRptQueryEntity.EndDateTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             return analyticsReportDA.GetCustomerReturnDetailRptDataSet(conList, customerReturnDetailRptQueryEntity, pubParasInfo, dataBaseID[0]);
         }
@@ -1979,11 +1979,11 @@ namespace WMS6.BLL
             }
             if (!String.IsNullOrEmpty(vendorReturnDetailRptQueryEntity.StartTime))
             {
-                conList.Add(" O.ORDER_DATE >= '" + vendorReturnDetailRptQueryEntity.StartTime + "'");
+                conList.Add(" O.ORDER_DATE >= '" + Convert.ToDateTime(vendorReturnDetailRptQueryEntity.StartTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(vendorReturnDetailRptQueryEntity.EndTime))
             {
-                conList.Add(" O.ORDER_DATE <= '" + vendorReturnDetailRptQueryEntity.EndTime + "'");
+                conList.Add(" O.ORDER_DATE <= '" + Convert.ToDateTime(vendorReturnDetailRptQueryEntity.EndTime).ToString("yyyy-MM-dd HH:mm:ss") + "'");
             }
             if (!String.IsNullOrEmpty(vendorReturnDetailRptQueryEntity.EXTERNAL_LOT))
             {
