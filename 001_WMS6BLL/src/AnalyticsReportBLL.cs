@@ -2298,7 +2298,7 @@ namespace WMS6.BLL
                 }
                 else
                 {
-                    if (invLocVeldeZaRptQueryEntity.VENDOR_ID.StartsWith("=") || invLocVeldeZaRptQueryEntity.VENDOR_ID.EndsWith("'"))
+                    if (invLocVeldeZaRptQueryEntity.VENDOR_ID.StartsWith("=") && invLocVeldeZaRptQueryEntity.VENDOR_ID.EndsWith("'"))
                     {
                         dailyInvLocVeldezaInfo.VendorID = invLocVeldeZaRptQueryEntity.VENDOR_ID.Substring(2, invLocVeldeZaRptQueryEntity.VENDOR_ID.Length - 3);
                     }
