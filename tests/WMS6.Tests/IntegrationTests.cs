@@ -106,6 +106,7 @@ namespace WMS6.Tests
         [Fact]
         public void SkuImportUpdatesKnownSkusAndVendorsAndAddsNewOnesWithAlternates()
         {
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = TestData.NewID("PK"), PackUom1 = "EA", Qty = 1, CreatedBy = "tester" });
             string[] md = MasterData();
             string sku = TestData.NewID("SKU"), vendor = TestData.NewID("V");
             List<string> data = new List<string> { Line('|', 24, 2, md[3], 3, "Nut", 6, "A" + md[3], 7, md[4], 8, "Acme"), Line('|', 24, 2, sku, 3, "Washer", 6, "A" + sku, 7, vendor, 8, "Beta", 10, "7", 22, "U3"), "END" };
@@ -114,6 +115,7 @@ namespace WMS6.Tests
             Assert.Equal("Washer|7|U3|" + sku + "|EDI", Cell("SELECT DESCR, REORDER_QTY, UDF3, B_UDF10, CREATED_BY FROM wh1.SKU WHERE OWNER_ID = '" + md[0] + "' AND SKU_ID = '" + sku + "'"));
             Assert.Equal("Acme,Beta", Cell("SELECT STRING_AGG(COMPANY, ',' ORDER BY COMPANY) FROM wh1.VENDOR WHERE VENDOR_ID IN ('" + md[4] + "', '" + vendor + "')"));
             Assert.Equal("2", Cell("SELECT COUNT(*) FROM wh1.ALTERNATE_SKU WHERE OWNER_ID = '" + md[0] + "' AND TYPE = 'Vendor'"));
+            Assert.NotEqual(md[2], Cell("SELECT PACK_ID FROM wh1.SKU WHERE OWNER_ID = '" + md[0] + "' AND SKU_ID = '" + sku + "'"));
         }
 
         [Fact]
