@@ -120,6 +120,12 @@ namespace WMS6.Tests
             DataTable t = TestData.Sql("SELECT FROM_LOC, TO_LOC, QTY FROM wh1.INV_TRANS WHERE TRANS_ID = '" + trans.TrimEnd(',') + "'");
             Assert.Equal(new object[] { s.Loc, to, 12m }, new[] { t.Rows[0][0], t.Rows[0][1], Convert.ToDecimal(t.Rows[0][2]) });
 
+            Assert.Contains("F5050_006", Assert.ThrowsAny<Exception>(() => new InventoryMgtBLL(TestData.Pub()).ExecuteInvMoves(new List<InvMovesInfo> { new InvMovesInfo {
+                FromLot = s.Lot, FromLoc = s.Loc, FromLpn = s.Lpn, FromOwnerID = s.Owner, FromSkuID = s.Sku, FromMoveQty = 19,
+                ToLot = s.Lot, ToLoc = to, ToLpn = s.Lpn, ToOwnerID = s.Owner, ToSkuID = s.Sku, MoveQty = 19, UpdatedBy = "tester" } })).Message);
+            Assert.Equal(18m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(12m, LotLocLpnQty(s.Lot, to, s.Lpn));
+
         }
 
         [Fact]
