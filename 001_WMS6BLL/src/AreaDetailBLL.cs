@@ -47,7 +47,7 @@ namespace WMS6.BLL
                 dataBaseID = commonMethod.GetDataBaseID(tempPubParasInfo.CurrentWH);
                 if (dataBaseID == null)
                 {
-                    PublicMethod.GetInstance().ShowAlertMessage("C001", pubParasInfo.UserLanguage);
+                    PublicMethod.GetInstance().ShowAlertMessage("C001", tempPubParasInfo.UserLanguage);
                 }
                 else
                 {
@@ -57,7 +57,7 @@ namespace WMS6.BLL
             }
             else
             {
-                PublicMethod.GetInstance().ShowAlertMessage("C002", pubParasInfo.UserLanguage);
+                PublicMethod.GetInstance().ShowAlertMessage("C002", tempPubParasInfo.UserLanguage);
             }
         }
 
