@@ -533,8 +533,8 @@ namespace WMS6.Tests
             string[] md = MasterData();
             string id = NewReceipt(md, 2, "");
             ReceiptDetailBLL bll = new ReceiptDetailBLL(TestData.Pub());
-            bll.AsnDetailImportByData(new[] { new[] { "ORDERID", "OWNERID", "SKU", "QTY", "LOC", "CREATEDBY" },
-                new[] { id, md[0], md[4], "3", md[1], "tester" }, new[] { id, md[0], md[4], "4", md[1], "tester" } });
+            Assert.Equal(md[4] + ";" + md[4] + ";", bll.AsnDetailImportByData(new[] { new[] { "ORDERID", "OWNERID", "SKU", "QTY", "LOC", "CREATEDBY" },
+                new[] { id, md[0], md[4], "3", md[1], "tester" }, new[] { id, md[0], md[4], "4", md[1], "tester" } }));
             Assert.Equal(new[] { 2m, 3m, 4m }, bll.GetReceiptDetailInfoListByID(id).ConvertAll(d => d.ExpectedQty).ToArray());
             Assert.Equal("Y", bll.CheckSkuIDExist(id, md[4]));
             Assert.Equal("N", bll.CheckSkuIDExist(id, "NONE"));
