@@ -447,6 +447,11 @@ namespace WMS6.Tests
             CycleCountTagBLL tags = new CycleCountTagBLL(TestData.Pub());
             CycleCountTagInfo tag = tags.GetCycleCountTagByID(release, row[1].ToString());
             Assert.Equal(20m, tag.SysQty);
+            tag.CountQty = 10;
+            tag.AdjQty = -10;
+            tags.UpdateCycleCountTag(new List<CycleCountTagInfo> { tag });
+            Assert.Equal(20m, LotLocLpnQty(s.Lot, s.Loc, s.Lpn));
+            Assert.Equal(0m, Qty("SELECT COUNT(*) FROM wh1.INV_TRANS WHERE LOT = '" + s.Lot + "'"));
             tag.CountQty = 19;
             tag.AdjQty = -1;
             Assert.Equal(row[1].ToString(), tags.UpdateCycleCountTag(new List<CycleCountTagInfo> { tag }));
