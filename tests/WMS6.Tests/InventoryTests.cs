@@ -593,8 +593,8 @@ namespace WMS6.Tests
         public void TasksAreAddedQueriedUpdatedAndOnlyPendingOnesDeleted()
         {
             TaskMgtBLL bll = new TaskMgtBLL(TestData.Pub());
-            string doc = TestData.NewID("D");
-            Func<string, string> add = status => bll.InsertTaskDetail(new TaskDetailInfo { TaskType = "MV", DocID = doc, DocLineID = 1, Qty = 4, Status = status, Priority = "5", StartTime = DateTime.Now, EndTime = DateTime.Now, CreatedBy = "tester" });
+            string doc = TestData.NewID("D"), lpn = TestData.NewID("P");
+            Func<string, string> add = status => bll.InsertTaskDetail(new TaskDetailInfo { TaskType = "MV", DocID = doc, DocLineID = 1, FromLpnID = lpn, Qty = 4, Status = status, Priority = "5", StartTime = DateTime.Now, EndTime = DateTime.Now, CreatedBy = "tester" });
             string id = add("Pending"), done = add("Completed");
             TaskDetailInfo read = bll.GetTaskDetailByID(id);
             Assert.Equal(4m, read.Qty);
@@ -603,6 +603,7 @@ namespace WMS6.Tests
             Assert.Equal(id, bll.UpdateTaskDetail(read));
             Assert.Equal("1", bll.GetTaskDetailByID(id).Priority);
             Assert.Equal(2, bll.GetTaskDetailByQueryList(new TaskDetailQueryEntity { DocID = "= '" + doc + "'", TaskType = "= 'MV'", IsGetAll = true }).Tables[0].Rows.Count);
+            Assert.Equal(2, bll.GetTaskDetailByQueryList(new TaskDetailQueryEntity { FromLpnID = "= '" + lpn + "'", IsGetAll = true }).Tables[0].Rows.Count);
             Assert.Equal(2, bll.GetAllTaskDetail().Tables[0].Select("DOC_ID = '" + doc + "'").Length);
             Assert.Equal(id, bll.DeleteTaskDetail(new List<string> { id }));
             Assert.Null(bll.GetTaskDetailByID(id));
