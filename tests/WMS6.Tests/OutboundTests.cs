@@ -117,7 +117,17 @@ namespace WMS6.Tests
             Assert.Equal("4/0/0", Stock(md, md[1]));
             Assert.Equal("6/0/6", Stock(md, md[2]));
 
-            Assert.Equal(order, bll.ShippedByOrderID(new List<string> { order }, DateTime.Now.ToString("yyyy-MM-dd"), "tester"));
+            TestData.Exec("UPDATE wh1.SKU SET SHELF_LIFE_INDICATOR = 'Y', SHELF_LIFE_CODE_TYPE = 'M', SHELF_LIFE = 30 WHERE SKU_ID = '" + md[4] + "'");
+            TestData.Exec("UPDATE wh1.LOT_ATTRIBUTE SET PRODUCE_DATE = CURRENT_DATE WHERE SKU_ID = '" + md[4] + "'");
+            TestData.Exec("INSERT INTO wh1.SYS_SETTING (SYS_SETTING_ID, VALUE, VALUE_DEFAULT) VALUES ('DeliveryTimeCheckTheShelfLife', 'Y', 'N')");
+            try
+            {
+                Assert.Equal(order, bll.ShippedByOrderID(new List<string> { order }, DateTime.Now.ToString("yyyy-MM-dd"), "tester"));
+            }
+            finally
+            {
+                TestData.Exec("DELETE FROM wh1.SYS_SETTING WHERE SYS_SETTING_ID = 'DeliveryTimeCheckTheShelfLife'");
+            }
             Assert.Equal("Shipped 0/0/6", Line(order));
             Assert.Equal("0/0/0", Stock(md, md[2]));
             OrdersBLL orders = new OrdersBLL(TestData.Pub());
