@@ -435,6 +435,12 @@ namespace WMS6.Tests
             DataRow exploded = TestData.Sql("SELECT LINE_ID, SKU_ID, ORIGINAL_QTY FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "' AND LINE_ID <> 1").Rows[0];
             Assert.Equal("12 " + md[4] + " 6", exploded["LINE_ID"] + " " + exploded["SKU_ID"] + " " + Convert.ToDecimal(exploded["ORIGINAL_QTY"]).ToString("0"));
             Assert.Equal(md[4] + ";", bll.ExecuteExploding(new List<string> { order }, new List<string> { "1" }));
+            string kitPack = TestData.NewID("PK");
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = kitPack, PackUom1 = "KT", Qty = 1, CreatedBy = "tester" });
+            TestData.Exec("UPDATE wh1.SKU SET PACK_ID = '" + kitPack + "' WHERE SKU_ID = '" + kit + "'");
+            new OrderDetailBLL(TestData.Pub()).InsertOrderDetail(new OrderDetailInfo { OrderID = order, LineID = 3, OwnerID = md[0], SkuID = kit, PackID = kitPack, UomID = "KT", OriginalQty = 1, Status = "New", CreatedBy = "tester" });
+            Assert.Equal("", bll.ExecuteExploding(new List<string> { order }, new List<string> { "3" }));
+            Assert.Equal(md[3] + " EA", TestData.Sql("SELECT PACK_ID || ' ' || UOM_ID FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "' AND LINE_ID = 22").Rows[0][0]);
         }
 
         [Fact]
