@@ -459,6 +459,11 @@ namespace WMS6.Tests
             Assert.Equal("", bll.ManualAllocate(new List<PickDetailInfo> { new PickDetailInfo { OrderID = order, OrderLineID = 1, OwnerID = md[0], SkuID = md[4], Lot = inv["LOT"].ToString(), Loc = md[1],
                 LpnID = inv["LPN_ID"].ToString(), PackID = md[3], UomID = "EA", Qty = 11, UpdatedBy = "tester" } }));
             Assert.Equal("10/0/0", Stock(md, md[1]));
+            string cases = TestData.NewID("PK");
+            new PackBLL(TestData.Pub()).Insert(new PackInfo { PackID = cases, PackUom1 = "EA", Qty = 1, PackUom3 = "CS", CaseCnt = 12, CreatedBy = "tester" });
+            Assert.Equal("", bll.ManualAllocate(new List<PickDetailInfo> { new PickDetailInfo { OrderID = order, OrderLineID = 1, OwnerID = md[0], SkuID = md[4], Lot = inv["LOT"].ToString(), Loc = md[1],
+                LpnID = inv["LPN_ID"].ToString(), PackID = cases, UomID = "CS", Qty = 1, UpdatedBy = "tester" } }));
+            Assert.Equal("10/0/0", Stock(md, md[1]));
 
             bll.AutoAllocate(order, "tester");
             Assert.Contains("已有分配数量", Assert.ThrowsAny<Exception>(() => bll.ClosedByOrderID(new List<string> { order })).Message);
