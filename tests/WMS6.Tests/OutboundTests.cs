@@ -916,6 +916,9 @@ namespace WMS6.Tests
             bll.waveOrderActions(wave, orders, lines, "PreAllocation", "tester");
             Assert.Equal("Pre-Allocated 3 1", Pre(second));
             Assert.Equal("1,", bll.waveOrderActions(wave, orders, lines, "RevertPreAllocation", "tester"));
+            List<string> two = new List<string> { second, InsertOrder(md, 1) }, ones = new List<string> { "1", "1" };
+            bll.waveOrderActions(wave, two, ones, "PreAllocation", "tester");
+            Assert.Equal("1,1,", bll.waveOrderActions(wave, two, ones, "RevertPreAllocation", "tester"));
             bll.waveOrderActions(wave, orders, lines, "Allocation", "tester");
             Assert.Equal(second + ",", bll.waveOrderActions(wave, orders, lines, "ReleaseTasks", "tester"));
             Assert.Equal("Released", TestData.Sql("SELECT STATUS FROM wh1.PICK_DETAIL WHERE ORDER_ID = '" + second + "'").Rows[0][0]);
