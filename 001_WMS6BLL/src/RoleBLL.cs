@@ -186,7 +186,7 @@ namespace WMS6.BLL
                 if (RoleDA.UpdateRole(info, dataBaseID) > 0)
                 {
                     AuditDataBLL auditData = new AuditDataBLL();
-                    auditData.InsertAuditData<RoleInfo>(old, info, AuditAction.Update, pubParasInfo.UserID, "ROLE", this.dataBaseID[0]);
+                    auditData.InsertAuditData<RoleInfo>(old, info, AuditAction.Update, pubParasInfo != null ? pubParasInfo.UserID : info.UpdatedBy, "ROLE", this.dataBaseID[0]);
 
                     ret = info.RoleID;
                 }
