@@ -241,7 +241,7 @@ namespace WMS6.BLL
                     if (calendarGroupDetailDA.UpdateCalendarGroupDetail(tempObj, dataBaseID[0]) > 0)
                     {
                         AuditDataBLL auditDataBll = new AuditDataBLL();
-                        auditDataBll.InsertAuditData<CalendarGroupDetailInfo>(oldDetailInfo, tempObj, AuditAction.Update, pubParasInfo.UserID,
+                        auditDataBll.InsertAuditData<CalendarGroupDetailInfo>(oldDetailInfo, tempObj, AuditAction.Update, pubParasInfo != null ? pubParasInfo.UserID : tempObj.UpdatedBy,
                             "CALENDAR_GROUP_DETAIL", dataBaseID[0]);
 
                         returnMessage = tempObj.LineID.ToString();
