@@ -271,7 +271,7 @@ namespace WMS6.BLL
                     {
 
                         //添加审核记录
-                        auditDataBLL.InsertAuditData<MessageCommandInfo>(db, tran, messageCommandInfos[i], null, AuditAction.Delete, this.pubParasInfo != null ? this.pubParasInfo.UserID : string.Empty, "CUSTOMER", this.dataBaseID);
+                        auditDataBLL.InsertAuditData<MessageCommandInfo>(db, tran, messageCommandInfos[i], null, AuditAction.Delete, this.pubParasInfo != null ? this.pubParasInfo.UserID : string.Empty, "MESSAGE_COMMAND", this.dataBaseID);
                         
                         ret += IDS[i] + ",";
                     }
