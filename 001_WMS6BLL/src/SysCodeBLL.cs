@@ -164,7 +164,7 @@ namespace WMS6.BLL
                         else
                         { 
                             sysCodeDetailDA.InsertSysCodeDetail(sysadmDB, trans, info.SysCodeDetailInfo[i], dataBaseID);
-                            auditData.InsertAuditData<SysCodeDetailInfo>(sysadmDB, trans, null, info.SysCodeDetailInfo[i], AuditAction.Insert, pubParasInfo.UserID, "SYS_CODE", dataBaseID);
+                            auditData.InsertAuditData<SysCodeDetailInfo>(sysadmDB, trans, null, info.SysCodeDetailInfo[i], AuditAction.Insert, pubParasInfo.UserID, "SYS_CODE_DETAIL", dataBaseID);
                         }
                     }
                 }
