@@ -119,7 +119,7 @@ namespace WMS6.BLL
                 // A null old value together with the new entity records an insert. Because the
                 // audit row goes through the same transaction, it is rolled back if the insert
                 // fails.
-                ad1.InsertAuditData<TaskManagerUserDetailInfo>(db, _transaction, null, taskManagerUserDetailInfo, AuditAction.Insert, pubParasInfo.UserID, "TASK_DETAIL", dataBaseID[0]);
+                ad1.InsertAuditData<TaskManagerUserDetailInfo>(db, _transaction, null, taskManagerUserDetailInfo, AuditAction.Insert, pubParasInfo.UserID, "TASK_MANAGER_USER_DETAIL", dataBaseID[0]);
 
                 _transaction.Commit();
                 // The user ID is assigned only after a successful commit. On failure the method
@@ -168,7 +168,7 @@ namespace WMS6.BLL
                 AuditDataBLL ad1 = new AuditDataBLL();
                 // This overload is not given db or _transaction, so the audit write is not part of
                 // this transaction.
-                ad1.InsertAuditData<TaskManagerUserDetailInfo>(taskManagerUserDetailInfoTemp, taskManagerUserDetailInfo, AuditAction.Update, pubParasInfo.UserID, "TASK_DETAIL", dataBaseID[0]);
+                ad1.InsertAuditData<TaskManagerUserDetailInfo>(taskManagerUserDetailInfoTemp, taskManagerUserDetailInfo, AuditAction.Update, pubParasInfo.UserID, "TASK_MANAGER_USER_DETAIL", dataBaseID[0]);
 
                 
 
