@@ -284,7 +284,7 @@ namespace WMS6.BLL
                     for (int i = 0; i < IDS.Count; i++)
                     {
                         // 插入审计日志
-                        bll.InsertAuditData<CycleCountRequestInfo>(dataBase, tran, oldInfoIds[i], null, AuditAction.Delete, pubParasInfo.UserID, "PHYSICAL_REQUEST", dataBaseID[0]);
+                        bll.InsertAuditData<CycleCountRequestInfo>(dataBase, tran, oldInfoIds[i], null, AuditAction.Delete, pubParasInfo.UserID, "CYCLE_COUNT_REQUEST", dataBaseID[0]);
 
                         result += IDS[i] + ",";
                     }
