@@ -342,7 +342,7 @@ namespace WMS6.BLL
                     for (int i = 0; i < IDS.Count; i++)
                     {
                         #region 审计日志
-                        auditBLL.InsertAuditData<PhysicalTagInfo>(deleteInfo[i], null, AuditAction.Delete, pubParasInfo.UserID, "PHYSICAL_REQUEST", dataBaseID[0]);
+                        auditBLL.InsertAuditData<PhysicalTagInfo>(deleteInfo[i], null, AuditAction.Delete, pubParasInfo.UserID, "PHYSICAL_TAG", dataBaseID[0]);
                         #endregion
                         result = result + IDS[i] + ",";
                     }
