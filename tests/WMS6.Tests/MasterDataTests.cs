@@ -479,6 +479,7 @@ namespace WMS6.Tests
             result = new SkuBLL(TestData.Pub()).SkuImportByData(new[] { header, new[] { setup[0], local, "", "", "", "7" }, new[] { setup[0], TestData.NewID("SKU"), "", "", "", "7" } }, "Y");
             Assert.Equal(local + "(数据已经更新);<br/>", result);
             Assert.Equal(7m, ((SkuInfo)new SkuBLL(TestData.Pub()).GetDetailInfoByID(setup[0], local, null)).MinQty);
+            Assert.Equal(setup[1], ((SkuInfo)new SkuBLL(TestData.Pub()).GetDetailInfoByID(setup[0], local, null)).PutawayLoc);
         }
 
         [Fact]
