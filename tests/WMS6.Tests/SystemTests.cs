@@ -245,6 +245,9 @@ namespace WMS6.Tests
             PreferenceProfileInfo read = bll.GetPreferenceProfileByUserID(user);
             Assert.Equal(user, read.PreferenceProfileID);
             Assert.Equal("2", Assert.Single(read.PreferenceProfileDetailInfos).PreferenceValue);
+            string other = TestData.NewID("US");
+            bll.InsertUserPreference(new PreferenceProfileInfo { PreferenceProfileID = other, UserID = other, UpdatedBy = "tester", PreferenceProfileDetailInfos = new List<PreferenceProfileDetailInfo>() });
+            Assert.Equal("2", Assert.Single(bll.GetPreferenceProfileByUserID(user).PreferenceProfileDetailInfos).PreferenceValue);
 
             bll.InsertUserPreference(new PreferenceProfileInfo { PreferenceProfileID = user, IsReset = true });
             Assert.Equal("Default", bll.GetPreferenceProfileByUserID(user).PreferenceProfileID);
