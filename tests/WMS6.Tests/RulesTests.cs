@@ -57,6 +57,10 @@ namespace WMS6.Tests
             Assert.Equal(id, bll.Delete(L(id)));
             Assert.Null(bll.GetInfoByID(id));
             Assert.Equal(0, Count("ALLOCATE_RULE_DETAIL", "ALLOCATE_RULE_ID = '" + id + "'"));
+
+            rule.AllocateRuleDetailInfo[1].LineID = 1;
+            Assert.StartsWith("F2440_002", Assert.ThrowsAny<Exception>(() => bll.Insert(rule)).Message);
+            Assert.Null(bll.GetInfoByID(id));
         }
 
         [Fact]
