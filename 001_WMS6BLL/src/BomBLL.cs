@@ -195,7 +195,7 @@ namespace WMS6.BLL
                 InstInfomationInfo.UpdatedBy = pubParasInfo.UserID;
                 BomInfo oldValue = bomDA.GetBomByID(db, tran, InstInfomationInfo.OwnerID, InstInfomationInfo.SkuID, dataBaseID[0]);
 
-                if (bomDA.UpdateBom(InstInfomationInfo, dataBaseID) > 0)
+                if (bomDA.UpdateBom(db, tran, InstInfomationInfo, dataBaseID) > 0)
                 {
                     AuditDataBLL auditData = new AuditDataBLL();
                     auditData.InsertAuditData<BomInfo>(db, tran, oldValue, InstInfomationInfo, AuditAction.Update, pubParasInfo.UserID, Tables.Bom, dataBaseID);

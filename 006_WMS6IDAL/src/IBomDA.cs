@@ -33,6 +33,6 @@ namespace WMS6.IDAL
         int InsertBom(DataBase dataBase, DbTransaction tran, BomInfo bomInfo, List<string> dataBaseID);
 
         /// <summary>Updates the BOM in every warehouse of dataBaseID; returns the affected row count.</summary>
-        int UpdateBom(BomInfo bomInfo, List<string> dataBaseID);
+        int UpdateBom(DataBase dataBase, DbTransaction tran, BomInfo bomInfo, List<string> dataBaseID);
     }
 }

@@ -68,13 +68,13 @@ namespace WMS6.PostgreSQLDAL
             return count;
         }
 
-        public int UpdateBom(BomInfo bomInfo, List<string> dataBaseID)
+        public int UpdateBom(DataBase dataBase, DbTransaction tran, BomInfo bomInfo, List<string> dataBaseID)
         {
             int count = 0;
             foreach (string whLoginID in dataBaseID)
             {
                 string sql = string.Format(SQL_UPDATE, whLoginID);
-                count += DAHelper.Execute(null, null, sql, DAHelper.Bind(sql, bomInfo));
+                count += DAHelper.Execute(dataBase, tran, sql, DAHelper.Bind(sql, bomInfo));
             }
             return count;
         }
