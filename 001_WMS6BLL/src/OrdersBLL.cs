@@ -519,11 +519,12 @@ namespace WMS6.BLL
 
                                         foreach (LotAttributeInfo lot in lotAttributeInfos)
                                         {
-                                            if (now <= lot.ProduceDate && nowFromExpirydate >= lot.ProduceDate)
+                                            DateTime lotExpiryDate = lot.ProduceDate.AddDays(Convert.ToDouble(skuInfo.ShelfLife));
+                                            if (now <= lotExpiryDate && nowFromExpirydate >= lotExpiryDate)
                                             {
                                                 expireType = "ABoutToExpire";
                                             }
-                                            else if (now > lot.ProduceDate)
+                                            else if (now > lotExpiryDate)
                                             {
                                                 expireType = "Expired";
                                                 break;
