@@ -188,11 +188,12 @@ namespace WMS6.BLL
 
                                     foreach (LotAttributeInfo invLot in lotList)
                                     {
-                                        if (nowTime <= invLot.ProduceDate && expityTo >= invLot.ProduceDate)
+                                        DateTime lotExpiryDate = invLot.ProduceDate.AddDays(Convert.ToDouble(skuInfo.ShelfLife));
+                                        if (nowTime <= lotExpiryDate && expityTo >= lotExpiryDate)
                                         {//即期
                                             expiry_type = "ABoutToExpire";
                                         }
-                                        else if (nowTime > invLot.ProduceDate)
+                                        else if (nowTime > lotExpiryDate)
                                         {//过期
                                             expiry_type = "Expired";
                                             break;
