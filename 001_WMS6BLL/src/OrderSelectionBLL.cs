@@ -315,7 +315,7 @@ namespace WMS6.BLL
                 if (OrderSelectionDA.UpdateOrderSelection(orderSelectionInfo, dataBaseID) > 0)
                 {
                     AuditDataBLL auditDataBLL = new AuditDataBLL();
-                    auditDataBLL.InsertAuditData(orderSelectionInfoBefore, orderSelectionInfo, AuditAction.Update, pubParasInfo.UserID, "ORDER_SELECTION", dataBaseID[0]);
+                    auditDataBLL.InsertAuditData(orderSelectionInfoBefore, orderSelectionInfo, AuditAction.Update, pubParasInfo != null ? pubParasInfo.UserID : orderSelectionInfo.UpdatedBy, "ORDER_SELECTION", dataBaseID[0]);
 
                     //设置返回值
                     orderSelectionID = orderSelectionInfo.OrderSelectionID;
