@@ -317,6 +317,9 @@ namespace WMS6.Tests
             bll.DeleteWave(wave, new List<string> { first });
             Assert.Equal("N|Y", batch(first) + "|" + batch(second));
             Assert.Equal(second, Assert.Single(new RFOutboundBLL(TestData.Pub()).GetWaveDetailListByID(wave)).OrderID);
+            Assert.Equal(first, bll.InsertWaveDetail(new WaveDetailInfo { WaveID = wave, OrderID = first, ProcessStatus = "New", CreatedBy = "tester" }));
+            waves.DeleteWave(new List<string> { wave });
+            Assert.Equal("N|N", batch(first) + "|" + batch(second));
         }
 
         /// <summary>
