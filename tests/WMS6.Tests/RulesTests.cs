@@ -424,6 +424,9 @@ namespace WMS6.Tests
             Assert.Equal("Y", TestData.Sql("SELECT BATCH_FLAG FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + single + "'").Rows[0][0]);
             Assert.Empty(bll.PreviewWaveByWaveTemplate(id));
             Assert.Equal(0, Count("WAVE_DETAIL", "ORDER_ID = '" + multi + "'"));
+            string few = TestData.NewID("WT");
+            bll.InsertWaveTemplate(new WaveTemplateInfo { WaveTemplateID = few, OwnerIncludes = owner, MinOrders = 2, RunMode = "Manual", IsActive = "Y", CreatedBy = "tester" });
+            Assert.Contains("最小订单", Assert.ThrowsAny<Exception>(() => bll.PreviewWaveByWaveTemplate(few)).Message);
         }
 
         [Fact]
