@@ -612,6 +612,12 @@ namespace WMS6.Tests
             detailBLL.XPickDetailShipping(new List<string> { pick.PickDetailID });
             Assert.Equal("Shipped", detailBLL.GetXorderDetailInfoByID(id, "1").Status);
             Assert.Equal("6/0/0", Stock(md, md[1]));
+            string two = TestData.NewID("X");
+            bll.InsertXorders(new XordersInfo { OrderID = two, OwnerID = md[0], XOrderDetailInfos = new List<XorderDetailInfo> {
+                new XorderDetailInfo { LineID = 1, OwnerID = md[0], SkuID = md[4], OriginalQty = 1, Status = "New" }, new XorderDetailInfo { LineID = 2, OwnerID = md[0], SkuID = md[4], OriginalQty = 1, Status = "New" } } });
+            Assert.Equal("1,2,", detailBLL.XorderAllocate(receipt, two, new List<string> { "1", "2" }));
+            Assert.Equal("1", detailBLL.XPickDetailShipping(new List<string> { bll.GetXordersInfoByID(two).XpickDetailInfos[0].PickDetailID }));
+            Assert.Equal("PartShipped", bll.GetXordersInfoByID(two).Status);
 
             bll.DeleteXorders(new List<string> { id });
             Assert.Null(bll.GetXordersInfoByID(id));
