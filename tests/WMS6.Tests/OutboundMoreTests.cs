@@ -117,6 +117,11 @@ namespace WMS6.Tests
             Assert.Equal(new object[] { "SKU1", 2m, "Y", "OK" }, new object[] { read.SkuID, read.Qty, read.IsActive, read.Status });
             Assert.Equal("行号(2)货品代码有误，订单行(1)不存在该货品!", Assert.ThrowsAny<Exception>(() => bll.ShippingContainerDetailImportByData(new[] { header, new[] { box, type, order, "1", "O1", "SKU9", "2" } })).Message);
             Assert.Equal("行号(2)订单号有误，系统不存在该发货订单!", Assert.ThrowsAny<Exception>(() => bll.ShippingContainerDetailImportByData(new[] { header, new[] { box, type, "NO" + order, "1", "O1", "SKU1", "2" } })).Message);
+            string other = Order("Picked"), otherBox = TestData.NewID("BOX");
+            string[][] twoOrders = { header, new[] { box, type, order, "1", "O1", "SKU1", "2" }, new[] { otherBox, type, other, "1", "O1", "SKU1", "3" } };
+            Assert.Equal("", bll.ShippingContainerDetailImportByData(twoOrders));
+            Assert.Equal("", bll.ShippingContainerDetailImportByData(twoOrders));
+            Assert.Single(bll.GetShipmentContainerByOrderID(other));
 
             ShipmentContainerInfo scan = new ShipmentContainerInfo { ContainerID = scanned, ContainerType = type, OrderID = order, OrderLineID = 1, OwnerID = "O1", SkuID = "SKU1", Qty = 1, IsActive = "Y", CreatedBy = "tester" };
             Assert.Equal("SKU1", bll.ScanShipmentContainer(new List<ShipmentContainerInfo> { scan }));
