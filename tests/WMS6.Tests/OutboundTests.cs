@@ -141,6 +141,9 @@ namespace WMS6.Tests
             Assert.Equal("Rejected|courier|Rejected", tracked());
             Assert.Equal(order + "/", orders.UpdateOrderStatusByOrderID(new List<string> { order }, "Delivery", "driver", DateTime.Now, "", "", null, null));
             Assert.Equal("Delivery|driver|Delivery", tracked());
+            TestData.Exec("UPDATE wh1.SKU SET SHELF_LIFE_INDICATOR = 'Y', SHELF_LIFE_CODE_TYPE = 'M', SHELF_LIFE = 365 WHERE SKU_ID = '" + md[4] + "';"
+                + "UPDATE wh1.LOT_ATTRIBUTE SET PRODUCE_DATE = CURRENT_DATE - 10 WHERE SKU_ID = '" + md[4] + "'");
+            Assert.Equal("ABoutToExpire", Assert.Single(orders.GetOrdersInfoByID(order).OrderDetailInfos).ExpiryType);
         }
 
         private static string Pre(string order)
