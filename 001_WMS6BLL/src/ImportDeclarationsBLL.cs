@@ -210,7 +210,7 @@ namespace WMS6.BLL
                             item.DeclarationsID = importDeclarationsInfo.DeclarationsID;
                             item.CreatedBy = pubParasInfo.UserID;
                             item.UpdatedBy = item.CreatedBy;
-                            importDeclarationsDetailDA.InsertImportDeclarationsDetail(item, dataBaseIDCode);
+                            importDeclarationsDetailDA.InsertImportDeclarationsDetail(db, transaction, item, dataBaseIDCode);
                         }
                     }
                     DeclarationsID = importDeclarationsInfo.DeclarationsID;

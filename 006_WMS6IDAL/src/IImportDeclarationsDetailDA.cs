@@ -46,7 +46,7 @@ namespace WMS6.IDAL
         /// <summary>
         /// Inserts the import declarations detail.
         /// </summary>
-        void InsertImportDeclarationsDetail(ImportDeclarationsDetailInfo importDeclarationsDetailInfo, string whLoginID);
+        void InsertImportDeclarationsDetail(DataBase dataBase, DbTransaction tran, ImportDeclarationsDetailInfo importDeclarationsDetailInfo, string whLoginID);
 
         /// <summary>
         /// Updates the import declarations detail by declarations ID.

@@ -69,10 +69,10 @@ namespace WMS6.PostgreSQLDAL
             return DAHelper.ToList<ImportDeclarationsDetailInfo>(DAHelper.Query(dataBase, tran, sql, DAHelper.Param("RECEIPT_ID", receiptID), DAHelper.Param("RECEIPT_LINE_ID", int.Parse(receiptLineID))));
         }
 
-        public void InsertImportDeclarationsDetail(ImportDeclarationsDetailInfo importDeclarationsDetailInfo, string whLoginID)
+        public void InsertImportDeclarationsDetail(DataBase dataBase, DbTransaction tran, ImportDeclarationsDetailInfo importDeclarationsDetailInfo, string whLoginID)
         {
             string sql = string.Format(SQL_INSERT, whLoginID);
-            DAHelper.Execute(null, null, sql, DAHelper.Bind(sql, importDeclarationsDetailInfo));
+            DAHelper.Execute(dataBase, tran, sql, DAHelper.Bind(sql, importDeclarationsDetailInfo));
         }
 
         public void UpdateImportDeclarationsDetailByDeclarationsID(DataBase dataBase, DbTransaction tran, ImportDeclarationsDetailInfo importDeclarationsDetailInfo, string userID, string whLoginID)
