@@ -179,7 +179,7 @@ namespace WMS6.BLL
                 }
                 if (exportDeclarationsInfo.DeclarationsType.ToUpper() == "CR")
                 {
-                    UpdateExternalIDByDID(exportDeclarationsInfo.DeclarationsID, "ADD", exportDeclarationsInfo.OwnerID, exportDeclarationsInfo.OrderID, pubParasInfo);
+                    ordersDA.UpdateExternalOrderIDByDIDcr(db, tran, exportDeclarationsInfo.DeclarationsID, exportDeclarationsInfo.OrderID, curDataBaseID, pubParasInfo);
                 }
                 exportDeclarationsInfo.CreatedBy = pubParasInfo.UserID;
                 exportDeclarationsInfo.UpdatedBy = exportDeclarationsInfo.CreatedBy;

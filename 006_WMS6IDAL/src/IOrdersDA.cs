@@ -114,6 +114,11 @@ namespace WMS6.IDAL
         void UpdateExternalOrderIDByDIDcr(string declarationsID, string orderID, string whLoginID, PubParasInfo pubParasInfo);
 
         /// <summary>
+        /// Updates external order ID by DI dcr inside the given transaction.
+        /// </summary>
+        void UpdateExternalOrderIDByDIDcr(DataBase dataBase, DbTransaction tran, string declarationsID, string orderID, string whLoginID, PubParasInfo pubParasInfo);
+
+        /// <summary>
         /// Updates order actual ship date by order ID inside the given transaction.
         /// </summary>
         void UpdateOrderActualShipDateByOrderID(DataBase dataBase, DbTransaction tran, string orderID, string actualShipDate, string userID, string whLoginID);

@@ -164,7 +164,12 @@ namespace WMS6.PostgreSQLDAL
         /// </summary>
         public void UpdateExternalOrderIDByDIDcr(string declarationsID, string orderID, string whLoginID, PubParasInfo pubParasInfo)
         {
-            Set(null, null, whLoginID, orderID, "EXTERN_ORDER_ID = CASE WHEN COALESCE(EXTERN_ORDER_ID, '') = '' THEN @DECLARATIONS_ID ELSE EXTERN_ORDER_ID || ',' || @DECLARATIONS_ID END, UPDATED_BY = @UPDATED_BY",
+            UpdateExternalOrderIDByDIDcr(null, null, declarationsID, orderID, whLoginID, pubParasInfo);
+        }
+
+        public void UpdateExternalOrderIDByDIDcr(DataBase dataBase, DbTransaction tran, string declarationsID, string orderID, string whLoginID, PubParasInfo pubParasInfo)
+        {
+            Set(dataBase, tran, whLoginID, orderID, "EXTERN_ORDER_ID = CASE WHEN COALESCE(EXTERN_ORDER_ID, '') = '' THEN @DECLARATIONS_ID ELSE EXTERN_ORDER_ID || ',' || @DECLARATIONS_ID END, UPDATED_BY = @UPDATED_BY",
                 DAHelper.Param("DECLARATIONS_ID", declarationsID), DAHelper.Param("UPDATED_BY", pubParasInfo.UserID));
         }
 
