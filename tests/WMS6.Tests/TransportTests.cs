@@ -157,6 +157,15 @@ namespace WMS6.Tests
             Assert.Equal(dispatchID, new DispatchBLL(TestData.Pub()).Delete(new List<string> { dispatchID }));
             Assert.Null(new BolBLL(TestData.Pub()).GetInfoByID(bolID));
             Assert.Empty(bolDetailBLL.GetBolDetailInfoListByID(bolID));
+
+            // Line 10 of the bill of lading carries line 20 of the order: line 20 is dispatched, line 10 stays loaded.
+            string two = NewDeliveryOrder(1, 2);
+            string twoDispatch = new DispatchBLL(TestData.Pub()).InsertDispatchAndBolDetailList(new DispatchInfo { Status = "New", IsActive = "Y", DispatchDetailInfos = new List<DispatchDetailInfo> { new DispatchDetailInfo { DeliveryOrderID = two } } },
+                new List<BolDetailInfo> { new BolDetailInfo { DeliveryID = two, DeliveryLineID = "20", OwnerID = "OWN", SkuID = "SKU1", Qty = 2, Carrier = cdv[0], Driver = cdv[1], ActualEquipment = cdv[2] } });
+            string twoBol = (string)bolDetailBLL.GetInfoByQueryEntity(new BolDetailQueryEntity { DispatchID = "= '" + twoDispatch + "'", IsGetAll = true }).Tables[0].Rows[0]["BOL_ID"];
+            Assert.Equal(twoDispatch, bolDetailBLL.UpdateBolDetailList(bolDetailBLL.GetBolDetailInfoListByID(twoBol)));
+            DataTable twoLines = TestData.Sql("SELECT STATUS FROM wh1.DELIVERY_ORDER_DETAIL WHERE DELIVERY_ORDER_ID = '" + two + "' ORDER BY LINE_ID");
+            Assert.Equal(new object[] { "Loaded", "Dispatched" }, new object[] { twoLines.Rows[0][0], twoLines.Rows[1][0] });
         }
 
         [Fact]
