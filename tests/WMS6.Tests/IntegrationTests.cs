@@ -384,6 +384,21 @@ namespace WMS6.Tests
             Assert.Equal(import, new ImportDeclarationsBLL(TestData.Pub()).DeleteDeclarationsInfo(new List<string> { import }));
             Assert.Equal(new object[] { 0m, 0m }, TestData.Sql("SELECT DECLARATION_QTY FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "' UNION ALL SELECT DECLARATION_QTY FROM wh1.RECEIPT_DETAIL WHERE RECEIPT_ID = '" + receipt + "'")
                 .Rows.Cast().ConvertAll(r => r[0]).ToArray());
+
+            // The lines declared again in two declarations of 1 and 2, both deleted at once.
+            TestData.Exec("UPDATE wh1.ORDER_DETAIL SET DECLARATION_QTY = 3 WHERE ORDER_ID = '" + order + "'; UPDATE wh1.RECEIPT_DETAIL SET DECLARATION_QTY = 3 WHERE RECEIPT_ID = '" + receipt + "'");
+            string[] exports = { TestData.NewID("ED"), TestData.NewID("ED") }, imports = { TestData.NewID("ID"), TestData.NewID("ID") };
+            for (int i = 0; i < 2; i++)
+            {
+                new ExportDeclarationsBLL(TestData.Pub()).InsertDeclarationsInfo(new ExportDeclarationsInfo { DeclarationsID = exports[i], DeclarationsType = "NCR", OwnerID = md[0], OrderID = order,
+                    exportDeclarationsDetailInfos = new List<ExportDeclarationsDetailInfo> { new ExportDeclarationsDetailInfo { LineID = 10, OwnerID = md[0], SkuID = md[3], OrderID = order, OrderLineID = 1, Qty = i + 1, Status = "New" } } });
+                new ImportDeclarationsBLL(TestData.Pub()).InsertDeclarationsInfo(new ImportDeclarationsInfo { DeclarationsID = imports[i], DeclarationsType = "NCR", OwnerID = md[0], ReceiptID = receipt,
+                    ImportDeclarationsDetailInfos = new List<ImportDeclarationsDetailInfo> { new ImportDeclarationsDetailInfo { LineID = 10, OwnerID = md[0], SkuID = md[3], ReceiptID = receipt, ReceiptLineID = 1, Qty = i + 1, Status = "New" } } });
+            }
+            Assert.Equal(exports[0] + "," + exports[1], new ExportDeclarationsBLL(TestData.Pub()).DeleteDeclarationsInfo(new List<string>(exports)));
+            Assert.Equal(imports[0] + "," + imports[1], new ImportDeclarationsBLL(TestData.Pub()).DeleteDeclarationsInfo(new List<string>(imports)));
+            Assert.Equal(new object[] { 0m, 0m }, TestData.Sql("SELECT DECLARATION_QTY FROM wh1.ORDER_DETAIL WHERE ORDER_ID = '" + order + "' UNION ALL SELECT DECLARATION_QTY FROM wh1.RECEIPT_DETAIL WHERE RECEIPT_ID = '" + receipt + "'")
+                .Rows.Cast().ConvertAll(r => r[0]).ToArray());
         }
 
         [Fact]
