@@ -231,6 +231,11 @@ namespace WMS6.Tests
             erp.PurchaseOrders[po] = order;
             Assert.Equal("检查PO信息错误", Assert.ThrowsAny<Exception>(() => bll.CheckSAPValidation(id)).Message);
             Assert.Equal("N", TestData.Sql("SELECT COALESCE(SAP_AUTHENTICATION, 'N') FROM wh1.RECEIPT WHERE RECEIPT_ID = '" + id + "'").Rows[0][0]);
+            ReceiptInfo noLines = WebReceipt(md, TestData.NewID("R"), po, "Normal");
+            noLines.ReceiptDetailInfos = new List<ReceiptDetailInfo>();
+            Assert.Equal("OK", bll.InsertReceiptByWebService(new List<ReceiptInfo> { noLines }));
+            Assert.Equal("", bll.CheckSAPValidation(noLines.ReceiptID));
+            Assert.Equal("N", TestData.Sql("SELECT COALESCE(SAP_AUTHENTICATION, 'N') FROM wh1.RECEIPT WHERE RECEIPT_ID = '" + noLines.ReceiptID + "'").Rows[0][0]);
 
             ReceiptInfo stranger = WebReceipt(md, TestData.NewID("R"), po, "Normal");
             stranger.OwnerID = "NO_OWNER";
