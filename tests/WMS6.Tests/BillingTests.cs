@@ -478,6 +478,8 @@ namespace WMS6.Tests
             string contractID = TestData.NewID("CT");
             Assert.Equal("10", rents.InsertDetail(new RentWhDetailInfo { ContractID = contractID, LineID = 10, CreatedBy = "tester" }));
             Assert.Equal(contractID + " , 10", rents.UpdateDetail(rents.GetDetailInfoByID(contractID, "10", null)));
+            Assert.Equal("20", rents.InsertDetail(new RentWhDetailInfo { ContractID = contractID, LineID = 20, CreatedBy = "tester" }));
+            Assert.Single(rents.GetDetaiInfolByQueryEntity(new RentWhDetailQueryEntity { PageSize = "1", CurrentPage = "0" }).Tables[0].Rows);
             Assert.Equal("行项 10", rents.DeleteDetail(new List<string> { contractID }, new List<string> { "10" }, null));
         }
 
