@@ -780,10 +780,9 @@ namespace WMS6.BLL
             List<string> orderIDs = new List<string>();
             foreach (OrderDetailInfo detail in details)
             {
-                string orderID = Convert.ToString(detail.OrderID);
-                if (!orderIDs.Contains(orderID))
+                if (!orderIDs.Contains(detail.OrderID))
                 {
-                    orderIDs.Add(orderID);
+                    orderIDs.Add(detail.OrderID);
                 }
             }
             return orderIDs.Count;
