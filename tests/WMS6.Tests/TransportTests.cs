@@ -79,9 +79,14 @@ namespace WMS6.Tests
         [Fact]
         public void ShippedOrdersBecomeDeliveryOrdersAndPodAndQuantitiesSetTheirStatus()
         {
-            string order = TestData.NewID("SO");
-            TestData.Exec(string.Format("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS) VALUES ('{0}', 'O1', 'Standard', 'Shipped');"
-                + "INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY, SHIPPED_QTY) VALUES ('{0}', 1, 'O1', 'SKU1', 'Shipped', 5, 4)", order));
+            Func<string, int, int, string> shippedOrder = (sku, originalQty, shippedQty) =>
+            {
+                string orderID = TestData.NewID("SO");
+                TestData.Exec(string.Format("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS) VALUES ('{0}', 'O1', 'Standard', 'Shipped');"
+                    + "INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY, SHIPPED_QTY) VALUES ('{0}', 1, 'O1', '{1}', 'Shipped', {2}, {3})", orderID, sku, originalQty, shippedQty));
+                return orderID;
+            };
+            string order = shippedOrder("SKU1", 5, 4);
             DeliveryOrderBLL bll = new DeliveryOrderBLL(TestData.Pub());
             DeliveryOrderDetailInfo planned = Assert.Single(bll.GetDeliveryOrderInfoByOrderIDDocType(order, "ORDER").DeliveryOrderDetailInfos);
             Assert.Equal(new object[] { order, "1", "SKU1", 4m }, new object[] { planned.ExternOrderID, planned.ExternOrderLineID, planned.SkuID, planned.OriginalQty });
@@ -103,10 +108,7 @@ namespace WMS6.Tests
             Func<string, decimal, decimal, string> status = (was, loaded, lost) => detailBLL.GetDeliveryOrderDetailStatus(new DeliveryOrderDetailInfo { Status = was, OriginalQty = 5, LoadingQty = loaded, LoseQty = lost });
             Assert.Equal(new[] { "New", "PartLoaded", "Loaded", "InTransit", "New" }, new[] { status("New", 0, 0), status("New", 2, 0), status("New", 5, 0), status("Dispatched", 5, 0), status("New", 5, 1) });
 
-            string second = TestData.NewID("SO");
-            TestData.Exec(string.Format("INSERT INTO wh1.ORDERS (ORDER_ID, OWNER_ID, TYPE, STATUS) VALUES ('{0}', 'O1', 'Standard', 'Shipped');"
-                + "INSERT INTO wh1.ORDER_DETAIL (ORDER_ID, LINE_ID, OWNER_ID, SKU_ID, STATUS, ORIGINAL_QTY, SHIPPED_QTY) VALUES ('{0}', 1, 'O1', 'SKU2', 'Shipped', 2, 2)", second));
-            Assert.Equal(id, bll.ImportFormShippingOrder(second, id));
+            Assert.Equal(id, bll.ImportFormShippingOrder(shippedOrder("SKU2", 2, 2), id));
             Assert.Equal("10/SKU1,20/SKU2", string.Join(",", bll.GetInfoByID(id).DeliveryOrderDetailInfos.ConvertAll(d => d.LineID + "/" + d.SkuID)));
         }
 
