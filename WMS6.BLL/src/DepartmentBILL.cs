@@ -36,6 +36,7 @@ namespace WMS6.BLL
                 {
                     PublicMethod.GetInstance().ShowAlertMessage("C001");
                 }
+                pubParasInfo = new PubParasInfo();
             }
             else
             {

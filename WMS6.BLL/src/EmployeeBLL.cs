@@ -49,6 +49,7 @@ namespace WMS6.BLL
                 {
                     PublicMethod.GetInstance().ShowAlertMessage("C001");
                 }
+                pubParasInfo = new PubParasInfo();
                 return;
             }
             PublicMethod.GetInstance().ShowAlertMessage("C002");

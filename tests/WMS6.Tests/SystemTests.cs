@@ -491,6 +491,14 @@ namespace WMS6.Tests
             Assert.Single(employee.GetInfoByQueryEntity(new EmployeeQueryEntity { EmployeeName = "= 'Anna'", DepartmentID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
             Assert.Equal(id, employee.Delete(new List<string> { id }));
             Assert.Equal(id, department.Delete(new List<string> { id }));
+
+            string other = TestData.NewID("DP");
+            DepartmentBILL departmentByWH = new DepartmentBILL(TestData.WH);
+            Assert.Equal(other, departmentByWH.Insert(new DepartmentInfo { DepartmentID = other, CreatedBy = "tester" }));
+            EmployeeBLL employeeByWH = new EmployeeBLL(TestData.WH);
+            Assert.Equal(other, employeeByWH.Insert(new EmployeeInfo { EmployeeID = other, DepartmentID = other, CreatedBy = "tester" }));
+            Assert.Equal(other, employeeByWH.Delete(new List<string> { other }));
+            Assert.Equal(other, departmentByWH.Delete(new List<string> { other }));
         }
 
         #endregion
