@@ -675,7 +675,7 @@ namespace WMS6.BLL
                     }
                 }
             }
-            if (returnSkus == ("货主" + ownerID + "|型号") || returnSkus == ("货主" + ownerID + "|货品"))
+            if (returnSkus == ("货主" + ownerID + "|"))
             {
                 throw new Exception("没有可更新数据!");
             }

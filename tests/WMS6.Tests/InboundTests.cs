@@ -524,7 +524,7 @@ namespace WMS6.Tests
 
             Assert.Equal("货主" + md[0] + "|货品" + md[4], bll.UpdateSkuWeight(md[0], new List<string> { md[4] }, new List<string> { "2.5" }, new List<string> { "" }));
             Assert.Equal(2.5, Convert.ToDouble(TestData.Sql("SELECT GROSS_WGT FROM wh1.SKU WHERE SKU_ID = '" + md[4] + "'").Rows[0][0]));
-            Assert.Equal("货主" + md[0], bll.UpdateSkuWeight(md[0], new List<string> { md[4] }, new List<string> { "0" }, new List<string> { "" }));
+            Assert.Equal("没有可更新数据!", Assert.ThrowsAny<Exception>(() => bll.UpdateSkuWeight(md[0], new List<string> { md[4] }, new List<string> { "0" }, new List<string> { "" })).Message);
         }
     
         [Fact]
