@@ -84,7 +84,7 @@ namespace WMS6.BLL
             {
                 queryEntityList.Add(" REPORT_ID " + queryEntity.ReportID);
             }
-            if (!string.IsNullOrEmpty(queryEntity.LineID.ToString()))
+            if (!string.IsNullOrEmpty(queryEntity.LineID))
             {
                 queryEntityList.Add(" LINE_ID " + queryEntity.LineID.ToString());
             }

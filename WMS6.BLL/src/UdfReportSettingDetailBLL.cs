@@ -71,7 +71,7 @@ namespace WMS6.BLL
             {
                 condList.Add(" REPORT_ID " + udfDetailQueryEntity.ReportID);
             }
-            if (!string.IsNullOrEmpty(udfDetailQueryEntity.LineID.ToString()))
+            if (!string.IsNullOrEmpty(udfDetailQueryEntity.LineID))
             {
                 condList.Add(" LINE_ID " + udfDetailQueryEntity.LineID.ToString());
             }

@@ -38,6 +38,7 @@ namespace WMS6.Tests
             line.DefaultValue = "A";
             Assert.Equal(id + " , 2", details.UpdateDetail(line));
             DataTable found = details.GetDetaiInfolByQueryEntity(new UdfReportSettingDetailQueryEntity { ReportID = "= '" + id + "'", LineID = "= 2", CtrlLable = "= 'SKU'", IsGetAll = true }).Tables[0];
+            Assert.Equal(2, details.GetDetaiInfolByQueryEntity(new UdfReportSettingDetailQueryEntity { ReportID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows.Count);
             Assert.Equal("A", ((DataRow)Assert.Single(found.Rows))["DEFAULT_VALUE"]);
             Assert.Equal(id + ",2", details.DeleteDetail(new List<string> { id }, new List<string> { "2" }, null));
             Assert.Single(details.GetDetailInfoListByID(id, null));
@@ -67,6 +68,7 @@ namespace WMS6.Tests
             line.UpdatedBy = "editor";
             Assert.Equal(id + " , 3", details.UpdateDetail(line));
             DataTable found = details.GetDetaiInfolByQueryEntity(new UdfGridReportSettingDetailQueryEntity { ReportID = "= '" + id + "'", LineID = "> 1", IsGetAll = true }).Tables[0];
+            Assert.Equal(2, details.GetDetaiInfolByQueryEntity(new UdfGridReportSettingDetailQueryEntity { ReportID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows.Count);
             Assert.Equal("editor", ((DataRow)Assert.Single(found.Rows))["UPDATED_BY"]);
             Assert.Equal(id + ",1", details.DeleteDetail(new List<string> { id }, new List<string> { "1" }, null));
             Assert.Single(settings.GetInfoByQueryEntity(new UdfGridReportSettingQueryEntity { ReportID = "= '" + id + "'", IsGetAll = true }).Tables[0].Rows);
