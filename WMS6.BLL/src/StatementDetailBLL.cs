@@ -18,10 +18,6 @@ namespace WMS6.BLL
         private static readonly WMS6.IDAL.ICommonMethodDA commonMethod = DALFactory.DataAccess.CreateCommonMethod();
         //数据库连接组
         private List<string> dataBaseID;
-        /// <summary>
-        /// This stays null unless the constructor taking PubParasInfo finds a connection group, and
-        /// every write method reads pubParasInfo.UserID for the audit row.
-        /// </summary>
         private WMS6.DataEntity.PubParasInfo pubParasInfo = null;
 
         /// <summary>
@@ -36,8 +32,6 @@ namespace WMS6.BLL
         /// <param name="currentWH">当前登录仓库</param>
         public StatementDetailBLL(string currentWH)
         {
-            // This fills dataBaseID but never pubParasInfo, so an instance built here fails on the
-            // audit step of insert, update and delete.
             if (!string.IsNullOrEmpty(currentWH))
             {
                 this.dataBaseID = commonMethod.GetDataBaseID(currentWH);                //对仓库分配数据库连接组
@@ -47,6 +41,7 @@ namespace WMS6.BLL
                 {
                     WMS6.Common.PublicMethod.GetInstance().ShowAlertMessage("C001");                     //错误信息
                 }
+                this.pubParasInfo = new WMS6.DataEntity.PubParasInfo();
             }
             else
             {

@@ -324,6 +324,8 @@ namespace WMS6.Tests
             Assert.Contains(lines.GetAllStatementDetailInfo().Tables[0].Rows.Cast(), r => id.Equals(r["STATEMENT_ID"]) && 4m.Equals(r["QTY"]));
             Assert.Equal("30", lines.DeleteStatementDetail(id, new List<string> { "30" }));
             Assert.Null(lines.GetStatementDetailInfoByID(id, "30"));
+            line.LineID = 40;
+            Assert.Equal("40", new StatementDetailBLL(TestData.WH).InsertStatementDetail(line));
 
             Assert.Equal(id, bll.DeleteStatement(new List<string> { id }));
             Assert.Equal(new object[] { "N", "N", "N" }, TestData.Sql(inStatement).Rows.Cast().ConvertAll(r => r[0]).ToArray());
