@@ -44,6 +44,7 @@ namespace WMS6.BLL
                     PublicMethod.GetInstance().ShowAlertMessage("C001");
                     return;
                 }
+                pubParasInfo = new PubParasInfo();
             }
             else
             {

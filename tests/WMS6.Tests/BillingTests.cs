@@ -447,6 +447,9 @@ namespace WMS6.Tests
             Assert.Contains(glID, used.Message);
             Exception noSubject = Assert.ThrowsAny<Exception>(() => new GeneralLedgerDetailBLL(TestData.Pub()).InsertDetail(new GeneralLedgerDetailInfo { GeneralLedgerID = glID, LineID = 20, SubjectID = "NO_SJ", CreatedBy = "tester" }));
             Assert.StartsWith("F9130_001", noSubject.Message);
+            GeneralLedgerDetailBLL detailsByWH = new GeneralLedgerDetailBLL(TestData.WH);
+            Assert.Equal(glID, detailsByWH.InsertDetail(new GeneralLedgerDetailInfo { GeneralLedgerID = glID, LineID = 20, SubjectID = subjectID, CreatedBy = "tester" }));
+            Assert.Equal("20", detailsByWH.DeleteDetail(new List<string> { glID }, new List<string> { "20" }, null));
 
             Assert.Equal("10", new GeneralLedgerDetailBLL(TestData.Pub()).DeleteDetail(new List<string> { glID }, new List<string> { "10" }, null));
             Assert.Equal(subjectID, subjects.Delete(new List<string> { subjectID }));
