@@ -294,7 +294,7 @@ namespace WMS6.BLL
                     beforeBDIs.Add(beforeInfo);
                 }
                 AuditDataBLL auditData = new AuditDataBLL();
-                if (BolDetailDA.DeleteBolDetail(dataBase, tran, bolDetailIDs, dataBaseID) > 0)
+                if (BolDetailDA.DeleteBolDetail(dataBase, tran, bolDetailIDs, lineIDs, dataBaseID) > 0)
                 {
                     for (int i = 0; i < bolDetailIDs.Count; i++)
                     {

@@ -17,6 +17,9 @@ namespace WMS6.IDAL
         /// <summary>Deletes bol detail.</summary>
         int DeleteBolDetail(DataBase dataBase, DbTransaction tran, List<string> deleteBolIDs, List<string> dataBaseID);
 
+        /// <summary>Deletes the given lines of bol detail.</summary>
+        int DeleteBolDetail(DataBase dataBase, DbTransaction tran, List<string> bolIDs, List<string> lineIDs, List<string> dataBaseID);
+
         /// <summary>Deletes bol detail by dispatch ID.</summary>
         int DeleteBolDetailByDispatchID(DataBase dataBase, DbTransaction tran, string dispatchID, string whLoginID);
 

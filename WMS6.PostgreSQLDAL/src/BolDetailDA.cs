@@ -37,6 +37,22 @@ namespace WMS6.PostgreSQLDAL
             return count;
         }
 
+        /// <summary>
+        /// Deletes the given lines, each bill of lading paired with its line.
+        /// </summary>
+        public int DeleteBolDetail(DataBase dataBase, DbTransaction tran, List<string> bolIDs, List<string> lineIDs, List<string> dataBaseID)
+        {
+            int count = 0;
+            foreach (string whLoginID in dataBaseID)
+            {
+                for (int i = 0; i < bolIDs.Count; i++)
+                {
+                    count += DAHelper.Execute(dataBase, tran, string.Format("DELETE FROM {0}BOL_DETAIL BD", whLoginID) + SQL_BY_ID, DAHelper.Param("BOL_ID", bolIDs[i]), DAHelper.Param("LINE_ID", int.Parse(lineIDs[i])));
+                }
+            }
+            return count;
+        }
+
         public int DeleteBolDetailByDispatchID(DataBase dataBase, DbTransaction tran, string dispatchID, string whLoginID)
         {
             return DAHelper.Execute(dataBase, tran, string.Format("DELETE FROM {0}BOL_DETAIL WHERE DISPATCH_ID = @DISPATCH_ID", whLoginID), DAHelper.Param("DISPATCH_ID", dispatchID));

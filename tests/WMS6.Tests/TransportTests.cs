@@ -208,8 +208,10 @@ namespace WMS6.Tests
             line.Qty = 6;
             Assert.Equal(id, bll.Update(line));
             Assert.Single(bll.GetInfoByQueryEntity(new BolDetailQueryEntity { BolID = "= '" + id + "'", Qty = "= 6", IsGetAll = true }).Tables[0].Rows);
+            Assert.Equal(id, bll.Insert(new BolDetailInfo { BolID = id, LineID = 30, DeliveryID = "DO1", Qty = 1, Status = "New", CreatedBy = "tester" }));
             Assert.Equal(id, bll.Delete(new List<string> { id }, new List<string> { "10" }));
             Assert.Null(bll.GetInfoByID(id, "10"));
+            Assert.NotNull(bll.GetInfoByID(id, "30"));
 
             // Planning for a vehicle, then regrouping by the vehicle used: the old bill of lading goes, a new one takes the order.
             string[] cdv = NewCarrierDriverAndVehicle();
