@@ -402,8 +402,8 @@ namespace WMS6.BLL
                     //删除附件
                     if (AttachDetailInfos.Count > 0)
                     {
-                        attachDetailDA.DeleteAttachDetail(strAttachID, this.dataBaseID[0]);
-                        attachDA.DeleteAttach(Attachs, this.dataBaseID[0]);
+                        attachDetailDA.DeleteAttachDetail(dbhelper, tran, strAttachID, this.dataBaseID[0]);
+                        attachDA.DeleteAttach(dbhelper, tran, Attachs, this.dataBaseID[0]);
                     }
                 }
 

@@ -19,6 +19,11 @@ namespace WMS6.IDAL
         void DeleteAttach(List<string> IDS, string whLoginID);
 
         /// <summary>
+        /// Deletes the attach within the transaction.
+        /// </summary>
+        void DeleteAttach(DataBase dataBase, DbTransaction tran, List<string> IDS, string whLoginID);
+
+        /// <summary>
         /// Returns all attach rows.
         /// </summary>
         DataSet GetAllAttach(string whLoginID);

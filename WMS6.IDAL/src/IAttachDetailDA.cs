@@ -19,6 +19,11 @@ namespace WMS6.IDAL
         void DeleteAttachDetail(string attachID, string whLoginID);
 
         /// <summary>
+        /// Deletes the attach detail within the transaction.
+        /// </summary>
+        void DeleteAttachDetail(DataBase dataBase, DbTransaction tran, string attachID, string whLoginID);
+
+        /// <summary>
         /// Deletes the attach detail.
         /// </summary>
         int DeleteAttachDetail(string mainID, List<string> subIDs, string whLoginID);

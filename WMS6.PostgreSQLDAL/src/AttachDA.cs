@@ -18,8 +18,13 @@ namespace WMS6.PostgreSQLDAL
 
         public void DeleteAttach(List<string> IDS, string whLoginID)
         {
+            DeleteAttach(null, null, IDS, whLoginID);
+        }
+
+        public void DeleteAttach(DataBase dataBase, DbTransaction tran, List<string> IDS, string whLoginID)
+        {
             List<DbParameter> ps = new List<DbParameter>();
-            DAHelper.Execute(null, null, string.Format("DELETE FROM {0}ATTACH WHERE ATTACH_ID IN {1}", whLoginID, DAHelper.InList(IDS, ps, "ID")), ps.ToArray());
+            DAHelper.Execute(dataBase, tran, string.Format("DELETE FROM {0}ATTACH WHERE ATTACH_ID IN {1}", whLoginID, DAHelper.InList(IDS, ps, "ID")), ps.ToArray());
         }
 
         public DataSet GetAllAttach(string whLoginID)

@@ -16,7 +16,12 @@ namespace WMS6.PostgreSQLDAL
 
         public void DeleteAttachDetail(string attachID, string whLoginID)
         {
-            DAHelper.Execute(null, null, string.Format("DELETE FROM {0}ATTACH_DETAIL WHERE ATTACH_ID = @ID", whLoginID), DAHelper.Param("ID", attachID));
+            DeleteAttachDetail(null, null, attachID, whLoginID);
+        }
+
+        public void DeleteAttachDetail(DataBase dataBase, DbTransaction tran, string attachID, string whLoginID)
+        {
+            DAHelper.Execute(dataBase, tran, string.Format("DELETE FROM {0}ATTACH_DETAIL WHERE ATTACH_ID = @ID", whLoginID), DAHelper.Param("ID", attachID));
         }
 
         public int DeleteAttachDetail(string mainID, List<string> subIDs, string whLoginID)

@@ -274,6 +274,8 @@ namespace WMS6.Tests
             string b = bll.Insert(new ContractInfo { OwnerID = owner, CreatedBy = "tester", RentWhDetailInfos = new List<RentWhDetailInfo> { new RentWhDetailInfo { LineID = 10 } },
                 AttachInfos = new AttachInfo { AttachDetailInfos = new List<AttachDetailInfo> { new AttachDetailInfo { LineID = 1, AttachType = "pdf" }, new AttachDetailInfo { LineID = 2, AttachType = "pdf" } } } });
             Assert.Equal("2", TestData.Sql("SELECT COUNT(DISTINCT ATTACH_NAME) FROM wh1.ATTACH_DETAIL WHERE ATTACH_ID = '" + b + "CRT'").Rows[0][0].ToString());
+            Assert.ThrowsAny<Exception>(() => bll.Delete(new List<string> { b, "NO_CONTRACT" }));
+            Assert.Equal(2, TestData.Sql("SELECT 1 FROM wh1.ATTACH_DETAIL WHERE ATTACH_ID = '" + b + "CRT'").Rows.Count);
             Assert.Equal(a + "," + b, bll.Delete(new List<string> { a, b }));
             Assert.Equal(0, TestData.Sql("SELECT 1 FROM wh1.RENT_WH_DETAIL WHERE CONTRACT_ID IN ('" + a + "', '" + b + "') UNION ALL SELECT 1 FROM wh1.ATTACH_DETAIL WHERE ATTACH_ID = '" + b + "CRT'").Rows.Count);
         }
