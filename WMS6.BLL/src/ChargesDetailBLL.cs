@@ -1121,6 +1121,10 @@ namespace WMS6.BLL
                         //如果与实际相符
                         if (info.RateType == TransType && info.IsActive == "Y")
                         {
+                            // The charges of all matching active lines are added up, as billing
+                            // gives each of them its own charge.
+                            decimal SumPrice = UnitPrice;
+                            UnitPrice = 0;
                             #region 计算费用
                             //计算费用单位
 
@@ -1188,6 +1192,7 @@ namespace WMS6.BLL
                                 UnitPrice = Math.Floor(UnitPrice);
                             }
                             #endregion
+                            UnitPrice += SumPrice;
                         }
                     }
                 }

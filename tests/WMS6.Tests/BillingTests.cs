@@ -111,6 +111,9 @@ namespace WMS6.Tests
             // 25 / 10 x 3 = 7.5, carried up to 8; 10 / 10 x 3 = 3, raised to the minimum 5.
             Assert.Equal(8m, bll.CostAccountBySku(s[0], s[1], 25, null, null, "InBound", TestData.Prefix));
             Assert.Equal(5m, bll.CostAccountBySku(s[0], s[1], 10, null, null, "InBound", TestData.Prefix));
+            // Two inbound lines: 4 x 2 + 4 x 1 = 12.
+            string[] two = PricedSku("Fixed", RateOf(Line(10, "InBound", "Quantity", 1, 2), Line(20, "InBound", "Quantity", 1, 1)));
+            Assert.Equal(12m, bll.CostAccountBySku(two[0], two[1], 4, null, null, "InBound", TestData.Prefix));
 
             DateTime day = new DateTime(2200, 1, 1).AddDays(new Random().Next(30000));
             string doc = TestData.NewID("D");
