@@ -35,6 +35,7 @@ namespace WMS6.BLL
                 {
                     PublicMethod.GetInstance().ShowAlertMessage("C001");
                 }
+                pubParasInfo = new PubParasInfo();
             }
             else
             {

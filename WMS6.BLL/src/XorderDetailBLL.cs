@@ -45,6 +45,7 @@ namespace WMS6.BLL
                 {
                     PublicMethod.GetInstance().ShowAlertMessage("C001");//弹出此仓没有分配数据库的警告
                 }
+                pubParasInfo = new PubParasInfo { CurrentWH = currentWH };
             }
             else
             {

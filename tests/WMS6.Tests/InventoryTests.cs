@@ -433,7 +433,7 @@ namespace WMS6.Tests
             try
             {
                 Assert.Single(requests.GetAllCycleCountRequest().Tables[0].Select("REQUEST_ID = '" + request + "'"));
-                Assert.Contains(";", new CycleCountCriteriaBLL(TestData.Pub()).CycleCountRelease(new CycleCountCriteriaInfo { RequestOnly = "Y", ShowQty = "N" }));
+                Assert.Contains(";", new CycleCountCriteriaBLL(TestData.WH).CycleCountRelease(new CycleCountCriteriaInfo { RequestOnly = "Y", ShowQty = "N" }));
             }
             finally
             {

@@ -606,7 +606,7 @@ namespace WMS6.Tests
             Assert.Single(bll.GetXordersByQueryEntity(new XordersQueryEntity { OrderID = " = '" + id + "'", IsGetAll = true }).Tables[0].Rows);
             Assert.Equal(4m, Assert.Single(bll.GetXordersInfoByID(id).XOrderDetailInfos).OriginalQty);
 
-            XorderDetailBLL detailBLL = new XorderDetailBLL(TestData.Pub());
+            XorderDetailBLL detailBLL = new XorderDetailBLL(TestData.WH);
             Assert.Equal("1,", detailBLL.XorderAllocate(receipt, id, new List<string> { "1" }));
             Assert.Equal("Allocated", detailBLL.GetXorderDetailInfoByID(id, "1").Status);
             Assert.Equal("10/4/0", Stock(md, md[1]));
