@@ -252,8 +252,9 @@ namespace WMS6.BLL
                 if (newReceiptInfo != null)
                 {
                     // Removes an earlier split first so that running this twice does not produce
-                    // duplicate LPN rows.
-                    if (newReceiptInfo.IsPalletized == "Y")
+                    // duplicate LPN rows; only when the split below runs again, so that the LPNs
+                    // of a receipt that is no longer new are kept.
+                    if (newReceiptInfo.IsPalletized == "Y" && newReceiptInfo.Status.ToUpper() == "NEW" && newReceiptInfo.ReceiptType.ToUpper() != "CASELEVEL")
                         receiptLpn.DeleteReceiptDetailLpn(dataBase, tran, receiptID, whID);
 
                     newReceiptInfo.ReceiptDetailInfos = receiptDetailDA.GetReceiptDetailListByID(dataBase, tran, receiptID, dataBaseID[0], pubParasInfo);

@@ -517,6 +517,8 @@ namespace WMS6.Tests
             Assert.Equal("", new ReceiptDetailBLL(TestData.Pub()).ExecuteReceivingAll(id));
             Assert.Equal("ReceivedComplete", ReceiptStatusOf(id));
             Assert.Equal(3m, StockOf(md[4]));
+            new ReceiptDetailLpnBLL(TestData.Pub()).BatchExecutePalletizing(new List<string> { id });
+            Assert.Single(TestData.Sql("SELECT 1 FROM wh1.RECEIPT_DETAIL_LPN WHERE RECEIPT_ID = '" + id + "'").Rows);
             DataRow history = (DataRow)Assert.Single(new ReceiptDetailLpnBLL(TestData.Pub()).GetReceiptHistoryByPagerQueryEntity(new ReceiptHistoryQueryEntity { ReceiptID = id, IsGetAll = true }).Tables[2].Rows);
             Assert.Equal(3m, Convert.ToDecimal(history["RECEIVED_QTY"]));
             ReceivingWeightInfo weighed = Assert.Single(bll.GetReceiptByReceiptID(id).ReceivingWeightInfos);
