@@ -812,6 +812,14 @@ namespace WMS6.BLL
                                             }
                                         }
                                     }
+                                    else
+                                    {
+                                        continue;
+                                    }
+                                }
+                                else
+                                {
+                                    continue;
                                 }
                                 OwnerTransferDetailInfo transDetailInfo = new OwnerTransferDetailInfo();
                                 #region  交接单明细赋值
