@@ -708,8 +708,8 @@ namespace WMS6.BLL
             }
             //update InTransit Status 
             this.UpdateIntransitStatus(intransitIDs, inTransitBLL, updateBy, whLoginID);
-            // result is never changed, so the caller always gets "0", whether the shipment
-            // succeeded or rolled back.
+            // result is never changed, so the caller gets "0" on success; a failed shipment is
+            // rolled back and its exception is thrown to the caller.
             return result.ToString();
 
         }

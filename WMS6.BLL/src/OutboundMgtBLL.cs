@@ -787,8 +787,8 @@ namespace WMS6.BLL
             }
             catch (Exception ex)
             {
-                // An exception here stops processing, but the IDs confirmed before it are still
-                // returned as successful.
+                // An exception here stops processing and is thrown to the caller; the picks
+                // confirmed before it stay confirmed, as no transaction holds them.
                 CommonErrorHandler.ErrorHandler(ex, LogType.Writing);
             }
             return error.Length > 0 ? error.Substring(0, error.Length - 1) : "";
