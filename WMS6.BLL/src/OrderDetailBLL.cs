@@ -817,10 +817,6 @@ namespace WMS6.BLL
                                         continue;
                                     }
                                 }
-                                else
-                                {
-                                    continue;
-                                }
                                 OwnerTransferDetailInfo transDetailInfo = new OwnerTransferDetailInfo();
                                 #region  交接单明细赋值
                                 transDetailInfo.WhID = whid;
